@@ -1,0 +1,17 @@
+using UnityEngine;
+using TMPro;
+public class CharacterDescriptionInfo : CharacterInfo {
+	
+	public TextMeshProUGUI m_oDescription;
+	
+	public override void SetCharacter(Character oCharacter)
+	{
+		base.SetCharacter(oCharacter);
+		
+		// With id 0 the previous text is left unchanged.
+		if((int)oCharacter.m_oDescription != 0)
+		{
+			m_oDescription.text = ScriptLocalization.GeTerm(oCharacter.m_oDescription);
+		}
+	}
+}

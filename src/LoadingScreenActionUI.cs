@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members of its own.
+/// </summary>
+public class LoadingScreenActionUI : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using TMPro;
+
+
+public class ParameterDisplay : MonoBehaviour 
+{
+    public TextMeshProUGUI m_oText;
+}

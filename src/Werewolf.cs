@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Werewolf monster, no behaviour beyond Monster.
+/// </summary>
+public class Werewolf : Monster
+{
+    public Werewolf()
+    {
+    }
+}
