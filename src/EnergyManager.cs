@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Profiling;
 
 /// <summary>
 /// Owns every energy grid and ticks them on a fixed interval. Grids are merged through Fusion and

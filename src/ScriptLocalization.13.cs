@@ -1,4 +1,3 @@
-using UnityEngine.Networking;
 using UnityEngine;
 using Newtonsoft.Json;
 using I2.Loc;
@@ -7,7 +6,6 @@ using UnityEngine.UI;
 using TMPro;
 using UnityEngine.SceneManagement;
 
-using UnityEngine.Rendering;
 using System.Runtime.CompilerServices;
 
 public static partial class ScriptLocalization

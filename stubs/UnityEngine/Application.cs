@@ -1,0 +1,235 @@
+// Stand-in of the engine's platform services (UnityEngine.Application, PlayerPrefs, Screen, QualitySettings, Cursor, Resources, TextAsset, ScreenCapture).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using Newtonsoft.Json.Linq;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+	public enum SystemLanguage { English = 10, French = 14, German = 15, Portuguese = 28, Russian = 30, Spanish = 34, Unknown = 42 }
+	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+
+	public static class Application
+	{
+		internal static string s_dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
+		public static string dataPath { get { return s_dataPath; } }
+		public static string persistentDataPath { get { return s_dataPath; } }
+		public static string streamingAssetsPath { get { return Path.Combine(s_dataPath, "StreamingAssets"); } }
+		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
+		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isFocused { get { return true; } }
+		public static bool isMobilePlatform { get { return false; } }
+		public static bool runInBackground { get; set; }
+		public static int targetFrameRate { get; set; } = -1;
+		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+		public static string version { get; set; } = "1.0";
+		public static string productName { get; set; } = "Game";
+		public static string companyName { get; set; } = "";
+		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+		public static void Quit() { Quit(0); }
+		public static void Quit(int exitCode) { EngineHost.RequestQuit(); }
+	}
+
+	// Settings kept in memory and written through to EngineHost.PlayerPrefsFile on each change.
+	public static class PlayerPrefs
+	{
+		static JObject s_data;
+		static string s_loadedFrom;
+
+		static JObject Data
+		{
+			get
+			{
+				string file = EngineHost.PlayerPrefsFile;
+				if (s_data != null && s_loadedFrom == file) return s_data;
+				s_loadedFrom = file;
+				s_data = file != null && File.Exists(file) ? JObject.Parse(File.ReadAllText(file)) : new JObject();
+				return s_data;
+			}
+		}
+		internal static void Unload() { s_data = null; }
+		static void Set(string key, string type, JToken value)
+		{
+			Data[key] = new JObject { ["t"] = type, ["v"] = value };
+			Save();
+		}
+		static JToken Get(string key, string type)
+		{
+			JObject e = Data[key] as JObject;
+			return e != null && (string)e["t"] == type ? e["v"] : null;
+		}
+
+		public static void SetInt(string key, int value) { Set(key, "i", value); }
+		public static void SetFloat(string key, float value) { Set(key, "f", value); }
+		public static void SetString(string key, string value) { Set(key, "s", value); }
+		public static int GetInt(string key) { return GetInt(key, 0); }
+		public static int GetInt(string key, int defaultValue) { JToken v = Get(key, "i"); return v != null ? (int)v : defaultValue; }
+		public static float GetFloat(string key) { return GetFloat(key, 0f); }
+		public static float GetFloat(string key, float defaultValue) { JToken v = Get(key, "f"); return v != null ? (float)v : defaultValue; }
+		public static string GetString(string key) { return GetString(key, ""); }
+		public static string GetString(string key, string defaultValue) { JToken v = Get(key, "s"); return v != null ? (string)v : defaultValue; }
+		public static bool HasKey(string key) { return Data[key] != null; }
+		public static void DeleteKey(string key) { Data.Remove(key); Save(); }
+		public static void DeleteAll() { Data.RemoveAll(); Save(); }
+		public static void Save()
+		{
+			string file = EngineHost.PlayerPrefsFile;
+			if (file == null || s_data == null) return;
+			string dir = Path.GetDirectoryName(Path.GetFullPath(file));
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(file, s_data.ToString());
+		}
+	}
+
+	public struct Resolution
+	{
+		public int width { get; set; }
+		public int height { get; set; }
+		public int refreshRate { get; set; }
+		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
+	}
+	public enum FullScreenMode { ExclusiveFullScreen = 0, FullScreenWindow = 1, MaximizedWindow = 2, Windowed = 3 }
+	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
+
+	public static class Screen
+	{
+		internal static int s_width = 1920, s_height = 1080;
+		public static int width { get { return s_width; } }
+		public static int height { get { return s_height; } }
+		public static float dpi { get { return 96f; } }
+		public static bool fullScreen { get; set; } = true;
+		public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.FullScreenWindow;
+		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+		public static int sleepTimeout { get; set; }
+		public static Resolution currentResolution { get { return new Resolution { width = s_width, height = s_height, refreshRate = 60 }; } }
+		public static Resolution[] resolutions { get { return new[] { new Resolution { width = 1280, height = 720, refreshRate = 60 }, new Resolution { width = 1920, height = 1080, refreshRate = 60 } }; } }
+		public static void SetResolution(int w, int h, bool full) { s_width = w; s_height = h; fullScreen = full; }
+		public static void SetResolution(int w, int h, bool full, int refreshRate) { SetResolution(w, h, full); }
+		public static void SetResolution(int w, int h, FullScreenMode mode) { SetResolution(w, h, mode != FullScreenMode.Windowed); fullScreenMode = mode; }
+	}
+
+	public static class QualitySettings
+	{
+		public static int vSyncCount { get; set; } = 1;
+		public static int antiAliasing { get; set; }
+		public static string[] names { get { return new[] { "Low", "Medium", "High" }; } }
+		static int s_level = 2;
+		public static int GetQualityLevel() { return s_level; }
+		public static void SetQualityLevel(int index) { s_level = index; }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_level = index; }
+	}
+
+	public enum CursorLockMode { None = 0, Locked = 1, Confined = 2 }
+	public enum CursorMode { Auto = 0, ForceSoftware = 1 }
+	public static class Cursor
+	{
+		public static bool visible { get; set; } = true;
+		public static CursorLockMode lockState { get; set; }
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
+	}
+
+	public class TextAsset : Object
+	{
+		readonly byte[] m_bytes;
+		public TextAsset() : this("") { }
+		public TextAsset(string text) { m_bytes = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
+		internal TextAsset(byte[] bytes) { m_bytes = bytes; }
+		public string text
+		{
+			get
+			{
+				int skip = m_bytes.Length >= 3 && m_bytes[0] == 0xEF && m_bytes[1] == 0xBB && m_bytes[2] == 0xBF ? 3 : 0;
+				return System.Text.Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
+			}
+		}
+		public byte[] bytes { get { return m_bytes; } }
+		public override string ToString() { return text; }
+	}
+
+	// Assets are the files under Resources/ beside the program (src/Resources copied by the build), loaded as TextAssets.
+	public static class Resources
+	{
+		internal static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+
+		static string FindFile(string path)
+		{
+			string full = Path.Combine(Folder, path.Replace('\\', '/'));
+			string dir = Path.GetDirectoryName(full), stem = Path.GetFileName(full);
+			if (!Directory.Exists(dir)) return null;
+			foreach (string f in Directory.GetFiles(dir))
+				if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")) return f;
+			return null;
+		}
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
+			string f = FindFile(path);
+			if (f == null) return null;
+			return new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileNameWithoutExtension(f) };
+		}
+		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+		public static T[] LoadAll<T>(string path) where T : Object { return (T[])LoadAll(path, typeof(T)); }
+		public static Object[] LoadAll(string path, Type type)
+		{
+			string dir = Path.Combine(Folder, path);
+			var list = new List<Object>();
+			if (Directory.Exists(dir) && type.IsAssignableFrom(typeof(TextAsset)))
+				foreach (string f in Directory.GetFiles(dir))
+					if (!f.EndsWith(".meta")) list.Add(new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileNameWithoutExtension(f) });
+			Array a = Array.CreateInstance(type, list.Count);
+			for (int i = 0; i < list.Count; i++) a.SetValue(list[i], i);
+			return (Object[])a;
+		}
+		public static Object[] FindObjectsOfTypeAll(Type type) { return EngineHost.FindAll(type, true); }
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return (T[])EngineHost.FindAll(typeof(T), true); }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+		public static void UnloadAsset(Object assetToUnload) { }
+	}
+
+	public static class ScreenCapture
+	{
+		// Writes a blank (black, opaque) PNG of the screen's size times superSize.
+		public static void CaptureScreenshot(string filename) { CaptureScreenshot(filename, 1); }
+		public static void CaptureScreenshot(string filename, int superSize)
+		{
+			int s = Math.Max(1, superSize), w = Screen.width * s, h = Screen.height * s;
+			var raw = new MemoryStream();
+			using (var z = new ZLibStream(raw, CompressionLevel.Fastest, true))
+			{
+				byte[] row = new byte[1 + w * 3];
+				for (int y = 0; y < h; y++) z.Write(row, 0, row.Length);
+			}
+			var png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+			byte[] ihdr = new byte[13];
+			BigEndian(ihdr, 0, (uint)w); BigEndian(ihdr, 4, (uint)h); ihdr[8] = 8; ihdr[9] = 2;
+			Chunk(png, "IHDR", ihdr); Chunk(png, "IDAT", raw.ToArray()); Chunk(png, "IEND", new byte[0]);
+			string dir = Path.GetDirectoryName(Path.GetFullPath(filename));
+			Directory.CreateDirectory(dir);
+			File.WriteAllBytes(filename, png.ToArray());
+		}
+		static void BigEndian(byte[] b, int at, uint v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
+		static void Chunk(Stream s, string type, byte[] data)
+		{
+			byte[] head = new byte[8];
+			BigEndian(head, 0, (uint)data.Length);
+			for (int i = 0; i < 4; i++) head[4 + i] = (byte)type[i];
+			s.Write(head, 0, 8); s.Write(data, 0, data.Length);
+			uint crc = 0xFFFFFFFFu;
+			for (int i = 4; i < 8 + data.Length; i++)
+			{
+				crc ^= i < 8 ? head[i] : data[i - 8];
+				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320u ^ (crc >> 1) : crc >> 1;
+			}
+			byte[] c = new byte[4]; BigEndian(c, 0, crc ^ 0xFFFFFFFFu);
+			s.Write(c, 0, 4);
+		}
+	}
+}

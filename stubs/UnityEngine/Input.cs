@@ -1,0 +1,140 @@
+// Stand-in of the engine's input (UnityEngine.Input, KeyCode, Touch): a device whose state the host sets (EngineHost.PressKey ...).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Input
+	{
+		// held: pressed now; down/up: changed this frame; pending*: set by the host, applied at the next frame.
+		internal static HashSet<KeyCode> s_held = new HashSet<KeyCode>(), s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> s_pendingDown = new HashSet<KeyCode>(), s_pendingUp = new HashSet<KeyCode>();
+		internal static HashSet<string> s_buttons = new HashSet<string>(), s_buttonsDown = new HashSet<string>(), s_buttonsUp = new HashSet<string>();
+		internal static HashSet<string> s_pendingButtonsDown = new HashSet<string>(), s_pendingButtonsUp = new HashSet<string>();
+		internal static Dictionary<string, float> s_axes = new Dictionary<string, float>();
+		internal static bool[] s_mouse = new bool[7], s_mouseDown = new bool[7], s_mouseUp = new bool[7], s_pendingMouse = new bool[7];
+		internal static string s_inputString = "", s_pendingString = "";
+		internal static HashSet<KeyCode> s_typed = new HashSet<KeyCode>();
+		internal static List<Touch> s_touches = new List<Touch>();
+		static Vector3 s_mousePosition;
+
+		internal static void Reset()
+		{
+			s_held.Clear(); s_down.Clear(); s_up.Clear(); s_pendingDown.Clear(); s_pendingUp.Clear();
+			s_buttons.Clear(); s_buttonsDown.Clear(); s_buttonsUp.Clear(); s_pendingButtonsDown.Clear(); s_pendingButtonsUp.Clear();
+			s_axes.Clear(); s_mouse = new bool[7]; s_mouseDown = new bool[7]; s_mouseUp = new bool[7]; s_pendingMouse = new bool[7];
+			s_inputString = ""; s_pendingString = ""; s_typed.Clear(); s_touches.Clear(); s_mousePosition = Vector3.zero;
+		}
+
+		// Applies what the host set since the last frame.
+		internal static void BeginFrame()
+		{
+			s_down.Clear(); s_up.Clear(); s_buttonsDown.Clear(); s_buttonsUp.Clear();
+			foreach (KeyCode k in s_typed) if (s_held.Remove(k)) s_up.Add(k);
+			s_typed.Clear();
+			foreach (KeyCode k in s_pendingDown) if (s_held.Add(k)) s_down.Add(k);
+			foreach (KeyCode k in s_pendingUp) if (s_held.Remove(k)) s_up.Add(k);
+			s_pendingDown.Clear(); s_pendingUp.Clear();
+			foreach (string b in s_pendingButtonsDown) if (s_buttons.Add(b)) s_buttonsDown.Add(b);
+			foreach (string b in s_pendingButtonsUp) if (s_buttons.Remove(b)) s_buttonsUp.Add(b);
+			s_pendingButtonsDown.Clear(); s_pendingButtonsUp.Clear();
+			for (int i = 0; i < s_mouse.Length; i++)
+			{
+				s_mouseDown[i] = !s_mouse[i] && s_pendingMouse[i];
+				s_mouseUp[i] = s_mouse[i] && !s_pendingMouse[i];
+				s_mouse[i] = s_pendingMouse[i];
+			}
+			s_inputString = s_pendingString; s_pendingString = "";
+			foreach (char c in s_inputString)
+			{
+				KeyCode k = KeyFor(c);
+				if (k != KeyCode.None && s_held.Add(k)) { s_down.Add(k); s_typed.Add(k); }
+			}
+		}
+		internal static KeyCode KeyFor(char c)
+		{
+			c = char.ToLowerInvariant(c);
+			if (c == '\n' || c == '\r') return KeyCode.Return;
+			if (c == '\b') return KeyCode.Backspace;
+			return c >= ' ' && c <= '~' && Enum.IsDefined(typeof(KeyCode), (int)c) ? (KeyCode)c : KeyCode.None;
+		}
+		internal static void SetMousePosition(Vector3 p) { s_mousePosition = p; }
+
+		public static bool GetKey(KeyCode key) { return s_held.Contains(key) || MouseKey(key, s_mouse); }
+		public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key) || MouseKey(key, s_mouseDown); }
+		public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key) || MouseKey(key, s_mouseUp); }
+		public static bool GetKey(string name) { return GetKey(KeyByName(name)); }
+		public static bool GetKeyDown(string name) { return GetKeyDown(KeyByName(name)); }
+		public static bool GetKeyUp(string name) { return GetKeyUp(KeyByName(name)); }
+		static bool MouseKey(KeyCode key, bool[] state) { int i = key - KeyCode.Mouse0; return i >= 0 && i < state.Length && state[i]; }
+		static KeyCode KeyByName(string name)
+		{
+			if (name.Length == 1) return KeyFor(name[0]);
+			KeyCode k;
+			return Enum.TryParse(name.Replace(" ", ""), true, out k) ? k : KeyCode.None;
+		}
+
+		public static bool GetButton(string name) { return s_buttons.Contains(name); }
+		public static bool GetButtonDown(string name) { return s_buttonsDown.Contains(name); }
+		public static bool GetButtonUp(string name) { return s_buttonsUp.Contains(name); }
+		public static float GetAxis(string name) { float v; return s_axes.TryGetValue(name, out v) ? v : 0f; }
+		public static float GetAxisRaw(string name) { float v = GetAxis(name); return v > 0f ? 1f : v < 0f ? -1f : 0f; }
+
+		public static bool GetMouseButton(int button) { return button >= 0 && button < s_mouse.Length && s_mouse[button]; }
+		public static bool GetMouseButtonDown(int button) { return button >= 0 && button < s_mouse.Length && s_mouseDown[button]; }
+		public static bool GetMouseButtonUp(int button) { return button >= 0 && button < s_mouse.Length && s_mouseUp[button]; }
+		public static Vector3 mousePosition { get { return s_mousePosition; } }
+		public static Vector2 mouseScrollDelta { get { return new Vector2(0f, GetAxis("Mouse ScrollWheel")); } }
+		public static bool mousePresent { get { return true; } }
+
+		public static bool anyKey { get { return s_held.Count > 0 || s_buttons.Count > 0 || Array.IndexOf(s_mouse, true) >= 0; } }
+		public static bool anyKeyDown { get { return s_down.Count > 0 || s_buttonsDown.Count > 0 || Array.IndexOf(s_mouseDown, true) >= 0; } }
+		public static string inputString { get { return s_inputString; } }
+
+		public static int touchCount { get { return s_touches.Count; } }
+		public static Touch GetTouch(int index) { return s_touches[index]; }
+		public static Touch[] touches { get { return s_touches.ToArray(); } }
+		public static bool touchSupported { get { return false; } }
+		public static bool multiTouchEnabled { get; set; } = true;
+		public static bool simulateMouseWithTouches { get; set; } = true;
+		public static void ResetInputAxes() { s_axes.Clear(); s_held.Clear(); s_buttons.Clear(); }
+	}
+
+	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum TouchType { Direct = 0, Indirect = 1, Stylus = 2 }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 rawPosition { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public float deltaTime { get; set; }
+		public int tapCount { get; set; }
+		public TouchPhase phase { get; set; }
+		public float pressure { get; set; }
+		public TouchType type { get; set; }
+	}
+
+	public enum KeyCode
+	{
+		None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+		Exclaim = 33, DoubleQuote = 34, Hash = 35, Dollar = 36, Percent = 37, Ampersand = 38, Quote = 39, LeftParen = 40, RightParen = 41,
+		Asterisk = 42, Plus = 43, Comma = 44, Minus = 45, Period = 46, Slash = 47,
+		Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
+		Colon = 58, Semicolon = 59, Less = 60, Equals = 61, Greater = 62, Question = 63, At = 64,
+		LeftBracket = 91, Backslash = 92, RightBracket = 93, Caret = 94, Underscore = 95, BackQuote = 96,
+		A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
+		N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
+		LeftCurlyBracket = 123, Pipe = 124, RightCurlyBracket = 125, Tilde = 126, Delete = 127,
+		Keypad0 = 256, Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, Keypad5 = 261, Keypad6 = 262, Keypad7 = 263, Keypad8 = 264, Keypad9 = 265,
+		KeypadPeriod = 266, KeypadDivide = 267, KeypadMultiply = 268, KeypadMinus = 269, KeypadPlus = 270, KeypadEnter = 271, KeypadEquals = 272,
+		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
+		F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293,
+		F13 = 294, F14 = 295, F15 = 296, Numlock = 300, CapsLock = 301, ScrollLock = 302,
+		RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
+		RightCommand = 309, RightApple = 309, LeftCommand = 310, LeftApple = 310, LeftWindows = 311, RightWindows = 312, AltGr = 313,
+		Help = 315, Print = 316, SysReq = 317, Break = 318, Menu = 319,
+		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Mouse3 = 326, Mouse4 = 327, Mouse5 = 328, Mouse6 = 329
+	}
+}
