@@ -19,7 +19,7 @@ public class AnimTrapSaw : AnimTrap
     public override void AnimTrapStart()
     {
         base.AnimTrapStart();
-        FXSystem.m_sFXSystem.StartFX(FXSystem.FXType.SSSSSAWWW, m_oSawRotating);
+        FXSystem.m_sFXSystem.StartFX(FXSystem.FX_TYPE.SSSSSAWWW, m_oSawRotating);
     }
 
     /// <summary>

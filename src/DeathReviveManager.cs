@@ -229,7 +229,7 @@ public class DeathReviveManager : Singleton<DeathReviveManager>
     }
     void OnCreateMonster(ReviveData oReviveData)
     {
-        FXSystem.m_sFXSystem.StartFX((int)FXTag.HAULT_MONSTER_DUST, oReviveData.m_oCenterObject.transform.position);
+        FXSystem.m_sFXSystem.StartFX((int)FXSystem.FX_TYPE.HAULT_MONSTER_DUST, oReviveData.m_oCenterObject.transform.position);
         GameObject oNewMonster = CharacterSpawn.m_sCharacterSpawn.SpawnMonster(oReviveData.m_oCharactertype, oReviveData.m_oCenterObject.transform.position, true);
         // Restores the cloned state first, then resets vitals, so the revived monster keeps its
         // data but not its dead state.

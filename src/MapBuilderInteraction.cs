@@ -2498,15 +2498,15 @@ public class MapBuilderInteraction : MonoBehaviour
 				bool bCanDo = oCanDoAction(new IntVector2(i, oStartPoint.y));
 				if (i == iStartX)
 				{
-					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, i, oStartPoint.y, ConnectPreview.PreviewType.LEFT_BORDER, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
+					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, i, oStartPoint.y, ConnectPreview.WallPreviewType.LEFT_BORDER, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
 				}
 				else if (i == iEndX - 1)
 				{
-					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, i, oStartPoint.y, ConnectPreview.PreviewType.RIGHT_BORDER, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
+					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, i, oStartPoint.y, ConnectPreview.WallPreviewType.RIGHT_BORDER, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
 				}
 				else
 				{
-					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, i, oStartPoint.y, ConnectPreview.PreviewType.HORIZONTAL, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
+					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, i, oStartPoint.y, ConnectPreview.WallPreviewType.HORIZONTAL, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
 				}
 				if (bCanDo)
 				{
@@ -2524,15 +2524,15 @@ public class MapBuilderInteraction : MonoBehaviour
 				bool bCanDo = oCanDoAction(new IntVector2(oStartPoint.x, j));
 				if (j == iStartY)
 				{
-					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, oStartPoint.x, j, ConnectPreview.PreviewType.BOTTOM_BORDER, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
+					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, oStartPoint.x, j, ConnectPreview.WallPreviewType.BOTTOM_BORDER, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
 				}
 				else if (j == iEndY - 1)
 				{
-					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, oStartPoint.x, j, ConnectPreview.PreviewType.TOP_BORDER, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
+					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, oStartPoint.x, j, ConnectPreview.WallPreviewType.TOP_BORDER, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
 				}
 				else
 				{
-					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, oStartPoint.x, j, ConnectPreview.PreviewType.VERTICAL, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
+					oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, oStartPoint.x, j, ConnectPreview.WallPreviewType.VERTICAL, bCanDo, this.m_bUpdateNeighboorTileMapOnPreview);
 				}
 				if (bCanDo)
 				{
@@ -3214,7 +3214,7 @@ public class MapBuilderInteraction : MonoBehaviour
 				this.ClearPreview(this.m_oPreviewConnect);
 				IntVector2 gridPositionFromWorldPos3 = GridMap.m_sGridMap.GetGridPositionFromWorldPos(vMousePosition);
 				GameObject oPreview = GUIProvider.m_sGUIProvider.GetGUIIngame(this.m_oPreviewConnectType);
-				oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, gridPositionFromWorldPos3.x, gridPositionFromWorldPos3.y, ConnectPreview.PreviewType.SINGLE, this.ConnectCanDoAction(gridPositionFromWorldPos3), this.m_bUpdateNeighboorTileMapOnPreview);
+				oPreview.GetComponent<ConnectPreview>().SetPreviewType(this.m_oAutoTilemapConnectTemp, gridPositionFromWorldPos3.x, gridPositionFromWorldPos3.y, ConnectPreview.WallPreviewType.SINGLE, this.ConnectCanDoAction(gridPositionFromWorldPos3), this.m_bUpdateNeighboorTileMapOnPreview);
 				oPreview.transform.position = GridMap.m_sGridMap.GetCenterCell(gridPositionFromWorldPos3);
 				this.m_oPreviewConnect.Add(oPreview);
 				this.RefreshPreviewCraftCost(1, this.m_oObjectOnMapConnectTemp);

@@ -204,7 +204,7 @@ public class ObjectOnMapFire : ObjectOnMap {
 
 		if (GridMap.m_sGridMap.m_fHeat[m_oGridPosition.x, m_oGridPosition.y] < F_BURNING_LOWEST_TEMP_BEFORE_EXTINGUISH) {
 			gameObject.SetActive(false);
-			FXSystem.m_sFXSystem.StartFX(FXSystem.FX.FIRE_OFF, m_oFireDisplay.transform.position);
+			FXSystem.m_sFXSystem.StartFX(FXSystem.FX_TYPE.FIRE_OFF, m_oFireDisplay.transform.position);
 		} else if (oDestructibleObject.Count > 0 || oTreeList.Count > 0) {
 			AddHeat(fDeltaTime);
 		}

@@ -129,7 +129,7 @@ public class ObjectOnMapFood : ObjectOnMapQuantityType {
 				m_fPerichingProgress += F_GO_BAD_CHECK_FREQUENCY * m_fGoBadSpeed;
 				m_fPerichingProgress = Mathf.Min(m_fPerichingProgress, 1);
 				if (m_fPerichingProgress == 1) {
-					FXSystem.m_sFXSystem.StartFX(FXSystem.FX.PERICHED_FOOD, gameObject.transform.position);
+					FXSystem.m_sFXSystem.StartFX(FXSystem.FX_TYPE.PERICHED_FOOD, gameObject.transform.position);
 					// Full spoilage empties the stack, which makes CanPerish false and ends the
 					// loop.
 					m_iQuantity = 0;

@@ -93,7 +93,7 @@ public class ObjectOnMapFuncEquipementWeapon : ObjectOnMapFuncEquipement
         if (m_fCurrentNbUse <= 0)
         {
             SoundManager.m_sSoundManager.PlayGameSound(SoundName.EQUIPEMENT_BREAK, transform.position);
-            FXSystem.m_sFXSystem.StartFX((int)GameFXType.EQUIPEMENT_BREAKED, gameObject.transform.position);
+            FXSystem.m_sFXSystem.StartFX((int)FXSystem.FX_TYPE.EQUIPEMENT_BREAKED, gameObject.transform.position);
             // Disabling the attached object triggers OnDisable, which unequips the weapon and
             // resets its uses.
             GetObjectOnMapAttach().gameObject.SetActive(false);

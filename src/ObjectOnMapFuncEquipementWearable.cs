@@ -141,7 +141,7 @@ public class ObjectOnMapFuncEquipementWearable : ObjectOnMapFuncEquipement
         if (m_iShieldPysical == 0)
         {
             SoundManager.m_sSoundManager.PlayGameSound(SoundName.EQUIPEMENT_BREAK, transform.position);
-            FXSystem.m_sFXSystem.StartFX((int)GameFXType.EQUIPEMENT_BREAKED, gameObject.transform.position);
+            FXSystem.m_sFXSystem.StartFX((int)FXSystem.FX_TYPE.EQUIPEMENT_BREAKED, gameObject.transform.position);
             // Disabling unequips the item through OnDisable, which also removes it from the shield
             // list.
             GetObjectOnMapAttach().gameObject.SetActive(false);

@@ -88,7 +88,7 @@ public class ObjectOnMapInvocation : ObjectOnMapFurniture
     {
         m_oGameSpriteColor.ColorStopGlow();
 
-        FXSystem.m_sFXSystem.StartFX((int)StaticFX.FXNames.INVOCATION_START, GetCenterWorldPos());
+        FXSystem.m_sFXSystem.StartFX((int)FXSystem.FX_TYPE.INVOCATION_START, GetCenterWorldPos());
 
         // The monster appears 5 seconds after the start fx, letting the effect play first.
         yield return new WaitForSeconds(5.0f);
@@ -103,7 +103,7 @@ public class ObjectOnMapInvocation : ObjectOnMapFurniture
 
     public void BeginInvocation()
     {
-        m_oFx = FXSystem.m_sFXSystem.StartFX((int)StaticFX.FXNames.INVOCATION, m_oFxPosition);
+        m_oFx = FXSystem.m_sFXSystem.StartFX((int)FXSystem.FX_TYPE.INVOCATION, m_oFxPosition);
     }
 
     public void EndInvocation()

@@ -56,7 +56,7 @@ public class ObjectOnMapLightningRod : ObjectOnMapBuildGround
 
     public void DisplayThunder()
     {
-        FXSystem.m_sFXSystem.StartFX((int)StaticFX.FXNames.THUNDER_STRIKE, m_oThunderStrikePoint.transform.position);
+        FXSystem.m_sFXSystem.StartFX((int)FXSystem.FX_TYPE.THUNDER_STRIKE, m_oThunderStrikePoint.transform.position);
     }
 
     void ShowOtherLightningRodZones()

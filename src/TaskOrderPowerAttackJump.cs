@@ -27,7 +27,7 @@ public class TaskOrderPowerAttackJump:TaskOrderPowerAttackMove
 
 	public override void StartMove()
 	{
-		FXSystem.m_sFXSystem.StartFX( (int)FXList.e_FX_ATTACK_JUMP_TAKE_OFF, m_oCharacter.transform.position );
+		FXSystem.m_sFXSystem.StartFX( (int)FXSystem.FX_TYPE.e_FX_ATTACK_JUMP_TAKE_OFF, m_oCharacter.transform.position );
 
 		InitMove();
 	}

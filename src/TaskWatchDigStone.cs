@@ -78,7 +78,7 @@ public class TaskWatchDigStone : TaskWatchWork
         }
 
         // The dig effect is placed halfway between the rock cell centre and the worker.
-        m_oDigFX = FXSystem.m_sFXSystem.StartFX(FXType.DIG, (GridMap.m_sGridMap.GetCenterCell((m_oToDoTask as ToDoTaskDigStone).m_oRockPos)
+        m_oDigFX = FXSystem.m_sFXSystem.StartFX(FXSystem.FX_TYPE.DIG, (GridMap.m_sGridMap.GetCenterCell((m_oToDoTask as ToDoTaskDigStone).m_oRockPos)
             + m_oCharacter.transform.position) * 0.5f);
 
         IntVector2 oRockPosition = (m_oToDoTask as ToDoTaskDigStone).m_oRockPos;
@@ -126,7 +126,7 @@ public class TaskWatchDigStone : TaskWatchWork
 
         if (!TaskCanceled() && m_eState == State.DO_WORK)
         {
-            FXSystem.m_sFXSystem.StartFX(FXType.DIG_END, GridMap.m_sGridMap.GetCenterCell(oRockPosition));
+            FXSystem.m_sFXSystem.StartFX(FXSystem.FX_TYPE.DIG_END, GridMap.m_sGridMap.GetCenterCell(oRockPosition));
             SoundManager.m_sSoundManager.PlayGameSound(SoundName.FINISH_COLLECT_STONE, m_oMonster.transform.position);
             SetState(State.DONE);
         }

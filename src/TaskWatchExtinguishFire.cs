@@ -127,7 +127,7 @@ public class TaskWatchExtinguishFire : TaskWatchWork
         if (m_iLoopDoneNb % 2 == 0)
         {
             SoundManager.m_sSoundManager.PlayGameSound(SoundName.EXTINGUISH_FIRE, m_oMonster.transform.position);
-            FXSystem.m_sFXSystem.StartFX(FXType.EXTINGUISH_FIRE, m_oCharacter.gameObject);
+            FXSystem.m_sFXSystem.StartFX(FXSystem.FX_TYPE.EXTINGUISH_FIRE, m_oCharacter.gameObject);
         }
     }
 
