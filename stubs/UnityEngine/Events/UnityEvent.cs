@@ -1,0 +1,47 @@
+// Stand-in of the engine's UnityEngine.Events (UnityAction, UnityEvent): a list of listeners that Invoke calls in order.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	[System.Serializable]
+	public class UnityEvent
+	{
+		private List<UnityAction> m_oListeners = new List<UnityAction>();
+
+		public void AddListener(UnityAction call)
+		{
+			m_oListeners.Add(call);
+		}
+
+		// Removes every registration of this call (same target and method).
+		public void RemoveListener(UnityAction call)
+		{
+			m_oListeners.RemoveAll(oListener => oListener == call);
+		}
+
+		public void RemoveAllListeners()
+		{
+			m_oListeners.Clear();
+		}
+
+		// Calls the listeners registered when Invoke starts, in the order they were added.
+		public void Invoke()
+		{
+			UnityAction[] oCalls = m_oListeners.ToArray();
+			foreach (UnityAction oCall in oCalls)
+			{
+				oCall();
+			}
+		}
+
+		// The event of a copy made by Instantiate: listeners added from code stay with the original.
+		internal UnityEvent CopyWithoutListeners()
+		{
+			UnityEvent oCopy = (UnityEvent)MemberwiseClone();
+			oCopy.m_oListeners = new List<UnityAction>();
+			return oCopy;
+		}
+	}
+}

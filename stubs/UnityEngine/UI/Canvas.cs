@@ -1,0 +1,8 @@
+// Stand-in of the engine's UnityEngine.Canvas: the root of a UI, with the camera it is drawn for (kept, drawn nowhere).
+namespace UnityEngine
+{
+	public sealed class Canvas : Behaviour
+	{
+		public Camera worldCamera { get; set; }
+	}
+}
