@@ -104,6 +104,14 @@ public abstract class tk2dBaseSprite : MonoBehaviour, tk2dRuntime.ISpriteCollect
 		return collection == spriteCollection;
 	}
 
+	// A copy made by Instantiate keeps the sprite but not the handlers added from code.
+	internal override void ResetForCopy()
+	{
+		base.ResetForCopy();
+		m_SpriteUpdateMaterielCallback = null;
+		m_oBlankDefinition = null;
+	}
+
 	private Bounds ScaleBounds(Bounds oBounds)
 	{
 		Vector3 vCenter = Vector3.Scale(oBounds.center, _scale);

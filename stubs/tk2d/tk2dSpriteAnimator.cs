@@ -245,6 +245,20 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		}
 	}
 
+	// A copy made by Instantiate keeps its library and default clip, but plays nothing yet and has
+	// no handlers.
+	internal override void ResetForCopy()
+	{
+		base.ResetForCopy();
+		AnimationCompleted = null;
+		m_oCurrentClip = null;
+		m_fClipTime = 0f;
+		m_fClipFps = 0f;
+		m_iFrame = 0;
+		m_bPlaying = false;
+		m_oBlankClip = null;
+	}
+
 	private void Start()
 	{
 		if (playAutomatically)

@@ -50,6 +50,13 @@ public class tk2dTextMesh : MonoBehaviour
 		set { _maxChars = value; }
 	}
 
+	// A copy made by Instantiate keeps the text but not the handlers added from code.
+	internal override void ResetForCopy()
+	{
+		base.ResetForCopy();
+		m_oTextChangedCallBack = null;
+	}
+
 	// Nothing is drawn: the values above are what a build would show.
 	public void Commit()
 	{

@@ -155,6 +155,25 @@ public class tk2dTileMap : MonoBehaviour
 		Layers[layer].ClearTile(x, y);
 	}
 
+	// A copy made by Instantiate has its own tiles and colours.
+	internal override void ResetForCopy()
+	{
+		base.ResetForCopy();
+		if (m_oLayers != null)
+		{
+			tk2dRuntime.TileMap.Layer[] oLayers = new tk2dRuntime.TileMap.Layer[m_oLayers.Length];
+			for (int i = 0; i < oLayers.Length; ++i)
+			{
+				oLayers[i] = m_oLayers[i] != null ? m_oLayers[i].Copy() : null;
+			}
+			m_oLayers = oLayers;
+		}
+		if (m_oColorChannel != null)
+		{
+			m_oColorChannel = m_oColorChannel.Copy();
+		}
+	}
+
 	// Nothing is drawn: the tiles and colours above are what the build shows.
 	public void Build()
 	{

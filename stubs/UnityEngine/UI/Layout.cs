@@ -3,6 +3,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+	[RequireComponent(typeof(RectTransform))]
 	public class ScrollRect : UIBehaviour
 	{
 		private float m_fVerticalNormalizedPosition = 1f;
@@ -15,10 +16,12 @@ namespace UnityEngine.UI
 		}
 	}
 
+	[RequireComponent(typeof(RectTransform))]
 	public class ContentSizeFitter : UIBehaviour
 	{
 	}
 
+	[RequireComponent(typeof(RectTransform))]
 	public class AspectRatioFitter : UIBehaviour
 	{
 		public enum AspectMode

@@ -4,6 +4,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
+	[RequireComponent(typeof(RectTransform))]
 	public class Selectable : UIBehaviour
 	{
 		private bool m_bInteractable = true;
@@ -28,6 +29,13 @@ namespace UnityEngine.UI
 		{
 			get { return m_oOnClick; }
 			set { m_oOnClick = value; }
+		}
+
+		// A copy made by Instantiate has its own event: listeners added from code stay with the original.
+		internal override void ResetForCopy()
+		{
+			base.ResetForCopy();
+			m_oOnClick = new ButtonClickedEvent();
 		}
 	}
 }

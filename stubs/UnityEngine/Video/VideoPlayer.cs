@@ -87,6 +87,18 @@ namespace UnityEngine.Video
 			get { return m_oClip != null ? (float)m_oClip.frameRate : 0f; }
 		}
 
+		// A copy made by Instantiate starts unprepared, with no handlers.
+		internal override void ResetForCopy()
+		{
+			base.ResetForCopy();
+			prepareCompleted = null;
+			loopPointReached = null;
+			m_bPrepared = false;
+			m_bPreparing = false;
+			m_bPlaying = false;
+			m_dTime = 0;
+		}
+
 		// Preparation ends on the next frame, raising prepareCompleted.
 		public void Prepare()
 		{
