@@ -2,7 +2,7 @@
 using UnityEngine;
 
 [RequireComponent(typeof(MeshRenderer))]
-public abstract class tk2dBaseSprite : MonoBehaviour, tk2dRuntime.ISpriteCollectionForceBuild
+public abstract class tk2dBaseSprite : MonoBehaviour
 {
 	// The game's addition: told when the sprite changes and its renderer gets the new sprite's material.
 	public delegate void SpriteUpdateMaterielCallBack(tk2dBaseSprite oSprite, Material oMaterial);
@@ -97,11 +97,6 @@ public abstract class tk2dBaseSprite : MonoBehaviour, tk2dRuntime.ISpriteCollect
 	// Nothing is drawn: the values above are what a build would show.
 	public void ForceBuild()
 	{
-	}
-
-	public bool UsesSpriteCollection(tk2dSpriteCollectionData spriteCollection)
-	{
-		return collection == spriteCollection;
 	}
 
 	// A copy made by Instantiate keeps the sprite but not the handlers added from code.
