@@ -2,7 +2,6 @@ using UnityEngine;
 using AdvancedInspector;
 using System.Collections;
 using System.Collections.Generic;
-using MiniJSON;
 using Newtonsoft.Json.Linq;
 using System;
 

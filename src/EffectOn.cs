@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Newtonsoft.Json.Linq;
-using NORLAVAN;
 
 /// <summary>
 /// Base for everything a combat action does to its target. Subclasses override only the targets

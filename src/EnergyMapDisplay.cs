@@ -1,5 +1,4 @@
 using UnityEngine;
-using SylaVik.UI;
 using AdvancedInspector;
 
 /// <summary>

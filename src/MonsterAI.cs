@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using RVO;
 using System.Collections.Generic;
 
 public class MonsterAI : AttackerAI

@@ -1,6 +1,4 @@
 using UnityEngine;
-using RVO;
-using RVO2Toolkit;
 
 public class MonsterWorker : Monster
 {

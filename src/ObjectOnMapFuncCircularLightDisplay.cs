@@ -1,5 +1,4 @@
 using UnityEngine;
-using Sonigon;
 
 /// <summary>
 /// Light zone that reaches only walkable cells.

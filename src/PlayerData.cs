@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
-using TeamUtility.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

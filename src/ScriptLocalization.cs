@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TeamUtility.IO;
 using UnityEngine.EventSystems;
-using DarkTonic.MasterAudio;
 using System.Runtime.Remoting;
 public static partial class ScriptLocalization
 {

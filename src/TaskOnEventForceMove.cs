@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using Newtonsoft;
 using Newtonsoft.Json.Linq;
-using AStar;
 
 /// <summary>
 /// Moves the character along a straight line from m_vPosList[0] to m_vPosList[1] over 0.6 seconds.

@@ -1,5 +1,4 @@
 using System.Collections;
-using CodeStage.AntiCheat.ObscuredTypes;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 
