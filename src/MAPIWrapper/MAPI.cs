@@ -46,17 +46,17 @@ namespace MAPIWrapper
 
       recipients.AddRange( 
         mailMessage.ToAddresses.Select<string,MapiRecipDesc>( 
-          toAddress => new MapiRecipDesc{ recipClass= (int) MapiRecipClass.MAPI_TO, name=toAddress } 
+          toAddress => new MapiRecipDesc{ recipClass= (int) AddressType.To, name=toAddress } 
         ) 
       ); 
       recipients.AddRange( 
         mailMessage.CCAddresses.Select<string,MapiRecipDesc>( 
-          ccAddress => new MapiRecipDesc{ recipClass= (int) MapiRecipClass.MAPI_CC, name=ccAddress } 
+          ccAddress => new MapiRecipDesc{ recipClass= (int) AddressType.CC, name=ccAddress } 
         ) 
       ); 
       recipients.AddRange( 
         mailMessage.BCCAddresses.Select<string,MapiRecipDesc>( 
-          bccAddress => new MapiRecipDesc{ recipClass= (int) MapiRecipClass.MAPI_BCC, name=bccAddress } 
+          bccAddress => new MapiRecipDesc{ recipClass= (int) AddressType.BCC, name=bccAddress } 
         ) 
       ); 
 
