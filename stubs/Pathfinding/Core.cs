@@ -46,7 +46,7 @@ namespace Pathfinding
 
 		public static explicit operator Vector3(Int3 position)
 		{
-			return new Vector3(position.x * PrecisionFactor, position.y * PrecisionFactor, position.z * PrecisionFactor);
+			return new Vector3((float)(position.x / 1000.0), (float)(position.y / 1000.0), (float)(position.z / 1000.0));
 		}
 
 		public override string ToString()
