@@ -1,0 +1,7 @@
+/// <summary>
+/// Index of each object in GlobalGameObject.m_oObjects.
+/// </summary>
+public enum GameObjectIndex
+{
+	DalveRelGO
+}
