@@ -1,5 +1,5 @@
 using UnityEngine;
-using CharacterAI;
+using static CharacterAI;
 
 /// <summary>
 /// Button whose info text and stamina come from a single action item picked by the subclass.

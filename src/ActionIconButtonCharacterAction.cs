@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine.UI;
-using CharacterAI;
+using static CharacterAI;
 
 /// <summary>
 /// One icon for an action shared by several selected characters. It shows how many can use it,

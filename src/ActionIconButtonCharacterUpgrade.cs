@@ -1,7 +1,7 @@
 using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
-using CharacterAI;
+using static CharacterAI;
 
 /// <summary>
 /// Shows one upgrade step of a power. Step 0 shows the base action overlay; a higher step shows the

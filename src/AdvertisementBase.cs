@@ -45,7 +45,7 @@ public class AdvertisementBase
         // The victim list pairs a count with a VictimReplaceType; here one entry asks for 2 of
         // FIRST_TYPE.
         Rows.Add(
-            AdvertisementType.LOTERIE_WIN_DISHES,
+            AdvertisementType.EASY_1, // LOTERIE_WIN_DISHES
             new AdvertisementRow(
                 5,
                 0,
@@ -62,7 +62,7 @@ public class AdvertisementBase
 
 
         Rows.Add(
-            AdvertisementType.LOTERIE_WIN_TRAVEL,
+            AdvertisementType.EASY_2, // LOTERIE_WIN_TRAVEL
             new AdvertisementRow(
                 10,
                 0,
@@ -81,7 +81,7 @@ public class AdvertisementBase
         // From here the victim list grows by one group at a time, so later adverts draw a larger
         // and more varied crowd; HOUSE totals 3 + 1 = 4 victims.
         Rows.Add(
-            AdvertisementType.HOUSE,
+            AdvertisementType.EASY_3, // HOUSE
             new AdvertisementRow(
                 20,
                 0,
@@ -100,7 +100,7 @@ public class AdvertisementBase
         // The three numbers after the victim list become nonzero from HOTEL on; the rows below
         // keep them non-decreasing.
         Rows.Add(
-            AdvertisementType.HOTEL,
+            AdvertisementType.EASY_4, // HOTEL
             new AdvertisementRow(
                 30,
                 0,
@@ -117,7 +117,7 @@ public class AdvertisementBase
 
 
         Rows.Add(
-            AdvertisementType.GEEK_1,
+            AdvertisementType.EASY_5, // GEEK_1
             new AdvertisementRow(
                 40,
                 0,
@@ -136,7 +136,7 @@ public class AdvertisementBase
         // The second number starts rising from GEEK_2 (5, then 10, 20, 30, 40) while the first
         // stays at 50.
         Rows.Add(
-            AdvertisementType.GEEK_2,
+            AdvertisementType.NORMAL_1, // GEEK_2
             new AdvertisementRow(
                 50,
                 5,
@@ -153,7 +153,7 @@ public class AdvertisementBase
 
 
         Rows.Add(
-            AdvertisementType.PARTY_1,
+            AdvertisementType.NORMAL_2, // PARTY_1
             new AdvertisementRow(
                 50,
                 10,
@@ -171,7 +171,7 @@ public class AdvertisementBase
 
         // PARTY_2 is the first row to add a TYPE_DOG group; counts total 5 + 3 + 2 + 1 + 1 = 12.
         Rows.Add(
-            AdvertisementType.PARTY_2,
+            AdvertisementType.NORMAL_3, // PARTY_2
             new AdvertisementRow(
                 50,
                 20,
@@ -188,7 +188,7 @@ public class AdvertisementBase
 
 
         Rows.Add(
-            AdvertisementType.STONER,
+            AdvertisementType.NORMAL_4, // STONER
             new AdvertisementRow(
                 50,
                 30,
@@ -207,7 +207,7 @@ public class AdvertisementBase
         // DENTIST_1 is the first row with a nonzero third number (5000); the later rows raise it
         // to 10000, 20000 and 30000.
         Rows.Add(
-            AdvertisementType.DENTIST_1,
+            AdvertisementType.HARD_1, // DENTIST_1
             new AdvertisementRow(
                 50,
                 40,
@@ -226,7 +226,7 @@ public class AdvertisementBase
         // TYPE_TOURIST first appears with BANK; the victim total is 7 + 4 + 3 + 2 + 2 + 1 + 1 =
         // 20.
         Rows.Add(
-            AdvertisementType.BANK,
+            AdvertisementType.HARDL_2, // BANK
             new AdvertisementRow(
                 50,
                 40,
@@ -243,7 +243,7 @@ public class AdvertisementBase
 
 
         Rows.Add(
-            AdvertisementType.TOURIST_1,
+            AdvertisementType.HARD_3, // TOURIST_1
             new AdvertisementRow(
                 50,
                 40,
@@ -261,7 +261,7 @@ public class AdvertisementBase
 
         // Largest table entry: 8 + 5 + 4 + 3 + 3 + 2 + 2 = 27 victims across seven groups.
         Rows.Add(
-            AdvertisementType.TOURIST_2,
+            AdvertisementType.HARD_4, // TOURIST_2
             new AdvertisementRow(
                 50,
                 40,

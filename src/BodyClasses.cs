@@ -186,7 +186,7 @@ public class BodyDataBase
             );
 
         Rows.Add(
-            BodyPartType.HEAD_TYRE_WOOD,
+            BodyPartType.HEAD_TREE_MONSTER,
             new BodyDataRow(
                 new List<int[]>() { new int[] { 200, 49 } },
                 1000
@@ -194,7 +194,7 @@ public class BodyDataBase
             );
 
         Rows.Add(
-            BodyPartType.BODY_TYRE_WOOD,
+            BodyPartType.BODY_TREE_MONSTER,
             new BodyDataRow(
                 new List<int[]>() { new int[] { 400, 49 } },
                 1000

@@ -2470,7 +2470,7 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
     {
         if (m_oCharacter.m_oCharacterVital.m_bAllTaskStopped)
         {
-            for (int i = 0; i < (int)TaskManager.TaskGroupType.NUM; i++)
+            for (int i = 0; i < (int)TaskManager.TaskGroupType.NB_TYPE; i++)
             {
                 RefreshTaskGroupUserActive((TaskManager.TaskGroupType) i, false);
             }
@@ -2483,7 +2483,7 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
         }
         else
         {
-            for (int i = 0; i < (int)TaskManager.TaskGroupType.NUM; i++)
+            for (int i = 0; i < (int)TaskManager.TaskGroupType.NB_TYPE; i++)
             {
                 if(m_oCharacter.m_oCharacterVital.m_oWatchedTaskEnable.Contains((TaskManager.TaskGroupType)i))
                 {
@@ -2755,7 +2755,7 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
     /// </summary>
     public virtual void Examin(int i, int j)
     {
-        if ((m_oLookAround & LookAround.WALL) != 0 && GridMap.m_sGridMap.m_oWallTypeGrid[i, j] > WallType.WALL_TYPE_NONE)
+        if ((m_oLookAround & LookAround.WALL) != 0 && GridMap.m_sGridMap.m_oWallTypeGrid[i, j] > WallType.NO_WALL)
         {
             m_oActionInfoTemp.Clear();
             m_oActionInfoTemp.m_oActionTarget.m_oObjectOnMap = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapWall>(new IntVector2(i, j));

@@ -592,7 +592,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
     {
         if (oCharacter.m_oCharacterDisplay.IsKickstaterSkin())
         {
-            if (NamesBase.Instance.Rows[oCharacter.m_oCharacterDisplay.GetKickstarterIndex()]._DescriptionKS != LocalizeEnum.NO_LOC_DESCRIPTION)
+            if (NamesBase.Instance.Rows[oCharacter.m_oCharacterDisplay.GetKickstarterIndex()]._DescriptionKS != LocalizeEnum.NO_TEXT)
             {
                 oCharacter.SetDescription(NamesBase.Instance.Rows[oCharacter.m_oCharacterDisplay.GetKickstarterIndex()]._DescriptionKS);
             }
@@ -1253,7 +1253,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
 
                     // The gas grenade poisons for 1 damage per hit over 50 s, in an explosion
                     // radius of 30.
-                    TaskOrderPowerAttackThrowProjectile oThrowPoison = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.BOMB_GAZ_MONSTER_01,
+                    TaskOrderPowerAttackThrowProjectile oThrowPoison = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.PROJECTILE_BOMB,
                                                                                                             oLayerSolid, 0.0f,
                                                                                                             10.0f,
                                                                                                             60.0f,
@@ -1281,7 +1281,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
 
                     // The neuro grenade uses the same projectile object as the poison grenade. It
                     // stuns for 10 s.
-                    TaskOrderPowerAttackThrowProjectile oThrowLightStunGaz = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.BOMB_GAZ_MONSTER_01,
+                    TaskOrderPowerAttackThrowProjectile oThrowLightStunGaz = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.PROJECTILE_BOMB,
                                                                                                             oLayerSolid, 0.0f,
                                                                                                             10.0f,
                                                                                                             60.0f,
@@ -1472,7 +1472,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
                     #region FIRE_EFFECT_THROW
                     EffectOn_Fire oEffectOnFire = new EffectOn_Fire();
                     // The pumpkin grenade sets fire in an explosion radius of 30.
-                    TaskOrderPowerAttackThrowProjectile oFireThrowPower = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.BOMB_PUMPKIN,
+                    TaskOrderPowerAttackThrowProjectile oFireThrowPower = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.PROJECTILE_PUMPKIN,
                                                                                                             oLayerSolid, 0.0f,
                                                                                                             20.0f,
                                                                                                             50.0f,
@@ -1538,7 +1538,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
 
                     #region BONE_THROW
                     EffectOn_Hit oThrowingBone = new EffectOn_Hit(10.0f, 0, SoundName.FIGHT_HIT);
-                    TaskOrderPowerAttackThrowProjectile oThrowPower = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.THROW_BONE,
+                    TaskOrderPowerAttackThrowProjectile oThrowPower = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.PROJECTILE_BONE,
                                                                                                             oLayerSolid, 0.0f, 2.0f, 150, 80,
                                                                                                             false, ScriptLocalization.ATTACK_BONE, oThrowingBone);
                     oThrowPower.m_oSoundNameBeginDelay = SoundName.WEAPON_THROW;
@@ -1636,7 +1636,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
                     oHealEffectOnTarget.m_iFXIndexOnImpact = 38;
                     // Healing syringe: 30 heal. The extra true argument is used only by this
                     // throw.
-                    TaskOrderPowerAttackThrowProjectile oSyringePower = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.FAUX_HEALTH,
+                    TaskOrderPowerAttackThrowProjectile oSyringePower = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.PROJECTILE_SYRINGE,
                                                                                                             oLayerSolid, 0.0f,
                                                                                                             25.0f,
                                                                                                             60.0f,
@@ -1647,7 +1647,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
                     // DamageTarget
                     EffectOn_Hit oHitEffectOnTarget = new EffectOn_Hit(35.0f, 0, SoundName.FIGHT_HIT);
                     oHitEffectOnTarget.m_iFXIndexOnImpact = 39;
-                    TaskOrderPowerAttackThrowProjectile oThrowSyringe = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.FAUX_HEALTH,
+                    TaskOrderPowerAttackThrowProjectile oThrowSyringe = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.PROJECTILE_SYRINGE,
                                                                                                             oLayerSolid, 0.0f,
                                                                                                             15.0f,
                                                                                                             60.0f,
@@ -1672,7 +1672,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
                     oMultiSyringePoison.m_oEffectOn_List.Add(oHealEffectPoisonSyringdeOnTarget);
                     oMultiSyringePoison.m_oEffectOn_List.Add(oPoisonSyringdeOnTarget);
 
-                    TaskOrderPowerAttackThrowProjectile oThrowSyringdeCocktail = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.FAUX_HEALTH,
+                    TaskOrderPowerAttackThrowProjectile oThrowSyringdeCocktail = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.PROJECTILE_SYRINGE,
                                                                                                             oLayerSolid, 0.0f,
                                                                                                             15.0f,
                                                                                                             60.0f,
@@ -1986,7 +1986,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
                     EffectOn_Hit oHitThrowingAxe = new EffectOn_Hit(30.0f, 0, SoundName.FIGHT_HIT);
                     // Throwing-axe task added straight to the pool. It is listed as a plain power,
                     // so it is neither locked nor upgradable.
-                    oTaskPool.AddTask(new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.WEAPON_MACHETE,
+                    oTaskPool.AddTask(new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.PROJECTILE_MACHETE,
                                                                                                             oLayerSolid, 0.0f, 5.0f, 300, 120,
                                                                                                             false, ScriptLocalization.MONSTER_THROW_AXE, oHitThrowingAxe), 0.0f);
 
@@ -2016,7 +2016,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
                     // Exorcist kill
                     EffectOn_Hit oHitOnTarget = new EffectOn_Hit(20.0f, 0, SoundName.FIGHT_HIT);
                     oHitOnTarget.m_oSoundOnImpact = SoundName.FIGHT_HIT;
-                    TaskOrderPowerAttackThrowProjectile oThrowObject = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.BOMB_EXORCISM,
+                    TaskOrderPowerAttackThrowProjectile oThrowObject = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.PROJECTILE_HOLY_BOMB,
                                                                           oLayerSolid, 2.0f, 1.0f,
                                                                           120.0f, 70.0f,
                                                                           true, ScriptLocalization.MONSTER_THROW_AXE, oHitOnTarget);
@@ -2197,7 +2197,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
 
                     EffectOn_Web oClassicWeb = new EffectOn_Web(DayNight.HourToInGameSecond(0.3f));
 
-                    TaskOrderPowerAttackThrowProjectile oThrowObject = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.THROW_BAG_SPIDER,
+                    TaskOrderPowerAttackThrowProjectile oThrowObject = new TaskOrderPowerAttackThrowProjectile(oCharacter, (int)ObjectOnMapType.PROJECTILE_SPIDER_WEB,
                                                                                                            oLayerSolid, 1.0f, 1.0f, 200, 100,
                                                                                                            true, ScriptLocalization.ATTACK_WEB, oClassicWeb);
                     oThrowObject.m_oSoundNameBeginDelay = SoundName.SPIDER_FIRE_WEB;

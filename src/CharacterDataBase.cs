@@ -38,7 +38,7 @@ public class CharacterDataBase
         // followed by three non-zero ones, and the trailing three ints are zero. Each has exactly
         // one loot entry. This is the only row whose int[] entry holds four values; the others
         // hold two or none, so code reading these arrays cannot assume a fixed length.
-        Rows.Add(CharacterType.CIVILIAN_MALE_RICH_YELLOW_SHORT, new CharacterDataRow(
+        Rows.Add(CharacterType.GEEK, new CharacterDataRow( // CIVILIAN_MALE_RICH_YELLOW_SHORT
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 70.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.5f, 10, ObjectOnMapType.PROCESSOR) },
@@ -51,7 +51,7 @@ public class CharacterDataBase
 
         // Two rows use the GOLD drop with 200 as the middle LootProba argument and the sport body
         // parts. They differ from the processor rows only in loot and parts.
-        Rows.Add(CharacterType.CIVILIAN_MALE_BIG_YELLOW_TALL, new CharacterDataRow(
+        Rows.Add(CharacterType.BIMBO_1, new CharacterDataRow( // CIVILIAN_MALE_BIG_YELLOW_TALL
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 70.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 200, ObjectOnMapType.GOLD) },
@@ -62,7 +62,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_MALE_RICH_RED_TALL, new CharacterDataRow(
+        Rows.Add(CharacterType.BIMBO_2, new CharacterDataRow( // CIVILIAN_MALE_RICH_RED_TALL
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 70.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 200, ObjectOnMapType.GOLD) },
@@ -75,7 +75,7 @@ public class CharacterDataBase
 
         // From here the third-from-last float in the civilian rows drops from 70 to 60. The rest
         // of the row matches the processor-dropping rows above.
-        Rows.Add(CharacterType.CIVILIAN_MALE_RICH_YELLOW_2_SHORT, new CharacterDataRow(
+        Rows.Add(CharacterType.SURVIVOR_DAVID, new CharacterDataRow( // CIVILIAN_MALE_RICH_YELLOW_2_SHORT
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.5f, 10, ObjectOnMapType.PROCESSOR) },
@@ -86,7 +86,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_MALE_BIG_BROWN_TALL, new CharacterDataRow(
+        Rows.Add(CharacterType.SURVIVOR_DIANNE, new CharacterDataRow( // CIVILIAN_MALE_BIG_BROWN_TALL
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.5f, 10, ObjectOnMapType.PROCESSOR) },
@@ -97,7 +97,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_MALE_BIG_RICH_YELLOW_TALL, new CharacterDataRow(
+        Rows.Add(CharacterType.SURVIVOR_LEAD, new CharacterDataRow( // CIVILIAN_MALE_BIG_RICH_YELLOW_TALL
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.5f, 10, ObjectOnMapType.PROCESSOR) },
@@ -108,7 +108,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_MALE_GEEK_YELLOW_SHORT, new CharacterDataRow(
+        Rows.Add(CharacterType.SURVIVOR_LIZ, new CharacterDataRow( // CIVILIAN_MALE_GEEK_YELLOW_SHORT
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.5f, 10, ObjectOnMapType.PROCESSOR) },
@@ -119,7 +119,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_MALE_GEEK_RED_SHORT, new CharacterDataRow(
+        Rows.Add(CharacterType.SURVIVOR_ED, new CharacterDataRow( // CIVILIAN_MALE_GEEK_RED_SHORT
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.5f, 10, ObjectOnMapType.PROCESSOR) },
@@ -132,7 +132,7 @@ public class CharacterDataBase
 
         // This is the only civilian whose loot is a FOOTBALL_HELMET, with 1 as the middle
         // LootProba argument instead of the larger amounts used for GOLD and PROCESSOR.
-        Rows.Add(CharacterType.CIVILIAN_MALE_FIREMAN_RED_TALL, new CharacterDataRow(
+        Rows.Add(CharacterType.JOKE1, new CharacterDataRow( // CIVILIAN_MALE_FIREMAN_RED_TALL
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 1, ObjectOnMapType.FOOTBALL_HELMET) },
@@ -143,7 +143,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_MALE_RICH_YELLOW_NOTIE_TALL, new CharacterDataRow(
+        Rows.Add(CharacterType.MASCOT, new CharacterDataRow( // CIVILIAN_MALE_RICH_YELLOW_NOTIE_TALL
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.5f, 10, ObjectOnMapType.PROCESSOR) },
@@ -156,7 +156,7 @@ public class CharacterDataBase
 
         // The worker is stored alongside the civilians and shares their all-zero stats and geek
         // body parts.
-        Rows.Add(CharacterType.WORKER_BIG_BLACK, new CharacterDataRow(
+        Rows.Add(CharacterType.POTHEAD, new CharacterDataRow( // WORKER_BIG_BLACK
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.5f, 10, ObjectOnMapType.PROCESSOR) },
@@ -170,7 +170,7 @@ public class CharacterDataBase
         // The female rows differ from one another only in the GOLD amount and the first value of
         // their int[] entry, for example 500 and 100 here against 200 and 10 for the black
         // variant.
-        Rows.Add(CharacterType.CIVILIAN_FEMALE_SHY_CYAN, new CharacterDataRow(
+        Rows.Add(CharacterType.BANKER, new CharacterDataRow( // CIVILIAN_FEMALE_SHY_CYAN
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 500, ObjectOnMapType.GOLD) },
@@ -181,7 +181,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_FEMALE_SHY_GREEN, new CharacterDataRow(
+        Rows.Add(CharacterType.VICTIM_BASIC, new CharacterDataRow( // CIVILIAN_FEMALE_SHY_GREEN
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 200, ObjectOnMapType.GOLD) },
@@ -192,7 +192,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_FEMALE_SHY_BLUE, new CharacterDataRow(
+        Rows.Add(CharacterType.DENTIST, new CharacterDataRow( // CIVILIAN_FEMALE_SHY_BLUE
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 300, ObjectOnMapType.GOLD) },
@@ -203,7 +203,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_FEMALE_SHY_VIOLET, new CharacterDataRow(
+        Rows.Add(CharacterType.TOURIST, new CharacterDataRow( // CIVILIAN_FEMALE_SHY_VIOLET
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 300, ObjectOnMapType.GOLD) },
@@ -216,7 +216,7 @@ public class CharacterDataBase
 
         // The dog and CIVILIAN_FEMALE_SHY_RED have an empty int[] list. Code that indexes into
         // this list must handle zero entries.
-        Rows.Add(CharacterType.CIVILIAN_DOG_HUSKY, new CharacterDataRow(
+        Rows.Add(CharacterType.DOG, new CharacterDataRow( // CIVILIAN_DOG_HUSKY
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 50, ObjectOnMapType.GOLD) },
@@ -227,7 +227,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_FEMALE_SHY_BLACK, new CharacterDataRow(
+        Rows.Add(CharacterType.VICTTM_FAMILLY_ADULT, new CharacterDataRow( // CIVILIAN_FEMALE_SHY_BLACK
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 200, ObjectOnMapType.GOLD) },
@@ -238,7 +238,7 @@ public class CharacterDataBase
             ObjectOnMapType.NO_OBJECT,
             0, 0, 0));
 
-        Rows.Add(CharacterType.CIVILIAN_FEMALE_SHY_RED, new CharacterDataRow(
+        Rows.Add(CharacterType.VICTTM_FAMILLY_KID, new CharacterDataRow( // CIVILIAN_FEMALE_SHY_RED
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 60.0f, 40.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 10, ObjectOnMapType.GOLD) },
@@ -251,7 +251,7 @@ public class CharacterDataBase
 
         // This is the only civilian with 40 and 25 in the second and third from last floats, where
         // the other civilians have 60 or 70 and 40.
-        Rows.Add(CharacterType.CIVILIAN_MALE_DONTHAVEHOUSE_STARVING, new CharacterDataRow(
+        Rows.Add(CharacterType.VICTTM_STARVING, new CharacterDataRow( // CIVILIAN_MALE_DONTHAVEHOUSE_STARVING
             0, 0, 0, 0,
             0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 40.0f, 25.0f, 100.0f,
             new List<LootProba> { new LootProba(0.25f, 10, ObjectOnMapType.GOLD) },

@@ -31,7 +31,7 @@ public class CharacterModifierWeaponCooldown : CharacterModifierTemporary
 		{
 			foreach (EquipementSlot item2 in item.Value)
 			{
-				if (item2.GetSlotType() == EquipementSlotType.WEAPON_TYPE && !item2.IsEmpty())
+				if (item2.GetSlotType() == EquipementSlotType.WEAPON_SLOT && !item2.IsEmpty())
 				{
 					OnWeaponEquip(item2.GetEquipement());
 				}
@@ -49,7 +49,7 @@ public class CharacterModifierWeaponCooldown : CharacterModifierTemporary
 		{
 			foreach (EquipementSlot item2 in item.Value)
 			{
-				if (item2.GetSlotType() == EquipementSlotType.WEAPON_TYPE && !item2.IsEmpty())
+				if (item2.GetSlotType() == EquipementSlotType.WEAPON_SLOT && !item2.IsEmpty())
 				{
 					OnWeaponRemoveEquip(item2.GetEquipement());
 				}
@@ -64,7 +64,7 @@ public class CharacterModifierWeaponCooldown : CharacterModifierTemporary
 		weaponRow weaponRow = weaponBase.Instance.Rows[oEquipement.GetObjectOnMapAttach().GetObjectOnMapType()];
 		// UpdatePower runs before the multiply, so the scale applies to freshly computed power.
 		// Example: with cooldown 2 and multiplier 0.5, the result is 1.
-		if (oEquipement.GetSlotType() == EquipementSlotType.WEAPON_TYPE && weaponRow._AttackPowerOrderType == m_eAttackPowerOrderType)
+		if (oEquipement.GetSlotType() == EquipementSlotType.WEAPON_SLOT && weaponRow._AttackPowerOrderType == m_eAttackPowerOrderType)
 		{
 			(oEquipement as ObjectOnMapFuncEquipementWeapon).UpdatePower();
 			(oEquipement as ObjectOnMapFuncEquipementWeapon).m_oWeaponTaskOrderPower.m_fCoolDown *= m_fCooldownMultiplier;
@@ -74,7 +74,7 @@ public class CharacterModifierWeaponCooldown : CharacterModifierTemporary
 	public void OnWeaponRemoveEquip(ObjectOnMapFuncEquipement oEquipement)
 	{
 		weaponRow weaponRow = weaponBase.Instance.Rows[oEquipement.GetObjectOnMapAttach().GetObjectOnMapType()];
-		if (oEquipement.GetSlotType() == EquipementSlotType.WEAPON_TYPE && weaponRow._AttackPowerOrderType == m_eAttackPowerOrderType)
+		if (oEquipement.GetSlotType() == EquipementSlotType.WEAPON_SLOT && weaponRow._AttackPowerOrderType == m_eAttackPowerOrderType)
 		{
 			(oEquipement as ObjectOnMapFuncEquipementWeapon).UpdatePower();
 			(oEquipement as ObjectOnMapFuncEquipementWeapon).m_oWeaponTaskOrderPower.m_fCoolDown /= m_fCooldownMultiplier;

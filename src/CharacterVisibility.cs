@@ -139,7 +139,7 @@ public class CharacterVisibility : MonoBehaviour
         {
             foreach (IntVector2 vPos in m_oVisibilityCellList)
             {
-                if (GridMap.m_sGridMap.m_oDoorTypeGrid[vPos.x, vPos.y] != DoorType.NOT_DOOR)
+                if (GridMap.m_sGridMap.m_oDoorTypeGrid[vPos.x, vPos.y] != DoorType.NO_DOOR)
                 {
                     ObjectOnMapDoor oDoor = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapDoor>(vPos);
                     if (oDoor != null)

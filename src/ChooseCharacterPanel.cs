@@ -487,7 +487,7 @@ public enum ChooseCharacterMod
                 oConfig.m_oOnCancelNoBack += OnCancel;
                 oConfig.m_sTitleDisplayed = ScriptLocalization.CONFIRM_ARE_YOU_SURE_TITLE;
                 oConfig.m_sDescriptionDisplayed = ScriptLocalization.CONFIRM_DON_T_SELECT_NEW_MONSTER_DESC;
-                oConfig.m_oMessageBoxButtonTag = MessageBoxButton.CANCEL | MessageBoxButton.ACCEPT;
+                oConfig.m_oMessageBoxButtonTag = MessageBoxButton.MESSAGE_BUTTON_CANCEL | MessageBoxButton.MESSAGE_BUTTON_OK;
                 m_oMessageBox.StartMessageBox(oConfig);
                 return;
             }

@@ -16,7 +16,7 @@ public class CostumeSkin : Costume
 
     }
 
-    public override void SetCostume(Character oCharacter, Costume.CostumePart eCostumePart)
+    public override void SetCostume(Character oCharacter, CostumePart eCostumePart)
     {
         // Picks the head/body set by wrapping the display's alternate index, so any index maps
         // into the array; an empty array throws here.

@@ -4,7 +4,7 @@ public class CostumeTransform : Costume
 {
     public GameObject m_oTransform;
 	
-    public override void SetCostume(Character oCharacter, Costume.CostumePart eCostumePart)
+    public override void SetCostume(Character oCharacter, CostumePart eCostumePart)
     {
         // The base call runs first; afterwards the normal head and body are hidden and the costume
         // object is moved under the character root at its origin.

@@ -8,7 +8,7 @@ public class CraftListGUI : MonoBehaviour
 	/// Values are bit flags and are combined with bitwise OR; TEXT_DARK (16) is declared after the
 	/// 32 flag.
 	/// </summary>
-	public enum DisplayType
+	public enum DisplayType : long
 	{
 		HORIZONTAL_CENTERED = 1,
 		HORIZONTAL_LEFT_ALIGN = 2,
@@ -27,6 +27,35 @@ public class CraftListGUI : MonoBehaviour
 		DISPLAY_TYPE_NAME = 16384,
 		HIDE_LOCK = 32768,
 		BIG = 65536,
+		ICON = 1L << 17,
+		NAME = 1L << 18,
+		NEED = 1L << 19,
+		NEED_4X = 1L << 20,
+		PRODUCE = 1L << 21,
+		HAVE = 1L << 22,
+		QUALITY = 1L << 23,
+		COMPARAISON = 1L << 24,
+		COMPARE_MAP_INFO = 1L << 25,
+		COMPARE_WAREHOUSE = 1L << 26,
+		COST_IN_LICENSE = 1L << 27,
+		DISPLAY_ICON = 1L << 28,
+		DISPLAY_TEXT = 1L << 29,
+		DISPLAY_TYPE_ICON = 1L << 30,
+		DISPLAY_TYPE_INT = 1L << 31,
+		HORIZONTAL_LEFT_TO_RIGHT_RESULT = 1L << 32,
+		HORIZONTAL_PARENT_BY_LEFT = 1L << 33,
+		VERTICAL_EXPORT_COST_TO_OTHER = 1L << 34,
+		TOP_ALIGN = 1L << 35,
+		OnlyObject = 1L << 36,
+		PREVIEW_QUANTITY = 1L << 37,
+		AVAILABLE_SHOP_QUANTITY = 1L << 38,
+		SHOW_BAR = 1L << 39,
+		SHOW_TYPE_QUANTITY_MEMORIZED = 1L << 40,
+		TILE_COLOR = 1L << 41,
+		WITH_ICON = 1L << 42,
+		djICON = 1L << 43,
+		djNAME = 1L << 44,
+		djNB = 1L << 45,
 	}
 
 	const float F_DELTA_X = 30.0f;

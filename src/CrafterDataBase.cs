@@ -16,7 +16,7 @@ public class CrafterDataBase
         // Each station maps to the products it offers. An item may appear under only some
         // stations, and consumables crafted at LABORATORY need a matching ConsumableBase row to
         // have an effect.
-        Rows.Add(ObjectOnMapType.MEAT_GRINDER, new CrafterDataRow(
+        Rows.Add(ObjectOnMapType.KITCHEN, new CrafterDataRow(
             new List<ObjectOnMapType>()
             {
                 ObjectOnMapType.FOOD_COOKED_FLESH,
@@ -25,7 +25,7 @@ public class CrafterDataBase
                 ObjectOnMapType.FOOD_MEATBALL
             }));
 
-        Rows.Add(ObjectOnMapType.SMOKING_OVEN, new CrafterDataRow(
+        Rows.Add(ObjectOnMapType.SMOKER, new CrafterDataRow(
             new List<ObjectOnMapType>()
             {
                 ObjectOnMapType.BLOOD_FOOD_SMOKED,
@@ -34,19 +34,19 @@ public class CrafterDataBase
             }));
 
 
-        Rows.Add(ObjectOnMapType.TYPEWRITER, new CrafterDataRow(
+        Rows.Add(ObjectOnMapType.PRESS_DESK, new CrafterDataRow(
             new List<ObjectOnMapType>()
             {
                 ObjectOnMapType.LETTER,
             }));
 
-        Rows.Add(ObjectOnMapType.PRINTER, new CrafterDataRow(
+        Rows.Add(ObjectOnMapType.PRESS, new CrafterDataRow(
             new List<ObjectOnMapType>()
             {
                 ObjectOnMapType.NEWS_PAPER_ANYONE,
             }));
 
-        Rows.Add(ObjectOnMapType.BENCH, new CrafterDataRow(
+        Rows.Add(ObjectOnMapType.BENCH_BASIC, new CrafterDataRow(
             new List<ObjectOnMapType>()
             {
                 ObjectOnMapType.GOLD,
@@ -63,7 +63,7 @@ public class CrafterDataBase
                 ObjectOnMapType. METAL_PLATE,
             }));
 
-        Rows.Add(ObjectOnMapType.SLAUGHTER_TABLE, new CrafterDataRow(
+        Rows.Add(ObjectOnMapType.SPAM_COMPUTER, new CrafterDataRow(
             new List<ObjectOnMapType>()
             {
                 ObjectOnMapType.SPAM,
@@ -71,7 +71,7 @@ public class CrafterDataBase
 
         // These nine potions match the potion keys in ConsumableBase. BONG has a consumable row
         // but no station here.
-        Rows.Add(ObjectOnMapType.LABORATORY, new CrafterDataRow(
+        Rows.Add(ObjectOnMapType.CHEMISTRY, new CrafterDataRow(
             new List<ObjectOnMapType>()
             {
                 ObjectOnMapType.POTION_IMMUNE_HEAL_1,
@@ -86,7 +86,7 @@ public class CrafterDataBase
             }));
 
         // The two research benches each produce one point type, basic or advanced.
-        Rows.Add(ObjectOnMapType.RESEARCH_BENCH, new CrafterDataRow(
+        Rows.Add(ObjectOnMapType.RESEARCH_BENCH_BASIC, new CrafterDataRow(
             new List<ObjectOnMapType>()
             {
                 ObjectOnMapType.RESEARCH_POINT_BASIC,

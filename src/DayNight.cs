@@ -18,6 +18,7 @@ public class DayNight : MonoBehaviour, ISaveLoad
     public const float NIGHT_BEFORE_MIDNIGHT = 40f;
     public const float NIGHT_AFTER_MIDNIGHT = 140f;
     public const float FIRST_DAY_TIME = 140f;
+    public const int I_HOUR_PER_DAY = 24;
 
     public float m_fCurrentTimeInTheDay;
 
@@ -62,7 +63,7 @@ public class DayNight : MonoBehaviour, ISaveLoad
 
         // Time keeps advancing in any game state unless stopped; day/night and hour callbacks fire
         // only during gameplay.
-        if (!m_bGameEnd && GameMaster.m_sGameMaster != null && GameMaster.m_sGameMaster.m_eGameState == GameMaster.GameState.GAME_STATE_GAMEPLAY)
+        if (!m_bGameEnd && GameMaster.m_sGameMaster != null && GameMaster.m_sGameMaster.m_eGameState == GameMaster.GameStates.RUNNING)
         {
             bool bOldIsDay = m_bIsDay;
             int iOldHour = GetHourInDay();
@@ -160,7 +161,7 @@ public class DayNight : MonoBehaviour, ISaveLoad
     {
         while (!m_bGameEnd)
         {
-            if (GameMaster.m_sGameMaster != null && GameMaster.m_sGameMaster.m_eGameState == GameMaster.GameState.GAME_STATE_GAMEPLAY)
+            if (GameMaster.m_sGameMaster != null && GameMaster.m_sGameMaster.m_eGameState == GameMaster.GameStates.RUNNING)
             {
                 bool bOldIsDay = m_bIsDay;
                 int iOldHour = (int)IngameSecondToHour(m_fCurrentTimeInTheDay);

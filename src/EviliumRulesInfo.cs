@@ -26,7 +26,7 @@ public class EviliumRulesInfo : MonoBehaviour
 
 	void RefreshNumber()
 	{
-		if (m_oRulesLoc != LocalizeEnum.NONE)
+		if (m_oRulesLoc != LocalizeEnum.NO_TEXT)
 			m_oNbEviliumText.text = ScriptLocalization.GeTerm(m_oRulesLoc);
 		// The format shows signed values, for example 5 as "+5", -3 as "-3", and 0 as "0".
 		if (m_oPointOfRulesType != RulesType.NO_RULES)

@@ -14,7 +14,7 @@ public class GameEventConfigBase
         // swapped argument still compiles but moves a whole table into the wrong slot. If the
         // first list is read as relative weights, scenario _0 sums to 1+7+15+20 = 43, giving
         // HUNTER_ATTACK 20/43, about 47%, and GOOD_EVENT 1/43, about 2%.
-        Rows.Add(ScenarioConfigType._0, new GameEventConfigRow(new List<Pair<GameEventType, float>>() {new Pair<GameEventType, float>(GameEventType.GOOD_EVENT, 1)
+        Rows.Add(ScenarioConfigType.DEFAULT_SCENARIO, new GameEventConfigRow(new List<Pair<GameEventType, float>>() {new Pair<GameEventType, float>(GameEventType.GOOD_EVENT, 1)
                             ,new Pair<GameEventType, float>(GameEventType.NEUTRAL, 7)
                             ,new Pair<GameEventType, float>(GameEventType.BAD_EVENT, 15)
                             ,new Pair<GameEventType, float>(GameEventType.HUNTER_ATTACK, 20),}, new List<Pair<GameEventType, float>>() {new Pair<GameEventType, float>(GameEventType.GOOD_EVENT, 2)
@@ -33,7 +33,7 @@ public class GameEventConfigBase
         // Dictionary.Add throws on a key already present. A repeated ScenarioConfigType here would
         // abort the constructor and, through it, the static initialization of Instance. Scenario
         // _1 sets its whole second list to 0.
-        Rows.Add(ScenarioConfigType._1, new GameEventConfigRow(new List<Pair<GameEventType, float>>() {new Pair<GameEventType, float>(GameEventType.GOOD_EVENT, 1)
+        Rows.Add(ScenarioConfigType.ALT_SCENARIO, new GameEventConfigRow(new List<Pair<GameEventType, float>>() {new Pair<GameEventType, float>(GameEventType.GOOD_EVENT, 1)
                             ,new Pair<GameEventType, float>(GameEventType.NEUTRAL, 10)
                             ,new Pair<GameEventType, float>(GameEventType.BAD_EVENT, 50)
                             ,new Pair<GameEventType, float>(GameEventType.HUNTER_ATTACK, 80),}, new List<Pair<GameEventType, float>>() {new Pair<GameEventType, float>(GameEventType.GOOD_EVENT, 0)
@@ -51,7 +51,7 @@ public class GameEventConfigBase
                             ,new Pair<GameEventType, float>(GameEventType.HUNTER_ATTACK, 0),}, 2));
         // Scenario _2 sets all four entries of its third list to 100, an equal weight across
         // types. Its fourth list is all 0.
-        Rows.Add(ScenarioConfigType._2, new GameEventConfigRow(new List<Pair<GameEventType, float>>() {new Pair<GameEventType, float>(GameEventType.GOOD_EVENT, 1)
+        Rows.Add(ScenarioConfigType.RANDOM_SCENARIO, new GameEventConfigRow(new List<Pair<GameEventType, float>>() {new Pair<GameEventType, float>(GameEventType.GOOD_EVENT, 1)
                             ,new Pair<GameEventType, float>(GameEventType.NEUTRAL, 10)
                             ,new Pair<GameEventType, float>(GameEventType.BAD_EVENT, 20)
                             ,new Pair<GameEventType, float>(GameEventType.HUNTER_ATTACK, 20),}, new List<Pair<GameEventType, float>>() {new Pair<GameEventType, float>(GameEventType.GOOD_EVENT, 2)

@@ -29,7 +29,10 @@ public enum ActionTargetType
     ON_PICKED_MUSROOM = 2097152,
     ON_BODY_PART = 4194304,
     ON_ALL_CONTEXTUAL = 8388498,
-    EXCLUDE_CONTEXTUAL = 36
+    EXCLUDE_CONTEXTUAL = 36,
+    AUTO_TARGET = 8388608,
+    CHARACTER_AND_OFF_SETS = 16777216,
+    SQUARE_AND_OFF_SETS = 33554432
 }
 
 /// <summary>
@@ -156,7 +159,27 @@ public enum BodyPartType
     HEAD_CHILDREN = 22,
     BODY_CHILDREN = 23,
     HEAD_STARVING = 24,
-    BODY_STARVING = 25
+    BODY_STARVING = 25,
+    HEAD_WOLF = 26,
+    BODY_WOLF = 27,
+    HEAD_RABBIT = 28,
+    BODY_RABBIT = 29,
+    HEAD_NUCLEAR_RABBIT = 30,
+    BODY_NUCLEAR_RABBIT = 31,
+    HEAD_NUCLEAR_WOLF = 32,
+    BODY_NUCLEAR_WOLF = 33,
+    HEAD_MAN = 34,
+    BODY_MAN = 35,
+    HEAD_WOMAN = 36,
+    BODY_WOMAN = 37,
+    HEAD_MONSTER_1 = 38,
+    BODY_MONSTER_1 = 39,
+    HEAD_MONSTER_2 = 40,
+    BODY_MONSTER_2 = 41,
+    HEAD_MONSTER_3 = 42,
+    BODY_MONSTER_3 = 43,
+    HEAD_MONSTER_4 = 44,
+    BODY_MONSTER_4 = 45
 }
 
 public enum CharacterEvent
@@ -212,6 +235,7 @@ public enum CharacterEvent
 /// </summary>
 public enum CharacterFamily
 {
+    NONE = 0,
     VICTIM = 1,
     MONSTER = 2,
     HUNTER = 4,
@@ -270,6 +294,11 @@ public enum CharacterType
     PSYCHOPATH = 1013,
     SUCCUBUS = 1014,
     ____LAST_MONSTER_TYPE = 1015,
+    THE_WITCH = 1016,
+    INVISIBLE_MAN = 1017,
+    THE_BLOB = 1018,
+    CAPTAIN_SCARECROW = 1019,
+    RICHARD_ELLIS = 1020,
     FIRST_HUNTER_ID = 2000,
     VAN_HELSING = 2000,
     HUNTER_NEED_TO_BE_RECYCLE = 2001,
@@ -288,12 +317,14 @@ public enum CharacterType
     LAURIE = 2014,
     GINNY = 2015,
     ____LAST_HUNTER_TYPE = 2016,
+    HUNTER = 2017,
     FIRST_FOREST_CREATURE_ID = 3000,
     SPIDER_BIG = 3000,
     SPIDER_SMALL = 3001,
     RAT_COMMON = 3002,
     TREE_MONSTER = 3003,
-    ____LAST_FOREST_CREATUR_TYPE = 3004
+    ____LAST_FOREST_CREATUR_TYPE = 3004,
+    ANIMAL_DOG = 3005
 }
 
 /// <summary>
@@ -308,7 +339,9 @@ public enum CostumePart
     COSTUME_HEAD = 16,
     COSTUME_BODY_ANIM = 32,
     COSTUME_FX_HEAD = 64,
-    COSTUME_ALL = 127
+    COSTUME_ALL = 127,
+    COSTUME_FOOT = 128,
+    COSTUME_EXTREMITIES = 256
 }
 
 public enum DifficultyLevel

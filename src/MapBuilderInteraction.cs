@@ -2277,7 +2277,7 @@ public class MapBuilderInteraction : MonoBehaviour
 	public void ObjectOnMapAction(ObjectOnMap oObjectOnMap, ActionIconButtonObjectOnMap.ObjectOnMapActionIconType oObjectOnMapAction)
 	{
 		ObjectOnMapBuild objectOnMapBuild = oObjectOnMap as ObjectOnMapBuild;
-		if (oObjectOnMapAction == ActionIconButtonObjectOnMap.ObjectOnMapActionIconType.DEMOLISH)
+		if (oObjectOnMapAction == ActionIconButtonObjectOnMap.ObjectOnMapActionIconType.CANCEL_BUILD)
 		{
 			if (objectOnMapBuild != null)
 			{

@@ -6,7 +6,10 @@ public abstract class MapDisplay : MonoBehaviour
     {
         DISPLAY_MAP_NONE = 0,
         FULL_DISPLAY_MAP = 1,
-        EDIT_DISPLAY_MAP = 2
+        EDIT_DISPLAY_MAP = 2,
+        EnergyObjectPlug = 4,
+        Alert = 8,
+        Policy = 16
     }
 
     [HideInInspector]

@@ -35,7 +35,7 @@ public class MarchandDataBase
     {
         // This row gives 0.7 for ordinary items and 0.9 for the three preferred mushrooms. It buys
         // mostly weapons and wearables.
-        Rows.Add(MarchandType.FIRST,
+        Rows.Add(MarchandType.ITEM_MARCHAND,
             new MarchandDataRow(
                 0.7f,
                 0.9f,
@@ -119,7 +119,7 @@ public class MarchandDataBase
         // This merchant trades monsters rather than items, so both item lists hold a single null
         // entry. Code that reads _ItemSelling or _RareItemSelling for this type gets a null Pair
         // and must skip it.
-        Rows.Add(MarchandType.MONSTER_HUNTER,
+        Rows.Add(MarchandType.MONSTER_MARCHAND,
             new MarchandDataRow(
                 0.5f, // default percent
                 0.9f, // Percent if is Prefered,
@@ -136,7 +136,7 @@ public class MarchandDataBase
         // This merchant buys food, pays 0.5 or 0.9 for bone, blood and brain, and offers four
         // victim types for sale. It is the only row whose _VictimSold holds more than
         // NO_CHARACTER.
-        Rows.Add(MarchandType.SECOND,
+        Rows.Add(MarchandType.MARCHAND_FOOD,
              new MarchandDataRow(
                  0.5f,
                  0.9f,

@@ -53,7 +53,7 @@ public class MarchandShop : InGamePanel , ISaveLoad
         // active.
         if(ShopManager.m_sInstance.m_fItemDiscount > 0)
         {
-            if(m_eMarchandType == MarchandType.MARCHAND_BAZAR || m_eMarchandType == MarchandType.MARCHAND_FOOD)
+            if(m_eMarchandType == MarchandType.ITEM_MARCHAND || m_eMarchandType == MarchandType.MARCHAND_FOOD)
             {
                 m_oSales.SetActive(true);
                 m_oSales.GetComponent<TextMeshProUGUI>().text = ScriptLocalization.GAME_EVENT_SALES_TITLE + " " + MonoExt.GetTextPercentage(-ShopManager.m_sInstance.m_fItemDiscount);

@@ -99,7 +99,7 @@ public class NewMoodStack : NewMood
 
     public override string GetCurrentTitle()
     {
-        if (m_otitle == LocalizeEnum.None)
+        if (m_otitle == LocalizeEnum.NO_TEXT)
         {
             return m_oMoodEventStart.ToString();
         }

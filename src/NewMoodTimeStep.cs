@@ -100,7 +100,7 @@ public class NewMoodTimeStep : NewMood
     public override string GetCurrentTitle()
     {
         LocalizeEnum otitle = m_oMoodDecreaseStep[m_iCurrentStep].m_otitle;
-        if (otitle == LocalizeEnum.None)
+        if (otitle == LocalizeEnum.NO_TEXT)
         {
             return m_oMoodEventStart.ToString();
         }

@@ -84,7 +84,7 @@ public class ObjectOnMapFloor : ObjectOnMapBuild {
 		if (m_oTypeDisplay == ObjectOnMapDisplayType.ON_MAP && GridMap.m_sGridMap != null) {
 			if (m_bBuildFinished) {
 				// Display types for built floors follow FloorType order starting at CARPET_01.
-				GridMap.m_sGridMap.m_oTileMapFloor.AddFloor(1, m_oGridPosition.x, m_oGridPosition.y, FloorDisplayType.CARPET_01 + (int)m_eFloorType);
+				GridMap.m_sGridMap.m_oTileMapFloor.AddFloor(1, m_oGridPosition.x, m_oGridPosition.y, FloorDisplayType.FLOOR_FIRST_DISPLAY + (int)m_eFloorType);
 			} else {
 				GridMap.m_sGridMap.m_oTileMapFloor.AddFloor(1, m_oGridPosition.x, m_oGridPosition.y, FloorDisplayType.FLOOR_PREVIEW);
 			}

@@ -22,7 +22,7 @@ public class ObjectOnMapFuncEnergySwitch : ObjectOnMapFunc
     public GameObject m_oRotationAxis;
     public float      m_fOnAngle            = 0;
     public float      m_fOffAngle           = 0;
-    public SimpleTweenType       m_oSwitchAnimType     = SimpleTweenType.JEASEINOUTBACK;
+    public SimpleTweenType       m_oSwitchAnimType     = SimpleTweenType.EASE_INOUT_BACK;
     public float      m_fAnimSpeed          = 0.5f;
 
     public Image m_oOnGUI;

@@ -74,7 +74,7 @@ public class ObjectOnMapFuncEquipementWeapon : ObjectOnMapFuncEquipement
 
             // The icon is offset from WEAPON_POWER_MAP by the object type. With an object type of
             // 3, the icon is WEAPON_POWER_MAP + 3.
-            ActionIconButtonCharacterAction.ActionIconType eActionIconType = (ActionIconButtonCharacterAction.ActionIconType)((int)ActionIconButtonCharacterAction.ActionIconType.WEAPON_POWER_MAP + (int)GetObjectOnMapAttach().GetObjectOnMapType());
+            ActionIconButtonCharacterAction.ActionIconType eActionIconType = (ActionIconButtonCharacterAction.ActionIconType)((int)ActionIconButtonCharacterAction.ActionIconType.WEAPON_ICON_FIRST + (int)GetObjectOnMapAttach().GetObjectOnMapType());
             oWeaponPowerItem = new CharacterAI.PowerItem(m_oWeaponTaskOrderPower, eActionIconType, eActionTargetType, 1f);
 
             // Removing before adding keeps UseWeapon subscribed exactly once.

@@ -135,7 +135,7 @@ public class ObjectOnMapFuncWorkingPoint : ObjectOnMapFunc
 	{
 		// Either uses the attached object's own placement rule, or needs floor, walkability, no
 		// floor object and no other working position on the cell.
-		if (m_eCanBeSetLikeObjectOnMapAttached == WorkingPosSet.SAME_AS_OBJECT_ON_MAP_ATTACHED) {
+		if (m_eCanBeSetLikeObjectOnMapAttached == WorkingPosSet.LIKE_OBJECT_ON_M_ATTACHED) {
 			return oObjectOnMapGrid.CanSet(oGridPosition.x,oGridPosition.y);
 		}
 		return GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapFloor> (new IntVector2 (oGridPosition.x, oGridPosition.y)) !=null

@@ -31,7 +31,7 @@ public class ObjectOnMapTrapCocoonWall : ObjectOnMapTrapWall
     {
         foreach (Character oCharacter in m_oObjectOnMapFuncSquareZoneTriggerTrap.m_oCharacterInTheZone)
         {
-            Projectile oProjectile = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)ObjectOnMapType.CF_SPAWN_PROJECTILE).GetComponent<Projectile>();
+            Projectile oProjectile = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)ObjectOnMapType.PROJECTILE_SPIDER_WEB).GetComponent<Projectile>();
             Vector3 vDir = oCharacter.transform.position - GetCenterWorldPos();
             oProjectile.Throw(gameObject, GetCenterWorldPos(), vDir, m_fMaxDistance, m_fSpeed, oMutliTest, true);
         }

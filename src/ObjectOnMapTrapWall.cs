@@ -59,7 +59,7 @@ public abstract class ObjectOnMapTrapWall : ObjectOnMapWall
     /// </summary>
     public void RefreshTriggerZone()
     {
-        if(m_oObjectOnMapFuncGridRotate.m_eAngle == ObjectOnMapFuncGridRotate.Angle.DEFAULT)
+        if(m_oObjectOnMapFuncGridRotate.m_eAngle == ObjectOnMapFuncGridRotate.Angle.FACE_FRONT)
         {
             m_oPlateDecalGridPosition = new IntVector2(0, -1);
             m_oObjectOnMapFuncSquareZoneTriggerTrap.SetZone(m_oPlateDecalGridPosition, new IntVector2(1, 1));

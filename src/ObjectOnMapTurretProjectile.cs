@@ -177,7 +177,7 @@ public class ObjectOnMapTurretProjectile : ObjectOnMapBuildGround
         // The projectile travels two cells past the trigger range, so it can still reach a target
         // at the edge.
         float fMaxRadius = m_oObjectOnMapFuncCircularZoneTrigger.m_fRange + GridMap.m_sGridMap.m_fCellWidth * 2;
-        ProjectileWeapon oProjectile = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)ObjectOnMapType.SPE_WEAPON_PROJECTILE).GetComponent<ProjectileWeapon>();
+        ProjectileWeapon oProjectile = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)ObjectOnMapType.PROJECTILE_WEAPON).GetComponent<ProjectileWeapon>();
 
         Vector3 vFirePos = GetTurretFirePos();
         Vector3 vDir = oCharacter.transform.position - vFirePos;

@@ -17,6 +17,11 @@ public class OverlayTargetInfo : OverlayTarget
 	/// <summary>
 	/// When null the manager's simple text box is used.
 	/// </summary>
+	public static class RichTextSize
+	{
+		public const int Title = 160;
+	}
+
 	public OverlayBoxSimpleText m_oOverlayBoxCustom;//Si null alors :m_oOverlayManager.m_oOverlayBoxSimpleText
 
 	public override void Awake()
@@ -63,11 +68,11 @@ public class OverlayTargetInfo : OverlayTarget
 		{
 			m_sText = string.Empty;
 
-			if (m_oEnumLocalize!=LocalizeEnum.NONE)
+			if (m_oEnumLocalize!=LocalizeEnum.NO_TEXT)
 			{
 				 m_sText = ScriptLocalization.GeTerm(m_oEnumLocalize);
 			}
-			if (m_oEnumLocalizeAdditional!=LocalizeEnum.NONE)
+			if (m_oEnumLocalizeAdditional!=LocalizeEnum.NO_TEXT)
 			{
 				m_sText+=ScriptLocalization.GeTerm(m_oEnumLocalizeAdditional);
 			}

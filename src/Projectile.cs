@@ -348,7 +348,7 @@ public class Projectile : ObjectOnMapMoving
 			// that was struck, since the hit collider has no ObjectOnMap.
 			Vector3 vInsidePosition = new Vector3(hitInfo.point.x, hitInfo.point.y) + 0.5f * m_vDirection;
 			IntVector2 gridPositionFromWorldPos = GridMap.m_sGridMap.GetGridPositionFromWorldPos(vInsidePosition);
-			if (GridMap.m_sGridMap.m_oWallTypeGrid[gridPositionFromWorldPos.x, gridPositionFromWorldPos.y] > WallType.NONE)
+			if (GridMap.m_sGridMap.m_oWallTypeGrid[gridPositionFromWorldPos.x, gridPositionFromWorldPos.y] > WallType.NO_WALL)
 			{
 				component = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapWall>(gridPositionFromWorldPos);
 			}

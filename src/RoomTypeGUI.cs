@@ -53,7 +53,7 @@ public class RoomTypeGUI : MonoBehaviour
         if (m_oRoom.m_oRoomFloors.Count > 0)
         {
             // If the room is not selected, hide all
-            if (m_oRoom.m_oRoomType == RoomType.None)
+            if (m_oRoom.m_oRoomType == RoomType.ROOM_NOTYPE)
             {
                 HideRoomInfo();
             }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using static _RT;
 using Newtonsoft.Json;
 
 

@@ -11,6 +11,11 @@ public class SimpleSoundBank : MonoBehaviour
 
 	public AudioClip[] m_oAudioclip;
 
+	public static class SoundType
+	{
+		public const int LETTER_WRITE = 0;
+	}
+
 	void Awake ()
 	{
 		m_sSimpleSoundBank = this;

@@ -144,7 +144,7 @@ public class SuspicionManager : MonoBehaviour
     {
         // A kill counts as inside if the victim is in a room or standing on a door tile. Otherwise
         // the larger outside penalty applies.
-        if (oVictim.m_oCharacterMove.m_oCurrentRoom != null || GridMap.m_sGridMap.m_oDoorTypeGrid[oVictim.m_oCharacterMove.m_oGridPos.x, oVictim.m_oCharacterMove.m_oGridPos.y] != GridMap.DoorType.NONE)
+        if (oVictim.m_oCharacterMove.m_oCurrentRoom != null || GridMap.m_sGridMap.m_oDoorTypeGrid[oVictim.m_oCharacterMove.m_oGridPos.x, oVictim.m_oCharacterMove.m_oGridPos.y] != DoorType.NO_DOOR)
         {
             AddSuspicion(ScriptLocalization.SUSPICION_KILLED_INSIDE, m_fSuspicionIncreadOnKillInside, oVictim.transform.position);
         }

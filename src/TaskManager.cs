@@ -66,6 +66,8 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 		NB_TYPE = 15
 	}
 
+	public const int m_icNbTaskGroup = (int)TaskGroupType.NB_TYPE;
+
 	public Sprite[] m_oTaskGroupImage;
 
 	[HideInInspector]

@@ -276,12 +276,12 @@ public class TaskMissionExploreMansion : TaskMissionMansion
         bool bPassedADoor = false;
         while (m_oCurrentState == State.ENTERING_MANSION)
         {
-            if (GridMap.m_sGridMap.m_oDoorTypeGrid[m_oCharacterMove.m_oGridPos.x, m_oCharacterMove.m_oGridPos.y] > DoorType.NONE)
+            if (GridMap.m_sGridMap.m_oDoorTypeGrid[m_oCharacterMove.m_oGridPos.x, m_oCharacterMove.m_oGridPos.y] > DoorType.NO_DOOR)
             {
                 bPassedADoor = true;
             }
-            if (bPassedADoor && GridMap.m_sGridMap.m_oDoorTypeGrid[m_oCharacterMove.m_oGridPos.x, m_oCharacterMove.m_oGridPos.y] == DoorType.NONE
-                &&  GridMap.m_sGridMap.m_oFloorTypeGrid[m_oCharacterMove.m_oGridPos.x, m_oCharacterMove.m_oGridPos.y] > FloorType.NONE)
+            if (bPassedADoor && GridMap.m_sGridMap.m_oDoorTypeGrid[m_oCharacterMove.m_oGridPos.x, m_oCharacterMove.m_oGridPos.y] == DoorType.NO_DOOR
+                &&  GridMap.m_sGridMap.m_oFloorTypeGrid[m_oCharacterMove.m_oGridPos.x, m_oCharacterMove.m_oGridPos.y] > FloorType.NO_FLOOR)
             {
                 // Clearing the path drops the pending ENTERING_MANSION arrival, so wandering does
                 // not start twice.
@@ -435,7 +435,7 @@ public class TaskMissionExploreMansion : TaskMissionMansion
         }
         else // try to get door two
         {
-            if (GridMap.m_sGridMap.m_oDoorTypeGrid[m_oCharacterMove.m_oGridPos.x, m_oCharacterMove.m_oGridPos.y] > DoorType.NONE)
+            if (GridMap.m_sGridMap.m_oDoorTypeGrid[m_oCharacterMove.m_oGridPos.x, m_oCharacterMove.m_oGridPos.y] > DoorType.NO_DOOR)
             {
                 ObjectOnMapDoor oObjectOnMapDoor = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapDoor>(m_oCharacterMove.m_oGridPos);
                 if (oObjectOnMapDoor != null && oObjectOnMapDoor.m_oRoomList.Count > 0)

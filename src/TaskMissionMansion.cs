@@ -95,7 +95,7 @@ public abstract class TaskMissionMansion : TaskMission
                 {
                     IntVector2 oFindPos = new IntVector2(oDoor.m_oGridPosition.x + i, oDoor.m_oGridPosition.y + j);
                     if (RoomManager.m_sRoomManager.GetRoom(oFindPos.x, oFindPos.y) == null
-                        && GridMap.m_sGridMap.m_oWallTypeGrid[oFindPos.x, oFindPos.y] <= WallType.NONE)
+                        && GridMap.m_sGridMap.m_oWallTypeGrid[oFindPos.x, oFindPos.y] <= WallType.NO_WALL)
                     {
                         m_oBehindDoorGoTo = oFindPos;
 
@@ -156,7 +156,7 @@ public abstract class TaskMissionMansion : TaskMission
     /// </summary>
     public static bool GetNextPositionInRoom(ref Vector3 vRandomPosition, ObjectOnMapFloor oPreviousRandomFloor, CharacterMove oCharacterMove, Vector3 vOriginPosition)
     {
-        if (GridMap.m_sGridMap.m_oFloorTypeGrid[oCharacterMove.m_oGridPos.x, oCharacterMove.m_oGridPos.y] > FloorType.NONE)
+        if (GridMap.m_sGridMap.m_oFloorTypeGrid[oCharacterMove.m_oGridPos.x, oCharacterMove.m_oGridPos.y] > FloorType.NO_FLOOR)
         {
             ObjectOnMapFloor oFloor = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapFloor>(oCharacterMove.m_oGridPos);
             RoomManager.Room oRoom = oFloor.m_oRoom;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ExtensionMethods;
 using Newtonsoft.Json.Linq;
 
 public class TaskOrderPhone : TaskOrder

@@ -67,7 +67,7 @@ public class TraitsAttributsSunBurn : CharacterTraits
 		foreach (IntVector2 oVisibilityCell in m_oCharacter.m_oCharacterVisibility.m_oVisibilityCellList)
 		{
 			// Sun counts when a visible cell has no floor, no door and can be walked on.
-			if ((int)GridMap.m_sGridMap.m_oFloorTypeGrid[oVisibilityCell.x, oVisibilityCell.y] < 0 && GridMap.m_sGridMap.m_oDoorTypeGrid[oVisibilityCell.x, oVisibilityCell.y] == DoorType.None && GridMap.m_sGridMap.IsWalkable(oVisibilityCell.x, oVisibilityCell.y))
+			if ((int)GridMap.m_sGridMap.m_oFloorTypeGrid[oVisibilityCell.x, oVisibilityCell.y] < 0 && GridMap.m_sGridMap.m_oDoorTypeGrid[oVisibilityCell.x, oVisibilityCell.y] == DoorType.NO_DOOR && GridMap.m_sGridMap.IsWalkable(oVisibilityCell.x, oVisibilityCell.y))
 			{
 				m_bSeeSun = true;
 				break;

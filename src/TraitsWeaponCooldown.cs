@@ -32,7 +32,7 @@ public class TraitsWeaponCooldown : CharacterTraits
     {
         // UpdatePower runs before scaling so the factor is applied once to a freshly set cooldown
         // rather than stacking on an earlier one.
-        if (oEquipement.GetSlotType() == EquipementSlotType.SLOT_WEAPON)
+        if (oEquipement.GetSlotType() == EquipementSlotType.WEAPON_SLOT)
         {
             (oEquipement as ObjectOnMapFuncEquipementWeapon).UpdatePower();
             (oEquipement as ObjectOnMapFuncEquipementWeapon).m_oWeaponTaskOrderPower.m_fCoolDown *= m_fCooldownMultiplier;
@@ -41,7 +41,7 @@ public class TraitsWeaponCooldown : CharacterTraits
 
     public void OnWeaponRemoveEquip(ObjectOnMapFuncEquipement oEquipement)
     {
-        if (oEquipement.GetSlotType() == EquipementSlotType.SLOT_WEAPON)
+        if (oEquipement.GetSlotType() == EquipementSlotType.WEAPON_SLOT)
         {
             (oEquipement as ObjectOnMapFuncEquipementWeapon).UpdatePower();
             (oEquipement as ObjectOnMapFuncEquipementWeapon).m_oWeaponTaskOrderPower.m_fCoolDown /= m_fCooldownMultiplier;

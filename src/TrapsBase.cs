@@ -189,7 +189,7 @@ public class TrapsBase
             ));        
 
         // Two effects: a hit of 15 and then a bleed with a 0.75 chance that deals 2 per hit for 5.
-        Rows.Add(ObjectOnMapType.SAW_HORIZONTAL, new TrapsRow(
+        Rows.Add(ObjectOnMapType.TRAPS_SAW, new TrapsRow(
             1,
             VictimCategory.ANY_TYPE,    // Attractivity
             false,  // Virgin Bonus
@@ -218,7 +218,7 @@ public class TrapsBase
             }
             ));
 
-        Rows.Add(ObjectOnMapType.AIR_CONDITIONER_3, new TrapsRow(
+        Rows.Add(ObjectOnMapType.TRAPS_POISON, new TrapsRow(
             1,
             (VictimCategory)64,    // Attractivity
             false,  // Virgin Bonus
@@ -245,7 +245,7 @@ public class TrapsBase
 
         // Refills with 10 SPIDER_THREAD and wraps the target in a cocoon for 10. Attraction is
         // NO_TYPE, so this trap draws in no category.
-        Rows.Add(ObjectOnMapType.CROSSBOW_HORIZONTAL, new TrapsRow(
+        Rows.Add(ObjectOnMapType.TRAPS_COCOON, new TrapsRow(
             1,
             VictimCategory.NO_TYPE,    // Attractivity
             false,  // Virgin Bonus
@@ -270,7 +270,7 @@ public class TrapsBase
             new List<Param>()
             ));
         // Twice the room scare of the single crossbow, with a bleed of 2 per hit for 5.
-        Rows.Add(ObjectOnMapType.CROSSBOW_HORIZONTAL_DOUBLE, new TrapsRow(
+        Rows.Add(ObjectOnMapType.TRAPS_SPIKE, new TrapsRow(
             1,
             VictimCategory.ANY_TYPE,    // Attractivity
             false,  // Virgin Bonus

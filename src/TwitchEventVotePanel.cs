@@ -49,7 +49,7 @@ public class TwitchEventVotePanel : InGamePanel
     public string GetTitle(GameEvent oEvent)
     {
         // Events with no localized title fall back to their object name.
-        if(oEvent.GetTitle() != LocalizeEnum.NONE)
+        if(oEvent.GetTitle() != LocalizeEnum.NO_TEXT)
         {
             return ScriptLocalization.GeTerm(oEvent.GetTitle());
         }

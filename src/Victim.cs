@@ -602,11 +602,11 @@ public class Victim : Character {
 		int iFlagNo = 0, iFlagYes = 0;
 
 		foreach (VictimCategory iValue in Enum.GetValues(typeof(VictimCategory))) {
-			if (iValue == VictimCategory.NONE)
+			if (iValue == VictimCategory.NO_TYPE)
 				continue;
 			// Values at or above ALL_VICTIM are combined masks and are left out of the count, as
 			// is NONE.
-			if (iValue >= VictimCategory.ALL_VICTIM)
+			if (iValue >= VictimCategory.LAST_TYPE)
 				continue;
 			if ((eCategory & iValue) != 0)
 				++iFlagYes;
@@ -619,9 +619,9 @@ public class Victim : Character {
 
 		bool bFirstYes = true, bFirstNo = true;
 		foreach (VictimCategory iValue in Enum.GetValues(typeof(VictimCategory))) {
-			if (iValue == VictimCategory.NONE)
+			if (iValue == VictimCategory.NO_TYPE)
 				continue;
-			if (iValue >= VictimCategory.ALL_VICTIM)
+			if (iValue >= VictimCategory.LAST_TYPE)
 				continue;
 
 			if ((eCategory & iValue) != 0) {

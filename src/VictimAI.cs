@@ -104,7 +104,7 @@ public class VictimAI : CharacterAI
         // done before it runs.
         StartCoroutine(DetectEvent());
 
-        m_oLookAround = LookAround.ALL;
+        m_oLookAround = LookAround.ANY_PROXIMITY;
         m_bScared = false;
 
         m_bAttackNearbyennemy = false;

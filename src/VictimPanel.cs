@@ -80,7 +80,7 @@ public class VictimPanel : InGamePanel
 		{
 			StringBuilder oBuilder = new StringBuilder();
 
-			if (oVictim.m_oDescription != LocalizeEnum.NONE)
+			if (oVictim.m_oDescription != LocalizeEnum.NO_TEXT)
 			{
 				oBuilder.AppendLine(ScriptLocalization.GeTerm(oVictim.m_oDescription));
 			}

@@ -8,4 +8,7 @@ public enum WearableType
 	FACE = 2,
 	BODY = 3,
 	HAT = 4,
+	GLASSES = 5,
+	HOOD = 6,
+	HELMET = 7,
 }

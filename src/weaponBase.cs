@@ -32,8 +32,8 @@ public class weaponBase
 		// effect type and its params, weight, lasting holder effect type and its params, then
 		// impact FX, impact sound, use FX and use sound params.
 		Rows.Add(
-			ObjectOnMapType.FORK, new weaponRow(10,
-			AttackPowerOrderType.WEAK,
+			ObjectOnMapType.WEAPON_FORK, new weaponRow(10,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -65,7 +65,7 @@ public class weaponBase
 		// only in durability and use sound, so a shared change has to be made in each row.
 		Rows.Add(
 			ObjectOnMapType.WOOD_NORMAL, new weaponRow(3,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Stunned),
 			new List<Param>{ 
@@ -94,7 +94,7 @@ public class weaponBase
 		);
 		Rows.Add(
 			ObjectOnMapType.WOOD_EVIL, new weaponRow(3,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Stunned),
 			new List<Param>{ 
@@ -122,8 +122,8 @@ public class weaponBase
 		)
 		);
 		Rows.Add(
-			ObjectOnMapType.PLANK_NORMAL, new weaponRow(2,
-			AttackPowerOrderType.WEAK,
+			ObjectOnMapType.PLANK_WOOD_NORMAL, new weaponRow(2,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Stunned),
 			new List<Param>{ 
@@ -151,8 +151,8 @@ public class weaponBase
 		)
 		);
 		Rows.Add(
-			ObjectOnMapType.PLANK_EVIL, new weaponRow(2,
-			AttackPowerOrderType.WEAK,
+			ObjectOnMapType.PLANK_WOOD_EVIL, new weaponRow(2,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Stunned),
 			new List<Param>{ 
@@ -182,7 +182,7 @@ public class weaponBase
 		// CLUB and AXE both use the sound name NO_SOUND on use instead of a weapon-specific name.
 		Rows.Add(
 			ObjectOnMapType.CLUB, new weaponRow(3,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Stunned),
 			new List<Param>{ 
@@ -214,8 +214,8 @@ public class weaponBase
 		// per hit, chance) is repeated in MACHETE, KNIFE, CHAINSAW, GUN, ASSAULT_RIFLE, SHOTGUN
 		// and KNIFE_DROP, and only m_fChanceSuccess varies between 0.1, 0.2 and 0.3.
 		Rows.Add(
-			ObjectOnMapType.METAL_BARREL, new weaponRow(3,
-			AttackPowerOrderType.WEAK,
+			ObjectOnMapType.METAL_PLATE, new weaponRow(3,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -250,7 +250,7 @@ public class weaponBase
 		// value. BATON and BASEBAL_BAT give it one, 0.3 and 0.1.
 		Rows.Add(
 			ObjectOnMapType.STONE, new weaponRow(7,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -280,7 +280,7 @@ public class weaponBase
 		);
 		Rows.Add(
 			ObjectOnMapType.STONE_3, new weaponRow(5,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Stunned),
 			new List<Param>{ 
@@ -310,7 +310,7 @@ public class weaponBase
 
 		Rows.Add(
 			ObjectOnMapType.MACHETE, new weaponRow(120,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -345,7 +345,7 @@ public class weaponBase
 		// varies: 0.7 for KNIFE, 1.7 for most rows, 2.7 here, up to 4.7 for MACE and BATON.
 		Rows.Add(
 			ObjectOnMapType.HAMMER, new weaponRow(80,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,2.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -378,7 +378,7 @@ public class weaponBase
 		// also carry the largest weight, 30.
 		Rows.Add(
 			ObjectOnMapType.MACE, new weaponRow(100,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,4.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -409,7 +409,7 @@ public class weaponBase
 
 		Rows.Add(
 			ObjectOnMapType.KNIFE, new weaponRow(30,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,0.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -442,7 +442,7 @@ public class weaponBase
 
 		Rows.Add(
 			ObjectOnMapType.ICE_PICK, new weaponRow(30,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,0.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -474,7 +474,7 @@ public class weaponBase
 		// (150, equal to MACE).
 		Rows.Add(
 			ObjectOnMapType.CHAINSAW, new weaponRow(10,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,0.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -510,8 +510,8 @@ public class weaponBase
 		// without the others of its kind breaks that pattern. NAILER_GUN has the highest
 		// durability in the table (400) and the lowest hit (1.0).
 		Rows.Add(
-			ObjectOnMapType.NAILER_GUN, new weaponRow(400,
-			AttackPowerOrderType.NORMAL,
+			ObjectOnMapType.NAILER, new weaponRow(400,
+			AttackPowerOrderType.PROJECTILE,
 			new List<float>{139f,0.25f,0f,100f,150f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -543,7 +543,7 @@ public class weaponBase
 		// rest of their lists are identical, as is SHOTGUN's except for its fourth value, 80.
 		Rows.Add(
 			ObjectOnMapType.GUN, new weaponRow(36,
-			AttackPowerOrderType.NORMAL,
+			AttackPowerOrderType.PROJECTILE,
 			new List<float>{98f,0.5f,5.5f,120f,300f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -575,8 +575,8 @@ public class weaponBase
 		);
 
 		Rows.Add(
-			ObjectOnMapType.ASSAULT_RIFLE, new weaponRow(100,
-			AttackPowerOrderType.NORMAL,
+			ObjectOnMapType.RIFLE, new weaponRow(100,
+			AttackPowerOrderType.PROJECTILE,
 			new List<float>{98f,0.5f,2.5f,120f,300f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -612,7 +612,7 @@ public class weaponBase
 		// so a renamed type does not fail to compile here.
 		Rows.Add(
 			ObjectOnMapType.WOOD_STAKE, new weaponRow(30,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,0.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -644,7 +644,7 @@ public class weaponBase
 
 		Rows.Add(
 			ObjectOnMapType.BATON, new weaponRow(90,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,4.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -678,7 +678,7 @@ public class weaponBase
 		// m_iBurningHit, given without a decimal point unlike the float params.
 		Rows.Add(
 			ObjectOnMapType.TORCH, new weaponRow(70,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,2.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -709,8 +709,8 @@ public class weaponBase
 		)
 		);
 		Rows.Add(
-			ObjectOnMapType.BASEBAL_BAT, new weaponRow(30,
-			AttackPowerOrderType.WEAK,
+			ObjectOnMapType.BASEBALL_BAT, new weaponRow(30,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,2.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -743,8 +743,8 @@ public class weaponBase
 		// AXE is the only SPECIAL row and the only one with a seven-value timing list. Its
 		// durability is 4 while its hit, 200, is the largest in the table.
 		Rows.Add(
-			ObjectOnMapType.AXE, new weaponRow(4,
-			AttackPowerOrderType.SPECIAL,
+			ObjectOnMapType.DYNAMITE, new weaponRow(4,
+			AttackPowerOrderType.PROJECTILE_EXPLOD_COUNT_DOWN,
 			new List<float>{197f,0.5f,10.5f,120f,50f,40f,5f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -778,7 +778,7 @@ public class weaponBase
 		// The use sound for SHOTGUN names a reload, not only the shot.
 		Rows.Add(
 			ObjectOnMapType.SHOTGUN, new weaponRow(20,
-			AttackPowerOrderType.NORMAL,
+			AttackPowerOrderType.PROJECTILE,
 			new List<float>{98f,0.5f,3.5f,80f,300f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -811,7 +811,7 @@ public class weaponBase
 
 		Rows.Add(
 			ObjectOnMapType.SWORD, new weaponRow(80,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,3.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -841,7 +841,7 @@ public class weaponBase
 		);
 		Rows.Add(
 			ObjectOnMapType.MEDIEVAL_AXE, new weaponRow(120,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,2.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -873,8 +873,8 @@ public class weaponBase
 		// DISCUS is a NORMAL row whose first timing value, 207, differs from the 98 used by the
 		// firearm rows and the 139 used by NAILER_GUN.
 		Rows.Add(
-			ObjectOnMapType.DISCUS, new weaponRow(60,
-			AttackPowerOrderType.NORMAL,
+			ObjectOnMapType.DISK, new weaponRow(60,
+			AttackPowerOrderType.PROJECTILE,
 			new List<float>{207f,0.5f,1.5f,80f,150f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -906,7 +906,7 @@ public class weaponBase
 
 		Rows.Add(
 			ObjectOnMapType.GOLF_CLUB, new weaponRow(80,
-			AttackPowerOrderType.WEAK,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -935,8 +935,8 @@ public class weaponBase
 		);
 
 		Rows.Add(
-			ObjectOnMapType.KNIFE_DROP, new weaponRow(50,
-			AttackPowerOrderType.WEAK,
+			ObjectOnMapType.KNIFE_HAND, new weaponRow(50,
+			AttackPowerOrderType.CLOSE_COMBAT,
 			new List<float>{0.3f,1.7f},
 			typeof(EffectOn_Hit),
 			new List<Param>{ 
@@ -971,8 +971,8 @@ public class weaponBase
 		// EffectOn_Curse as its main effect with no hit value, and the only use FX param other
 		// than -1.
 		Rows.Add(
-			ObjectOnMapType.OBJECT_SMELLING_SALTS, new weaponRow(10,
-			AttackPowerOrderType.DEBUFF,
+			ObjectOnMapType.POLAROID, new weaponRow(10,
+			AttackPowerOrderType.POWER_RANGE,
 			new List<float>{0.5f,5f,120f},
 			typeof(EffectOn_Curse),
 			new List<Param>{ 
