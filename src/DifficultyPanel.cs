@@ -1,7 +1,7 @@
 using UnityEngine;
 using TMPro;
 using UnityEngine.Video;
-using ToolExt;
+using static ToolExt;
 
 public class DifficultyPanel : InGamePanel
 {

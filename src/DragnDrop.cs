@@ -1,4 +1,4 @@
-using ToolExt;
+using static ToolExt;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
-using ToolExt;
+using static ToolExt;
 
 /// <summary>
 /// Singleton that turns weapon, consumable and wearable table rows into attack orders, effects and

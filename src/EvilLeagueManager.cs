@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using ToolExt;
+using static ToolExt;
 
 public class EvilLeagueManager : Singleton<EvilLeagueManager>
 {

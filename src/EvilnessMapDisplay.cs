@@ -1,5 +1,5 @@
 using UnityEngine;
-using ToolExt;
+using static ToolExt;
 using AdvancedInspector;
 using TMPro;
 

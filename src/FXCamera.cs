@@ -1,5 +1,5 @@
 using UnityEngine;
-using ToolExt;
+using static ToolExt;
 
 public class FXCamera : MonoBehaviour {
 

@@ -1,7 +1,7 @@
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
-using ToolExt;
+using static ToolExt;
 using UnityEngine;
 
 [DisallowMultipleComponent]

@@ -32,8 +32,8 @@ public class ObjectOnMapFuncEnergyConsumeVariable : ObjectOnMapFuncEnergyConsume
     {
         // The rate not in use is shown smaller and in brackets: the standby rate before the heavy
         // one while heavy, or the heavy one after the standby one otherwise.
-        return m_bMaxCosume ? GetRichTextSize(60, "(" + this.m_fEnergyConsume.ToString("0") + ScriptLocalization.ELECTRICITY_WAT + ") ") + this.m_fEnergyConsumeMax.ToString("0") + ScriptLocalization.ELECTRICITY_WAT
-           : this.m_fEnergyConsume.ToString("0") + ScriptLocalization.ELECTRICITY_WAT + GetRichTextSize(80, " (" + this.m_fEnergyConsumeMax.ToString("0") + ScriptLocalization.ELECTRICITY_WAT + ")");
+        return m_bMaxCosume ? this.GetRichTextSize(60, "(" + this.m_fEnergyConsume.ToString("0") + ScriptLocalization.ELECTRICITY_WAT + ") ") + this.m_fEnergyConsumeMax.ToString("0") + ScriptLocalization.ELECTRICITY_WAT
+           : this.m_fEnergyConsume.ToString("0") + ScriptLocalization.ELECTRICITY_WAT + this.GetRichTextSize(80, " (" + this.m_fEnergyConsumeMax.ToString("0") + ScriptLocalization.ELECTRICITY_WAT + ")");
     }
     public override string GetDeltaText()
     {
