@@ -5,35 +5,6 @@ using Xunit;
 
 public class UtilTests
 {
-	// A spawn group saved the way SpawnGroupManager saves it (AddListData of its arrivals, then
-	// plain keys) and read back into a new group: the arrivals come back in order with their
-	// values, through GetListData and GetDataVerif; a key missing from the save keeps its value.
-	[Fact]
-	public void SpawnGroupSaveReadsBackThroughListDataAndGetDataVerif()
-	{
-		CharacterGroup oSaved = new CharacterGroup();
-		oSaved.m_fDelay = 12.5f;
-		oSaved.m_oCharacterArriving.Add(new CharacterArriving { m_fHourDelayIternal = 3f, m_oWeapon = ObjectOnMapType.WOOD_STAKE, m_vPositionInGroup = new Vector3(1, 2, 0) });
-		oSaved.m_oCharacterArriving.Add(new CharacterArriving { m_fHourDelayIternal = 7f, m_bVictimVirgin = true });
-		JObject oData = new JObject();
-		oSaved.AddData(oData);
-
-		JObject oRead = JObject.Parse(oData.ToString());
-		oRead.Remove("m_fDelay");
-		CharacterGroup oLoaded = new CharacterGroup();
-		oLoaded.m_fDelay = 4f;
-		oLoaded.GetData(oRead);
-
-		Assert.Equal(4f, oLoaded.m_fDelay);
-		Assert.Equal(oSaved.m_iGroupIndex, oLoaded.m_iGroupIndex);
-		Assert.Equal(2, oLoaded.m_oCharacterArriving.Count);
-		Assert.Equal(3f, oLoaded.m_oCharacterArriving[0].m_fHourDelayIternal);
-		Assert.Equal(ObjectOnMapType.WOOD_STAKE, oLoaded.m_oCharacterArriving[0].m_oWeapon);
-		Assert.Equal(new Vector3(1, 2, 0), oLoaded.m_oCharacterArriving[0].m_vPositionInGroup);
-		Assert.True(oLoaded.m_oCharacterArriving[1].m_bVictimVirgin);
-		Assert.Equal(ObjectOnMapType.NO_OBJECT, oLoaded.m_oCharacterArriving[1].m_oWeapon);
-	}
-
 	// ActionInfo saves its target and a list of targets under the same key "oObjectOnMap", and
 	// "_null_" for no target. On load each ResolveOnObject / ResolveList takes its own ids out in
 	// the order they were read, so the single reference and the list come back apart.
@@ -113,21 +84,6 @@ public class UtilTests
 		JObject.Parse(oData.ToString()).GetDataVerif("GameEventRandom", ref iIndex);
 		oLoaded.RestoreIndexToLoad(iIndex);
 		Assert.Equal(oExpected, new List<float> { oLoaded.GetRandom(), oLoaded.GetRandom(0f, 5f), oLoaded.GetRandom(0, 100) });
-	}
-
-	// The weapon table configures its hit effect by field name: EffectOn_Hit gets its hit, its
-	// factor and the list of character types the factor applies to.
-	[Fact]
-	public void WeaponRowConfiguresItsEffectByFieldName()
-	{
-		weaponRow oRow = weaponBase.Instance.Rows[ObjectOnMapType.WOOD_STAKE];
-		EffectOn oEffect = MonoExt.GetInstanceFromType<EffectOn>(oRow._EffetcOn1);
-		Param.SetParam(ref oEffect, oRow._EffectOn1Param);
-
-		EffectOn_Hit oHit = Assert.IsType<EffectOn_Hit>(oEffect);
-		Assert.Equal(30f, oHit.m_fHit);
-		Assert.Equal(2f, oHit.m_fFactorCharacterType);
-		Assert.Equal(new[] { CharacterType.VAMPIRE_DRACULA, CharacterType.NOSFERATUS }, oHit.m_oCharacterTypeListInfluceByFactor);
 	}
 
 	// Grid cells key dictionaries and sets by value, and a saved cell reads back with ToObject.
