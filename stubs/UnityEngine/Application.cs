@@ -13,11 +13,11 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		internal static string s_dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
+		internal static string s_dataPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Data");
 		public static string dataPath { get { return s_dataPath; } }
 		public static string persistentDataPath { get { return s_dataPath; } }
-		public static string streamingAssetsPath { get { return Path.Combine(s_dataPath, "StreamingAssets"); } }
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
+		public static string streamingAssetsPath { get { return System.IO.Path.Combine(s_dataPath, "StreamingAssets"); } }
+		public static string temporaryCachePath { get { return System.IO.Path.GetTempPath(); } }
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isFocused { get { return true; } }
@@ -48,7 +48,8 @@ namespace UnityEngine
 				string file = EngineHost.PlayerPrefsFile;
 				if (s_data != null && s_loadedFrom == file) return s_data;
 				s_loadedFrom = file;
-				s_data = file != null && File.Exists(file) ? JObject.Parse(File.ReadAllText(file)) : new JObject();
+				string text = file != null && File.Exists(file) ? File.ReadAllText(file) : "";
+				s_data = text.Trim().Length > 0 ? JObject.Parse(text) : new JObject();
 				return s_data;
 			}
 		}
@@ -80,7 +81,7 @@ namespace UnityEngine
 		{
 			string file = EngineHost.PlayerPrefsFile;
 			if (file == null || s_data == null) return;
-			string dir = Path.GetDirectoryName(Path.GetFullPath(file));
+			string dir = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(file));
 			Directory.CreateDirectory(dir);
 			File.WriteAllText(file, s_data.ToString());
 		}
@@ -154,15 +155,15 @@ namespace UnityEngine
 	// Assets are the files under Resources/ beside the program (src/Resources copied by the build), loaded as TextAssets.
 	public static class Resources
 	{
-		internal static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+		internal static string Folder { get { return System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
 		static string FindFile(string path)
 		{
-			string full = Path.Combine(Folder, path.Replace('\\', '/'));
-			string dir = Path.GetDirectoryName(full), stem = Path.GetFileName(full);
+			string full = System.IO.Path.Combine(Folder, path.Replace('\\', '/'));
+			string dir = System.IO.Path.GetDirectoryName(full), stem = System.IO.Path.GetFileName(full);
 			if (!Directory.Exists(dir)) return null;
 			foreach (string f in Directory.GetFiles(dir))
-				if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")) return f;
+				if (System.IO.Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")) return f;
 			return null;
 		}
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
@@ -172,17 +173,17 @@ namespace UnityEngine
 			if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
 			string f = FindFile(path);
 			if (f == null) return null;
-			return new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileNameWithoutExtension(f) };
+			return new TextAsset(File.ReadAllBytes(f)) { name = System.IO.Path.GetFileNameWithoutExtension(f) };
 		}
 		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static T[] LoadAll<T>(string path) where T : Object { return (T[])LoadAll(path, typeof(T)); }
 		public static Object[] LoadAll(string path, Type type)
 		{
-			string dir = Path.Combine(Folder, path);
+			string dir = System.IO.Path.Combine(Folder, path);
 			var list = new List<Object>();
 			if (Directory.Exists(dir) && type.IsAssignableFrom(typeof(TextAsset)))
 				foreach (string f in Directory.GetFiles(dir))
-					if (!f.EndsWith(".meta")) list.Add(new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileNameWithoutExtension(f) });
+					if (!f.EndsWith(".meta")) list.Add(new TextAsset(File.ReadAllBytes(f)) { name = System.IO.Path.GetFileNameWithoutExtension(f) });
 			Array a = Array.CreateInstance(type, list.Count);
 			for (int i = 0; i < list.Count; i++) a.SetValue(list[i], i);
 			return (Object[])a;
@@ -211,7 +212,7 @@ namespace UnityEngine
 			byte[] ihdr = new byte[13];
 			BigEndian(ihdr, 0, (uint)w); BigEndian(ihdr, 4, (uint)h); ihdr[8] = 8; ihdr[9] = 2;
 			Chunk(png, "IHDR", ihdr); Chunk(png, "IDAT", raw.ToArray()); Chunk(png, "IEND", new byte[0]);
-			string dir = Path.GetDirectoryName(Path.GetFullPath(filename));
+			string dir = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(filename));
 			Directory.CreateDirectory(dir);
 			File.WriteAllBytes(filename, png.ToArray());
 		}

@@ -138,7 +138,7 @@ namespace UnityEngine
 				if (e.Due > Time.s_time + 1e-9 || !s_entries.Contains(e)) continue;
 				if (e.Target.m_destroyed) { s_entries.Remove(e); continue; }
 				if (e.Repeat > 0f) e.Due += e.Repeat; else s_entries.Remove(e);
-				if (e.Repeat <= 0f || e.Target.isActiveAndEnabled) Messages.CallByName(e.Target, e.Method, null);
+				Messages.CallByName(e.Target, e.Method, null);
 			}
 		}
 	}

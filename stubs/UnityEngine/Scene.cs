@@ -45,6 +45,7 @@ namespace UnityEngine.SceneManagement
 		static readonly List<string> s_buildOrder = new List<string>();
 		static Data s_active, s_dontDestroy;
 		static int s_nextHandle = 1;
+		static SceneManager() { Reset(EngineHost.BootSceneName); }
 
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 		public static event Action<Scene> sceneUnloaded;
