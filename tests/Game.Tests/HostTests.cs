@@ -32,6 +32,56 @@ public class HostTests : IDisposable
 		return go;
 	}
 
+	// J38: the feedback (name, e-mail, title, comment) goes as a mail to the configured SMTP
+	// server, and the send's callback runs once the server has taken it.
+	[Fact]
+	public void J38_FeedbackArrivesAsMail()
+	{
+		using var smtp = new MiniSmtpServer();
+		var sender = BuildSendFeedback(smtp.Port);
+		bool done = false;
+		string error = null;
+		sender.m_oErrorCallback += e => error = e;
+
+		sender.SendFeedBack("vlad@example.org", "Vlad", "Crash in crypt", "The coffin floats away.", () => done = true);
+
+		Assert.True(smtp.Messages.TryTake(out string mail, TimeSpan.FromSeconds(10)));
+		Assert.Contains("To: feedback@test.invalid", mail);
+		Assert.Contains("Crash in crypt", mail);
+		Assert.Contains("Vlad", mail);
+		Assert.Contains("vlad@example.org", mail);
+		Assert.Contains("The coffin floats away.", mail);
+		Assert.True(RunUntilReal(() => done));
+		Assert.Null(error);
+	}
+
+	// J38, error path: when the server refuses the mail the error callback fires, then the
+	// send's callback.
+	[Fact]
+	public void J38_RefusedMailCallsTheErrorCallback()
+	{
+		using var smtp = new MiniSmtpServer { Refuse = true };
+		var sender = BuildSendFeedback(smtp.Port);
+		bool done = false;
+		string error = null;
+		sender.m_oErrorCallback += e => error = e;
+
+		sender.SendFeedBack("vlad@example.org", "Vlad", "Title", "Comment", () => done = true);
+
+		Assert.True(RunUntilReal(() => done));
+		Assert.NotNull(error);
+		Assert.Empty(smtp.Messages);
+	}
+
+	static SendFeedback BuildSendFeedback(int port)
+	{
+		var sender = NewObject("SendFeedback").AddComponent<SendFeedback>();
+		sender.m_sSmtpHost = "127.0.0.1";
+		sender.m_iSmtpPort = port;
+		sender.m_sMailTo = "feedback@test.invalid";
+		return sender;
+	}
+
 	// J39: TextFromUrl shows the text the URL serves.
 	[Fact]
 	public void J39_TextFromUrlShowsTheServedText()
