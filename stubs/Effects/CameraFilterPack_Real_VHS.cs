@@ -3,6 +3,6 @@ using UnityEngine;
 
 public class CameraFilterPack_Real_VHS : MonoBehaviour
 {
-	public float TRACKING = 0.212f;
-	public float MIX = 1f;
+	public float TRACKING = 0f;
+	public float MIX = 0f;
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 public class Light2D : MonoBehaviour
 {
 	[SerializeField]
-	private Color lightColor = new Color(0.8f, 1f, 1f, 0f);
+	private Color lightColor = Color.white;
 	[SerializeField]
 	private float lightConeStart = 0f;
 

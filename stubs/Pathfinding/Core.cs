@@ -18,8 +18,6 @@ namespace Pathfinding
 	public struct Int3
 	{
 		public const int Precision = 1000;
-		public const float FloatPrecision = 1000f;
-		public const float PrecisionFactor = 0.001f;
 
 		public int x;
 		public int y;
@@ -34,9 +32,9 @@ namespace Pathfinding
 
 		public Int3(Vector3 position)
 		{
-			x = (int)System.Math.Round(position.x * FloatPrecision);
-			y = (int)System.Math.Round(position.y * FloatPrecision);
-			z = (int)System.Math.Round(position.z * FloatPrecision);
+			x = (int)System.Math.Round((double)position.x * Precision);
+			y = (int)System.Math.Round((double)position.y * Precision);
+			z = (int)System.Math.Round((double)position.z * Precision);
 		}
 
 		public static explicit operator Int3(Vector3 position)
