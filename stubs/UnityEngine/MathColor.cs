@@ -108,6 +108,7 @@ namespace UnityEngine
 	}
 	public enum GradientMode { Blend = 0, Fixed = 1 }
 
+	[Serializable]
 	public class Gradient
 	{
 		GradientColorKey[] m_colorKeys = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
@@ -148,6 +149,7 @@ namespace UnityEngine
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
 
 	// Keys evaluated as cubic Hermite segments; AddKey(time, value) gives the keys smooth tangents.
+	[Serializable]
 	public class AnimationCurve
 	{
 		readonly List<Keyframe> m_keys = new List<Keyframe>();

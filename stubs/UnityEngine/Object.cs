@@ -98,7 +98,7 @@ namespace UnityEngine
 			var comps = new List<Component>();
 			GameObject root = CopyTree(srcGo, null, map, comps);
 			root.name = srcGo.name + "(Clone)";
-			foreach (Component c in comps) Remap(c, map);
+			foreach (Component c in comps) { Remap(c, map); c.ResetForCopy(); }
 			Transform t = root.transform, st = srcGo.transform;
 			if (position.HasValue)
 			{
@@ -136,7 +136,7 @@ namespace UnityEngine
 			{
 				Component c = (Component)sc.CloneRaw();
 				c.m_gameObject = go;
-				c.ResetForCopy();
+				c.m_awoken = false;
 				go.m_components.Add(c);
 				map[sc] = c;
 				comps.Add(c);
@@ -149,44 +149,100 @@ namespace UnityEngine
 			return go;
 		}
 
+		// --- the fields of a copy, as the engine's serialization would give them:
+		// references to objects inside the original point at their copies; arrays and lists are new ones;
+		// [Serializable] classes of this assembly are copied deeply when the field is serialized;
+		// other reference values (dictionaries, sets, delegates, plain classes) are those of a new instance.
 		static readonly Dictionary<Type, FieldInfo[]> s_fields = new Dictionary<Type, FieldInfo[]>();
+		static readonly MethodInfo s_memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
 		static FieldInfo[] FieldsOf(Type type)
 		{
 			FieldInfo[] r;
 			if (s_fields.TryGetValue(type, out r)) return r;
 			var list = new List<FieldInfo>();
-			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
+			for (Type t = type; t != null && t != typeof(object) && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.FieldType.IsPrimitive && f.FieldType != typeof(string) && !f.IsInitOnly) list.Add(f);
+					if (!f.FieldType.IsPrimitive && f.FieldType != typeof(string) && !f.FieldType.IsEnum) list.Add(f);
 			r = list.ToArray();
 			s_fields[type] = r;
 			return r;
 		}
 
+		// Public or [SerializeField] fields; auto-property fields too (the stand-ins keep their state in properties).
+		static bool Serialized(FieldInfo f) { return !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.Name.StartsWith("<")); }
+		static bool SerializableClass(Type t)
+		{
+			string asm = t.Assembly.GetName().Name;
+			bool library = asm.StartsWith("System") || asm.StartsWith("Microsoft") || asm.StartsWith("Newtonsoft") || asm == "mscorlib" || asm == "netstandard";
+			return t.IsClass && !library && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t);
+		}
+
 		static void Remap(Component c, Dictionary<Object, Object> map)
 		{
+			object fresh = null;
+			bool madeFresh = false;
 			foreach (FieldInfo f in FieldsOf(c.GetType()))
 			{
 				object v = f.GetValue(c);
-				if (v == null) continue;
-				Object o = v as Object;
-				if (!ReferenceEquals(o, null)) { Object n; if (map.TryGetValue(o, out n)) f.SetValue(c, n); continue; }
-				Array a = v as Array;
-				if (a != null && a.Rank == 1)
+				if (v == null || v.GetType().IsValueType) continue;
+				object n = Copy(v, map, 0, Serialized(f));
+				if (n == Keep) continue;
+				if (n == UseFresh)
 				{
-					Array b = (Array)a.Clone();
-					for (int i = 0; i < b.Length; i++) { Object e = b.GetValue(i) as Object; Object n; if (!ReferenceEquals(e, null) && map.TryGetValue(e, out n)) b.SetValue(n, i); }
-					f.SetValue(c, b);
-					continue;
+					if (!madeFresh) { madeFresh = true; fresh = NewInstance(c.GetType(), c.gameObject); }
+					if (fresh == null) continue;
+					n = f.GetValue(fresh);
 				}
-				Type vt = v.GetType();
-				if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
-				{
-					IList l = (IList)Activator.CreateInstance(vt, v);
-					for (int i = 0; i < l.Count; i++) { Object e = l[i] as Object; Object n; if (!ReferenceEquals(e, null) && map.TryGetValue(e, out n)) l[i] = n; }
-					f.SetValue(c, l);
-				}
+				f.SetValue(c, n);
 			}
+		}
+		static readonly object Keep = new object(), UseFresh = new object();
+
+		static object NewInstance(Type type, GameObject go)
+		{
+			GameObject previous = Component.s_constructingFor;
+			Component.s_constructingFor = go;
+			try { return Activator.CreateInstance(type, true); }
+			catch (Exception) { return null; }
+			finally { Component.s_constructingFor = previous; }
+		}
+
+		static object Copy(object v, Dictionary<Object, Object> map, int depth, bool serialized)
+		{
+			Object o = v as Object;
+			if (!ReferenceEquals(o, null)) { Object n; return map.TryGetValue(o, out n) ? n : Keep; }
+			if (v is string || v.GetType().IsValueType) return Keep;
+			Array a = v as Array;
+			if (a != null)
+			{
+				if (a.Rank != 1) return Keep;
+				Array b = (Array)a.Clone();
+				for (int i = 0; i < b.Length; i++) { object e = b.GetValue(i); if (e != null) { object n = Copy(e, map, depth + 1, true); if (n != Keep && n != UseFresh) b.SetValue(n, i); } }
+				return b;
+			}
+			Type vt = v.GetType();
+			if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				IList l = (IList)Activator.CreateInstance(vt, v);
+				for (int i = 0; i < l.Count; i++) { object e = l[i]; if (e != null) { object n = Copy(e, map, depth + 1, true); if (n != Keep && n != UseFresh) l[i] = n; } }
+				return l;
+			}
+			if (SerializableClass(vt))
+			{
+				if (!serialized) return UseFresh;
+				if (depth > 7) return Keep;
+				object d = s_memberwiseClone.Invoke(v, null);
+				foreach (FieldInfo f in FieldsOf(vt))
+				{
+					object fv = f.GetValue(d);
+					if (fv == null) continue;
+					object n = Copy(fv, map, depth + 1, Serialized(f));
+					if (n != Keep && n != UseFresh) f.SetValue(d, n);
+				}
+				return d;
+			}
+			return depth == 0 ? UseFresh : Keep;
 		}
 	}
 }

@@ -426,6 +426,7 @@ namespace UnityEngine
 			foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) act(p);
 		}
 
+		[Serializable]
 		public class MainModule
 		{
 			readonly ParticleSystem m_system;
@@ -440,6 +441,7 @@ namespace UnityEngine
 			public MinMaxGradient startColor { get; set; } = Color.white;
 			public int maxParticles { get; set; } = 1000;
 		}
+		[Serializable]
 		public class EmissionModule
 		{
 			public bool enabled { get; set; } = true;
