@@ -1,10 +1,52 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
 public class UtilTests
 {
+	// ConfigManager counts the launches through SaveManager. Each setting is kept in PlayerPrefs and
+	// in a copy beside the saves, and the counter is read as the larger of the two: it goes on
+	// across restarts, and losing PlayerPrefs neither resets it nor the other settings.
+	[Fact]
+	public void LaunchCountGoesOnAcrossRestartsAndSurvivesLostPlayerPrefs()
+	{
+		string sFolder = Path.Combine(Path.GetTempPath(), "util-" + Guid.NewGuid().ToString("N"));
+		string sPrefsFile = Path.Combine(sFolder, "prefs.json");
+		try
+		{
+			Assert.Equal(1, Launch(sFolder, sPrefsFile).m_iNbGamePlayed);
+			ConfigManager oConfig = Launch(sFolder, sPrefsFile);
+			Assert.Equal(2, oConfig.m_iNbGamePlayed);
+			oConfig.m_fMusicVolume = 0.25f;
+			oConfig.saveConfig();
+
+			File.Delete(sPrefsFile);
+			oConfig = Launch(sFolder, sPrefsFile);
+			Assert.Equal(3, oConfig.m_iNbGamePlayed);
+			Assert.Equal(0.25f, oConfig.m_fMusicVolume);
+			Assert.Equal(3, PlayerPrefs.GetInt("NbGamePlayed", 0));
+		}
+		finally
+		{
+			EngineHost.Reset();
+			Directory.Delete(sFolder, true);
+		}
+	}
+
+	static ConfigManager Launch(string sDataPath, string sPrefsFile)
+	{
+		EngineHost.Reset();
+		EngineHost.DataPath = sDataPath;
+		EngineHost.PlayerPrefsFile = sPrefsFile;
+		Managers.m_bInitInRunning = false;	// a new program: the static references start empty
+		GameObject oManagers = new GameObject("Managers");
+		oManagers.AddComponent<Managers>();
+		return oManagers.AddComponent<ConfigManager>();
+	}
+
 	// ActionInfo saves its target and a list of targets under the same key "oObjectOnMap", and
 	// "_null_" for no target. On load each ResolveOnObject / ResolveList takes its own ids out in
 	// the order they were read, so the single reference and the list come back apart.
