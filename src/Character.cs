@@ -368,6 +368,17 @@ public class Character : MonoBehaviour, ISaveLoad
 		MISSION,
 		NOT_ACTIVE
 	}
+	/// <summary>
+	/// What a fight point is spent on; the order is the one the random draw uses.
+	/// </summary>
+	public enum UpgradeFightPointType
+	{
+		ATTRIBUT_STRENGTH,
+		ATTRIBUT_ENDURANCE,
+		ATTRIBUT_DEXTERITY,
+		ATTRIBUT_MIND,
+		MAX_STAMINA
+	}
 	public CharacterSituation m_oCharacterSituation;
 	public delegate void DieCallback(Character oCharacter);
 	static public DieCallback m_sSomeOneDie;

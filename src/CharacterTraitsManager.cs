@@ -121,8 +121,8 @@ public class CharacterTraitsManager : Singleton<CharacterTraitsManager>
 
             case TraitsType.SMART_ASS:
                 {
-                    TraitsAttributsAdd communicationWork = new TraitsAttributsAdd(eTraitsType, LocalizeEnum.NO_TEXT, LocalizeEnum.TRAITS_DESC_COMMUNICATION, oCharacterCharac.m_iTask_Bonus[(int)TaskPriorityEnum.COMMUNICATION], 2, false);
-                    TraitsAttributsAdd laboWork = new TraitsAttributsAdd(eTraitsType, LocalizeEnum.NO_TEXT, LocalizeEnum.TRAITS_DESC_LABORATORY, oCharacterCharac.m_iTask_Bonus[(int)TaskPriorityEnum.LABORATORY], 2, false);
+                    TraitsAttributsAdd communicationWork = new TraitsAttributsAdd(eTraitsType, LocalizeEnum.NO_TEXT, LocalizeEnum.TRAITS_DESC_COMMUNICATION, oCharacterCharac.m_iTask_Bonus[(int)TaskManager.TaskGroupType.COMMUNICATION], 2, false);
+                    TraitsAttributsAdd laboWork = new TraitsAttributsAdd(eTraitsType, LocalizeEnum.NO_TEXT, LocalizeEnum.TRAITS_DESC_LABORATORY, oCharacterCharac.m_iTask_Bonus[(int)TaskManager.TaskGroupType.LABORATORY], 2, false);
                     TraitsMood smartAss = new TraitsMood(eTraitsType, LocalizeEnum.NO_TEXT, LocalizeEnum.TRAITS_DESC_LOYALTY, MoodEventType.MOOD_TRAITS_SMART_ASS);
 
                     List<CharacterTraits> traitList = new List<CharacterTraits>();

@@ -249,7 +249,7 @@ public class DrawAction : MonoBehaviour
     {
         // Dead characters are not valid targets; the next fallback, a map object or a position, is
         // tried instead.
-        if (oPowerActionTarget.m_oCharacterTargeted != null && oPowerActionTarget.m_oCharacterTargeted.m_oCharacterSituation == CharacterSituation.ALIVE)
+        if (oPowerActionTarget.m_oCharacterTargeted != null && oPowerActionTarget.m_oCharacterTargeted.m_oCharacterSituation == Character.CharacterSituation.ON_MAP)
         {
             vTarget = oPowerActionTarget.m_oCharacterTargeted.transform.position;
             return true;

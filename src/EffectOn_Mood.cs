@@ -24,7 +24,7 @@ public class EffectOn_Mood : EffectOn
     public override string GetDescription(int iIdentation)
     {
         // The description reads only the first entry of the mood row's effect and duration arrays.
-        XEntity_MoodRow oMoodData = MoodDataBaseBase.Instance.Rows[m_eMoodEventType];
+        MoodDataBaseRow oMoodData = MoodDataBaseBase.Instance.Rows[m_eMoodEventType];
 
         return string.Format("{0}{1}{2} {3} {4} {5} {6}\n", base.GetDescription(iIdentation),
             new string(' ', iIdentation), ScriptLocalization.GUI_LOYALTY, ((int)oMoodData._MoodEffect[0]).ToString("+##.##;-##.##;##.##"), ScriptLocalization.EFFECT_DURING, (int)oMoodData._DurationDay[0], ScriptLocalization.GUI_DAY);

@@ -535,7 +535,7 @@ public class Monster : Character
 		int i = 0;
         foreach (Monster m in m_sMonsterList)
 		{
-			if (m.GetSituation() == CharacterSituation.MANSION && m.IsActiveAndControlled())
+			if (m.GetSituation() == CharacterSituation.ON_MAP && m.IsActiveAndControlled())
 			{
 				++i;
 			}

@@ -127,7 +127,7 @@ public class MonsterGUIListSelectForMission : MonsterGUIList
         {
             if(oListItem.m_oMonster==null
                 ||
-                (oListItem.m_oMonster!=null && oListItem.m_oMonster.m_oCharacterSituation!=Character.CharacterSituation.FREE))
+                (oListItem.m_oMonster!=null && oListItem.m_oMonster.m_oCharacterSituation!=Character.CharacterSituation.ON_MAP))
                 oListItem.gameObject.SetActive(false);
         }
     }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using OnMapType = ObjectOnMapType;
-using DragType = DragCallBackType;
 
 using Newtonsoft.Json.Linq;
 using UnityEngine;

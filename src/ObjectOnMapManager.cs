@@ -13,6 +13,19 @@ public class ObjectOnMapManager : PoolManager
 {
     public static ObjectOnMapManager m_sObjectOnMapManager = null;
 
+    /// <summary>
+    /// Pool slots of the body parts, named by who they come from; the pool index is the object type.
+    /// </summary>
+    public enum ObjectOnMapIndex
+    {
+        BODY_PART_HEAD_CUSTOM_EVIL = OnMapType.HEAD_PART_SPIDER,
+        BODY_PART_BODY_CUSTOM_EVIL = OnMapType.BODY_PART_SPIDER,
+        CHARACTER_HEAD = OnMapType.HEAD_PART,
+        CHARACTER_BODY = OnMapType.BODY_PART,
+        CHARACTER_HEAD_CUSTOM_UNRESTRAINED = OnMapType.HEAD_PART_VICTIM,
+        CHARACTER_BODY_CUSTOM_UNRESTRAINED = OnMapType.BODY_PART_VICTIM
+    }
+
     public override void Awake()
     {
         // Set before base.Awake so the base pool setup sees it.

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using OnMapType = ObjectOnMapType;
-using DragType = DragCallBackType;
 
 using Newtonsoft.Json.Linq;
 

@@ -295,7 +295,7 @@ public class ObjectOnMapMonsterBed : ObjectOnMapFurniture {
     public void OnCharacterChangeSituation(Character oCharacter) {
         // Only idle monsters without a bed are considered, so a busy monster or one that already
         // owns a bed is never reassigned here.
-        if (oCharacter is Monster && oCharacter.GetSituation() == Character.Situation.IDLE && oCharacter.m_oBed == null) {
+        if (oCharacter is Monster && oCharacter.GetSituation() == Character.CharacterSituation.ON_MAP && oCharacter.m_oBed == null) {
             TryAssignMonster(oCharacter as Monster);
         }
     }

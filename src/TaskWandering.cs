@@ -184,7 +184,7 @@ public class TaskWandering : Task {
         RoomManager.Room oCharacterRoom = null;
 
         //HANDLE STREET
-        if (GridMap.m_sGridMap.m_oFloorTypeGrid[oCharacterMove.m_oGridPos.x, oCharacterMove.m_oGridPos.y] > FloorRoomType.STREET)
+        if (GridMap.m_sGridMap.m_oFloorTypeGrid[oCharacterMove.m_oGridPos.x, oCharacterMove.m_oGridPos.y] > FloorType.NO_FLOOR)
         {
             ObjectOnMapFloor oObjectFloor = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapFloor>(oCharacterMove.m_oGridPos);
             oCharacterRoom = oObjectFloor.m_oRoom;
