@@ -74,7 +74,7 @@ public class ObjectOnMapFuncEquipementWeapon : ObjectOnMapFuncEquipement
 
             // The icon is offset from WEAPON_POWER_MAP by the object type. With an object type of
             // 3, the icon is WEAPON_POWER_MAP + 3.
-            ActionIconButtonCharacterAction.ActionIconType eActionIconType = (ActionIconButtonCharacterAction.ActionIconType)((int)ActionIconButtonCharacterAction.ActionIconType.WEAPON_POWER_MAP + (int)GetObjectOnMapAttach().GetObjectOnMapType());
+            ActionIconButtonCharacterAction.ActionIconType eActionIconType = (ActionIconButtonCharacterAction.ActionIconType)((int)ActionIconButtonCharacterAction.ActionIconType.WEAPON_ICON_FIRST + (int)GetObjectOnMapAttach().GetObjectOnMapType());
             oWeaponPowerItem = new CharacterAI.PowerItem(m_oWeaponTaskOrderPower, eActionIconType, eActionTargetType, 1f);
 
             // Removing before adding keeps UseWeapon subscribed exactly once.
@@ -93,7 +93,7 @@ public class ObjectOnMapFuncEquipementWeapon : ObjectOnMapFuncEquipement
         if (m_fCurrentNbUse <= 0)
         {
             SoundManager.m_sSoundManager.PlayGameSound(SoundName.EQUIPEMENT_BREAK, transform.position);
-            FXSystem.m_sFXSystem.StartFX((int)GameFXType.EQUIPEMENT_BREAKED, gameObject.transform.position);
+            FXSystem.m_sFXSystem.StartFX((int)FXSystem.FX_TYPE.EQUIPEMENT_BREAKED, gameObject.transform.position);
             // Disabling the attached object triggers OnDisable, which unequips the weapon and
             // resets its uses.
             GetObjectOnMapAttach().gameObject.SetActive(false);
