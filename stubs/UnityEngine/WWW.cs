@@ -28,10 +28,10 @@ namespace UnityEngine
 				m_bDone = true;
 				return;
 			}
-			Task.Run(() => Fetch(oUri));
+			System.Threading.Tasks.Task.Run(() => Fetch(oUri));
 		}
 
-		private async Task Fetch(Uri oUri)
+		private async System.Threading.Tasks.Task Fetch(Uri oUri)
 		{
 			try
 			{
