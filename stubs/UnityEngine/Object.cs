@@ -196,6 +196,8 @@ namespace UnityEngine
 				}
 				f.SetValue(c, n);
 			}
+			Object used = fresh as Object;
+			if (!ReferenceEquals(used, null)) used.m_destroyed = true;
 		}
 		static readonly object Keep = new object(), UseFresh = new object();
 

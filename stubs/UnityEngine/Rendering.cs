@@ -8,6 +8,9 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
+		static readonly List<Camera> s_cameras = new List<Camera>();
+		public Camera() { s_cameras.Add(this); }
+		internal override void ResetForCopy() { base.ResetForCopy(); s_cameras.Add(this); }
 		float m_aspect = -1f;
 		public bool orthographic { get; set; } = true;
 		public float orthographicSize { get; set; } = 5f;
@@ -55,9 +58,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				var l = new List<Camera>();
-				foreach (Camera c in (Camera[])Object.FindObjectsOfType(typeof(Camera))) if (c.enabled) l.Add(c);
-				return l.ToArray();
+				s_cameras.RemoveAll(c => c.m_destroyed);
+				return s_cameras.FindAll(c => c.enabled && c.gameObject != null && c.gameObject.activeInHierarchy).ToArray();
 			}
 		}
 		public static int allCamerasCount { get { return allCameras.Length; } }
