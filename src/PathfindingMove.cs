@@ -111,27 +111,27 @@ public abstract class PathfindingMove : MonoBehaviour
 		}
 	}
 
-	public void AddTagPenaltie( int iPathfindTag, int iPenaltie )
+	public void AddTagPenaltie( PathFindTag iPathfindTag, int iPenaltie )
 	{
 		for ( int i = 0 ; i < m_oSeeker.tagPenalties.Length ; i++ )
 		{
 			// The tag index itself is tested against the mask, not 1 << i; with mask 4, indices
 			// 4-7 and 12-15 match.
-			if ( (i&iPathfindTag) != 0 )
+			if ( (i&(int)iPathfindTag) != 0 )
 			{
 				m_oSeeker.tagPenalties[i] = iPenaltie;
 			}
 		}
 	}
 
-	public void SetTagNotWalkable(int iPathfindTag)
+	public void SetTagNotWalkable(PathFindTag iPathfindTag)
 	{
 		// Builds a mask of the matching tag indices and then inverts it, so every tag not matched
 		// stays traversable.
 		m_iNonWalkableTag = 0;
 		for ( int i = 0 ; i < m_oSeeker.tagPenalties.Length ; i++ )
 		{
-			if ( (i&iPathfindTag) != 0 )
+			if ( (i&(int)iPathfindTag) != 0 )
 			{
 				m_iNonWalkableTag |= (1 << i);
 			}
