@@ -83,7 +83,7 @@ public class CharacterModifierInfectionTemporary : CharacterModifierTemporary {
 			{
 				oNewCharacter.m_oCharaterAI.ReleaseControl(false);
 				
-				oNewCharacter.m_oCharaterAI.m_oTaskPool.StartMission(typeof(TaskMissionEscapeMap));
+				oNewCharacter.m_oCharaterAI.m_oTaskPool.StartMission(typeof(TaskMissionEscapeMap), null);
 				
 				if (m_bIfFreeAttackHunterAndVictim)
 					((AttackerAI)oNewCharacter.m_oCharaterAI).SetBehave(AttackerAI.Behave.NICE_MONSTER_ATTACKING);

@@ -15,7 +15,7 @@ public class CraftList
 
 	}
 
-	public CraftList (ObjectOnMapType eType,int iQuantity)
+	public CraftList (ObjectOnMapType eType,int iQuantity = 1)
 	{
 		m_oObjectOnMapTypeValueList.Add(eType, iQuantity);
 	}

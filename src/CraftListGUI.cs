@@ -89,7 +89,7 @@ public class CraftListGUI : MonoBehaviour
 		m_oCraftList.Clear();
 	}
 
-	public void SetList(CraftList oCraftList, bool bCheckAfford, DisplayType eDisplayType)
+	public void SetList(CraftList oCraftList, bool bCheckAfford = false, DisplayType eDisplayType = DisplayType.HORIZONTAL_CENTERED)
 	{
 		// Remove all the eventual callback from the current m_oCraftList
 		RemoveCallBack(m_oCraftList);

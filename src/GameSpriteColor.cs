@@ -286,7 +286,7 @@ public class GameSpriteColor : SpriteEnvColor
 		}
 	}
 	
-	public void SetPreviewLook(bool bPreview, bool bWrong)
+	public void SetPreviewLook(bool bPreview, bool bWrong = false)
 	{
 		m_bPreview = bPreview;
 		RefreshMaterial();

@@ -139,7 +139,7 @@ public class Gauge : MonoBehaviour
         m_oColorFilledBased = oColor;
     }
 
-    public void AddLine(float fValue, Color oColor, float fVerticalScale, float ffHorizontalScale)
+    public void AddLine(float fValue, Color oColor, float fVerticalScale = 1f, float ffHorizontalScale = 1f)
     {
         VerticalLine oVerticalLineConfig = new VerticalLine();
         oVerticalLineConfig.fValue = fValue;

@@ -156,7 +156,7 @@ public class ObjectOnMapAlarm : ObjectOnMapBuildGround
 		if (!m_bAlarmActivated)
 		{
 			m_bAlarmActivated = true;
-			List<Character> characterInside = m_oObjectOnMapFuncCircularZoneTrigger.GetCharacterInside();
+			HashSet<Character> characterInside = m_oObjectOnMapFuncCircularZoneTrigger.GetCharacterInside();
 			foreach (Character item in characterInside)
 			{
 				// Add before applying the effect: the rally step moves every key in the

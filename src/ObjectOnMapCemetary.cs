@@ -13,7 +13,7 @@ public class MonsterProba
     public int m_iNbAddFightLevel;
     public bool m_bControlled;                  //!< if true he is controled if false is a hostile enemie
 
-    public MonsterProba(float fProbPercent, CharacterType eCharacterType, int iNbAddTaskBonus, int iNbAddFightLevel, bool bControlled)
+    public MonsterProba(float fProbPercent, CharacterType eCharacterType, int iNbAddTaskBonus = 0, int iNbAddFightLevel = 0, bool bControlled = false)
     {
         m_fProbability = fProbPercent;
         m_eCharacterType = eCharacterType;

@@ -319,7 +319,7 @@ public abstract class ObjectOnMapFuncZoneTrigger : ObjectOnMapFunc
 		m_oCharacterInside.Clear();
 		foreach (IntVector2 oGridCell in m_oGridCellTrigger)
 		{
-			HashSet<Character> oCharacterList = GridMap.m_sGridMap.m_oGridCharacterList[oGridCell.x, oGridCell.y];
+			List<Character> oCharacterList = GridMap.m_sGridMap.m_oGridCharacterList[oGridCell.x, oGridCell.y];
 			foreach (Character oCharacter in oCharacterList)
 			{
 				m_oCharacterInside.Add(oCharacter);

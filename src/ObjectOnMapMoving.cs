@@ -388,7 +388,7 @@ public class ObjectOnMapMoving : ObjectOnMap {
     /// </summary>
     /// <param name="iQuantity"></param>
     /// <returns>Return the number of object you actualy reserve</returns>
-    public virtual int ReserveForTask(int iQuantity)
+    public virtual int ReserveForTask(int iQuantity = 1)
     {
         Error.Assert(iQuantity > 0);
         int iNumObjectReserve = Mathf.Min(iQuantity, MaxReserveForTask() - m_iQuantityReserved);
@@ -419,7 +419,7 @@ public class ObjectOnMapMoving : ObjectOnMap {
     /// No clamping: releasing more than is reserved fails the assert. Re-queues for auto-store only
     /// when the count reaches zero on the ground.
     /// </summary>
-    public virtual void ReleaseForTask(int iQuantity)
+    public virtual void ReleaseForTask(int iQuantity = 1)
     {
         m_iQuantityReserved -= iQuantity;
         Error.Assert(m_iQuantityReserved >= 0);

@@ -18,7 +18,7 @@ public class ObjectOnMapTrapMovingPushingWall : ObjectOnMapTrapWall
             IntVector2 oCenterGrid = m_oGridPosition + m_oPlateDecalGridPosition;
             // Cast from the plate cell outward along the facing direction; the result is the last
             // cell the character can reach.
-            IntVector2 oStep2GridPos = VisibilityCalculator.m_sVisibilityCalculator.Ray(oCenterGrid, oCenterGrid + m_oPlateDecalGridPosition * m_oPushPower);
+            IntVector2 oStep2GridPos = VisibilityCalculator.m_sVisibilityCalculator.Ray(oCenterGrid, oCenterGrid + m_oPlateDecalGridPosition * m_oPushPower, false);
             Vector3 vStep2WorldPos = GridMap.m_sGridMap.GetCenterCell(oStep2GridPos);
 
             // Reduced to a unit step per axis, for example (0,-2) becomes (0,-1), to nudge the

@@ -226,7 +226,7 @@ public class ObjectOnMapTurretProjectile : ObjectOnMapBuildGround
         // The list is rebuilt from the trigger's current contents after a topology change, which
         // also drops stale entries.
         m_oCharacterInTheZone.Clear();
-        List<Character> oCharacterList = m_oObjectOnMapFuncCircularZoneTrigger.GetCharacterInside();
+        HashSet<Character> oCharacterList = m_oObjectOnMapFuncCircularZoneTrigger.GetCharacterInside();
         foreach (Character oCharacter in oCharacterList)
         {
             m_oCharacterInTheZone.Add(oCharacter);

@@ -60,7 +60,7 @@ public class SimpleAttribut
     public SimpleAttribut() {}
 
 
-    public SimpleAttribut(float   fInitValue, string oName, string sDescription = "", string oAttributIconFileName = "")
+    public SimpleAttribut(float   fInitValue, string oName = null, string sDescription = "", string oAttributIconFileName = "")
     {
         m_fInitAttributValue     = fInitValue;
         m_oName          = oName;
@@ -70,7 +70,7 @@ public class SimpleAttribut
         RefreshValue();
     }
 
-    public SimpleAttribut(float fInitValue, float fMaxValue, string oName, string sDescription = "", string oAttributIconFileName = "")
+    public SimpleAttribut(float fInitValue, float fMaxValue, string oName = null, string sDescription = "", string icon = "")
     {
         m_fInitAttributValue = fInitValue;
         m_oName = oName;
@@ -79,12 +79,12 @@ public class SimpleAttribut
         m_bHasMax = true;
         m_fMaxValue = fMaxValue;
 
-        m_oAttributIconFileName = oAttributIconFileName;
+        m_oAttributIconFileName = icon;
         m_oDescription = sDescription;
         RefreshValue();
     }
 
-    public SimpleAttribut(int     iInitValue,   string oName, string sDescription = "", string oAttributIconFileName = "")
+    public SimpleAttribut(int     iInitValue,   string oName = null, string sDescription = "", string oAttributIconFileName = "")
     {
         m_fInitAttributValue = iInitValue;
         m_oName = oName;
@@ -95,7 +95,7 @@ public class SimpleAttribut
         RefreshValue();
     }
 
-    public SimpleAttribut(int iInitValue, int m_iMaxValue, string oName, string sDescription = "", string oAttributIconFileName = "")
+    public SimpleAttribut(int iInitValue, int m_iMaxValue, string oName = null, string sDescription = "", string oAttributIconFileName = "")
     {
         m_fInitAttributValue = iInitValue;
         m_oName = oName;

@@ -109,7 +109,7 @@ public class SimpleTween<T> where T : struct {
         m_fOverShootbackEasing = fOverShootbackEasing;
     }
 
-    public void SetLoop(LoopType eLoopType, int iNbLoop)
+    public void SetLoop(LoopType eLoopType, int iNbLoop = -1)
     {
         m_eLoopType = eLoopType;
         // iNbLoop is the number of passes, and -1 means endless. The loop type only decides

@@ -13,7 +13,7 @@ public class TaskMissionAttackingSearch : TaskMissionAttackingMansion
     private int m_iNbRoomSearchCurrent;
     private int m_iNbExteriorearchCurrent;
 
-    public TaskMissionAttackingSearch(Character oCharacter, int iNbRoomSearch, int iNbExteriorSearch) : base(oCharacter)
+    public TaskMissionAttackingSearch(Character oCharacter, int iNbRoomSearch = I_INFINITE_SEARCH, int iNbExteriorSearch = I_INFINITE_SEARCH) : base(oCharacter)
     {
         m_iNbRoomSearch = iNbRoomSearch;
         m_iNbExteriorearch = iNbExteriorSearch;

@@ -30,7 +30,7 @@ public class TaskOrderPowerAttackThrowProjectile : TaskOrderPower
 													bool bProjectileStopOnPosTarget,
 													string sPowerName,
 													EffectOn oEffectOn,
-													bool bFriendlyFire) :
+													bool bFriendlyFire = false) :
 	base( oEffectOn, oCharacter, oLayerMaskSolid, fDelay, fCoolDown, fMaxDistance, sPowerName )
 	{
 		m_iProjectilExplodeIndex = iProjectileIndex;

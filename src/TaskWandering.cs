@@ -35,7 +35,7 @@ public class TaskWandering : Task {
 
     private bool m_bFirstWait = true;
     
-    public TaskWandering(Character oCharacter, float fWideWandering)
+    public TaskWandering(Character oCharacter, float fWideWandering = 3f)
         : base(oCharacter)
     {
         m_oCharacterMove = oCharacter.m_oCharacterMove;

@@ -93,7 +93,7 @@ public class TextFeedBack : MonoBehaviour
 		return DisplayText(sText, 0, oPosition, bMoveUpDecal, Vector2.zero, oColor, fScale, null);
     }
 
-    public GameObject DisplayTextWithIcon(string sText, Vector3 oPosition, bool bMoveUpDecal,  tk2dSprite oSpriteToCopyInfo, float fScale)
+    public GameObject DisplayTextWithIcon(string sText, Vector3 oPosition, bool bMoveUpDecal = false,  tk2dSprite oSpriteToCopyInfo = null, float fScale = 1f)
 	{
 		return DisplayText(sText, 0, oPosition, bMoveUpDecal, Vector2.zero, Color.white, fScale, oSpriteToCopyInfo);
 	}

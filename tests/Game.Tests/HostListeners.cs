@@ -27,17 +27,17 @@ public sealed class MiniSmtpServer : IDisposable
 	{
 		m_listener.Start();
 		Port = ((IPEndPoint)m_listener.LocalEndpoint).Port;
-		Task.Run(AcceptLoop);
+		System.Threading.Tasks.Task.Run(AcceptLoop);
 	}
 
-	async Task AcceptLoop()
+	async System.Threading.Tasks.Task AcceptLoop()
 	{
 		while (!m_stop.IsCancellationRequested)
 		{
 			TcpClient client;
 			try { client = await m_listener.AcceptTcpClientAsync(m_stop.Token); }
 			catch { return; }
-			_ = Task.Run(() => Serve(client));
+			_ = System.Threading.Tasks.Task.Run(() => Serve(client));
 		}
 	}
 
@@ -100,10 +100,10 @@ public sealed class MiniHttpServer : IDisposable
 		Url = "http://127.0.0.1:" + port + "/text/";
 		m_listener.Prefixes.Add(Url);
 		m_listener.Start();
-		Task.Run(Loop);
+		System.Threading.Tasks.Task.Run(Loop);
 	}
 
-	async Task Loop()
+	async System.Threading.Tasks.Task Loop()
 	{
 		while (m_listener.IsListening)
 		{

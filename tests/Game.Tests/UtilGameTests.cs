@@ -1,6 +1,6 @@
 using Xunit;
 
-// Utilities seen through game classes that join the build later (see Game.Tests.csproj).
+// Utilities seen through the game classes that use them.
 public class UtilGameTests
 {
 	// The weapon table configures its hit effect by field name: a number, a factor, and the
