@@ -39,8 +39,8 @@ public class SandboxManager : Singleton<SandboxManager>
 				int iLoyaltyBonus = m_oSandboxData.m_iSandboxLoyaltyBonus;
 				for (int i = 0; i < Mathf.Abs(iLoyaltyBonus); ++i)
 				{
-					if (iLoyaltyBonus < 0) oCharacter.m_oCharacterMoodManager.OnEvent(MoodEventType.MOOD_SANDBOX_RESET_MALUS);
-					else oCharacter.m_oCharacterMoodManager.OnEvent(MoodEventType.MOOD_SANDBOX_RESET_BONUS);
+					if (iLoyaltyBonus < 0) oCharacter.m_oCharacterMoodManager.OnEvent(MoodEventType.MOOD_SAND_BOX_MALUS);
+					else oCharacter.m_oCharacterMoodManager.OnEvent(MoodEventType.MOOD_SAND_BOX_BONUS);
 				}
 			}
 		}
