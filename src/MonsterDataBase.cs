@@ -181,5 +181,20 @@ public class MonsterDataBase
                 /*iNbTaskToken = */ 6,
                 /*List<ObjectOnMapType> EatFood = */ new List<ObjectOnMapType> { ObjectOnMapType.FOOD_FLESH },
                 /*ingFoodQuantity = */ 7));
+
+        // The crypt offers these two from the start (CryptBase) and the merchants sell the first,
+        // but they had no row: they take the mummy's values, the crypt's other undead.
+        foreach (CharacterType eUndead in new CharacterType[] { CharacterType.FIRST_MONSTER_ID, CharacterType.SKELETON })
+        {
+            Rows.Add(eUndead,
+                new MonsterDataRow(
+                    /*GoldValue = */ 4000,
+                    /*ListTaskGroupType.TaskGroupBonus = */ new List<TaskGroupType> { TaskGroupType.STORE_RESSOURCES },
+                    /*iNbRandomTaskBonus = */ 3,
+                    /*iNbTaskToken = */ 5,
+                    /*List<ObjectOnMapType> EatFood = */ new List<ObjectOnMapType> { ObjectOnMapType.FOOD_FLESH },
+                    /*ingFoodQuantity = */ 11
+                    ));
+        }
     }
 }

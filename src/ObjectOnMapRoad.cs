@@ -20,8 +20,9 @@ public class ObjectOnMapRoad : ObjectOnMapBuild
     {
         base.OnDisable();
         // The grid may already be gone during scene teardown, and an unfinished road never changed
-        // ground speed, so there is nothing to recompute.
-        if (GridMap.m_sGridMap != null && m_bBuildFinished)
+        // ground speed, so there is nothing to recompute; nor has a road never placed (a pool's
+        // fresh copy, woken and put away).
+        if (GridMap.m_sGridMap != null && m_bBuildFinished && m_bOnMap)
         {
             UpdateGround();
         }

@@ -99,7 +99,12 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
-		public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
+		// The TRS of each level applied in turn (what localToWorldMatrix gives, without building the matrices).
+		public Vector3 TransformPoint(Vector3 p)
+		{
+			Vector3 q = m_localPosition + m_localRotation * Vector3.Scale(m_localScale, p);
+			return m_parent != null ? m_parent.TransformPoint(q) : q;
+		}
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }

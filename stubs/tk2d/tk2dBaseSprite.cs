@@ -16,6 +16,9 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 	// What a sprite without a collection shows: blank art.
 	private tk2dSpriteDefinition m_oBlankDefinition;
 
+	// The mesh the last build wrote.
+	private Mesh m_oMesh;
+
 	public tk2dSpriteCollectionData Collection
 	{
 		get { return collection; }
@@ -94,9 +97,25 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 		return ScaleBounds(GetCurrentSpriteDef().GetUntrimmedBounds());
 	}
 
-	// Nothing is drawn: the values above are what a build would show.
+	// Nothing is drawn: the values above are what a build would show. The build writes the sprite's
+	// quad (bottom left, bottom right, top left, top right of its bounds) into the mesh of the
+	// object's MeshFilter, making a new mesh when the one built before is gone; scripts bend it.
 	public void ForceBuild()
 	{
+		MeshFilter oMeshFilter = GetComponent<MeshFilter>();
+		if (oMeshFilter == null)
+		{
+			return;
+		}
+		if (m_oMesh == null)
+		{
+			m_oMesh = new Mesh();
+			oMeshFilter.mesh = m_oMesh;
+		}
+		Bounds oBounds = GetBounds();
+		m_oMesh.vertices = new Vector3[] { new Vector3(oBounds.min.x, oBounds.min.y, 0f), new Vector3(oBounds.max.x, oBounds.min.y, 0f),
+			new Vector3(oBounds.min.x, oBounds.max.y, 0f), new Vector3(oBounds.max.x, oBounds.max.y, 0f) };
+		m_oMesh.triangles = new int[] { 0, 2, 1, 2, 3, 1 };
 	}
 
 	// A copy made by Instantiate keeps the sprite but not the handlers added from code.
@@ -105,6 +124,7 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 		base.ResetForCopy();
 		m_SpriteUpdateMaterielCallback = null;
 		m_oBlankDefinition = null;
+		m_oMesh = null;
 	}
 
 	private Bounds ScaleBounds(Bounds oBounds)

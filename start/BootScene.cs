@@ -1,26 +1,20 @@
 using System;
-using System.Collections;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// Builds the boot scene in code, as the engine would load it: the "Managers" object with its six
-/// managers (Managers, GameStateManager, InputManager, ScoreManager, ScreenManager, LocalizeManager,
-/// ConfigManager) and one child per game state, StartState set. Everything is built inactive, then
-/// activated, so each Awake sees the whole object. To be moved into start/.
+/// The "Managers" object of the boot scene, as the engine would load it: its six managers (Managers,
+/// GameStateManager, InputManager, ScoreManager, ScreenManager, LocalizeManager, ConfigManager) and
+/// one child per game state, StartState set. Built inactive, then activated, so each Awake sees the
+/// whole object. Scenes.BuildBoot adds the rest of the boot scene.
 /// </summary>
 public static class BootScene
 {
 	/// <summary>
-	/// A fresh engine world, and the game's statics that outlive scenes (and so tests) cleared:
-	/// the registered states and the manager references.
+	/// A fresh engine world, the game's statics that outlive scenes cleared (Scenes.Reset).
 	/// </summary>
 	public static void Reset()
 	{
-		EngineHost.Reset();
-		var oStateList = (ArrayList)typeof(GameStateManager).GetField("m_oStateList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		oStateList.Clear();
-		Managers.m_bInitInRunning = false;
+		Scenes.Reset();
 	}
 
 	/// <summary>

@@ -1,0 +1,90 @@
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// GlobalIngame and what it points at (menus, boxes, cameras, the main menu panel, autosave,
+	/// demo shortcuts, cheat codes), and the panels on the new-game path.
+	/// </summary>
+	static void BuildPanels(GameObject oRoot)
+	{
+		GameObject oGUI = NewChild("GUI", oRoot);
+
+		GlobalIngame oGlobalIngame = oGUI.AddComponent<GlobalIngame>();
+		oGlobalIngame.m_oPauseMenu = NewHidden("PauseMenu", oGUI);
+		oGlobalIngame.m_oScoreScreen = NewHidden("ScoreScreen", oGUI);
+		oGlobalIngame.m_oTextBox = NewHidden("TextBox", oGUI);
+		oGlobalIngame.m_oConfirmBox = NewHidden("ConfirmBox", oGUI);
+		oGlobalIngame.m_oCountDown = NewHidden("CountDown", oGUI);
+		oGlobalIngame.m_oFollowCamera = PlayerCamera(oRoot);
+		oGlobalIngame.m_oCameraGUI = GUICamera(oRoot);
+		oGlobalIngame.m_oAutoSave = NewChild<AutoSave>("AutoSave", oGUI);
+		oGlobalIngame.m_oDemoShortcut = NewChild<DemoShortcut>("DemoShortcut", oGUI);
+		oGlobalIngame.m_oDemoShortcut.m_oSaveLoad = oRoot.GetComponentInChildren<MapSaveLoad>(true);
+		oGlobalIngame.m_oCheatcode = NewChild<CheatCode>("CheatCode", oGUI);
+		oGlobalIngame.m_oCheatcode.m_oSendFeedbackPanel = NewPanel<SendFeedbackPanel>("SendFeedbackPanel", oGUI);
+
+		// The GUI objects shown on the map and in the interface, one prefab a GUIType.
+		GUIProvider oGUIProvider = NewChild<GUIProvider>("GUIProvider", oGUI);
+		oGUIProvider.GUIRootWorldSpace = NewChild("GUIRootWorldSpace", oGUI);
+		oGUIProvider.GUIRootInterface = NewChild("GUIRootInterface", oGUI);
+		oGUIProvider.m_oPrefabList = new GameObject[System.Enum.GetValues(typeof(GUIProvider.GUIType)).Length];
+		oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.TEXTBOX] = NewWidgets(NewUIPrefab<MessageBox>("MessageBox")).gameObject;
+
+		// The player's alerts: the list of messages (a pool of entries), the archive button, the
+		// box a message opens in; icons and illustrations are art (empty), up to the highest index used (14).
+		UserAlertManager oUserAlertManager = NewWidgets(NewChild<UserAlertManager>("UserAlertManager", oGUI));
+		oUserAlertManager.m_oSpriteList = new Sprite[System.Enum.GetValues(typeof(AlertMessageIcon)).Length];
+		oUserAlertManager.m_oIllustrationList = new Sprite[15];
+		// The buttons an alert points at when tapped (0 construction, 1 tasks, up to 4: the
+		// interface's buttons; here plain input zones).
+		oUserAlertManager.m_oInputTarget = new Object2DInputEvent[5];
+		for (int i = 0; i < oUserAlertManager.m_oInputTarget.Length; ++i)
+		{
+			oUserAlertManager.m_oInputTarget[i] = NewChild<Object2DInputEvent>("InputTarget" + i, oUserAlertManager.gameObject);
+		}
+		oUserAlertManager.m_oButtonArchive = NewWidgets(NewChild<ButtonAnimOnEvent>("ButtonArchive", oUserAlertManager.gameObject));
+		oRoot.GetComponentInChildren<DynamicHelp>(true).m_oMessageBoxAnchor = oUserAlertManager.m_oMessageBoxAnchor;
+		oUserAlertManager.m_oMessagePool = NewPool("MessagePool", oUserAlertManager.m_oMessageAnchor, NewWidgets(NewUIPrefab<UserAlertGUI>("UserAlertGUI")).gameObject);
+
+		MainMenuPanel oMainMenuPanel = NewPanel<MainMenuPanel>("MainMenuPanel", oGUI);
+		oGlobalIngame.m_oMainMenu = oMainMenuPanel;
+
+		// The game speed buttons, with the pause effect on the player's camera.
+		SpeedMenu oSpeedMenu = NewWidgets(NewChild<SpeedMenu>("SpeedMenu", oGUI));
+		oSpeedMenu.m_oPauseFX = NewChild<PauseFX>("PauseFX", oSpeedMenu.gameObject);
+		oSpeedMenu.m_oPauseFX.VHSEffect = PlayerCamera(oRoot).gameObject.AddComponent<CameraFilterPack_Real_VHS>();
+
+		BuildNewGamePanels(oGUI);
+
+		// The save and load menu: the file name, the list of saves (a pool of file buttons) and
+		// the box that asks before a file is overwritten.
+		MapFileMenu oMapFileMenu = NewWidgets(NewPanel<MapFileMenu>("MapFileMenu", oGUI));
+		oMapFileMenu.m_bFullScreen = true;
+		oMapFileMenu.m_oFileButtonPool = NewPool("FileButtonPool", oMapFileMenu.gameObject, NewWidgets(NewUIPrefab<ButtonFile>("ButtonFile")).gameObject);
+		oMapFileMenu.m_oFileList = NewWidgets(NewChild<GameListView>("FileList", oMapFileMenu.m_oPanelDisplayRoot));
+		oMapFileMenu.m_oMessageBoxPanel = NewPanel<InGamePanel>("MessageBoxPanel", oMapFileMenu.gameObject);
+		oMapFileMenu.m_oMessageBox = NewWidgets(NewChild<MessageBox>("MessageBox", oMapFileMenu.m_oMessageBoxPanel.m_oPanelDisplayRoot));
+	}
+
+	/// <summary>
+	/// A panel (InGamePanel) with its display root, hidden until shown.
+	/// </summary>
+	public static T NewPanel<T>(string sName, GameObject oParent) where T : InGamePanel
+	{
+		T oPanel = NewChild<T>(sName, oParent);
+		oPanel.m_oPanelDisplayRoot = NewHidden("Display", oPanel.gameObject);
+		return oPanel;
+	}
+
+	/// <summary>
+	/// A prefab of interface: its object laid out by a RectTransform.
+	/// </summary>
+	public static T NewUIPrefab<T>(string sName) where T : Component
+	{
+		T oPrefab = NewPrefab<T>(sName);
+		oPrefab.gameObject.AddComponent<RectTransform>();
+		return oPrefab;
+	}
+}

@@ -1,0 +1,255 @@
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The pools of the map: ObjectOnMapManager (one prefab a ObjectOnMapType, the pool index being
+	/// the type), ObjectOnMapIcons, and CharacterSpawn's four pools (the index being the type's offset
+	/// from the first victim, monster, hunter and forest creature type).
+	/// </summary>
+	static void BuildPools(GameObject oRoot)
+	{
+		GameObject oPools = NewChild("Pools", oRoot);
+		m_oSpriteMaterial = new Material((Shader)null);
+		m_oSpriteMaterial.name = "Sprites";
+
+		ObjectOnMapManager oObjectOnMapManager = NewChild<ObjectOnMapManager>("ObjectOnMapManager", oPools);
+		oObjectOnMapManager.m_oPrefabList = new GameObject[(int)ObjectOnMapType.LAST_TYPE];
+		oRoot.GetComponentInChildren<MapSaveLoad>(true).m_oObjectOnMapPool = oObjectOnMapManager;
+
+		ObjectOnMapIcons oObjectOnMapIcons = NewChild<ObjectOnMapIcons>("ObjectOnMapIcons", oPools);
+		oObjectOnMapIcons.m_oObjectOnMapManager = oObjectOnMapManager;
+		oObjectOnMapIcons.m_oPrefabList = new GameObject[(int)ObjectOnMapType.LAST_TYPE];
+
+		CharacterSpawn oCharacterSpawn = NewChild<CharacterSpawn>("CharacterSpawn", oPools);
+		oCharacterSpawn.m_oVictimPool = NewPool("VictimPool", oPools, new GameObject[CharacterType.____LAST_VICTIM_TYPE - CharacterType.FIRST_VICTIM]);
+		oCharacterSpawn.m_oMonsterPool = NewPool("MonsterPool", oPools, new GameObject[CharacterType.____LAST_MONSTER_TYPE - CharacterType.FIRST_MONSTER_ID]);
+		oCharacterSpawn.m_oHunterPool = NewPool("HunterPool", oPools, new GameObject[CharacterType.____LAST_HUNTER_TYPE - CharacterType.FIRST_HUNTER_ID]);
+		oCharacterSpawn.m_oForestCreaturePool = NewPool("ForestCreaturePool", oPools, new GameObject[CharacterType.____LAST_FOREST_CREATUR_TYPE - CharacterType.FIRST_FOREST_CREATURE_ID]);
+
+		BuildMapObjectPrefabs(oRoot);
+		BuildCharacterPrefabs(oRoot);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// Sets the prefab ObjectOnMapManager copies for eType; other areas call it from their hooks.
+	/// </summary>
+	public static void SetObjectOnMapPrefab(GameObject oRoot, ObjectOnMapType eType, GameObject oPrefab)
+	{
+		oRoot.GetComponentInChildren<ObjectOnMapManager>(true).m_oPrefabList[(int)eType] = oPrefab;
+	}
+
+	/// <summary>
+	/// Sets the prefab CharacterSpawn's pools copy for eType.
+	/// </summary>
+	public static void SetCharacterPrefab(GameObject oRoot, CharacterType eType, GameObject oPrefab)
+	{
+		CharacterSpawn oCharacterSpawn = oRoot.GetComponentInChildren<CharacterSpawn>(true);
+		if (eType >= CharacterType.FIRST_FOREST_CREATURE_ID) oCharacterSpawn.m_oForestCreaturePool.m_oPrefabList[eType - CharacterType.FIRST_FOREST_CREATURE_ID] = oPrefab;
+		else if (eType >= CharacterType.FIRST_HUNTER_ID) oCharacterSpawn.m_oHunterPool.m_oPrefabList[eType - CharacterType.FIRST_HUNTER_ID] = oPrefab;
+		else if (eType >= CharacterType.FIRST_MONSTER_ID) oCharacterSpawn.m_oMonsterPool.m_oPrefabList[eType - CharacterType.FIRST_MONSTER_ID] = oPrefab;
+		else oCharacterSpawn.m_oVictimPool.m_oPrefabList[(int)eType] = oPrefab;
+	}
+
+	/// <summary>
+	/// A prefab of a map object of type eType holding a T (with its sprite where the class draws
+	/// one), set in ObjectOnMapManager's list.
+	/// </summary>
+	public static T NewObjectOnMapPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMap
+	{
+		T oObjectOnMap = NewPrefab<T>(eType.ToString());
+		SetObjectOnMapPrefab(oRoot, eType, oObjectOnMap.gameObject);
+		return oObjectOnMap;
+	}
+
+	/// <summary>
+	/// The material the sprites share (the sprite collection's, no art).
+	/// </summary>
+	public static Material m_oSpriteMaterial;
+
+	/// <summary>
+	/// The drawing of a map object: a child with its sprite, kept in depth order (SpriteDepth).
+	/// </summary>
+	public static tk2dSprite NewSprite(GameObject oParent)
+	{
+		tk2dSprite oSprite = NewChild<tk2dSprite>("Sprite", oParent);
+		oSprite.GetComponent<Renderer>().sharedMaterial = m_oSpriteMaterial;
+		oSprite.gameObject.AddComponent<SpriteDepth>();
+		return oSprite;
+	}
+
+	/// <summary>
+	/// The colouring of oObject's sprites (GameSpriteColor: tints, preview and stone looks).
+	/// </summary>
+	public static GameSpriteColor NewSpriteColor(GameObject oObject, params tk2dSprite[] oSprites)
+	{
+		GameSpriteColor oSpriteColor = oObject.AddComponent<GameSpriteColor>();
+		oSpriteColor.m_otk2dSpriteList = oSprites;
+		oSpriteColor.m_oSprite = new SpriteRenderer[0];
+		return oSpriteColor;
+	}
+
+	/// <summary>
+	/// The quad a sprite draws in (vertices bottom left, bottom right, top left, top right), for
+	/// the scripts that bend it.
+	/// </summary>
+	public static Mesh NewQuadMesh(float fWidth, float fHeight)
+	{
+		Mesh oMesh = new Mesh();
+		oMesh.vertices = new Vector3[] { new Vector3(-fWidth / 2f, 0f, 0f), new Vector3(fWidth / 2f, 0f, 0f), new Vector3(-fWidth / 2f, fHeight, 0f), new Vector3(fWidth / 2f, fHeight, 0f) };
+		oMesh.triangles = new int[] { 0, 2, 1, 2, 3, 1 };
+		return oMesh;
+	}
+
+	/// <summary>
+	/// A building on the grid drawn by its sprite (ObjectOnMapFuncSpriteBuild), tinted while
+	/// previewed or built (GameSpriteColor).
+	/// </summary>
+	public static T NewBuildPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapBuild
+	{
+		T oBuild = NewObjectOnMapPrefab<T>(oRoot, eType);
+		tk2dSprite oSprite = NewSprite(oBuild.gameObject);
+		NewSpriteColor(oBuild.gameObject, oSprite);
+		oBuild.gameObject.AddComponent<ObjectOnMapFuncSpriteBuild>().m_oCurrentSpriteList = new tk2dSprite[] { oSprite };
+		return oBuild;
+	}
+
+	/// <summary>
+	/// A scenery object (grass, graves...) drawn by one sprite among its variants.
+	/// </summary>
+	public static T NewEnvironnementPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapEnvironnement
+	{
+		T oEnvironnement = NewObjectOnMapPrefab<T>(oRoot, eType);
+		oEnvironnement.m_oTreeSprite = NewSprite(oEnvironnement.gameObject);
+		oEnvironnement.m_oSprite_ToID = new int[] { 0 };
+		return oEnvironnement;
+	}
+
+	/// <summary>
+	/// A stack of things on the ground (T, an ObjectOnMapQuantityType naming its type): it rolls
+	/// and is carried (collider, body, its sprite moving with it) and counts in the inventory.
+	/// </summary>
+	public static T NewQuantityPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapQuantityType
+	{
+		T oQuantity = NewObjectOnMapPrefab<T>(oRoot, eType);
+		oQuantity.m_eObjectType = eType;
+		oQuantity.gameObject.AddComponent<BoxCollider2D>();
+		oQuantity.gameObject.AddComponent<Rigidbody2D>();
+		oQuantity.gameObject.AddComponent<ObjectOnMapFuncInsideInventory>();
+		tk2dSprite oSprite = NewSprite(oQuantity.gameObject);
+		oQuantity.gameObject.AddComponent<ObjectOnMapFuncMovingSprite>().m_oSprite = oSprite;
+		NewSpriteColor(oQuantity.gameObject, oSprite);
+		return oQuantity;
+	}
+
+	/// <summary>
+	/// The map objects that map generation places: trees, mushrooms, grass, the cemetery and its
+	/// door, the road, the nests and the border spawn (with no creature to spawn: the creatures'
+	/// area sets their spawn settings and the creatures' prefabs), the letter box.
+	/// </summary>
+	static void BuildMapObjectPrefabs(GameObject oRoot)
+	{
+		ObjectOnMapTree oTree = NewObjectOnMapPrefab<ObjectOnMapTree>(oRoot, ObjectOnMapType.TREE);
+		oTree.m_oTreeSprite = NewSprite(oTree.gameObject);
+		oTree.m_oTreeSprite.gameObject.AddComponent<MeshFilter>().sharedMesh = NewQuadMesh(F_CELL_SIZE * 2f, F_CELL_SIZE * 3f);
+		oTree.m_oTreeSprite.gameObject.AddComponent<TreeBend2DMesh>();
+		oTree.gameObject.AddComponent<ObjectOnMapFuncProximity>();
+
+		foreach (ObjectOnMapType eMushroom in new ObjectOnMapType[] { ObjectOnMapType.MUSH_ROOM_VIOLET, ObjectOnMapType.MUSH_ROOM_DOTTIE, ObjectOnMapType.MUSH_ROOM_TESTIBOULE })
+		{
+			NewSprite(NewObjectOnMapPrefab<ObjectOnMapMushroom>(oRoot, eMushroom).gameObject);
+		}
+
+		NewEnvironnementPrefab<ObjectOnMapEnvironnement>(oRoot, ObjectOnMapType.GRASS);
+		NewEnvironnementPrefab<ObjectOnMapCemetary>(oRoot, ObjectOnMapType.CEMETARY);
+		NewEnvironnementPrefab<ObjectOnMapEnvironnement>(oRoot, ObjectOnMapType.CEMETARY_DOOR);
+
+		ObjectOnMapRoad oRoad = NewBuildPrefab<ObjectOnMapRoad>(oRoot, ObjectOnMapType.ROAD);
+		oRoad.m_oSprite_ToID = new int[] { 0 };
+
+		foreach (ObjectOnMapType eNest in new ObjectOnMapType[] { ObjectOnMapType.SPIDER_NEST, ObjectOnMapType.SPAWN_TREE_MONSTER })
+		{
+			ObjectOnMapNest oNest = NewObjectOnMapPrefab<ObjectOnMapNest>(oRoot, eNest);
+			oNest.m_oCreatureCreatePos = NewChild("CreatureCreatePos", oNest.gameObject);
+			oNest.m_oForestCreatureSpawnConfig = new SpanwConfig[0];
+			NewSprite(oNest.gameObject);
+		}
+		ObjectOnMapSpawnBorder oSpawnBorder = NewObjectOnMapPrefab<ObjectOnMapSpawnBorder>(oRoot, ObjectOnMapType.SPAWN_BORDER);
+		oSpawnBorder.m_oForestCreatureSpawnConfig = new SpanwConfig[0];
+
+		// The monsters' food (FoodManager drops the team's), fresh and smoked.
+		foreach (ObjectOnMapType eFood in new ObjectOnMapType[] { ObjectOnMapType.FOOD_FLESH, ObjectOnMapType.FOOD_BONE, ObjectOnMapType.FOOD_BLOOD, ObjectOnMapType.FOOD_BRAIN,
+			ObjectOnMapType.FLESH_FOOD_SMOKED, ObjectOnMapType.BLOOD_FOOD_SMOKED, ObjectOnMapType.BRAIN_FOOD_SMOKED })
+		{
+			ObjectOnMapFood oFood = NewQuantityPrefab<ObjectOnMapFood>(oRoot, eFood);
+			oFood.m_oFXPerishing = NewHidden("FXPerishing", oFood.gameObject);
+		}
+
+		ObjectOnMapMailBox oMailBox = NewBuildPrefab<ObjectOnMapMailBox>(oRoot, ObjectOnMapType.LETTER_BOX);
+		oMailBox.m_oMailBoxMailEmpty = NewChild("MailEmpty", oMailBox.gameObject);
+		oMailBox.m_oMailBoxMailFilled = NewHidden("MailFilled", oMailBox.gameObject);
+		oMailBox.m_oMailBoxMailClosed = NewHidden("MailClosed", oMailBox.gameObject);
+	}
+
+	/// <summary>
+	/// The monsters that can join the start team (CryptBase's default monsters).
+	/// </summary>
+	static void BuildCharacterPrefabs(GameObject oRoot)
+	{
+		foreach (CharacterType eType in CryptBase.Instance.GRYPT_CONFIG._DefaultMonster)
+		{
+			NewCharacterPrefab<Monster, MonsterAI>(oRoot, eType, CharacterFamily.MONSTER);
+		}
+	}
+
+	/// <summary>
+	/// A character's prefab, set in CharacterSpawn's pool of its family: the character (TCharacter)
+	/// and its AI (TAI), its move along paths (CharacterMove and A*'s Seeker), its display (a root
+	/// with body, head, hat, tool and shadow; the body squashes and sways), its colouring, its
+	/// visibility and the collider that keeps characters apart.
+	/// </summary>
+	public static TCharacter NewCharacterPrefab<TCharacter, TAI>(GameObject oRoot, CharacterType eType, CharacterFamily eFamily)
+		where TCharacter : Character where TAI : CharacterAI
+	{
+		TCharacter oCharacter = NewPrefab<TCharacter>(eType.ToString());
+		GameObject oObject = oCharacter.gameObject;
+		oCharacter.m_eCharacterType = eType;
+		oCharacter.m_eCharacterFamily = eFamily;
+
+		CharacterDisplay oDisplay = oObject.AddComponent<CharacterDisplay>();
+		oDisplay.m_oRoot = NewChild("Display", oObject);
+		oDisplay.m_oBody = NewSprite(oDisplay.m_oRoot);
+		oDisplay.m_oBody.name = "Body";
+		oDisplay.m_oBody.gameObject.AddComponent<Squeesh>();
+		oDisplay.m_oBody.gameObject.AddComponent<CharacterBalancing>();
+		oDisplay.m_oHead = NewSprite(oDisplay.m_oBody.gameObject);
+		oDisplay.m_oHead.name = "Head";
+		oDisplay.m_oHat = NewChild("Hat", oDisplay.m_oHead.gameObject);
+		oDisplay.m_oTool = NewChild("Tool", oDisplay.m_oBody.gameObject);
+		oDisplay.m_oShadow = NewChild("Shadow", oDisplay.m_oRoot);
+
+		TAI oAI = oObject.AddComponent<TAI>();
+		oAI.m_oCharacter = oCharacter;
+		CharacterMove oMove = oObject.AddComponent<CharacterMove>();
+		oMove.m_oCharacterAI = oAI;
+		oMove.m_oMoverGameObject = oObject;
+		oMove.m_oSeeker = oObject.AddComponent<Pathfinding.Seeker>();
+		oAI.m_oCharacterMove = oMove;
+
+		oCharacter.m_oCharaterAI = oAI;
+		oCharacter.m_oCharacterMove = oMove;
+		oCharacter.m_oCharacterDisplay = oDisplay;
+		oCharacter.m_oSpriteColor = NewSpriteColor(oObject, oDisplay.m_oBody, oDisplay.m_oHead);
+		oCharacter.m_oCharacterVisibility = oObject.AddComponent<CharacterVisibility>();
+		oCharacter.m_oCharacterVisibility.m_oCharacter = oCharacter;
+		oDisplay.m_oBody.GetComponent<CharacterBalancing>().m_oCharacterMove = oMove;
+		oDisplay.m_oGUISmoothGaugeList = NewChild<GUISmoothList>("Gauges", oDisplay.m_oRoot);
+		oCharacter.m_oBetweenCharacterCollision = oObject.AddComponent<CircleCollider2D>();
+
+		SetCharacterPrefab(oRoot, eType, oObject);
+		return oCharacter;
+	}
+}

@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The start chain, through the start program's own code (start/: Scenes, StartChain): boot to the
+/// main menu (J1), a new story game (J2), a save (J5), a level switch through LoadingLevelState's
+/// stages, and the whole chain for fewer frames (issue 16). Each runs in its own data folder.
+/// </summary>
+public class StartTests : IDisposable
+{
+	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"));
+	readonly StartChain m_oChain = new StartChain(null);
+
+	public StartTests()
+	{
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		Directory.CreateDirectory(m_sDataPath);
+	}
+
+	public void Dispose()
+	{
+		Scenes.Reset();
+		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
+	}
+
+	// Issue 16: the start program's chain, from the boot scene to the quit, with a short game: the
+	// save is written and the game quits, with no error on the way.
+	[Fact]
+	public void TheStartChainRunsFromBootToSaveAndQuit()
+	{
+		m_oChain.m_iPlayFrames = 120;
+		Assert.True(m_oChain.Play(StartChain.I_DEFAULT_FRAME_LIMIT));
+		Assert.True(EngineHost.QuitRequested);
+		Assert.True(File.Exists(m_oChain.m_sSavedFile));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J1: GameStateManager starts LogoIntroState, whose logo ends in a level switch to the scene
+	// "MainMenu" and MainMenuState: the menu panel is shown over a generated menu map.
+	[Fact]
+	public void BootReachesTheMainMenuOverItsMap()
+	{
+		m_oChain.Boot();
+		EngineHost.Frame();
+		Assert.IsType<LogoIntroState>(StartChain.Current);
+		Assert.True(GlobalGameObject.m_oObjects[(int)GameObjectIndex.DalveRelGO].activeSelf);
+
+		Assert.True(m_oChain.RunToMainMenu());
+		Assert.IsType<MainMenuState>(StartChain.Current);
+		Assert.Equal(Scenes.S_MAIN_MENU, SceneManager.GetActiveScene().name);
+		Assert.True(GlobalIngame.m_sMainMenu.IsShown());
+		Assert.True(MapManager.m_bIsMapLoaded);
+		Assert.Equal(90, GridMap.m_sGridMap.m_iNbWidthSubdiv);
+		Assert.Contains(ObjectOnMapType.ROAD, ObjectOnMap.m_oObjectOnMapListByType.Keys);
+		Assert.False(GlobalIngame.m_sAutoSave.gameObject.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J2: the menu's "New game" loads the scene "InGame" with a new 90x90 map; the new-game panels
+	// lead to the start team, whose monsters stand near the start cell with their food dropped
+	// there, and time runs.
+	[Fact]
+	public void NewGamePutsTheChosenTeamOnAGeneratedMap()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		Assert.True(m_oChain.NewGame());
+
+		Assert.IsType<InGameState>(StartChain.Current);
+		Assert.Equal(Scenes.S_IN_GAME, SceneManager.GetActiveScene().name);
+		Assert.True(MapManager.m_bNewGame);
+		Assert.Equal(90, GridMap.m_sGridMap.m_iNbWidthSubdiv);
+		Assert.Equal(90, GridMap.m_sGridMap.m_iNBHeightSubdiv);
+		Assert.Equal(TeamSlotManager.m_sInstance.m_iNbTotalSlot, Monster.m_sMonsterActiveList.Count);
+		Vector3 vStart = GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition);
+		foreach (Monster oMonster in Monster.m_sMonsterActiveList)
+		{
+			Assert.Equal(Character.CharacterSituation.ON_MAP, oMonster.GetSituation());
+			Assert.True(Vector3.Distance(vStart, oMonster.transform.position) < 3f * Scenes.F_CELL_SIZE);
+		}
+		ObjectOnMapType eFood = FoodManager.m_sInstance.GetNotPerichable(Monster.m_sMonsterActiveList.First().m_oCharacterCarac.m_oFoodEatPrefer[0]);
+		Assert.True(Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(eFood) > 0);
+		Assert.False(GlobalIngame.m_sMainMenu.IsShown());
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J5: MapFileMenu's save writes one JSON file under dataPath/Saves, named with the version,
+	// holding the version, the grid, the map's objects and the team.
+	[Fact]
+	public void SaveWritesTheGameUnderTheSavesFolder()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		Assert.True(m_oChain.NewGame());
+		Assert.True(m_oChain.Save("J5"));
+
+		string sFile = Path.Combine(m_sDataPath, "Saves", "J5vers4.json");
+		Assert.Equal(Path.GetFullPath(sFile), m_oChain.m_sSavedFile);
+		JObject oSave = JObject.Parse(File.ReadAllText(sFile));
+		Assert.Equal(4, (int)oSave["Version"]);
+		Assert.Equal(90, (int)oSave["GridWidth"]);
+		Assert.Equal(GridMap.m_sGridMap.m_sMapUniqueID, (string)oSave["m_sMapUniqueID"]);
+		Assert.Equal(ObjectOnMap.m_oObjectOnMapList.Count, ((JArray)oSave["ObjectOnMap"]).Count);
+		Assert.Equal(Monster.m_sMonsterList.Count, ((JArray)oSave["MonsterList"]).Count);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// Issues 4 and 9: GlobalTools' loader hands over to LoadingLevelState, whose stages run in
+	// order: the screen fades to black behind the loading screen, the old scene is unloaded (its
+	// objects gone, the boot objects kept), the new scene is loaded, then the state asked for is
+	// set and the screen uncovers.
+	[Fact]
+	public void ALevelSwitchRunsLoadingLevelStateStagesInOrder()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		GameObject oMenuWorld = GridMap.m_sGridMap.transform.root.gameObject;
+		LoadingLevelState oLoadingLevelState = (LoadingLevelState)Managers.m_oGameStateManager.GetState(typeof(LoadingLevelState));
+
+		GlobalTools.m_oLoadLevel.LoadLevelAndSwitchState(Scenes.S_IN_GAME, typeof(InGameState));
+		Assert.Same(oLoadingLevelState, StartChain.Current);
+		Assert.True(oLoadingLevelState.m_oLoadingScreenRoot.activeSelf);
+
+		Assert.True(m_oChain.RunUntil(() => LoadingLevelState.IsSceneUnloading()));
+		Assert.Equal(1f, GlobalTools.m_oFadeAnim.m_fFullScreenAlpha);
+		Assert.True(oLoadingLevelState.m_oLoadingLabel.activeSelf);
+		Assert.True(oMenuWorld != null);
+
+		Assert.True(m_oChain.RunUntil(() => !(StartChain.Current is LoadingLevelState)));
+		Assert.IsType<InGameState>(StartChain.Current);
+		Assert.True(oMenuWorld == null);
+		Assert.Equal(Scenes.S_IN_GAME, SceneManager.GetActiveScene().name);
+		Assert.False(oLoadingLevelState.m_oLoadingScreenRoot.activeSelf);
+		Assert.True(Managers.m_oGameStateManager != null);
+		Assert.True(m_oChain.RunUntil(() => GlobalTools.m_oFadeAnim.m_fFullScreenAlpha == 0f));
+		Assert.Empty(EngineHost.Errors);
+	}
+}
