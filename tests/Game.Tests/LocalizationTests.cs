@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using I2.Loc;
 using TMPro;
 using UnityEngine;
@@ -15,6 +16,40 @@ public class LocalizationTests
 		EngineHost.PlayerPrefsFile = sPrefsFile;
 		LocalizationManager.Sources.Clear();
 		new GameObject("LocInit").AddComponent<LocInit>();
+	}
+
+	// The options panel as far as its language buttons go: the message box they open (texts,
+	// buttons, pictures, count-down) and the panel that shows it. Built inactive: no OnEnable.
+	static OptionMenu BuildOptionMenu()
+	{
+		GameObject oBox = new GameObject("MessageBox");
+		oBox.SetActive(false);
+		oBox.AddComponent<RectTransform>();
+		MessageBox oMessageBox = oBox.AddComponent<MessageBox>();
+		oMessageBox.m_oTextTitle = NewChild<TextMeshProUGUI>(oBox);
+		oMessageBox.m_oTextDescription = NewChild<TextMeshProUGUI>(oBox);
+		oMessageBox.m_oCountDown = NewChild<TextMeshProUGUI>(oBox);
+		oMessageBox.m_oImageIllustre1 = NewChild<UnityEngine.UI.Image>(oBox);
+		oMessageBox.m_oImageIllustre2 = NewChild<UnityEngine.UI.Image>(oBox);
+		oMessageBox.m_oOkButton = oMessageBox.m_oNextButton = oMessageBox.m_oBackButton = oMessageBox.m_oCancelButton = new GameObject("Button");
+		oMessageBox.m_oYesButton = oMessageBox.m_oNoButton = oMessageBox.m_oArchiveButton = oMessageBox.m_oCloseButton = oMessageBox.m_oOkButton;
+		oMessageBox.m_oBackground = new GameObject("Background");
+		oBox.SetActive(true);
+
+		GameObject oMenu = new GameObject("OptionMenu");
+		oMenu.SetActive(false);
+		OptionMenu oOptionMenu = oMenu.AddComponent<OptionMenu>();
+		oOptionMenu.m_oMessageBoxPanel = oMenu.AddComponent<InGamePanel>();
+		oOptionMenu.m_oMessageBoxPanel.m_oPanelDisplayRoot = oBox;
+		oOptionMenu.m_oMessageBox = oMessageBox;
+		return oOptionMenu;
+	}
+
+	static T NewChild<T>(GameObject oParent) where T : Component
+	{
+		GameObject oChild = new GameObject(typeof(T).Name);
+		oChild.transform.SetParent(oParent.transform, false);
+		return oChild.AddComponent<T>();
 	}
 
 	static string TempPrefsFile()
@@ -35,7 +70,10 @@ public class LocalizationTests
 			Assert.Equal("English", LocalizationManager.CurrentLanguage);
 			Assert.Equal(0, LocalizationManager.m_iCurrentLanguageIndexIfOneSource);
 			Assert.Equal("WALL", ScriptLocalization.WALL);
-			PlayerPrefs.SetString("I2 Language", "French (France)");	// what OptionMenu.SwitchFr stores
+			OptionMenu oOptionMenu = BuildOptionMenu();
+			typeof(OptionMenu).GetMethod("SwitchFr", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oOptionMenu, null);
+			Assert.Equal("SETTING_RESTART_LANGUAGE_SWITCH", oOptionMenu.m_oMessageBox.m_oTextDescription.text);
+			Assert.Equal("English", LocalizationManager.CurrentLanguage);	// it takes effect at the next start
 
 			Restart(sPrefsFile);
 			Assert.Equal("French (France)", LocalizationManager.CurrentLanguage);
@@ -44,7 +82,6 @@ public class LocalizationTests
 			oWall[1] = "Mur";	// the source holds no translations: give the French column one
 			Assert.Equal("Mur", ScriptLocalization.WALL);
 			Assert.Equal("Mur", ScriptLocalization.GeTerm(LocalizeEnum.WALL));
-			Assert.Equal("SETTING_RESTART_LANGUAGE_SWITCH", ScriptLocalization.SETTING_RESTART_LANGUAGE_SWITCH);
 		}
 		finally
 		{
