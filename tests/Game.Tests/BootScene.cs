@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -46,6 +47,47 @@ public static class BootScene
 		}
 
 		oManagers.SetActive(true);
+		return oManagers;
+	}
+
+	/// <summary>
+	/// The states of the boot scene, each on its own child of Managers.
+	/// </summary>
+	public static readonly Type[] BootStates =
+	{
+		typeof(LogoIntroState), typeof(MainMenuState), typeof(LoadingLevelState), typeof(InGameState),
+		typeof(PauseState), typeof(EndScreenState),
+	};
+
+	/// <summary>
+	/// The whole boot scene: Managers with the boot states (and oStartState if it is another),
+	/// the loading screen LoadingLevelState shows, the MusicManager (under Managers, so it is kept
+	/// with it), GlobalTools' fader with its two overlays, and GlobalGameObject with the studio logo.
+	/// </summary>
+	public static GameObject BuildBoot(Type oStartState)
+	{
+		List<Type> oOtherStates = new List<Type>(BootStates);
+		oOtherStates.Remove(oStartState);
+		GameObject oManagers = BuildManagers(oStartState, oOtherStates.ToArray());
+
+		LoadingLevelState oLoadingLevelState = oManagers.GetComponentInChildren<LoadingLevelState>(true);
+		oLoadingLevelState.m_oLoadingScreenRoot = NewChild("LoadingScreen", oLoadingLevelState.gameObject, false);
+		oLoadingLevelState.m_oLoadingLabel = NewChild("LoadingLabel", oLoadingLevelState.m_oLoadingScreenRoot, false);
+
+		NewChild("MusicManager", oManagers, true).AddComponent<MusicManager>();
+
+		GameObject oGlobalTools = new GameObject("GlobalTools");
+		oGlobalTools.SetActive(false);
+		FadeAnim oFadeAnim = oGlobalTools.AddComponent<FadeAnim>();
+		oFadeAnim.m_oFullScreenImage = NewChild("FullScreenFade", oGlobalTools, false).AddComponent<UnityEngine.UI.Image>();
+		oFadeAnim.m_oBehindMenuImage = NewChild("BehindMenuFade", oGlobalTools, false).AddComponent<UnityEngine.UI.Image>();
+		oGlobalTools.SetActive(true);
+
+		GameObject oGlobalGameObject = new GameObject("GlobalGameObject");
+		oGlobalGameObject.SetActive(false);
+		oGlobalGameObject.AddComponent<GlobalGameObject>().m_oObjectList = new GameObject[] { NewChild("DalveRelLogo", oGlobalGameObject, false) };
+		oGlobalGameObject.SetActive(true);
+
 		return oManagers;
 	}
 

@@ -42,4 +42,51 @@ public class StateChainTests
 		Assert.IsType<HelpScreenState>(oGameStateManager.CurrentState);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// A level switch: the loader enters LoadingLevelState, which covers the screen, waits for the
+	// fade in real time (the game may be paused), unloads the boot scene (Managers and the fader
+	// stay), loads the registered scene and sets the state asked for, which finds that scene's
+	// objects; then the screen uncovers.
+	[Fact]
+	public void TheLoaderSwitchesLevelBehindTheFadeAndSetsTheNextState()
+	{
+		BootScene.Reset();
+		CinematicClick.m_oCinemtaicList.Clear();
+		GameObject oBoot = BootScene.BuildBoot(typeof(HelpScreenState));
+		GameObject oMenus = BuildHelpMenu();
+		CinematicClick oCredits = null;
+		EngineHost.RegisterScene("EndScreen", () =>
+		{
+			GameObject oCinematic = new GameObject("Credits");
+			oCinematic.SetActive(false);
+			oCredits = oCinematic.AddComponent<CinematicClick>();
+			oCredits.m_oCinematicStage = new[] { new CinematicStage { m_oPageObjects = new GameObject[0], m_oAnimToplay = new tk2dSpriteAnimator[0] } };
+			oCinematic.SetActive(true);
+		});
+		EngineHost.Frame();
+		GameStateManager oGameStateManager = Managers.m_oGameStateManager;
+		Assert.IsType<HelpScreenState>(oGameStateManager.CurrentState);
+		FadeAnim oFadeAnim = GlobalTools.m_oFadeAnim;
+		Time.timeScale = 0f;
+
+		GlobalTools.m_oLoadLevel.LoadLevelAndSwitchState("EndScreen", typeof(EndScreenState));
+		Assert.IsType<LoadingLevelState>(oGameStateManager.CurrentState);
+
+		// The old scene stays until the fade has run its whole duration, and goes fully covered.
+		int iFadeFrames = (int)(oFadeAnim.fFadeDuration * 60f);
+		EngineHost.Frames(iFadeFrames - 1);
+		Assert.True(oMenus != null);
+		Assert.True(EngineHost.RunUntil(() => oMenus == null, 5));
+		Assert.Equal(1f, oFadeAnim.m_fFullScreenAlpha);
+
+		Assert.True(EngineHost.RunUntil(() => oGameStateManager.CurrentState is EndScreenState, 30));
+		Assert.True(oBoot != null && oFadeAnim != null);
+		Assert.Equal("EndScreen", SceneManager.GetActiveScene().name);
+		Assert.NotNull(oCredits.m_oOnCinematicClickEnd);
+		Assert.False(oBoot.GetComponentInChildren<LoadingLevelState>().m_oLoadingScreenRoot.activeSelf);
+
+		EngineHost.Frames(70);
+		Assert.Equal(0f, oFadeAnim.m_fFullScreenAlpha);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
