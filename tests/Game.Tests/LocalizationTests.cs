@@ -123,6 +123,7 @@ public class LocalizationTests
 			oLabel.SetActive(true);
 			Assert.Equal("WALL", oText.text);
 			Assert.Empty(EngineHost.Errors);
+			UnityEngine.Object.DestroyImmediate(oSwitchRoot);	// leaves LocalizeSwitchObject's static list empty
 		}
 		finally
 		{
