@@ -83,4 +83,84 @@ public class ManagersTests
 		Assert.Equal(4, oAlertTextManager.m_oAnchor.GetComponentsInChildren<AlertTextGUI>(true).Length);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	static void Click(MonoBehaviour oTarget, string sMethod)
+	{
+		oTarget.GetType().GetMethod(sMethod, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(oTarget, null);
+	}
+
+	// Pause opens over the game: time stops, the game's buttons are blocked and the menu dims the
+	// game; resuming goes back to InGameState without starting the map again, at the former speed.
+	[Fact]
+	public void PauseOpensOverTheGameAndResumingGivesItBackAsItWas()
+	{
+		BootScene.Reset();
+		BootScene.BuildBoot(typeof(LevelMenuState));
+		GameObject oPauseMenu = new GameObject("PauseMenu");
+		oPauseMenu.SetActive(false);
+		GameObject oGlobalIngame = new GameObject("GlobalIngame");
+		oGlobalIngame.SetActive(false);
+		oGlobalIngame.AddComponent<GlobalIngame>().m_oPauseMenu = oPauseMenu;
+		oGlobalIngame.SetActive(true);
+		GameUIActions oActions = new GameObject("GameUI").AddComponent<GameUIActions>();
+		Object2DInputEvent oBuild = NewButton("Build", null);
+		EngineHost.Frame();
+		// In game (the map itself is not needed here).
+		GameStateManager oGameStateManager = Managers.m_oGameStateManager;
+		oGameStateManager.CurrentState = oGameStateManager.GetState(typeof(InGameState));
+		Time.timeScale = 3f;
+
+		Click(oActions, "OnPauseClick");
+		EngineHost.Frames(40);
+		Assert.IsType<PauseState>(oGameStateManager.CurrentState);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(oPauseMenu.activeSelf);
+		Assert.False(oBuild.m_nInputActivate);
+		Assert.Equal(GlobalTools.m_oFadeAnim.m_fBehindMenuAlphaMax, GlobalTools.m_oFadeAnim.m_fBehindMenuAlpha);
+
+		Click(oActions, "OnResumeClick");
+		Assert.IsType<InGameState>(oGameStateManager.CurrentState);
+		Assert.Equal(3f, Time.timeScale);
+		Assert.False(oPauseMenu.activeSelf);
+		Assert.True(oBuild.m_nInputActivate);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// Restart asks first: the confirm box shows the warning over blocked buttons; cancel closes it
+	// and forgets the restart, OK closes it and starts the level switch once.
+	[Fact]
+	public void RestartWaitsForTheConfirmBoxOk()
+	{
+		BootScene.Reset();
+		BootScene.BuildBoot(typeof(LevelMenuState));
+		GameObject oBox = new GameObject("ConfirmBox");
+		oBox.SetActive(false);
+		ConfirmBox oConfirmBox = oBox.AddComponent<ConfirmBox>();
+		oConfirmBox.m_oText = oBox.AddComponent<TMPro.TextMeshProUGUI>();
+		GameObject oGlobalIngame = new GameObject("GlobalIngame");
+		oGlobalIngame.SetActive(false);
+		oGlobalIngame.AddComponent<GlobalIngame>().m_oConfirmBox = oBox;
+		oGlobalIngame.SetActive(true);
+		GameUIActions oActions = new GameObject("GameUI").AddComponent<GameUIActions>();
+		Object2DInputEvent oBuild = NewButton("Build", null);
+		EngineHost.Frame();
+		GameStateManager oGameStateManager = Managers.m_oGameStateManager;
+
+		Click(oActions, "OnRestartClick");
+		Assert.True(oBox.activeSelf);
+		Assert.Equal("Any progress will be lost. Continue?", oConfirmBox.m_oText.text);
+		Assert.False(oBuild.m_nInputActivate);
+		Click(oConfirmBox, "OnCancelClick");
+		Assert.False(oBox.activeSelf);
+		Assert.True(oBuild.m_nInputActivate);
+		Assert.IsType<LevelMenuState>(oGameStateManager.CurrentState);
+
+		Click(oActions, "OnRestartClick");
+		Click(oConfirmBox, "OnOkClick");
+		Assert.False(oBox.activeSelf);
+		Assert.True(oBuild.m_nInputActivate);
+		Assert.IsType<LoadingLevelState>(oGameStateManager.CurrentState);
+		Assert.Equal("InGame", ((LoadingLevelState)oGameStateManager.CurrentState).m_sLevelLoaded);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
