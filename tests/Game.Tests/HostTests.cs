@@ -1,8 +1,9 @@
-// Jobs that talk to a host outside the game: feedback mail (J38) and text from a URL (J39),
+// Jobs that talk to a host outside the game: Steam (J35), feedback mail (J38) and text from a URL (J39),
 // through the game's own classes and the stand-ins, against listeners on 127.0.0.1.
 using System;
 using System.Linq;
 using System.Threading;
+using Steamworks;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -10,7 +11,18 @@ using Xunit;
 public class HostTests : IDisposable
 {
 	public HostTests() { EngineHost.Reset(); }
-	public void Dispose() { EngineHost.Reset(); }
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		// The game's and the stand-ins' statics outlive the objects of a test.
+		FirstUpdate.m_oOnFirstUpdate = null;
+		SteamAPI.Shutdown();
+		SteamFriends.PersonaName = "";
+		MapManager.m_bIsMapLoaded = false;
+		MapManager.m_bNewGame = false;
+		GameOver.bActivate = true;
+	}
 
 	/// <summary>Runs frames until cond holds, letting real time pass for the network (at most 10 s).</summary>
 	static bool RunUntilReal(Func<bool> cond)
@@ -32,18 +44,19 @@ public class HostTests : IDisposable
 		return go;
 	}
 
-	// J38: the feedback (name, e-mail, title, comment) goes as a mail to the configured SMTP
-	// server, and the send's callback runs once the server has taken it.
+	// J38: SendFeedbackPanel.OnSend sends name, e-mail, title and comment as a mail to the
+	// configured SMTP server; the sending indicator goes away when the server has taken it.
 	[Fact]
 	public void J38_FeedbackArrivesAsMail()
 	{
 		using var smtp = new MiniSmtpServer();
-		var sender = BuildSendFeedback(smtp.Port);
-		bool done = false;
-		string error = null;
-		sender.m_oErrorCallback += e => error = e;
+		var (panel, sender) = BuildFeedbackPanel(smtp.Port);
+		panel.m_oInputFieldName.text = "Vlad";
+		panel.m_oInputFieldEmail.text = "vlad@example.org";
+		panel.m_oInputFieldTitle.text = "Crash in crypt";
+		panel.m_oInputFieldComment.text = "The coffin floats away.";
 
-		sender.SendFeedBack("vlad@example.org", "Vlad", "Crash in crypt", "The coffin floats away.", () => done = true);
+		panel.OnSend();
 
 		Assert.True(smtp.Messages.TryTake(out string mail, TimeSpan.FromSeconds(10)));
 		Assert.Contains("To: feedback@test.invalid", mail);
@@ -51,35 +64,111 @@ public class HostTests : IDisposable
 		Assert.Contains("Vlad", mail);
 		Assert.Contains("vlad@example.org", mail);
 		Assert.Contains("The coffin floats away.", mail);
-		Assert.True(RunUntilReal(() => done));
-		Assert.Null(error);
+		Assert.True(RunUntilReal(() => !panel.m_oSending.activeSelf));
+		Assert.False(panel.m_oError.activeSelf);
 	}
 
-	// J38, error path: when the server refuses the mail the error callback fires, then the
-	// send's callback.
+	// J38, error path: when the server refuses the mail the panel shows the error.
 	[Fact]
-	public void J38_RefusedMailCallsTheErrorCallback()
+	public void J38_RefusedMailShowsTheError()
 	{
 		using var smtp = new MiniSmtpServer { Refuse = true };
-		var sender = BuildSendFeedback(smtp.Port);
-		bool done = false;
-		string error = null;
-		sender.m_oErrorCallback += e => error = e;
+		var (panel, sender) = BuildFeedbackPanel(smtp.Port);
+		panel.m_oInputFieldTitle.text = "Title";
+		panel.m_oInputFieldComment.text = "Comment";
 
-		sender.SendFeedBack("vlad@example.org", "Vlad", "Title", "Comment", () => done = true);
+		panel.OnSend();
 
-		Assert.True(RunUntilReal(() => done));
-		Assert.NotNull(error);
+		Assert.True(RunUntilReal(() => panel.m_oError.activeSelf));
+		Assert.StartsWith("Error", panel.m_oError.GetComponent<TextMeshProUGUI>().text);
+		Assert.True(RunUntilReal(() => !panel.m_oSending.activeSelf));
 		Assert.Empty(smtp.Messages);
 	}
 
-	static SendFeedback BuildSendFeedback(int port)
+	static (SendFeedbackPanel, SendFeedback) BuildFeedbackPanel(int port)
 	{
-		var sender = NewObject("SendFeedback").AddComponent<SendFeedback>();
+		var mail = NewObject("SendFeedback");
+		var sender = mail.AddComponent<SendFeedback>();
 		sender.m_sSmtpHost = "127.0.0.1";
 		sender.m_iSmtpPort = port;
 		sender.m_sMailTo = "feedback@test.invalid";
-		return sender;
+
+		var root = NewObject("SendFeedbackPanel");
+		root.SetActive(false);
+		var panel = root.AddComponent<SendFeedbackPanel>();
+		panel.m_oPanelDisplayRoot = NewObject("Display", root);
+		panel.m_oInputFieldName = NewObject("Name", root).AddComponent<TMP_InputField>();
+		panel.m_oInputFieldEmail = NewObject("Email", root).AddComponent<TMP_InputField>();
+		panel.m_oInputFieldTitle = NewObject("Title", root).AddComponent<TMP_InputField>();
+		panel.m_oInputFieldComment = NewObject("Comment", root).AddComponent<TMP_InputField>();
+		panel.m_oSending = NewObject("Sending", root);
+		panel.m_oError = NewObject("Error", root);
+		panel.m_oError.AddComponent<TextMeshProUGUI>();
+		panel.m_oError.SetActive(false);
+		root.SetActive(true);
+		EngineHost.Frame();
+		return (panel, sender);
+	}
+
+	// J35: with the Steam client started by SteamManager (as the boot scene holds it), the 50th
+	// victim killed unlocks the first kill achievement on Steam, set and stored once.
+	[Fact]
+	public void J35_FiftiethKillUnlocksTheSteamAchievementOnce()
+	{
+		BootScene.Reset();
+		BootScene.BuildManagers(typeof(LevelMenuState));
+		NewObject("SteamManager").AddComponent<SteamManager>();
+		var achievements = NewObject("AchievementManager").AddComponent<AchievementManager>();
+		var kills = NewObject("KillManager").AddComponent<KillManager>();
+		var victimObject = NewObject("Victim");
+		victimObject.SetActive(false);
+		var victim = victimObject.AddComponent<Victim>();
+		EngineHost.Frame();
+		Assert.True(SteamManager.Initialized);
+		kills.m_iNbKillVictim = 49;
+
+		kills.CharacterKilled(victim);
+		kills.CharacterKilled(victim);
+
+		Assert.True(SteamUserStats.GetAchievement("ACHIEVEMENT_KILL_VICTIMS_LEVEL1", out bool level1) && level1);
+		Assert.True(SteamUserStats.GetAchievement("ACHIEVEMENT_KILL_VICTIMS_LEVEL2", out bool level2) && !level2);
+		Assert.Equal(1, SteamUserStats.StoreCount);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J35: a new game takes the Steam persona name as the villain's default name.
+	[Fact]
+	public void J35_NewGameNamesTheVillainAfterTheSteamPersona()
+	{
+		SteamFriends.PersonaName = "Mina Harker";
+		NewObject("SteamManager").AddComponent<SteamManager>();
+		NewObject("Shortcut").AddComponent<Shortcut>();
+		MapManager.m_bIsMapLoaded = true;
+		MapManager.m_bNewGame = true;
+
+		var root = NewObject("StartGamePanel");
+		root.SetActive(false);
+		var panel = root.AddComponent<StartGamePanel>();
+		panel.m_oPanelDisplayRoot = NewObject("Display", root);
+		panel.m_oConfigGame = NewObject("Config", root);
+		panel.m_oIntroText = NewObject("IntroText", root);
+		panel.m_oBackgroundConfig = NewObject("Background", root);
+		var intro = NewObject("Intro", root);
+		intro.SetActive(false);
+		panel.m_oIntroPicture = intro.AddComponent<IntroGame>();
+		panel.m_oIntroPicture.m_oIntro = new[] { NewObject("Slide", intro) };
+		panel.m_oInputField = NewObject("NameInput", root).AddComponent<TMP_InputField>();
+		panel.m_oNameText = NewObject("NameText", root).AddComponent<TextMeshProUGUI>();
+		var choices = NewObject("Choices", root);
+		choices.SetActive(false);
+		panel.m_oChooseDifficultyPanel = choices.AddComponent<DifficultyPanel>();
+		panel.m_oChooseCharacterPanel = choices.AddComponent<ChooseCharacterPanel>();
+
+		root.SetActive(true);
+
+		Assert.Equal("Mina Harker", panel.m_oInputField.text);
+		Assert.Equal("Mina Harker", PlayerInfo.m_sPlayerName);
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	// J39: TextFromUrl shows the text the URL serves.

@@ -1,0 +1,92 @@
+// Pathfinding through the game's own code: PathFindManager tags the graph's nodes (construction
+// tags), PathfindingMove (FollowPathMove) asks its Seeker for a path with its tag rules and
+// follows it. The grid graph is set up as GridMap.ConfigureGridGraph sets it: 1x1 cells from the
+// origin.
+using System;
+using System.Linq;
+using Pathfinding;
+using UnityEngine;
+using Xunit;
+
+public class PathfindingTests : IDisposable
+{
+	public PathfindingTests() { EngineHost.Reset(); }
+	public void Dispose() { EngineHost.Reset(); }
+
+	const int W = 8, H = 5;
+
+	static void BuildGraph()
+	{
+		var go = new GameObject("AstarPath");
+		go.SetActive(false);
+		var astar = go.AddComponent<AstarPath>();
+		var graph = (GridGraph)astar.graphs[0];
+		graph.width = W;
+		graph.depth = H;
+		graph.nodeSize = 1f;
+		graph.aspectRatio = 1f;
+		graph.center = new Vector3(W * 0.5f, H * 0.5f, 0f);
+		go.SetActive(true);
+		new GameObject("PathFindManager").AddComponent<PathFindManager>();
+	}
+
+	static FollowPathMove BuildMover(Vector3 position)
+	{
+		var go = new GameObject("Mover");
+		go.SetActive(false);
+		go.transform.position = position;
+		var move = go.AddComponent<FollowPathMove>();
+		move.m_oSeeker = go.AddComponent<Seeker>();
+		move.m_oMoverGameObject = go;
+		move.m_fSpeed = 5f;
+		go.SetActive(true);
+		move.SetDefaultPenaltie(5000);
+		move.SetTagNotWalkable(PathFindTag.PATHFIND_TAG_LOCKED_DOOR);
+		return move;
+	}
+
+	// A locked-door column at x = 4 with a gap at the top: the mover goes round through the gap
+	// and arrives; once the tag is removed it walks straight back along the bottom row.
+	[Fact]
+	public void MoverGoesRoundLockedDoorsAndStraightOnceTheyAreRemoved()
+	{
+		BuildGraph();
+		var wall = new Bounds(new Vector3(4.5f, 2f, 0f), new Vector3(0.5f, 4f, 0f));
+		PathFindManager.m_sPathFind.AddConstructionTag(wall, PathFindTag.PATHFIND_TAG_LOCKED_DOOR);
+		var move = BuildMover(new Vector3(0.5f, 0.5f, 0f));
+		int arrived = -1;
+		move.m_oOnArrived += id => arrived = id;
+
+		move.GoTo(new Vector3(7.5f, 0.5f, 0f), 7);
+
+		Assert.True(EngineHost.RunUntil(() => arrived == 7, 2000));
+		Assert.Equal(new Vector3(7.5f, 0.5f, 0f), move.m_oMoverGameObject.transform.position);
+		Assert.Contains(new Vector3(4.5f, 4.5f, 0f), move.m_oPath.vectorPath);
+
+		PathFindManager.m_sPathFind.RemoveConstructionTag(wall, PathFindTag.PATHFIND_TAG_LOCKED_DOOR);
+		move.GoTo(new Vector3(0.5f, 0.5f, 0f), 8);
+
+		Assert.True(EngineHost.RunUntil(() => arrived == 8, 2000));
+		Assert.All(move.m_oPath.vectorPath, p => Assert.Equal(0.5f, p.y));
+		Assert.Equal(new Vector3(0.5f, 0.5f, 0f), move.m_oMoverGameObject.transform.position);
+	}
+
+	// With the column closed from bottom to top no path exists: the mover reports the end point
+	// it cannot reach and does not move.
+	[Fact]
+	public void ClosedWallReportsTheUnreachableEndPoint()
+	{
+		BuildGraph();
+		PathFindManager.m_sPathFind.AddConstructionTag(new Bounds(new Vector3(4.5f, 2.5f, 0f), new Vector3(0.5f, 5f, 0f)), PathFindTag.PATHFIND_TAG_LOCKED_DOOR);
+		var move = BuildMover(new Vector3(0.5f, 0.5f, 0f));
+		Vector3? unreachable = null;
+		move.m_oOnPathCantReachEndPointCallBack += p => unreachable = p;
+
+		move.GoTo(new Vector3(7.5f, 0.5f, 0f), 1);
+
+		Assert.True(EngineHost.RunUntil(() => unreachable.HasValue, 10));
+		Assert.Equal(new Vector3(7.5f, 0.5f, 0f), unreachable.Value);
+		Assert.Null(move.m_oPath);
+		Assert.Equal(new Vector3(0.5f, 0.5f, 0f), move.m_oMoverGameObject.transform.position);
+	}
+}
