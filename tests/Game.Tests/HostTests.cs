@@ -1,9 +1,10 @@
-// Jobs that talk to a host outside the game: Steam (J35), feedback mail (J38) and text from a URL (J39),
+// Jobs that talk to a host outside the game: Twitch chat (J34), Steam (J35), feedback mail (J38) and text from a URL (J39),
 // through the game's own classes and the stand-ins, against listeners on 127.0.0.1.
 using System;
 using System.Linq;
 using System.Threading;
 using Steamworks;
+using TwitchChatter;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -108,6 +109,72 @@ public class HostTests : IDisposable
 		root.SetActive(true);
 		EngineHost.Frame();
 		return (panel, sender);
+	}
+
+	// J34: TwitchManager joins the channel set in the options (lower case) through the chat
+	// client; a minute into the game a vote between three available events opens, each viewer's
+	// first chat line naming a vote counts once, and the event with most votes happens.
+	[Fact]
+	public void J34_ChatVotesPickTheEventThatHappens()
+	{
+		BootScene.Reset();
+		BootScene.BuildBoot(typeof(LevelMenuState));
+		EngineHost.Frame();
+		Managers.m_oConfigManager.m_oChannelName = "nightstream";
+		Managers.m_oConfigManager.m_bIsVotingEnabled = true;
+		Managers.m_oConfigManager.m_iMinutesBetweenVotes = 0;
+		Managers.m_oGameStateManager.CurrentState = Managers.m_oGameStateManager.GetState(typeof(InGameState));
+
+		var dayNight = NewObject("DayNight").AddComponent<DayNight>();
+		dayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(20f) + DayNight.FIRST_DAY_TIME;
+		var events = NewObject("GameEventManager");
+		events.SetActive(false);
+		var offered = new[] { "EventMarchandFood", "EventMarchandMonster", "EventMarchandItem" }
+			.Select(n => NewObject(n, events).AddComponent<GameEvent>()).ToArray();
+		events.AddComponent<GameEventManager>();
+		events.SetActive(true);
+
+		var client = NewObject("TwitchChatClient").AddComponent<TwitchChatClient>();
+		var settings = BuildInactivePanel<TwitchSettingsMenu>("TwitchSettingsMenu");
+		settings.m_oEnableVotingCross = NewObject("Cross", settings.gameObject);
+		settings.gameObject.SetActive(true);
+		var votePanel = BuildInactivePanel<TwitchEventVotePanel>("TwitchEventVotePanel");
+		var texts = typeof(TwitchEventVotePanel).GetFields().Where(f => f.FieldType == typeof(TextMeshProUGUI));
+		foreach (var field in texts) field.SetValue(votePanel, NewObject(field.Name, votePanel.gameObject).AddComponent<TextMeshProUGUI>());
+		votePanel.m_oEvent1BarImage = NewObject("Bar1", votePanel.gameObject).AddComponent<UnityEngine.UI.Image>();
+		votePanel.m_oEvent2BarImage = NewObject("Bar2", votePanel.gameObject).AddComponent<UnityEngine.UI.Image>();
+		votePanel.m_oEvent3BarImage = NewObject("Bar3", votePanel.gameObject).AddComponent<UnityEngine.UI.Image>();
+		votePanel.gameObject.SetActive(true);
+		NewObject("TwitchManager").AddComponent<TwitchManager>();
+
+		EngineHost.Frames(2);
+		Assert.Equal("nightstream", client.Channel);
+		Assert.True(EngineHost.RunUntil(() => votePanel.IsShown(), 60 * 70));
+
+		client.ReceiveChatLine("ann", "event2");
+		client.ReceiveChatLine("bob", "EVENT2");
+		client.ReceiveChatLine("ann", "Event1");
+		client.ReceiveChatLine("cid", "hello");
+		client.ReceiveChatLine("dan", "event3");
+		Assert.StartsWith("3 ", votePanel.m_oNumberOfVotesText.text);
+
+		votePanel.EndVoteAndStartWinnerEvent();
+
+		Assert.False(votePanel.IsShown());
+		// The second of the three events shown (by name: they have no title) is the one voted for.
+		var happened = Assert.Single(offered, e => e.m_bHasHappen);
+		Assert.Equal(happened.name, votePanel.m_oEvent2NameText.text);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	static T BuildInactivePanel<T>(string name) where T : InGamePanel
+	{
+		var go = NewObject(name);
+		go.SetActive(false);
+		var panel = go.AddComponent<T>();
+		panel.m_oPanelDisplayRoot = NewObject("Display", go);
+		panel.m_oPanelDisplayRoot.SetActive(false);
+		return panel;
 	}
 
 	// J35: with the Steam client started by SteamManager (as the boot scene holds it), the 50th
