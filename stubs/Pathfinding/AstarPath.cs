@@ -121,7 +121,6 @@ public class AstarPath : MonoBehaviour
 		{
 			Path oPath = m_oPaths.Dequeue();
 			oPath.Calculate(this);
-			oPath.IsDone = true;
 			if (oPath.callback != null)
 			{
 				oPath.callback(oPath);

@@ -28,9 +28,6 @@ namespace Pathfinding
 		/// <summary>Cost added for entering a node with tag i (null: none). Set from the seeker.</summary>
 		public int[] tagPenalties;
 
-		/// <summary>True once the path has been calculated and its callbacks called.</summary>
-		public bool IsDone { get; internal set; }
-
 		private readonly List<object> m_oClaimers = new List<object>();
 
 		/// <summary>Marks the path as used by o, so that the pool does not reuse it until o releases it.</summary>
@@ -51,12 +48,6 @@ namespace Pathfinding
 			{
 				m_oClaimers.RemoveAt(iIndex);
 			}
-		}
-
-		/// <summary>The number of claims not yet released.</summary>
-		public int ClaimCount
-		{
-			get { return m_oClaimers.Count; }
 		}
 
 		internal abstract void Calculate(AstarPath oAstar);

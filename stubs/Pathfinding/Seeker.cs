@@ -46,7 +46,6 @@ namespace Pathfinding
 			if (AstarPath.active == null)
 			{
 				p.Fail("There is no AstarPath object in the scene");
-				p.IsDone = true;
 				p.callback(p);
 				return p;
 			}

@@ -51,11 +51,6 @@ namespace TwitchChatter
 			get { return m_sChannel; }
 		}
 
-		public TwitchChatConnectionStatus ConnectionStatus
-		{
-			get { return m_eStatus; }
-		}
-
 		private void Awake()
 		{
 			singleton = this;
@@ -111,13 +106,6 @@ namespace TwitchChatter
 			{
 				oListener(channelName);
 			}
-		}
-
-		/// <summary>Leaves the channel and disconnects.</summary>
-		public void Disconnect()
-		{
-			m_sChannel = null;
-			SetStatus(TwitchChatConnectionStatus.Disconnected);
 		}
 
 		/// <summary>

@@ -42,17 +42,6 @@ namespace UT.System.Net.Mail
 
 	public class MailAddressCollection : Collection<MailAddress>
 	{
-		/// <summary>Adds one or more comma-separated addresses.</summary>
-		public void Add(string addresses)
-		{
-			foreach (string sAddress in addresses.Split(','))
-			{
-				if (sAddress.Trim().Length > 0)
-				{
-					Add(new MailAddress(sAddress.Trim()));
-				}
-			}
-		}
 	}
 
 	/// <summary>A file sent with the message.</summary>

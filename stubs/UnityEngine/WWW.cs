@@ -7,11 +7,10 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW : CustomYieldInstruction
 	{
 		private static readonly HttpClient s_oClient = new HttpClient();
 
-		private readonly string m_sUrl;
 		private volatile bool m_bDone;
 		private byte[] m_oBytes = new byte[0];
 		private string m_sError;
@@ -20,7 +19,6 @@ namespace UnityEngine
 		/// <summary>Starts a GET of url.</summary>
 		public WWW(string url)
 		{
-			m_sUrl = url;
 			Uri oUri;
 			if (!Uri.TryCreate(url, UriKind.Absolute, out oUri) || (oUri.Scheme != Uri.UriSchemeHttp && oUri.Scheme != Uri.UriSchemeHttps))
 			{
@@ -53,11 +51,6 @@ namespace UnityEngine
 				m_sError = e.InnerException != null ? e.Message + " (" + e.InnerException.Message + ")" : e.Message;
 			}
 			m_bDone = true;
-		}
-
-		public string url
-		{
-			get { return m_sUrl; }
 		}
 
 		/// <summary>True once the request has finished, with or without error.</summary>
@@ -107,10 +100,6 @@ namespace UnityEngine
 		public override bool keepWaiting
 		{
 			get { return !m_bDone; }
-		}
-
-		public void Dispose()
-		{
 		}
 	}
 }

@@ -11,6 +11,8 @@ using Xunit;
 
 public class HostTests : IDisposable
 {
+	readonly string m_personaName = SteamFriends.PersonaName;
+
 	public HostTests() { EngineHost.Reset(); }
 
 	public void Dispose()
@@ -19,7 +21,7 @@ public class HostTests : IDisposable
 		// The game's and the stand-ins' statics outlive the objects of a test.
 		FirstUpdate.m_oOnFirstUpdate = null;
 		SteamAPI.Shutdown();
-		SteamFriends.PersonaName = "";
+		SteamFriends.PersonaName = m_personaName;
 		MapManager.m_bIsMapLoaded = false;
 		MapManager.m_bNewGame = false;
 		GameOver.bActivate = true;
@@ -51,7 +53,7 @@ public class HostTests : IDisposable
 	public void J38_FeedbackArrivesAsMail()
 	{
 		using var smtp = new MiniSmtpServer();
-		var (panel, sender) = BuildFeedbackPanel(smtp.Port);
+		var panel = BuildFeedbackPanel(smtp.Port);
 		panel.m_oInputFieldName.text = "Vlad";
 		panel.m_oInputFieldEmail.text = "vlad@example.org";
 		panel.m_oInputFieldTitle.text = "Crash in crypt";
@@ -74,7 +76,7 @@ public class HostTests : IDisposable
 	public void J38_RefusedMailShowsTheError()
 	{
 		using var smtp = new MiniSmtpServer { Refuse = true };
-		var (panel, sender) = BuildFeedbackPanel(smtp.Port);
+		var panel = BuildFeedbackPanel(smtp.Port);
 		panel.m_oInputFieldTitle.text = "Title";
 		panel.m_oInputFieldComment.text = "Comment";
 
@@ -86,7 +88,7 @@ public class HostTests : IDisposable
 		Assert.Empty(smtp.Messages);
 	}
 
-	static (SendFeedbackPanel, SendFeedback) BuildFeedbackPanel(int port)
+	static SendFeedbackPanel BuildFeedbackPanel(int port)
 	{
 		var mail = NewObject("SendFeedback");
 		var sender = mail.AddComponent<SendFeedback>();
@@ -108,7 +110,7 @@ public class HostTests : IDisposable
 		panel.m_oError.SetActive(false);
 		root.SetActive(true);
 		EngineHost.Frame();
-		return (panel, sender);
+		return panel;
 	}
 
 	// J34: TwitchManager joins the channel set in the options (lower case) through the chat
