@@ -43,6 +43,23 @@ public static class BootScene
 		return oManagers;
 	}
 
+	/// <summary>
+	/// The states of the boot scene, each on its own child of Managers.
+	/// </summary>
+	public static readonly Type[] BootStates =
+	{
+		typeof(LogoIntroState), typeof(MainMenuState), typeof(LoadingLevelState), typeof(InGameState),
+		typeof(PauseState), typeof(EndScreenState),
+	};
+
+	/// <summary>
+	/// The whole boot scene (Scenes.BuildBoot) with oStartState first.
+	/// </summary>
+	public static GameObject BuildBoot(Type oStartState)
+	{
+		return Scenes.BuildBoot(oStartState);
+	}
+
 	static GameState AddState(GameObject oManagers, Type oStateType)
 	{
 		GameObject oStateObject = NewChild(oStateType.Name, oManagers, true);

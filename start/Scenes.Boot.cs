@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -17,8 +18,17 @@ public static partial class Scenes
 	/// </summary>
 	public static GameObject BuildBoot()
 	{
-		GameObject oManagers = BootScene.BuildManagers(typeof(LogoIntroState),
-			typeof(LoadingLevelState), typeof(MainMenuState), typeof(InGameState), typeof(PauseState), typeof(EndScreenState));
+		return BuildBoot(typeof(LogoIntroState));
+	}
+
+	/// <summary>
+	/// The boot scene with oStartState as GameStateManager's StartState (tests start elsewhere).
+	/// </summary>
+	public static GameObject BuildBoot(Type oStartState)
+	{
+		System.Collections.Generic.List<Type> oOtherStates = new System.Collections.Generic.List<Type>(BootScene.BootStates);
+		oOtherStates.Remove(oStartState);
+		GameObject oManagers = BootScene.BuildManagers(oStartState, oOtherStates.ToArray());
 		oManagers.GetComponentInChildren<MainMenuState>().sMainMenuMap = S_MAIN_MENU_MAP;
 		oManagers.GetComponentInChildren<InGameState>().m_oPausseState = oManagers.GetComponentInChildren<PauseState>();
 

@@ -8,8 +8,9 @@ using Xunit;
 
 /// <summary>
 /// The start chain, through the start program's own code (start/: Scenes, StartChain): boot to the
-/// main menu (J1), a new story game (J2), a save (J5), a level switch through LoadingLevelState's
-/// stages, and the whole chain for fewer frames (issue 16). Each runs in its own data folder.
+/// main menu (J1), a new story game (J2), a save (J5), and the whole chain for fewer frames (issue
+/// 16). Each runs in its own data folder. (The level switch through LoadingLevelState's stages is
+/// StateChainTests', on this boot scene.)
 /// </summary>
 public class StartTests : IDisposable
 {
@@ -110,37 +111,6 @@ public class StartTests : IDisposable
 		Assert.Equal(GridMap.m_sGridMap.m_sMapUniqueID, (string)oSave["m_sMapUniqueID"]);
 		Assert.Equal(ObjectOnMap.m_oObjectOnMapList.Count, ((JArray)oSave["ObjectOnMap"]).Count);
 		Assert.Equal(Monster.m_sMonsterList.Count, ((JArray)oSave["MonsterList"]).Count);
-		Assert.Empty(EngineHost.Errors);
-	}
-
-	// Issues 4 and 9: GlobalTools' loader hands over to LoadingLevelState, whose stages run in
-	// order: the screen fades to black behind the loading screen, the old scene is unloaded (its
-	// objects gone, the boot objects kept), the new scene is loaded, then the state asked for is
-	// set and the screen uncovers.
-	[Fact]
-	public void ALevelSwitchRunsLoadingLevelStateStagesInOrder()
-	{
-		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu());
-		GameObject oMenuWorld = GridMap.m_sGridMap.transform.root.gameObject;
-		LoadingLevelState oLoadingLevelState = (LoadingLevelState)Managers.m_oGameStateManager.GetState(typeof(LoadingLevelState));
-
-		GlobalTools.m_oLoadLevel.LoadLevelAndSwitchState(Scenes.S_IN_GAME, typeof(InGameState));
-		Assert.Same(oLoadingLevelState, StartChain.Current);
-		Assert.True(oLoadingLevelState.m_oLoadingScreenRoot.activeSelf);
-
-		Assert.True(m_oChain.RunUntil(() => LoadingLevelState.IsSceneUnloading()));
-		Assert.Equal(1f, GlobalTools.m_oFadeAnim.m_fFullScreenAlpha);
-		Assert.True(oLoadingLevelState.m_oLoadingLabel.activeSelf);
-		Assert.True(oMenuWorld != null);
-
-		Assert.True(m_oChain.RunUntil(() => !(StartChain.Current is LoadingLevelState)));
-		Assert.IsType<InGameState>(StartChain.Current);
-		Assert.True(oMenuWorld == null);
-		Assert.Equal(Scenes.S_IN_GAME, SceneManager.GetActiveScene().name);
-		Assert.False(oLoadingLevelState.m_oLoadingScreenRoot.activeSelf);
-		Assert.True(Managers.m_oGameStateManager != null);
-		Assert.True(m_oChain.RunUntil(() => GlobalTools.m_oFadeAnim.m_fFullScreenAlpha == 0f));
 		Assert.Empty(EngineHost.Errors);
 	}
 }
