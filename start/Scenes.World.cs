@@ -49,6 +49,7 @@ public static partial class Scenes
 		BuildBuilding(oRoot);
 		BuildCreatures(oRoot);
 		BuildEconomy(oRoot);
+		BuildVictims(oRoot);
 		BuildEvents(oRoot);
 		BuildTools(oRoot);
 		BuildMenus(oRoot);

@@ -20,6 +20,7 @@ public static partial class Scenes
 	static partial void BuildBuilding(GameObject oRoot);
 	static partial void BuildCreatures(GameObject oRoot);
 	static partial void BuildEconomy(GameObject oRoot);
+	static partial void BuildVictims(GameObject oRoot);
 	static partial void BuildEvents(GameObject oRoot);
 	static partial void BuildTools(GameObject oRoot);
 	static partial void BuildMenus(GameObject oRoot);
