@@ -14,12 +14,13 @@ using Object = UnityEngine.Object;
 /// </summary>
 public class StartChain
 {
-	public const int I_DEFAULT_FRAME_LIMIT = 6000;
+	public const int I_DEFAULT_FRAME_LIMIT = 3600;
 
 	/// <summary>
-	/// Frames played in game once the team is on the map, before saving.
+	/// Frames kept at the end of the frame limit for the save and the quit: the game is played
+	/// until then.
 	/// </summary>
-	public int m_iPlayFrames = 2400;
+	public const int I_FRAMES_TO_SAVE_AND_QUIT = 30;
 
 	/// <summary>
 	/// Name the player gives the save (MapFileMenu adds the version).
@@ -48,7 +49,9 @@ public class StartChain
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The whole chain, until Application.Quit or the frame limit. False if it stopped early.
+	/// The whole chain, until Application.Quit or the frame limit: the game is played until the
+	/// limit is near, then saved, then the player quits. False if it stopped before (a limit too
+	/// short to reach the game).
 	/// </summary>
 	public bool Play(int iFrameLimit)
 	{
@@ -119,11 +122,12 @@ public class StartChain
 	}
 
 	/// <summary>
-	/// Plays m_iPlayFrames frames, then saves as MapFileMenu's save does and prints the file.
+	/// Plays until the frame limit is near, then saves as MapFileMenu's save does and prints the
+	/// file.
 	/// </summary>
 	public bool PlayAndSave()
 	{
-		if (!RunFrames(m_iPlayFrames)) return false;
+		if (!RunUntil(() => m_iFrame >= m_iFrameLimit - I_FRAMES_TO_SAVE_AND_QUIT)) return false;
 		return Save(m_sSaveName);
 	}
 

@@ -35,8 +35,7 @@ public class StartTests : IDisposable
 	[Fact]
 	public void TheStartChainRunsFromBootToSaveAndQuit()
 	{
-		m_oChain.m_iPlayFrames = 120;
-		Assert.True(m_oChain.Play(StartChain.I_DEFAULT_FRAME_LIMIT));
+		Assert.True(m_oChain.Play(700));
 		Assert.True(EngineHost.QuitRequested);
 		Assert.True(File.Exists(m_oChain.m_sSavedFile));
 		Assert.Empty(EngineHost.Errors);
