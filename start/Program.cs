@@ -26,6 +26,11 @@ public static class Program
 
 		StartChain oChain = new StartChain(Console.Out);
 		oChain.Play(iFrameLimit);
-		return EngineHost.Errors.Count == 0 ? 0 : 1;
+		if (EngineHost.Errors.Count > 0)
+		{
+			Console.WriteLine(EngineHost.Errors.Count + " errors (exceptions thrown by the game's scripts, printed above)");
+			return 1;
+		}
+		return 0;
 	}
 }

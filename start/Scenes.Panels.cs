@@ -65,7 +65,7 @@ public static partial class Scenes
 		oMapFileMenu.m_oFileButtonPool = NewPool("FileButtonPool", oMapFileMenu.gameObject, NewWidgets(NewUIPrefab<ButtonFile>("ButtonFile")).gameObject);
 		oMapFileMenu.m_oFileList = NewWidgets(NewChild<GameListView>("FileList", oMapFileMenu.m_oPanelDisplayRoot));
 		oMapFileMenu.m_oMessageBoxPanel = NewPanel<InGamePanel>("MessageBoxPanel", oMapFileMenu.gameObject);
-		oMapFileMenu.m_oMessageBox = NewWidgets(NewChild<MessageBox>("MessageBox", oMapFileMenu.m_oMessageBoxPanel.m_oPanelDisplayRoot));
+		oMapFileMenu.m_oMessageBox = NewWidgets(NewUI<MessageBox>("MessageBox", oMapFileMenu.m_oMessageBoxPanel.m_oPanelDisplayRoot));
 	}
 
 	/// <summary>
@@ -86,5 +86,15 @@ public static partial class Scenes
 		T oPrefab = NewPrefab<T>(sName);
 		oPrefab.gameObject.AddComponent<RectTransform>();
 		return oPrefab;
+	}
+
+	/// <summary>
+	/// A new child of oParent holding a T, laid out by a RectTransform (a piece of interface).
+	/// </summary>
+	public static T NewUI<T>(string sName, GameObject oParent) where T : Component
+	{
+		GameObject oChild = NewChild(sName, oParent);
+		oChild.AddComponent<RectTransform>();
+		return oChild.AddComponent<T>();
 	}
 }
