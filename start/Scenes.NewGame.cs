@@ -51,11 +51,19 @@ public static partial class Scenes
 	/// </summary>
 	static MonsterGUIList NewMonsterGUIList(string sName, GameObject oParent)
 	{
+		return NewMonsterGUIList<MonsterGUIList>(sName, oParent);
+	}
+
+	/// <summary>
+	/// A strip of monster portraits of the kind T.
+	/// </summary>
+	static T NewMonsterGUIList<T>(string sName, GameObject oParent) where T : MonsterGUIList
+	{
 		MonsterGUIListItem oItem = NewWidgets(NewUIPrefab<MonsterGUIListItem>(sName + "Item"));
 		oItem.m_oGaugeLife = NewWidgets(NewChild<GaugeLife>("GaugeLife", oItem.gameObject));
 		oItem.m_oLevelUp = NewWidgets(NewChild<LevelUp>("LevelUp", oItem.gameObject));
 
-		MonsterGUIList oList = NewChild<MonsterGUIList>(sName, oParent);
+		T oList = NewChild<T>(sName, oParent);
 		oList.m_eSelection = MonsterGUIList.Selection.SINGLE;
 		oList.m_oPrefabList = new GameObject[] { oItem.gameObject };
 		oList.m_oDisplayUIUnderList = NewChild("DisplayUnderList", oList.gameObject);

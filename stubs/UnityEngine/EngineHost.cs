@@ -255,7 +255,7 @@ namespace UnityEngine
 				if (mb != null) { mb.StopAllCoroutines(); Invokes.Cancel(mb, null); s_behaviours.Remove(mb); }
 				c.m_destroyed = true;
 			}
-			if (comp != null) { comp.gameObject.m_components.Remove(comp); return; }
+			if (!ReferenceEquals(comp, null)) { comp.gameObject.m_components.Remove(comp); return; }
 			Transform p = go.transform.m_parent;
 			if (p != null) p.m_children.Remove(go.transform);
 			foreach (GameObject g in gos) { g.m_destroyed = true; s_objects.Remove(g); }

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Random events (J32), the Evil League (J33), rank, rules, objectives and help (J36), game over
+/// and the end screens (J37), played on the scene "InGame" as the start program builds it, after a
+/// new game started from the main menu (StartChain).
+/// </summary>
+public class EventsTests : IDisposable
+{
+	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "events-" + Guid.NewGuid().ToString("N"));
+	readonly StartChain m_oChain = new StartChain(null);
+
+	public EventsTests()
+	{
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		Directory.CreateDirectory(m_sDataPath);
+	}
+
+	public void Dispose()
+	{
+		Scenes.Reset();
+		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
+	}
+
+	void NewGame()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu(), string.Join("\n", EngineHost.Errors));
+		Assert.True(m_oChain.NewGame(), string.Join("\n", EngineHost.Errors));
+	}
+
+	/// <summary>
+	/// The game clock set to the start of day iDay (as after iDay days of play).
+	/// </summary>
+	static void SetDay(int iDay)
+	{
+		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(iDay) + 1f;
+	}
+
+	// J32: on day 10 the only event the default scenario allows is the colonel skeleton's mission
+	// (a good event from day 10, no bad or hunter event yet): when the manager's countdown ends it
+	// happens, its button waits in the row of event buttons; opened, the box offers to choose a
+	// monster; the monster picked in the chooser and confirmed goes on mission and comes back a
+	// day later.
+	[Fact]
+	public void J32_TheTimerFiresTheEventItsRowAllowsAndItsChoiceSendsAMonsterOnMission()
+	{
+		NewGame();
+		GameEventManager oManager = GameEventManager.m_sInstance;
+		GameEvent oColonel = oManager.transform.Find("EventColonelSkeletonEasy").GetComponent<GameEvent>();
+		Assert.Equal(GameEventsBase.Instance.Rows.Keys.OrderBy(s => s), oManager.m_oGameEventConfig.Keys.Select(e => e.name).OrderBy(s => s));
+		SetDay(10);
+		oManager.m_fTimeLeftBeforeNextEvent = 1f;
+
+		Assert.True(m_oChain.RunUntil(() => oManager.m_oGameEventConfig.Keys.Any(e => e.m_bHasHappen)));
+		Assert.Equal(new[] { oColonel }, oManager.m_oGameEventConfig.Keys.Where(e => e.m_bHasHappen));
+		Assert.True(oManager.m_fTimeLeftBeforeNextEvent > DayNight.DayToInGameSecond(1f) - 1f);
+
+		GameEventButton oButton = Assert.Single(EventMessageBoxManager.m_sInstance.GetComponentsInChildren<GameEventButton>());
+		Object2DInputEvent oButtonInput = oButton.GetComponent<Object2DInputEvent>();
+		oButtonInput.CallbackOnClick(oButtonInput);
+		EventMessageBox oBox = EventMessageBoxManager.m_sInstance.m_oEventMessageBox;
+		Assert.True(oBox.gameObject.activeInHierarchy);
+		EventChoiceItem[] oChoices = oBox.GetComponentsInChildren<EventChoiceItem>();
+		Assert.Equal(2, oChoices.Length);
+
+		Tap(oChoices[0]);
+		ChooseMonsterPanel oChooser = StartChain.Find<ChooseMonsterPanel>();
+		Assert.True(oChooser.IsShown());
+		Monster oMonster = Monster.m_sMonsterActiveList.First();
+		oChooser.m_oMonsterChooser.Select(oMonster);
+		m_oChain.Click(oChooser, "OnConfirm", "confirm the monster");
+		oChoices = oBox.GetComponentsInChildren<EventChoiceItem>();
+		Assert.Equal(3, oChoices.Length);
+		Tap(oChoices[2]);
+
+		Assert.False(oBox.gameObject.activeInHierarchy);
+		Assert.Equal(Character.CharacterSituation.MISSION, oMonster.GetSituation());
+		Time.timeScale = 240f;
+		Assert.True(m_oChain.RunUntil(() => oMonster.GetSituation() == Character.CharacterSituation.ON_MAP));
+		Assert.False(oColonel.m_bEvenActive);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>
+	/// A tap on a choice line of the event box (its input zone's tap).
+	/// </summary>
+	static void Tap(EventChoiceItem oChoice)
+	{
+		Object2DInputEvent oInput = oChoice.GetComponent<Object2DInputEvent>();
+		oInput.CallbackTap(oInput);
+	}
+}
