@@ -7,6 +7,19 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
+/// Scenes.Reset gives the game's flags back the values they had when it was first used: it is
+/// first used here, as this assembly loads, before any test runs the game's code.
+/// </summary>
+static class StartModule
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Init()
+	{
+		Scenes.Reset();
+	}
+}
+
+/// <summary>
 /// The start chain, through the start program's own code (start/: Scenes, StartChain): boot to the
 /// main menu (J1), a new story game (J2), a save (J5), and the whole chain for fewer frames (issue
 /// 16). Each runs in its own data folder. (The level switch through LoadingLevelState's stages is
