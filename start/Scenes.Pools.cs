@@ -22,6 +22,15 @@ public static partial class Scenes
 		ObjectOnMapIcons oObjectOnMapIcons = NewChild<ObjectOnMapIcons>("ObjectOnMapIcons", oPools);
 		oObjectOnMapIcons.m_oObjectOnMapManager = oObjectOnMapManager;
 		oObjectOnMapIcons.m_oPrefabList = new GameObject[(int)ObjectOnMapType.LAST_TYPE];
+		// A type's icon in the interface (prices, lists): its image, its quantity texts and crate
+		// (no art: the same icon for each type).
+		ObjectOnMapIcon oIcon = NewUIPrefab<ObjectOnMapIcon>("ObjectOnMapIcon");
+		NewChild<UnityEngine.UI.Image>("Image", oIcon.gameObject);
+		NewWidgets(oIcon);
+		for (int i = 0; i < oObjectOnMapIcons.m_oPrefabList.Length; ++i)
+		{
+			oObjectOnMapIcons.m_oPrefabList[i] = oIcon.gameObject;
+		}
 
 		CharacterSpawn oCharacterSpawn = NewChild<CharacterSpawn>("CharacterSpawn", oPools);
 		oCharacterSpawn.m_oVictimPool = NewPool("VictimPool", oPools, new GameObject[CharacterType.____LAST_VICTIM_TYPE - CharacterType.FIRST_VICTIM]);

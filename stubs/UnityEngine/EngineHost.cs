@@ -51,7 +51,7 @@ namespace UnityEngine
 				foreach (Component c in go.m_components) c.m_destroyed = true;
 				go.m_destroyed = true;
 			}
-			s_objects = new List<GameObject>(); s_behaviours = new List<MonoBehaviour>();
+			s_objects = new List<GameObject>(); s_behaviours = new List<MonoBehaviour>(); s_behavioursVersion++;
 			s_pendingStart = new List<MonoBehaviour>(); s_doomed = new List<Doomed>();
 			Coroutines.Clear(); Invokes.Clear();
 			SceneManager.Reset(BootSceneName);
@@ -111,13 +111,25 @@ namespace UnityEngine
 			}
 		}
 
+		// The behaviours that have a given message, in s_behaviours' order, listed again once a
+		// behaviour was added or removed (the map's many objects mostly have none).
+		sealed class Receivers { public int Version = -1; public MonoBehaviour[] List; }
+		static readonly Dictionary<Func<Messages, System.Reflection.MethodInfo>, Receivers> s_receivers = new Dictionary<Func<Messages, System.Reflection.MethodInfo>, Receivers>();
+		static int s_behavioursVersion;
+
 		static void Send(Func<Messages, System.Reflection.MethodInfo> pick)
 		{
-			foreach (MonoBehaviour mb in s_behaviours.ToArray())
+			Receivers receivers;
+			if (!s_receivers.TryGetValue(pick, out receivers)) s_receivers[pick] = receivers = new Receivers();
+			if (receivers.Version != s_behavioursVersion)
+			{
+				receivers.List = s_behaviours.FindAll(mb => pick(Messages.Of(mb.GetType())) != null).ToArray();
+				receivers.Version = s_behavioursVersion;
+			}
+			foreach (MonoBehaviour mb in receivers.List)
 			{
 				if (!mb.m_started || !mb.m_live || mb.m_destroyed) continue;
-				var mi = pick(Messages.Of(mb.GetType()));
-				if (mi != null) Messages.Call(mb, mi);
+				Messages.Call(mb, pick(Messages.Of(mb.GetType())));
 			}
 		}
 
@@ -144,7 +156,7 @@ namespace UnityEngine
 			finally { Component.s_constructingFor = previous; }
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			if (c is MonoBehaviour) s_behaviours.Add((MonoBehaviour)c);
+			if (c is MonoBehaviour) { s_behaviours.Add((MonoBehaviour)c); s_behavioursVersion++; }
 			return c;
 		}
 		internal static void Register(GameObject go)
@@ -154,7 +166,7 @@ namespace UnityEngine
 		internal static void RegisterCopy(GameObject go)
 		{
 			s_objects.Add(go);
-			foreach (Component c in go.m_components) if (c is MonoBehaviour) s_behaviours.Add((MonoBehaviour)c);
+			foreach (Component c in go.m_components) if (c is MonoBehaviour) { s_behaviours.Add((MonoBehaviour)c); s_behavioursVersion++; }
 		}
 
 		internal static void ReplaceTransform(GameObject go)
@@ -252,7 +264,7 @@ namespace UnityEngine
 			foreach (Component c in comps)
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null) { mb.StopAllCoroutines(); Invokes.Cancel(mb, null); s_behaviours.Remove(mb); }
+				if (mb != null) { mb.StopAllCoroutines(); Invokes.Cancel(mb, null); s_behaviours.Remove(mb); s_behavioursVersion++; }
 				c.m_destroyed = true;
 			}
 			if (comp != null) { comp.gameObject.m_components.Remove(comp); return; }

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The objects of the monsters' jobs: the crypt (hiring, team slots).
+	/// </summary>
+	static partial void BuildCreatures(GameObject oRoot)
+	{
+		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
+		BuildCryptPanel(oGUI);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The crypt (CryptPanel), opened by activating it (its button does): the job offer tab first
+	/// (CryptJobOffer: the three qualities and sizes of CryptBase's tiers with their prices, the
+	/// monster types, the sub-panels to configure, wait for and pick up the applicants, who are
+	/// chosen in ChooseCharacterPanel), then the team slots tab (CryptTeamSlot).
+	/// </summary>
+	static void BuildCryptPanel(GameObject oGUI)
+	{
+		CryptPanel oCryptPanel = NewPanel<CryptPanel>("CryptPanel", oGUI);
+		oCryptPanel.gameObject.SetActive(false);
+		GameObject oDisplay = oCryptPanel.m_oPanelDisplayRoot;
+		GameObject oTabs = NewChild("Tabs", oDisplay);
+
+		CryptJobOffer oJobOffer = NewChild<CryptJobOffer>("JobOffer", oDisplay);
+		oJobOffer.m_oCraflistUI = NewChild<CraftListGUI>("Price", oJobOffer.gameObject);
+		oJobOffer.m_oListView = NewWidgets(NewChild<GameListView>("MonsterTypeList", oJobOffer.gameObject));
+		MonsterTypeGUIListItem oTypeItem = NewWidgets(NewUIPrefab<MonsterTypeGUIListItem>("MonsterTypeItem"));
+		oJobOffer.m_oPoolItem = NewPool("MonsterTypePool", oJobOffer.gameObject, oTypeItem.gameObject);
+		oJobOffer.m_oJobOfferQuality = NewRadioButtons("Quality", oJobOffer.gameObject, CryptBase.Instance.GRYPT_CONFIG._Job_Offer_Price.Count);
+		foreach (RadioButton oQuality in oJobOffer.m_oJobOfferQuality)
+		{
+			NewChild<CraftListGUI>("Price", oQuality.gameObject);
+		}
+		oJobOffer.m_oJobOfferSize = NewRadioButtons("Size", oJobOffer.gameObject, CryptBase.Instance.GRYPT_CONFIG._NbApplicant_Job_Offer.Count);
+		oJobOffer.m_oJobOfferSizeText = new List<TMPro.TextMeshProUGUI>();
+		oJobOffer.m_oJobOfferSizeNbMinionText = new List<TMPro.TextMeshProUGUI>();
+		foreach (RadioButton oSize in oJobOffer.m_oJobOfferSize)
+		{
+			oJobOffer.m_oJobOfferSizeText.Add(NewChild<TMPro.TextMeshProUGUI>("PriceIncrease", oSize.gameObject));
+			oJobOffer.m_oJobOfferSizeNbMinionText.Add(NewChild<TMPro.TextMeshProUGUI>("NbApplicant", oSize.gameObject));
+		}
+		NewWidgets(oJobOffer);
+
+		CryptPickupJobOffer oPickup = NewWidgets(oJobOffer.m_oPickupJobOffer.AddComponent<CryptPickupJobOffer>());
+		oPickup.m_oChooseCharacterPanel = oGUI.GetComponentInChildren<ChooseCharacterPanel>(true);
+
+		CryptTeamSlot oTeamSlot = NewChild<CryptTeamSlot>("TeamSlot", oDisplay);
+		oTeamSlot.m_oCraflistUI = NewChild<CraftListGUI>("Price", oTeamSlot.gameObject);
+		oTeamSlot.m_oMonsterGUIList = NewMonsterGUIList("Team", oTeamSlot.gameObject);
+
+		oCryptPanel.m_oFirstTabButton = NewTab("TabJobOffer", oTabs, oJobOffer.gameObject);
+		NewTab("TabTeamSlot", oTabs, oTeamSlot.gameObject);
+	}
+
+	/// <summary>
+	/// iNb radio buttons, each excluding the others.
+	/// </summary>
+	static List<RadioButton> NewRadioButtons(string sName, GameObject oParent, int iNb)
+	{
+		List<RadioButton> oButtons = new List<RadioButton>();
+		for (int i = 0; i < iNb; ++i)
+		{
+			RadioButton oButton = NewChild<RadioButton>(sName + i, oParent);
+			oButton.m_oSelectionUI = NewHidden("Selection", oButton.gameObject);
+			oButtons.Add(oButton);
+		}
+		foreach (RadioButton oButton in oButtons)
+		{
+			oButton.m_oRadioButtonList_Exclusive = oButtons.FindAll(o => o != oButton);
+		}
+		return oButtons;
+	}
+
+	/// <summary>
+	/// A tab of a panel, opening oPanel (the tab's siblings are the other tabs).
+	/// </summary>
+	static TabButton NewTab(string sName, GameObject oTabs, GameObject oPanel)
+	{
+		TabButton oTab = NewChild<TabButton>(sName, oTabs);
+		oTab.m_oPanelOpened = oPanel;
+		oTab.m_oButtonLabel = NewChild<TMPro.TextMeshProUGUI>("Label", oTab.gameObject);
+		oTab.m_oButtonBack = NewChild<UnityEngine.UI.Image>("Back", oTab.gameObject);
+		oPanel.SetActive(false);
+		return oTab;
+	}
+}
