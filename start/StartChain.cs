@@ -81,7 +81,9 @@ public class StartChain
 	/// </summary>
 	public bool RunToMainMenu()
 	{
-		return RunUntil(() => Current is MainMenuState && GlobalTools.m_oFadeAnim.m_fFullScreenAlpha == 0f);
+		if (!RunUntil(() => Current is MainMenuState && GlobalTools.m_oFadeAnim.m_fFullScreenAlpha == 0f)) return false;
+		Print("main menu shown (" + GlobalIngame.m_sMainMenu.GetType().Name + ") over a " + GridMap.m_sGridMap.m_iNbWidthSubdiv + "x" + GridMap.m_sGridMap.m_iNBHeightSubdiv + " map");
+		return true;
 	}
 
 	/// <summary>
@@ -118,7 +120,9 @@ public class StartChain
 			Click(oChooseCharacterPanel, "OnTakeTeamSelection", "hire");
 		}
 		Click(oChooseCharacterPanel, "OnConfirm", "confirm the team");
-		return RunFrames(10);
+		if (!RunFrames(10)) return false;
+		PrintDay();
+		return true;
 	}
 
 	/// <summary>
@@ -140,8 +144,9 @@ public class StartChain
 	{
 		MapFileMenu oMapFileMenu = Find<MapFileMenu>();
 		Click(oMapFileMenu, "SetSaveMenu", "Save game");
+		Print("types the file name \"" + sName + "\"");
 		oMapFileMenu.m_oFileNameInput.text = sName;
-		Click(oMapFileMenu, "OnFileInputChange", "types the file name \"" + sName + "\"");
+		Click(oMapFileMenu, "OnFileInputChange", "file name");
 		Click(oMapFileMenu, "Submit", "Save");
 		if (oMapFileMenu.m_oMessageBoxPanel.IsShown())
 		{
