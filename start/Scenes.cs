@@ -16,7 +16,14 @@ public static partial class Scenes
 	public const string S_IN_GAME = "InGame";
 
 	// --- hooks other areas implement in their own file, each called with the scene's root "World"
-	// (inactive while the scene is built; Find/GetComponentInChildren(true) reach what is built).
+	// (inactive while the scene is built; Find/GetComponentInChildren(true) reach what is built),
+	// after the map, managers, pools, interaction and panels, before the whole wakes. The helpers:
+	// NewChild, NewHidden, NewUI, NewPanel, NewWidgets (a panel's texts, images, buttons...),
+	// NewPrefab/NewUIPrefab, NewPool, NewObjectOnMapPrefab/NewBuildPrefab/NewQuantityPrefab/
+	// NewEnvironnementPrefab with SetObjectOnMapPrefab (ObjectOnMapManager's prefab a type),
+	// NewCharacterPrefab with SetCharacterPrefab (CharacterSpawn's pools), NewSprite,
+	// NewSpriteColor, NewSoundConfiguration, Terms. Serialized arrays, lists and [Serializable]
+	// classes left null are filled once the hooks ran (ApplySerializedDefaults).
 	static partial void BuildBuilding(GameObject oRoot);
 	static partial void BuildCreatures(GameObject oRoot);
 	static partial void BuildEconomy(GameObject oRoot);
