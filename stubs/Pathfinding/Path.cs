@@ -190,6 +190,12 @@ namespace Pathfinding
 			{
 				vectorPath.Add((Vector3)path[i].position);
 			}
+			// A path inside one node still has a start point and an end point (both in that node),
+			// so that a unit following it has a last step to arrive by.
+			if (vectorPath.Count == 1)
+			{
+				vectorPath.Add(vectorPath[0]);
+			}
 			error = false;
 		}
 
