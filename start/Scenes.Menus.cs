@@ -1,0 +1,91 @@
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>
+	/// Names of the demo maps the main menu and the demo keys (F11/F12) load from Resources
+	/// MapInBuild/ (scene values). No map file ships with the scripts: each falls back to a
+	/// generated map.
+	/// </summary>
+	public const string S_DEMO_NEW_GAME_MAP = "DemoNewGameMap";
+	public const string S_DEMO_MAP_1 = "DemoMap1";
+	public const string S_DEMO_MAP_2 = "DemoMap2";
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The menus' objects: the sandbox set-up panel, the options menu (with the button of the main
+	/// menu that opens it), the game over panel, the in-game menu's buttons (GameUIActions), the
+	/// screen options' listeners (vsync, the vignette on the player's camera, the camera's shake),
+	/// the demo maps' names; and what the sandbox panel's list of start items shows (the items'
+	/// names, a blank icon a type).
+	/// </summary>
+	static partial void BuildMenus(GameObject oRoot)
+	{
+		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
+		MainMenuPanel oMainMenuPanel = oRoot.GetComponentInChildren<MainMenuPanel>(true);
+		oMainMenuPanel.m_sDemoNewGameMap = S_DEMO_NEW_GAME_MAP;
+		oMainMenuPanel.m_sDemoMap1 = S_DEMO_MAP_1;
+		oMainMenuPanel.m_sDemoMap2 = S_DEMO_MAP_2;
+		DemoShortcut oDemoShortcut = oRoot.GetComponentInChildren<DemoShortcut>(true);
+		oDemoShortcut.m_oFirstMapLoad = S_DEMO_MAP_1;
+		oDemoShortcut.m_oSecondMapLoad = S_DEMO_MAP_2;
+
+		if (oRoot.GetComponentInChildren<InfoManager>(true) == null)
+		{
+			NewChild<InfoManager>("InfoManager", oGUI);
+		}
+		BuildBlankIcons(oRoot);
+
+		// The sandbox set-up: its labels and ticks, and the list of start items (a pool of steppers).
+		SandboxPanel oSandboxPanel = NewWidgets(NewPanel<SandboxPanel>("SandboxPanel", oGUI));
+		oSandboxPanel.m_oMainMenuPanel = oMainMenuPanel;
+		ButtonStartEquipment oEquipButton = NewWidgets(NewUIPrefab<ButtonStartEquipment>("ButtonStartEquipment"));
+		oSandboxPanel.m_oEquipButtonPool = NewPool("EquipButtonPool", oSandboxPanel.gameObject, oEquipButton.gameObject);
+		oSandboxPanel.m_oEquipList = NewWidgets(NewChild<GameListView>("EquipList", oSandboxPanel.m_oPanelDisplayRoot));
+
+		// The options menu: shown while its object is active (MainMenuUIAction.OnOption opens it,
+		// its OK closes it), with its message box and the difficulty panel of a new game.
+		GameObject oOptionObject = NewHidden("OptionMenu", oGUI);
+		OptionMenu oOptionMenu = oOptionObject.AddComponent<OptionMenu>();
+		oOptionMenu.m_oPanelDisplayRoot = NewChild("Display", oOptionObject);
+		NewWidgets(oOptionMenu);
+		oOptionMenu.m_oCredit = NewPanel<InGamePanel>("Credit", oOptionObject);
+		oOptionMenu.m_oMessageBoxPanel = NewPanel<InGamePanel>("MessageBoxPanel", oOptionObject);
+		oOptionMenu.m_oMessageBox = NewWidgets(NewUI<MessageBox>("MessageBox", oOptionMenu.m_oMessageBoxPanel.m_oPanelDisplayRoot));
+		oOptionMenu.m_oChooseDifficultyPanel = oRoot.GetComponentInChildren<DifficultyPanel>(true);
+		oOptionMenu.m_oSettingInputEvent = NewChild<Object2DInputEvent>("SettingButton", oGUI);
+		NewChild<MainMenuUIAction>("MainMenuUIAction", oGUI).m_oOption = oOptionObject;
+
+		// The game over panel, which can open the load menu.
+		GameOver oGameOver = NewWidgets(NewPanel<GameOver>("GameOver", oGUI));
+		oGameOver.m_bFullScreen = true;
+		oGameOver.m_oMapFileMenu = oRoot.GetComponentInChildren<MapFileMenu>(true);
+
+		NewChild<GameUIActions>("GameUIActions", oGUI);
+
+		// The screen options: vsync, the vignette of the player's camera, its shake.
+		NewChild<UserVSyncConfig>("UserVSyncConfig", oGUI);
+		Camera oPlayerCamera = PlayerCamera(oRoot);
+		EffectUserConfig oEffectUserConfig = oPlayerCamera.gameObject.AddComponent<EffectUserConfig>();
+		oEffectUserConfig.m_oVignetingEffect = new MonoBehaviour[] { oPlayerCamera.gameObject.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>() };
+		if (oPlayerCamera.GetComponent<CameraTremble>() == null)
+		{
+			oPlayerCamera.gameObject.AddComponent<CameraTremble>();
+		}
+	}
+
+	/// <summary>
+	/// ObjectOnMapIcons' icons for the types no other area gave one: a blank image (no art).
+	/// </summary>
+	static void BuildBlankIcons(GameObject oRoot)
+	{
+		ObjectOnMapIcons oIcons = oRoot.GetComponentInChildren<ObjectOnMapIcons>(true);
+		ObjectOnMapIcon oBlankIcon = NewUIPrefab<ObjectOnMapIcon>("BlankIcon");
+		NewUI<UnityEngine.UI.Image>("Image", oBlankIcon.gameObject);
+		NewWidgets(oBlankIcon);
+		for (int i = 0; i < oIcons.m_oPrefabList.Length; ++i)
+		{
+			if (oIcons.m_oPrefabList[i] == null) oIcons.m_oPrefabList[i] = oBlankIcon.gameObject;
+		}
+	}
+}
