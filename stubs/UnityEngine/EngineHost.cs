@@ -252,13 +252,20 @@ namespace UnityEngine
 			foreach (Component c in comps)
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null) { mb.StopAllCoroutines(); Invokes.Cancel(mb, null); s_behaviours.Remove(mb); }
+				if (mb != null) { mb.StopAllCoroutines(); Invokes.Cancel(mb, null); RemoveSame(s_behaviours, mb); }
 				c.m_destroyed = true;
 			}
-			if (comp != null) { comp.gameObject.m_components.Remove(comp); return; }
+			if (comp != null) { RemoveSame(comp.gameObject.m_components, comp); return; }
 			Transform p = go.transform.m_parent;
-			if (p != null) p.m_children.Remove(go.transform);
-			foreach (GameObject g in gos) { g.m_destroyed = true; s_objects.Remove(g); }
+			if (p != null) RemoveSame(p.m_children, go.transform);
+			foreach (GameObject g in gos) { g.m_destroyed = true; RemoveSame(s_objects, g); }
+		}
+
+		// Removes this very object (List.Remove would take the first destroyed one: a destroyed object equals any other).
+		static void RemoveSame<T>(List<T> list, T item) where T : class
+		{
+			int i = list.FindIndex(x => ReferenceEquals(x, item));
+			if (i >= 0) list.RemoveAt(i);
 		}
 
 		// --- queries

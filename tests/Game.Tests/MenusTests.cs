@@ -78,4 +78,40 @@ public class MenusTests : IDisposable
 		Assert.False(Singleton<AchievementManager>.m_sInstance.AchievementsAreEnabled());
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// J4: the menu's demo map 1 is not in Resources MapInBuild/, so the game starts on a generated
+	// map, as an existing game (no new-game panels), time running; in game, F12 (DemoShortcut)
+	// loads demo map 2 the same way. In the main menu the demo keys are off.
+	[Fact]
+	public void DemoMapsMissingFromResourcesFallBackToAGeneratedMap()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		string sMenuMapID = GridMap.m_sGridMap.m_sMapUniqueID;
+		EngineHost.PressKey(KeyCode.F11);
+		m_oChain.RunFrames(2);
+		EngineHost.ReleaseKey(KeyCode.F11);
+		Assert.IsType<MainMenuState>(StartChain.Current);
+
+		Click(GlobalIngame.m_sMainMenu, "OnLoadLevelDemo1");
+		Assert.True(m_oChain.RunUntil(InGameOnLoadedMap));
+		Assert.Equal(Scenes.S_DEMO_MAP_1, MapManager.m_sMapFileName);
+		Assert.False(MapManager.m_bNewGame);
+		Assert.Equal(90, GridMap.m_sGridMap.m_iNbWidthSubdiv);
+		string sDemo1MapID = GridMap.m_sGridMap.m_sMapUniqueID;
+		Assert.NotEqual(sMenuMapID, sDemo1MapID);
+		Assert.Contains(ObjectOnMapType.ROAD, ObjectOnMap.m_oObjectOnMapListByType.Keys);
+		Assert.False(StartChain.Find<StartGamePanel>().IsShown());
+		Assert.Equal(1f, Time.timeScale);
+
+		EngineHost.PressKey(KeyCode.F12);
+		m_oChain.RunFrames(2);
+		EngineHost.ReleaseKey(KeyCode.F12);
+		Assert.IsType<LoadingLevelState>(StartChain.Current);
+		Assert.True(m_oChain.RunUntil(InGameOnLoadedMap));
+		Assert.Equal(Scenes.S_DEMO_MAP_2, MapManager.m_sMapFileName);
+		Assert.NotEqual(sDemo1MapID, GridMap.m_sGridMap.m_sMapUniqueID);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
