@@ -16,8 +16,7 @@ public static partial class Scenes
 	/// The menus' objects: the sandbox set-up panel, the options menu (with the button of the main
 	/// menu that opens it), the game over panel, the in-game menu's buttons (GameUIActions), the
 	/// screen options' listeners (vsync, the vignette on the player's camera, the camera's shake),
-	/// the demo maps' names; and what the sandbox panel's list of start items shows (the items'
-	/// names, a blank icon a type).
+	/// the demo maps' names.
 	/// </summary>
 	static partial void BuildMenus(GameObject oRoot)
 	{
@@ -29,12 +28,6 @@ public static partial class Scenes
 		DemoShortcut oDemoShortcut = oRoot.GetComponentInChildren<DemoShortcut>(true);
 		oDemoShortcut.m_oFirstMapLoad = S_DEMO_MAP_1;
 		oDemoShortcut.m_oSecondMapLoad = S_DEMO_MAP_2;
-
-		if (oRoot.GetComponentInChildren<InfoManager>(true) == null)
-		{
-			NewChild<InfoManager>("InfoManager", oGUI);
-		}
-		BuildBlankIcons(oRoot);
 
 		// The sandbox set-up: its labels and ticks, and the list of start items (a pool of steppers).
 		SandboxPanel oSandboxPanel = NewWidgets(NewPanel<SandboxPanel>("SandboxPanel", oGUI));
@@ -71,21 +64,6 @@ public static partial class Scenes
 		if (oPlayerCamera.GetComponent<CameraTremble>() == null)
 		{
 			oPlayerCamera.gameObject.AddComponent<CameraTremble>();
-		}
-	}
-
-	/// <summary>
-	/// ObjectOnMapIcons' icons for the types no other area gave one: a blank image (no art).
-	/// </summary>
-	static void BuildBlankIcons(GameObject oRoot)
-	{
-		ObjectOnMapIcons oIcons = oRoot.GetComponentInChildren<ObjectOnMapIcons>(true);
-		ObjectOnMapIcon oBlankIcon = NewUIPrefab<ObjectOnMapIcon>("BlankIcon");
-		NewUI<UnityEngine.UI.Image>("Image", oBlankIcon.gameObject);
-		NewWidgets(oBlankIcon);
-		for (int i = 0; i < oIcons.m_oPrefabList.Length; ++i)
-		{
-			if (oIcons.m_oPrefabList[i] == null) oIcons.m_oPrefabList[i] = oBlankIcon.gameObject;
 		}
 	}
 }
