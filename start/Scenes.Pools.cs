@@ -157,10 +157,13 @@ public static partial class Scenes
 		oTree.m_oTreeSprite.gameObject.AddComponent<MeshFilter>().sharedMesh = NewQuadMesh(F_CELL_SIZE * 2f, F_CELL_SIZE * 3f);
 		oTree.m_oTreeSprite.gameObject.AddComponent<TreeBend2DMesh>();
 		oTree.gameObject.AddComponent<ObjectOnMapFuncProximity>();
+		NewMapInput(oTree.gameObject, 2f, 3f);
 
 		foreach (ObjectOnMapType eMushroom in new ObjectOnMapType[] { ObjectOnMapType.MUSH_ROOM_VIOLET, ObjectOnMapType.MUSH_ROOM_DOTTIE, ObjectOnMapType.MUSH_ROOM_TESTIBOULE })
 		{
-			NewSprite(NewObjectOnMapPrefab<ObjectOnMapMushroom>(oRoot, eMushroom).gameObject);
+			ObjectOnMapMushroom oMushroom = NewObjectOnMapPrefab<ObjectOnMapMushroom>(oRoot, eMushroom);
+			NewSprite(oMushroom.gameObject);
+			NewMapInput(oMushroom.gameObject, 1f, 1f);
 		}
 
 		NewEnvironnementPrefab<ObjectOnMapEnvironnement>(oRoot, ObjectOnMapType.GRASS);
@@ -192,6 +195,20 @@ public static partial class Scenes
 		oMailBox.m_oMailBoxMailEmpty = NewChild("MailEmpty", oMailBox.gameObject);
 		oMailBox.m_oMailBoxMailFilled = NewHidden("MailFilled", oMailBox.gameObject);
 		oMailBox.m_oMailBoxMailClosed = NewHidden("MailClosed", oMailBox.gameObject);
+	}
+
+	/// <summary>
+	/// The zone where the cursor picks a map object standing on the ground (its sprite's box,
+	/// fWidth x fHeight cells above its foot), seen by the player's camera.
+	/// </summary>
+	public static Object2DInputEvent NewMapInput(GameObject oObject, float fWidth, float fHeight)
+	{
+		Object2DInputEvent oInput = oObject.AddComponent<Object2DInputEvent>();
+		oInput.m_eInputCamera = Object2DInputEventManager.InputCamera.PLAYER_CAMERA;
+		oInput.m_fWidth = fWidth * F_CELL_SIZE;
+		oInput.m_fHeight = fHeight * F_CELL_SIZE;
+		oInput.m_vAnchorPosition = new Vector2(0f, oInput.m_fHeight * 0.5f);
+		return oInput;
 	}
 
 	/// <summary>

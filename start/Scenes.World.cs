@@ -180,6 +180,10 @@ public static partial class Scenes
 		oMapBuilderInteraction.m_oMouseInstruction.m_oRightMouse = NewHidden("RightMouse", oMapBuilderInteraction.m_oMouseInstruction.gameObject);
 		oMapBuilderInteraction.m_oMouseInstruction.m_oLeftMouse = NewHidden("LeftMouse", oMapBuilderInteraction.m_oMouseInstruction.gameObject);
 		oMapBuilderInteraction.m_oMouseInstruction.m_oMiddleMouse = NewHidden("MiddleMouse", oMapBuilderInteraction.m_oMouseInstruction.gameObject);
+		foreach (GameObject oHint in new GameObject[] { oMapBuilderInteraction.m_oMouseInstruction.m_oRightMouse, oMapBuilderInteraction.m_oMouseInstruction.m_oLeftMouse, oMapBuilderInteraction.m_oMouseInstruction.m_oMiddleMouse })
+		{
+			NewChild<TMPro.TextMeshProUGUI>("Text", oHint);
+		}
 
 		// The menu of a character's actions, opened on the map.
 		ActionsMenu oActionsMenu = NewChild<ActionsMenu>("ActionsMenu", oInteraction);

@@ -1,0 +1,191 @@
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>
+	/// The objects of the build menu (ButtonBuild, one a type below), in the order of the menu.
+	/// </summary>
+	public static readonly ObjectOnMapType[] s_oBuildMenuTypes = new ObjectOnMapType[]
+	{
+		ObjectOnMapType.FLOOR_WOOD, ObjectOnMapType.WALL_WOOD, ObjectOnMapType.DOOR_BASIC, ObjectOnMapType.FLOWER, ObjectOnMapType.FOUNTAIN_STONE,
+	};
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// Building on the map (jobs J14-J18): the build menu's buttons, the buildings they place
+	/// (a floor, a wall, a door, ground decorations), the work the workers do on the map (the
+	/// costumes they wear, the resources they bring in) and the markers the map interaction shows
+	/// (previews, build progression, room labels and their type buttons).
+	/// </summary>
+	static partial void BuildBuilding(GameObject oRoot)
+	{
+		BuildCostumes(oRoot);
+		BuildBuildingPrefabs(oRoot);
+		BuildBuildingGUI(oRoot);
+		BuildBuildMenu(oRoot);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The costumes a worker wears at work (CostumeManager, one prefab a CostumeType): no art,
+	/// so a costume has no part to show.
+	/// </summary>
+	static void BuildCostumes(GameObject oRoot)
+	{
+		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
+
+		// The marks over a tree to chop, a rock to dig, a building to repair, a mushroom to
+		// pick, a fire to put out (IconOnObjectManager, one prefab an IconType).
+		IconOnObjectManager oIconManager = NewChild<IconOnObjectManager>("IconOnObjectManager", oManagers);
+		IconOnObjectManager.IconType[] oIconTypes = (IconOnObjectManager.IconType[])Enum.GetValues(typeof(IconOnObjectManager.IconType));
+		oIconManager.m_oPrefabList = new GameObject[oIconTypes.Length];
+		foreach (IconOnObjectManager.IconType eIcon in oIconTypes)
+		{
+			Transform oIcon = NewPrefab<Transform>(eIcon.ToString());
+			NewSprite(oIcon.gameObject);
+			oIconManager.m_oPrefabList[(int)eIcon] = oIcon.gameObject;
+		}
+
+		CostumeManager oCostumeManager = NewChild<CostumeManager>("CostumeManager", oManagers);
+		CostumeManager.CostumeType[] oTypes = (CostumeManager.CostumeType[])Enum.GetValues(typeof(CostumeManager.CostumeType));
+		oCostumeManager.m_oPrefabList = new GameObject[oTypes.Length - 1];
+		foreach (CostumeManager.CostumeType eType in oTypes)
+		{
+			if (eType == CostumeManager.CostumeType.NO_COSTUME) continue;
+			oCostumeManager.m_oPrefabList[(int)eType] = NewPrefab<Costume>(eType.ToString()).gameObject;
+		}
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The buildings of the build menu: a wooden floor, a wooden wall, a door, and two decorations
+	/// set on the ground (a flower, and a stone fountain that a research unlocks).
+	/// </summary>
+	static void BuildBuildingPrefabs(GameObject oRoot)
+	{
+		ObjectOnMapFloor oFloor = NewBuildPrefab<ObjectOnMapFloor>(oRoot, ObjectOnMapType.FLOOR_WOOD);
+		oFloor.m_eFloorType = FloorType.FLOOR_WOOD;
+
+		ObjectOnMapWall oWall = NewBuildPrefab<ObjectOnMapWall>(oRoot, ObjectOnMapType.WALL_WOOD);
+		oWall.m_eWallType = WallType.WOOD;
+
+		NewBuildPrefab<ObjectOnMapDoor>(oRoot, ObjectOnMapType.DOOR_BASIC);
+
+		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FLOWER);
+		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FOUNTAIN_STONE);
+
+		// What the workers bring in from the map: wood from the trees, stone, gold nuggets and
+		// metal from the rocks, the mushrooms picked.
+		foreach (ObjectOnMapType eResource in new ObjectOnMapType[] { ObjectOnMapType.WOOD_NORMAL, ObjectOnMapType.WOOD_EVIL, ObjectOnMapType.STONE, ObjectOnMapType.GOLD_NUGGET, ObjectOnMapType.METAL })
+		{
+			NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eResource);
+		}
+		foreach (ObjectOnMapType eMushroom in new ObjectOnMapType[] { ObjectOnMapType.MUSH_ROOM_VIOLET_FOOD, ObjectOnMapType.MUSH_ROOM_DOTTIE_FOOD, ObjectOnMapType.MUSH_ROOM_TESTIBOULE_FOOD })
+		{
+			ObjectOnMapMushroomFood oMushroom = NewQuantityPrefab<ObjectOnMapMushroomFood>(oRoot, eMushroom);
+			oMushroom.m_oFXPerishing = NewHidden("FXPerishing", oMushroom.gameObject);
+		}
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The markers the map interaction and the buildings take from GUIProvider: a building's
+	/// progression and a work's, the previews of a dragged floor, wall or wire and of a dug, cleaned or
+	/// watched zone, the marks of the cells being dug, and the rooms' labels with their type
+	/// buttons.
+	/// </summary>
+	static void BuildBuildingGUI(GameObject oRoot)
+	{
+		GameObject[] oPrefabs = oRoot.GetComponentInChildren<GUIProvider>(true).m_oPrefabList;
+		oPrefabs[(int)GUIProvider.GUIType.BUILDING_PROGRESSION] = NewWidgets(NewPrefab<ProgressionGUI>("BuildingProgression")).gameObject;
+		oPrefabs[(int)GUIProvider.GUIType.GENERIC_PROGRESSION] = NewWidgets(NewPrefab<ProgressionGUI>("GenericProgression")).gameObject;
+		foreach (GUIProvider.GUIType eType in new GUIProvider.GUIType[] { GUIProvider.GUIType.FLOOR_PREVIEW, GUIProvider.GUIType.FLOOR_PREVIEW_CAN_T,
+			GUIProvider.GUIType.DIG_CELL_ZONE_PREVIEW, GUIProvider.GUIType.DIG_CELL_ZONE_IN_PROGRESS, GUIProvider.GUIType.BLOOD_ZONE_PREVIEW_ADD,
+			GUIProvider.GUIType.BLOOD_ZONE_PREVIEW_REMOVE, GUIProvider.GUIType.FIRE_ZONE_PREVIEW_ADD, GUIProvider.GUIType.FIRE_ZONE_PREVIEW_REMOVE })
+		{
+			Transform oPreview = NewPrefab<Transform>(eType.ToString());
+			NewSprite(oPreview.gameObject);
+			oPrefabs[(int)eType] = oPreview.gameObject;
+		}
+		// A rock's cell shows what digging it gives.
+		Transform oDigContain = NewPrefab<Transform>(GUIProvider.GUIType.DIG_CELL_ZONE_CONTAIN.ToString());
+		NewWidgets(NewChild<CraftListGUI>("CraftList", oDigContain.gameObject));
+		oPrefabs[(int)GUIProvider.GUIType.DIG_CELL_ZONE_CONTAIN] = oDigContain.gameObject;
+		oPrefabs[(int)GUIProvider.GUIType.WALL_PREVIEW] = NewConnectPreviewPrefab(GUIProvider.GUIType.WALL_PREVIEW).gameObject;
+		oPrefabs[(int)GUIProvider.GUIType.WIRE_PREVIEW] = NewConnectPreviewPrefab(GUIProvider.GUIType.WIRE_PREVIEW).gameObject;
+
+		// A room's label, with the warning of a room without a type that opens the type buttons.
+		RoomTypeGUI oRoomTypeGUI = NewWidgets(NewPrefab<RoomTypeGUI>(GUIProvider.GUIType.ROOM_TYPE.ToString()));
+		SelectRoomType oSelectRoomType = NewChild<SelectRoomType>("SelectRoomType", oRoomTypeGUI.gameObject);
+		oSelectRoomType.m_oWarningNoRoomType = NewHidden("WarningNoRoomType", oSelectRoomType.gameObject);
+		Object2DInputEvent oWarningInput = oSelectRoomType.m_oWarningNoRoomType.AddComponent<Object2DInputEvent>();
+		oWarningInput.scriptWithMethodToInvokeOnTap = oSelectRoomType;
+		oWarningInput.methodToInvokeOnTap = "OnClickNoRoomType";
+		oPrefabs[(int)GUIProvider.GUIType.ROOM_TYPE] = oRoomTypeGUI.gameObject;
+
+		RoomTypeSelectionButton oRoomTypeButton = NewPrefab<RoomTypeSelectionButton>(GUIProvider.GUIType.ROOM_TYPE_BUTTON.ToString());
+		oRoomTypeButton.gameObject.AddComponent<Object2DInputEvent>();
+		NewChild<TMPro.TextMeshProUGUI>("Text", oRoomTypeButton.gameObject);
+		oPrefabs[(int)GUIProvider.GUIType.ROOM_TYPE_BUTTON] = oRoomTypeButton.gameObject;
+	}
+
+	/// <summary>
+	/// The preview of a cell of a dragged wall or wire line: its sprite, one look a place in the
+	/// line (no art: the first sprite, unscaled, unturned).
+	/// </summary>
+	static ConnectPreview NewConnectPreviewPrefab(GUIProvider.GUIType eType)
+	{
+		ConnectPreview oPreview = NewPrefab<ConnectPreview>(eType.ToString());
+		oPreview.m_oSprite = NewSprite(oPreview.gameObject);
+		int iNbType = (int)WallPreview.WallPreviewType.NB_TYPE;
+		oPreview.SpriteIDWallPreview = new int[iNbType];
+		oPreview.SpriteIDWallPreviewCant = new int[iNbType];
+		oPreview.SpriteIDWallPreviewScale = new Vector2[iNbType];
+		oPreview.SpriteIDWallPreviewRotateZ = new float[iNbType];
+		for (int i = 0; i < iNbType; ++i)
+		{
+			oPreview.SpriteIDWallPreviewScale[i] = Vector2.one;
+		}
+		return oPreview;
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The build menu: one ButtonBuild a type of s_oBuildMenuTypes, its input zone masking the
+	/// map's, with the type's icon (ObjectOnMapIcons) and the MAX and stock labels.
+	/// </summary>
+	static void BuildBuildMenu(GameObject oRoot)
+	{
+		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
+		MapBuilderInteraction oMapBuilderInteraction = oRoot.GetComponentInChildren<MapBuilderInteraction>(true);
+		ObjectOnMapIcons oObjectOnMapIcons = oRoot.GetComponentInChildren<ObjectOnMapIcons>(true);
+		GameObject oBuildMenu = NewChild("BuildMenu", oGUI);
+		foreach (ObjectOnMapType eType in s_oBuildMenuTypes)
+		{
+			ObjectOnMapIcon oIcon = NewUIPrefab<ObjectOnMapIcon>("Icon" + eType);
+			oIcon.gameObject.AddComponent<UnityEngine.UI.Image>();
+			NewWidgets(oIcon);
+			oObjectOnMapIcons.m_oPrefabList[(int)eType] = oIcon.gameObject;
+
+			GameObject oButtonObject = NewChild("ButtonBuild" + eType, oBuildMenu);
+			oButtonObject.AddComponent<Object2DInputEvent>();
+			ButtonBuild oButton = oButtonObject.AddComponent<ButtonBuild>();
+			oButton.m_eObjectOnMapType = eType;
+			oButton.m_oFullScreenMask = oMapBuilderInteraction.m_oInputFullScreen;
+			NewWidgets(oButton);
+		}
+	}
+
+	/// <summary>
+	/// The build menu's button of eType.
+	/// </summary>
+	public static ButtonBuild BuildButton(ObjectOnMapType eType)
+	{
+		foreach (ButtonBuild oButton in UnityEngine.Object.FindObjectsOfType<ButtonBuild>())
+		{
+			if (oButton.m_eObjectOnMapType == eType) return oButton;
+		}
+		return null;
+	}
+}
