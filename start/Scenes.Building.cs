@@ -14,13 +14,14 @@ public static partial class Scenes
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// Building on the map (jobs J14-J18): the build menu's buttons, the buildings they place
-	/// (a floor, a wall, a door, ground decorations), the work the workers do on the map (the
-	/// costumes they wear, the resources they bring in) and the markers the map interaction shows
-	/// (previews, build progression, room labels and their type buttons).
+	/// (a floor, a wall, a door, ground decorations), what the work on the map shows and gives
+	/// (the marks over the work, the resources brought in) and the markers the map interaction
+	/// shows (previews, progressions, room labels and their type buttons). The workers' costumes
+	/// and the floating texts are the economy's (Scenes.Economy).
 	/// </summary>
 	static partial void BuildBuilding(GameObject oRoot)
 	{
-		BuildCostumes(oRoot);
+		BuildWorkIcons(oRoot);
 		BuildBuildingPrefabs(oRoot);
 		BuildBuildingGUI(oRoot);
 		BuildBuildMenu(oRoot);
@@ -28,16 +29,12 @@ public static partial class Scenes
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The costumes a worker wears at work (CostumeManager, one prefab a CostumeType): no art,
-	/// so a costume has no part to show.
+	/// The marks over a tree to chop, a rock to dig, a building to repair, a mushroom to pick, a
+	/// fire to put out (IconOnObjectManager, one prefab an IconType).
 	/// </summary>
-	static void BuildCostumes(GameObject oRoot)
+	static void BuildWorkIcons(GameObject oRoot)
 	{
-		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
-
-		// The marks over a tree to chop, a rock to dig, a building to repair, a mushroom to
-		// pick, a fire to put out (IconOnObjectManager, one prefab an IconType).
-		IconOnObjectManager oIconManager = NewChild<IconOnObjectManager>("IconOnObjectManager", oManagers);
+		IconOnObjectManager oIconManager = NewChild<IconOnObjectManager>("IconOnObjectManager", oRoot.transform.Find("Managers").gameObject);
 		IconOnObjectManager.IconType[] oIconTypes = (IconOnObjectManager.IconType[])Enum.GetValues(typeof(IconOnObjectManager.IconType));
 		oIconManager.m_oPrefabList = new GameObject[oIconTypes.Length];
 		foreach (IconOnObjectManager.IconType eIcon in oIconTypes)
@@ -45,15 +42,6 @@ public static partial class Scenes
 			Transform oIcon = NewPrefab<Transform>(eIcon.ToString());
 			NewSprite(oIcon.gameObject);
 			oIconManager.m_oPrefabList[(int)eIcon] = oIcon.gameObject;
-		}
-
-		CostumeManager oCostumeManager = NewChild<CostumeManager>("CostumeManager", oManagers);
-		CostumeManager.CostumeType[] oTypes = (CostumeManager.CostumeType[])Enum.GetValues(typeof(CostumeManager.CostumeType));
-		oCostumeManager.m_oPrefabList = new GameObject[oTypes.Length - 1];
-		foreach (CostumeManager.CostumeType eType in oTypes)
-		{
-			if (eType == CostumeManager.CostumeType.NO_COSTUME) continue;
-			oCostumeManager.m_oPrefabList[(int)eType] = NewPrefab<Costume>(eType.ToString()).gameObject;
 		}
 	}
 
@@ -75,9 +63,9 @@ public static partial class Scenes
 		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FLOWER);
 		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FOUNTAIN_STONE);
 
-		// What the workers bring in from the map: wood from the trees, stone, gold nuggets and
-		// metal from the rocks, the mushrooms picked.
-		foreach (ObjectOnMapType eResource in new ObjectOnMapType[] { ObjectOnMapType.WOOD_NORMAL, ObjectOnMapType.WOOD_EVIL, ObjectOnMapType.STONE, ObjectOnMapType.GOLD_NUGGET, ObjectOnMapType.METAL })
+		// What the workers bring in from the map besides the economy's materials (wood, stone,
+		// gold nuggets): evil wood from the evil trees, metal from the rocks, the mushrooms picked.
+		foreach (ObjectOnMapType eResource in new ObjectOnMapType[] { ObjectOnMapType.WOOD_EVIL, ObjectOnMapType.METAL })
 		{
 			NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eResource);
 		}
@@ -153,21 +141,15 @@ public static partial class Scenes
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The build menu: one ButtonBuild a type of s_oBuildMenuTypes, its input zone masking the
-	/// map's, with the type's icon (ObjectOnMapIcons) and the MAX and stock labels.
+	/// map's, with the place of the type's icon and the MAX and stock labels.
 	/// </summary>
 	static void BuildBuildMenu(GameObject oRoot)
 	{
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
 		MapBuilderInteraction oMapBuilderInteraction = oRoot.GetComponentInChildren<MapBuilderInteraction>(true);
-		ObjectOnMapIcons oObjectOnMapIcons = oRoot.GetComponentInChildren<ObjectOnMapIcons>(true);
 		GameObject oBuildMenu = NewChild("BuildMenu", oGUI);
 		foreach (ObjectOnMapType eType in s_oBuildMenuTypes)
 		{
-			ObjectOnMapIcon oIcon = NewUIPrefab<ObjectOnMapIcon>("Icon" + eType);
-			oIcon.gameObject.AddComponent<UnityEngine.UI.Image>();
-			NewWidgets(oIcon);
-			oObjectOnMapIcons.m_oPrefabList[(int)eType] = oIcon.gameObject;
-
 			GameObject oButtonObject = NewChild("ButtonBuild" + eType, oBuildMenu);
 			oButtonObject.AddComponent<Object2DInputEvent>();
 			ButtonBuild oButton = oButtonObject.AddComponent<ButtonBuild>();

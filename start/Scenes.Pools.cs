@@ -23,9 +23,10 @@ public static partial class Scenes
 		oObjectOnMapIcons.m_oObjectOnMapManager = oObjectOnMapManager;
 		oObjectOnMapIcons.m_oPrefabList = new GameObject[(int)ObjectOnMapType.LAST_TYPE];
 		// A type's icon in the interface (prices, lists): its image, its quantity texts and crate
-		// (no art: the same icon for each type).
+		// (no art: the same icon for each type). Its image is its own (the build menu's buttons
+		// colour it there).
 		ObjectOnMapIcon oIcon = NewUIPrefab<ObjectOnMapIcon>("ObjectOnMapIcon");
-		NewChild<UnityEngine.UI.Image>("Image", oIcon.gameObject);
+		oIcon.gameObject.AddComponent<UnityEngine.UI.Image>();
 		NewWidgets(oIcon);
 		for (int i = 0; i < oObjectOnMapIcons.m_oPrefabList.Length; ++i)
 		{

@@ -143,11 +143,13 @@ public class BuildingTests : IDisposable
 	{
 		InGame(30);
 		IntVector2 oStart = GridMap.m_sGridMap.m_oCharacterStartPosition;
+		GameOver.bActivate = false;
 		GameObject oMonster = CharacterSpawn.m_sCharacterSpawn.SpawnMonster(CryptBase.Instance.GRYPT_CONFIG._DefaultMonster[0], GridMap.m_sGridMap.GetCenterCell(oStart), true);
+		GameOver.bActivate = true;
 		EngineHost.Frames(5);
 		CharacterAI oAI = oMonster.GetComponent<CharacterAI>();
 		oAI.SetTaskUserActive(TaskManager.TaskGroupType.CUTTING_WOOD, true);
-		ObjectOnMapTree oTree = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.TREE].Cast<ObjectOnMapTree>().OrderBy(t => Vector3.Distance(t.transform.position, oMonster.transform.position)).First();
+		ObjectOnMapTree oTree = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.TREE].Cast<ObjectOnMapTree>().Where(t => !t.IsEvil()).OrderBy(t => Vector3.Distance(t.transform.position, oMonster.transform.position)).First();
 		Map.StartSelectTree();
 		MouseOn(oTree.m_oGridPosition);
 		Call("OnTapEditorZone");
@@ -157,7 +159,9 @@ public class BuildingTests : IDisposable
 		for (int i = 0; i < 30; i++)
 		{
 			EngineHost.Frames(60);
-			m_oOut.WriteLine("t " + i + " monster at " + GridMap.m_sGridMap.GetGridPositionFromWorldPos(oMonster.transform.position) + " task " + oAI.m_oTaskPool.m_oCurrentTask + " tree " + oTree.isActiveAndEnabled + " wood " + Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.WOOD_NORMAL));
+			if (i == 2) { foreach (var p in UnityEngine.Object.FindObjectsOfType<InGamePanel>()) if (p.IsShown()) m_oOut.WriteLine("shown " + p.name); foreach (var mb in UnityEngine.Object.FindObjectsOfType<MessageBox>()) if (mb.gameObject.activeInHierarchy) m_oOut.WriteLine("mb " + mb.name + " " + mb.transform.parent?.name); }
+			m_oOut.WriteLine("t " + i + " monster at " + GridMap.m_sGridMap.GetGridPositionFromWorldPos(oMonster.transform.position) + " task " + oAI.m_oTaskPool.m_oCurrentTask + " tree " + oTree.isActiveAndEnabled + " wood " + Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.WOOD_NORMAL)
+				+ " chopped " + oTree.m_fChopped + " state " + (oAI.m_oTaskPool.m_oCurrentTask is TaskWatchWork ? typeof(TaskWatchWork).GetField("m_eState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oAI.m_oTaskPool.m_oCurrentTask) : "") + " pos " + oMonster.transform.position + " tree " + oTree.transform.position + " ts " + Time.timeScale + " bonus " + oMonster.GetComponent<Character>().GetTaskFactorBonus(TaskManager.TaskGroupType.CUTTING_WOOD));
 		}
 		Dump("end");
 	}
