@@ -1,19 +1,26 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+/// <summary>
+/// Building on the map (issue 18, group B): placing an object (J14), floors, walls, doors and
+/// rooms (J15), demolish and cancel (J16), harvest and work zones (J17), map generation, the map
+/// editor toggle and map file names (J18). Each plays on the scene "InGame" of the start program
+/// with a small generated map (30 x 30, the generator's default seed); the player's input is the
+/// mouse set on the engine stand-in (InputManager reads it) and the handlers the map's input
+/// zones call (MapBuilderInteraction's tap, press, click and release), as the build menu's
+/// buttons call theirs.
+/// </summary>
 public class BuildingTests : IDisposable
 {
 	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "building-" + Guid.NewGuid().ToString("N"));
-	readonly ITestOutputHelper m_oOut;
 
-	public BuildingTests(ITestOutputHelper oOut)
+	public BuildingTests()
 	{
-		m_oOut = oOut;
 		Scenes.Reset();
 		EngineHost.DataPath = m_sDataPath;
 		Directory.CreateDirectory(m_sDataPath);
@@ -25,44 +32,85 @@ public class BuildingTests : IDisposable
 		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
 	}
 
-	void InGame(int iSize)
+	// ---------------------------------------------------------------------------------------------
+	// The boot scene with InGameState first and the scene "InGame" built: its first frame starts
+	// the map (a new iSize x iSize map from the generator's seed).
+	static void InGame(int iSize = 30)
 	{
 		Scenes.Register();
 		Scenes.BuildBoot(typeof(InGameState));
 		Scenes.BuildInGame();
 		MapManager.m_sMapManager.m_iRandomMapWitdth = iSize;
 		MapManager.m_sMapManager.m_iRandomMapHeight = iSize;
-		MapGeneratorRandom oGen = (MapGeneratorRandom)MapManager.m_sMapManager.m_oMapGenerator;
-		oGen.m_bUseDefaultSeed = true;
+		((MapGeneratorRandom)MapManager.m_sMapManager.m_oMapGenerator).m_bUseDefaultSeed = true;
 		EngineHost.Frames(3);
+		Assert.True(MapManager.m_bIsMapLoaded);
 	}
 
-	static MapBuilderInteraction Map { get { return MapBuilderInteraction.m_sMapEditorInteraction; } }
-
-	static void Call(string sHandler)
+	// A monster of the player's at the start cell, given the task group eGroup as the task
+	// panel's switch does (TaskItem: CharacterAI.SetTaskUserActive). It is hired as the new-game
+	// panel hires the team, the game over held back meanwhile.
+	static Monster Worker(TaskManager.TaskGroupType eGroup)
 	{
-		typeof(MapBuilderInteraction).GetMethod(sHandler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Map, new object[] { Map.m_oInputFullScreen });
+		GameOver.bActivate = false;
+		Monster oMonster = CharacterSpawn.m_sCharacterSpawn.SpawnMonster(CryptBase.Instance.GRYPT_CONFIG._DefaultMonster[0], GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition), true).GetComponent<Monster>();
+		GameOver.bActivate = true;
+		oMonster.m_oCharaterAI.SetTaskUserActive(eGroup, true);
+		return oMonster;
 	}
 
+	static MapBuilderInteraction Map
+	{
+		get { return MapBuilderInteraction.m_sMapEditorInteraction; }
+	}
+
+	// What the map's input zones call on MapBuilderInteraction (Object2DInputEvent's tap, press,
+	// click and release callbacks).
+	static void MapInput(string sHandler)
+	{
+		typeof(MapBuilderInteraction).GetMethod(sHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Map, new object[] { Map.m_oInputFullScreen });
+	}
+
+	// The mouse over the centre of oCell; a frame lets InputManager read it.
 	static void MouseOn(IntVector2 oCell)
 	{
-		Vector3 vScreen = Map.m_oPlayerCamera.WorldToScreenPoint(GridMap.m_sGridMap.GetCenterCell(oCell));
-		EngineHost.SetMouse(vScreen);
+		EngineHost.SetMouse(Map.m_oPlayerCamera.WorldToScreenPoint(GridMap.m_sGridMap.GetCenterCell(oCell)));
 		EngineHost.Frame();
 	}
 
+	// A click on oCell: tap, then click and release on the same cell.
 	static void ClickOn(IntVector2 oCell)
 	{
 		MouseOn(oCell);
-		Call("OnTapEditorZone");
+		MapInput("OnTapEditorZone");
 		EngineHost.Frame();
-		Call("OnClickEditorZone");
-		Call("OnReleaseEditorZone");
+		MapInput("OnClickEditorZone");
+		MapInput("OnReleaseEditorZone");
 	}
 
-	// The cell nearest the start cell whose iSize x iSize square (going right and down) lets
-	// every object of eTypes be set.
-	static IntVector2 FreeSquare(int iSize, params ObjectOnMapType[] eTypes)
+	// A drag from oFrom to oTo: tap, press held while the mouse moves, release.
+	static void Drag(IntVector2 oFrom, IntVector2 oTo)
+	{
+		MouseOn(oFrom);
+		MapInput("OnTapEditorZone");
+		MouseOn(oTo);
+		MapInput("OnPressedEditorZone");
+		EngineHost.Frame();
+		MapInput("OnReleaseEditorZone");
+	}
+
+	// The right mouse button, which leaves a mode (InputManager's right click callback).
+	static void RightClick()
+	{
+		EngineHost.SetMouseButton(1, true);
+		EngineHost.Frame();
+		EngineHost.SetMouseButton(1, false);
+		EngineHost.Frame();
+	}
+
+	// The cell nearest the start cell whose iWidth x iHeight area (right and down from it) lets
+	// each of eTypes be set on every cell.
+	static IntVector2 FreeArea(int iWidth, int iHeight, params ObjectOnMapType[] eTypes)
 	{
 		GridMap oGrid = GridMap.m_sGridMap;
 		IntVector2 oStart = oGrid.m_oCharacterStartPosition;
@@ -73,9 +121,9 @@ public class BuildingTests : IDisposable
 				for (int y = oStart.y - iRadius; y <= oStart.y + iRadius; y++)
 				{
 					bool bFree = true;
-					for (int i = 0; i < iSize && bFree; i++)
+					for (int i = 0; i < iWidth && bFree; i++)
 					{
-						for (int j = 0; j < iSize && bFree; j++)
+						for (int j = 0; j < iHeight && bFree; j++)
 						{
 							foreach (ObjectOnMapType eType in eTypes)
 							{
@@ -88,121 +136,50 @@ public class BuildingTests : IDisposable
 				}
 			}
 		}
-		return IntVector2.NegativeOne;
+		throw new InvalidOperationException("no free area near the start");
 	}
 
-	static void RightClick()
+	static IntVector2 Cell(IntVector2 oOrigin, int iRight, int iDown)
 	{
-		EngineHost.SetMouseButton(1, true);
-		EngineHost.Frame();
-		EngineHost.SetMouseButton(1, false);
-		EngineHost.Frame();
+		return new IntVector2(oOrigin.x + iRight, oOrigin.y - iDown);
 	}
 
-	static void Drag(IntVector2 oFrom, IntVector2 oTo)
+	static int InInventory(ObjectOnMapType eType)
 	{
-		MouseOn(oFrom);
-		Call("OnTapEditorZone");
-		MouseOn(oTo);
-		Call("OnPressedEditorZone");
-		EngineHost.Frame();
-		Call("OnReleaseEditorZone");
+		return Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(eType);
 	}
 
+	// ---------------------------------------------------------------------------------------------
+	// J14: the build menu's button for a flower enters placement; a click on a free cell leaves a
+	// blueprint there with its build task; a worker given the build group walks to it and builds
+	// it: the flower stands on the grid, finished, and the task is gone. The stone fountain, which
+	// a research unlocks, is refused. (No price: the item table gives none, so every build is
+	// affordable and an unaffordable build cannot be shown.)
 	[Fact]
-	public void Rooms()
+	public void J14_TheBuildMenuPlacesABlueprintThatAWorkerBuilds()
 	{
-		InGame(30);
-		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
-		IntVector2 o = FreeSquare(6, ObjectOnMapType.FLOOR_WOOD, ObjectOnMapType.WALL_WOOD);
-		Dump("free " + o);
-		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
-		Dump("state " + Map.m_oState);
-		Drag(new IntVector2(o.x + 1, o.y - 1), new IntVector2(o.x + 3, o.y - 3));
-		Dump("rooms " + RoomManager.m_sRoomManager.m_oRoomList.Count + " floors " + RoomManager.m_sRoomManager.m_oRoomList.Sum(r => r.m_oRoomFloors.Count));
-		var oRoom = RoomManager.m_sRoomManager.m_oRoomList.FirstOrDefault();
-		if (oRoom != null) Dump("closed " + oRoom.m_bIsClosed + " small " + oRoom.m_bISmall);
-		RightClick();
-		Scenes.BuildButton(ObjectOnMapType.WALL_WOOD).OnClick();
-		Dump("state " + Map.m_oState);
-		Drag(new IntVector2(o.x, o.y), new IntVector2(o.x + 4, o.y));
-		Drag(new IntVector2(o.x, o.y - 4), new IntVector2(o.x + 4, o.y - 4));
-		Drag(new IntVector2(o.x, o.y - 1), new IntVector2(o.x, o.y - 3));
-		Drag(new IntVector2(o.x + 4, o.y - 1), new IntVector2(o.x + 4, o.y - 3));
-		EngineHost.Frames(3);
-		Dump("walls " + ObjectOnMapWall.m_iNbWall + " closed " + oRoom.m_bIsClosed);
-		RightClick();
-		Scenes.BuildButton(ObjectOnMapType.DOOR_BASIC).OnClick();
-		ClickOn(new IntVector2(o.x + 2, o.y));
-		EngineHost.Frames(3);
-		Dump("doors " + oRoom.m_oRoomDoors.Count + " closed " + oRoom.m_bIsClosed);
-	}
+		InGame();
+		Monster oWorker = Worker(TaskManager.TaskGroupType.FIRST_TYPE);
 
-	[Fact]
-	public void Harvest()
-	{
-		InGame(30);
-		IntVector2 oStart = GridMap.m_sGridMap.m_oCharacterStartPosition;
-		GameOver.bActivate = false;
-		GameObject oMonster = CharacterSpawn.m_sCharacterSpawn.SpawnMonster(CryptBase.Instance.GRYPT_CONFIG._DefaultMonster[0], GridMap.m_sGridMap.GetCenterCell(oStart), true);
-		GameOver.bActivate = true;
-		EngineHost.Frames(5);
-		CharacterAI oAI = oMonster.GetComponent<CharacterAI>();
-		oAI.SetTaskUserActive(TaskManager.TaskGroupType.CUTTING_WOOD, true);
-		ObjectOnMapTree oTree = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.TREE].Cast<ObjectOnMapTree>().Where(t => !t.IsEvil()).OrderBy(t => Vector3.Distance(t.transform.position, oMonster.transform.position)).First();
-		Map.StartSelectTree();
-		MouseOn(oTree.m_oGridPosition);
-		Call("OnTapEditorZone");
-		Call("OnClickEditorZone");
-		Call("OnReleaseEditorZone");
-		Dump("tree at " + oTree.m_oGridPosition + " chop tasks " + ToDoChopWood.m_sToDoChopWood.m_oTodoTaskList.Count);
-		for (int i = 0; i < 30; i++)
-		{
-			EngineHost.Frames(60);
-			if (i == 2) { foreach (var p in UnityEngine.Object.FindObjectsOfType<InGamePanel>()) if (p.IsShown()) m_oOut.WriteLine("shown " + p.name); foreach (var mb in UnityEngine.Object.FindObjectsOfType<MessageBox>()) if (mb.gameObject.activeInHierarchy) m_oOut.WriteLine("mb " + mb.name + " " + mb.transform.parent?.name); }
-			m_oOut.WriteLine("t " + i + " monster at " + GridMap.m_sGridMap.GetGridPositionFromWorldPos(oMonster.transform.position) + " task " + oAI.m_oTaskPool.m_oCurrentTask + " tree " + oTree.isActiveAndEnabled + " wood " + Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.WOOD_NORMAL)
-				+ " chopped " + oTree.m_fChopped + " state " + (oAI.m_oTaskPool.m_oCurrentTask is TaskWatchWork ? typeof(TaskWatchWork).GetField("m_eState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oAI.m_oTaskPool.m_oCurrentTask) : "") + " pos " + oMonster.transform.position + " tree " + oTree.transform.position + " ts " + Time.timeScale + " bonus " + oMonster.GetComponent<Character>().GetTaskFactorBonus(TaskManager.TaskGroupType.CUTTING_WOOD));
-		}
-		Dump("end");
-	}
+		Assert.True(ResearchManager.m_sResearchManager.IsLock(ObjectOnMapType.FOUNTAIN_STONE));
+		Scenes.BuildButton(ObjectOnMapType.FOUNTAIN_STONE).OnClick();
+		Assert.Equal(MapBuilderInteraction.BuilderState.DEFAULT, Map.m_oState);
 
-	void Dump(string s)
-	{
-		m_oOut.WriteLine(s);
-		foreach (var e in EngineHost.Errors.Take(5)) m_oOut.WriteLine(e.ToString().Substring(0, Math.Min(e.ToString().Length, 1500)));
-	}
-
-	[Fact]
-	public void Experiment()
-	{
-		InGame(30);
-		IntVector2 oStart = GridMap.m_sGridMap.m_oCharacterStartPosition;
-		Vector3 v = GridMap.m_sGridMap.GetCenterCell(oStart);
-		GameObject oMonster = CharacterSpawn.m_sCharacterSpawn.SpawnMonster(CryptBase.Instance.GRYPT_CONFIG._DefaultMonster[0], v, true);
-		EngineHost.Frames(5);
-		oMonster.GetComponent<CharacterAI>().SetTaskUserActive(TaskManager.TaskGroupType.FIRST_TYPE, true);
-		Dump("spawned " + oStart);
-		ButtonBuild oButton = Scenes.BuildButton(ObjectOnMapType.FLOWER);
-		oButton.OnClick();
-		IntVector2 oCell = FreeSquare(1, ObjectOnMapType.FLOWER);
-		MouseOn(oCell);
-		var oPrev = (System.Collections.Generic.List<ObjectOnMap>)typeof(MapBuilderInteraction).GetField("m_oObjectOnMapPreview", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Map);
-		Vector3 vm; 
-		m_oOut.WriteLine("state " + Map.m_oState + " previews " + oPrev.Count + " mouse " + Input.mousePosition + " finger " + InputManager.FingersList[0].fPositionX + "," + InputManager.FingersList[0].fPositionY);
-		if (oPrev.Count > 0) m_oOut.WriteLine("preview at " + oPrev[0].m_oGridPosition + " free " + GridMap.m_sGridMap.IsObjectOnMapGridFree((ObjectOnMapGrid)oPrev[0]) + " walk " + GridMap.m_sGridMap.IsWalkable(oCell.x, oCell.y));
-		var g = GridMap.m_sGridMap; int x = oCell.x, y = oCell.y;
-		m_oOut.WriteLine("bg " + g.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oCell) + " tree " + g.GetObjectOnMap<ObjectOnMapTree>(oCell) + " rockobj " + g.GetObjectOnMap<ObjectOnMapRock>(oCell) + " rock " + g.m_iRockType[x,y] + " floorobj " + g.m_oObjectOnFloorOrGroundGrid[x,y] + " wp " + g.m_oWorkingPosGrid[x,y] + " road " + g.GetObjectOnMapGridList<ObjectOnMapRoad>(oCell).Count);
+		Scenes.BuildButton(ObjectOnMapType.FLOWER).OnClick();
+		Assert.Equal(MapBuilderInteraction.BuilderState.SETTING_OBJECT_ON_MAP, Map.m_oState);
+		IntVector2 oCell = FreeArea(1, 1, ObjectOnMapType.FLOWER);
 		ClickOn(oCell);
-		Dump("placed; tasks " + ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList.Count + " flowers " + (ObjectOnMap.m_oObjectOnMapListByType.ContainsKey(ObjectOnMapType.FLOWER) ? ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.FLOWER].Count : 0));
-		for (int i = 0; i < 20; i++)
-		{
-			EngineHost.Frames(30);
-			var oFlower = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oCell);
-			m_oOut.WriteLine("t " + i + " monster at " + GridMap.m_sGridMap.GetGridPositionFromWorldPos(oMonster.transform.position) + " task " + oMonster.GetComponent<CharacterAI>().m_oTaskPool.m_oCurrentTask + " flower " + (oFlower == null ? "none" : oFlower.IsBuildFinish().ToString()));
-		}
-		var oPool = oMonster.GetComponent<CharacterAI>().m_oTaskPool;
-		foreach (Task t in (System.Collections.Generic.List<Task>)typeof(TaskPool).GetField("m_oActiveTaskList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oPool))
-			m_oOut.WriteLine("  " + t.GetType().Name + " active " + t.IsTaskActive() + " prio " + t.GetTaskPriority());
-		Dump("end");
+		ObjectOnMapBuildGround oFlower = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oCell);
+		Assert.NotNull(oFlower);
+		Assert.Equal(ObjectOnMapType.FLOWER, oFlower.GetObjectOnMapType());
+		Assert.False(oFlower.IsBuildFinish());
+		Assert.NotEqual(-1, ToDoCraftBuild.m_sToDoCraftBuild.GetTaskIDForBluild(oFlower));
+
+		Assert.True(EngineHost.RunUntil(() => oFlower.IsBuildFinish(), 1200));
+		Assert.Equal(ObjectOnMapDisplayType.ON_MAP, oFlower.m_oTypeDisplay);
+		Assert.Same(oFlower, GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oCell));
+		Assert.Empty(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
+		Assert.True(Vector3.Distance(oWorker.transform.position, oFlower.GetCenterWorldPos()) < 2f * Scenes.F_CELL_SIZE);
+		Assert.Empty(EngineHost.Errors);
 	}
 }
