@@ -36,12 +36,16 @@ public static partial class Scenes
 			if (ObjectOnMapPrefab(oRoot, ePoints) == null) NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, ePoints);
 		}
 		BuildCrafterPrefabs(oRoot);
+		BuildEnergyPrefabs(oRoot);
+		BuildStoragePrefabs(oRoot);
 		BuildCraftPanel(oRoot, oGUI);
 		BuildResearchPanel(oRoot, oGUI);
-		foreach (ObjectOnMapType eType in S_ECONOMY_MATERIALS) SetIconPrefab(oRoot, eType);
-		foreach (ObjectOnMapType eType in new ObjectOnMapType[] { ObjectOnMapType.BENCH_BASIC, ObjectOnMapType.RESEARCH_BENCH_BASIC, ObjectOnMapType.RESEARCH_POINT_BASIC, ObjectOnMapType.RESEARCH_POINT_ADVANCED, ObjectOnMapType.SMOKER })
+		BuildObjectOnMapPanel(oRoot, oGUI);
+		BuildStoragePanel(oRoot, oGUI);
+		// The panels list objects of any type (a storage lists all it may hold): an icon a type.
+		foreach (ObjectOnMapType eType in Enum.GetValues(typeof(ObjectOnMapType)))
 		{
-			SetIconPrefab(oRoot, eType);
+			if (eType != ObjectOnMapType.NO_OBJECT && eType != ObjectOnMapType.LAST_TYPE) SetIconPrefab(oRoot, eType);
 		}
 	}
 
@@ -67,7 +71,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The managers the crafting tasks reach: the costumes the workers wear (one blank costume a
 	/// CostumeType), the objects' titles and descriptions, the floating texts, and the GUI objects
-	/// shown on the map (the crafting progression bar).
+	/// shown on the map (the progression bars of crafts and refills).
 	/// </summary>
 	static void BuildEconomyManagers(GameObject oRoot, GameObject oManagers, GameObject oGUI)
 	{
@@ -92,10 +96,8 @@ public static partial class Scenes
 		}
 
 		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
-		if (oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.CRAFTING_PROGRESSION] == null)
-		{
-			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.CRAFTING_PROGRESSION] = NewWidgets(NewUIPrefab<ProgressionGUI>("CraftingProgression")).gameObject;
-		}
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.CRAFTING_PROGRESSION, NewWidgets(NewUIPrefab<ProgressionGUI>("CraftingProgression")).gameObject);
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.GENERIC_PROGRESSION, NewWidgets(NewUIPrefab<ProgressionGUI>("GenericProgression")).gameObject);
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -108,6 +110,10 @@ public static partial class Scenes
 	{
 		NewCrafterPrefab<ObjectOnMapBench>(oRoot, ObjectOnMapType.BENCH_BASIC);
 		NewCrafterPrefab<ObjectOnMapResearchBenchBasic>(oRoot, ObjectOnMapType.RESEARCH_BENCH_BASIC);
+		foreach (ObjectOnMapType eProduct in new ObjectOnMapType[] { ObjectOnMapType.PLANK_WOOD_NORMAL, ObjectOnMapType.PLANK_WOOD_EVIL, ObjectOnMapType.METAL_PLATE })
+		{
+			if (ObjectOnMapPrefab(oRoot, eProduct) == null) NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eProduct);
+		}
 	}
 
 	public static T NewCrafterPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapCrafter
@@ -117,6 +123,145 @@ public static partial class Scenes
 		oWorkingPosition.transform.localPosition = new Vector3(F_CELL_SIZE * 0.5f, -F_CELL_SIZE * 1.5f, 0f);
 		NewWidgets(oWorkingPosition.AddComponent<WorkingPosition>());
 		return oCrafter;
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The energy grid's objects: the wire (under the ground, drawn in the wire tile layers), the
+	/// wood generator (a store of wood it burns, refilled by the workers), the small battery, the
+	/// manual switch (set on a wire, its lever turns) and the advanced bench, a crafter that draws
+	/// power (more while crafting) and works only when powered. Each object joins the grid at its
+	/// plug (EnergyPlug, shown by the GUI on its own cell); the wire at its cell.
+	/// </summary>
+	static void BuildEnergyPrefabs(GameObject oRoot)
+	{
+		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.ENERGY_PLUG, NewWidgets(NewUIPrefab<EnergyPlug>("EnergyPlug")).gameObject);
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.UNPLUG, NewUIPrefab<RectTransform>("Unplug").gameObject);
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.WRONG_NO_ENERGY, NewUIPrefab<RectTransform>("NoEnergy").gameObject);
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.RELOAD_REFILL, NewUIPrefab<RectTransform>("ReloadRefill").gameObject);
+
+		ObjectOnMapBuildUnderground oWire = NewObjectOnMapPrefab<ObjectOnMapBuildUnderground>(oRoot, ObjectOnMapType.ELECTRICITY_WIRE);
+		oWire.gameObject.AddComponent<ObjectOnMapFuncEnergyWire>();
+
+		ObjectOnMapFurniture oGenerator = NewBuildPrefab<ObjectOnMapFurniture>(oRoot, ObjectOnMapType.ELECTRICITY_WOOD_GENERATOR);
+		oGenerator.gameObject.AddComponent<ObjectOnMapFuncRefill>();
+		AddPlug(oGenerator.gameObject.AddComponent<ObjectOnMapFuncEnergyGeneratorFromResource>());
+
+		ObjectOnMapFurniture oBattery = NewBuildPrefab<ObjectOnMapFurniture>(oRoot, ObjectOnMapType.ELECTRICITY_BATTERY_SMALL);
+		AddPlug(oBattery.gameObject.AddComponent<ObjectOnMapFuncEnergyBattery>());
+
+		ObjectOnMapBenchAdvanced oBenchAdvanced = NewCrafterPrefab<ObjectOnMapBenchAdvanced>(oRoot, ObjectOnMapType.BENCH_ADVANCED);
+		AddPlug(oBenchAdvanced.gameObject.AddComponent<ObjectOnMapFuncEnergyConsumeVariable>());
+		oBenchAdvanced.gameObject.AddComponent<ObjectOnMapFuncActiveOnEnergy>();
+
+		ObjectOnMapBuildUnderground oSwitch = NewObjectOnMapPrefab<ObjectOnMapBuildUnderground>(oRoot, ObjectOnMapType.ELECTRICITY_SWITCH_MANUAL);
+		ObjectOnMapFuncEnergySwitch oSwitchFunc = NewWidgets(oSwitch.gameObject.AddComponent<ObjectOnMapFuncEnergySwitch>());
+		oSwitchFunc.m_oRotationAxis = NewChild("Lever", oSwitch.gameObject);
+	}
+
+	static void SetGUIPrefab(GUIProvider oGUIProvider, GUIProvider.GUIType eType, GameObject oPrefab)
+	{
+		if (oGUIProvider.m_oPrefabList[(int)eType] == null) oGUIProvider.m_oPrefabList[(int)eType] = oPrefab;
+	}
+
+	/// <summary>
+	/// The plug of an energy object: a child at the centre of the object's first cell that shows
+	/// the plug (GUIProviderSpawnEnergyPlug) and gives the cell the object joins the grid at.
+	/// </summary>
+	static void AddPlug(ObjectOnMapFuncEnergy oEnergy)
+	{
+		GameObject oPlug = NewChild("Plug", oEnergy.gameObject);
+		oPlug.transform.localPosition = new Vector3(F_CELL_SIZE * 0.5f, -F_CELL_SIZE * 0.5f, 0f);
+		GUIProviderSpawnEnergyPlug oSpawn = oPlug.AddComponent<GUIProviderSpawnEnergyPlug>();
+		oSpawn.m_oSpawnType = GUIProvider.GUIType.ENERGY_PLUG;
+		oSpawn.m_oEnergy = oEnergy;
+		oSpawn.m_oParent = oEnergy.gameObject;
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The generic storage: a stockpile on the ground of 2 x 2 cells, one slot a cell
+	/// (ObjectOnMapFuncStorageWoodArea), that takes every object the player may store until he
+	/// narrows it in the storage panel: the categories the item table fills (the objects it gives
+	/// no category, the weapons, consumables and wearables; a category with no object in the table
+	/// has no list in StorageManager).
+	/// </summary>
+	static void BuildStoragePrefabs(GameObject oRoot)
+	{
+		ObjectOnMapBuildGround oStorage = NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.STORAGE_GENERIC);
+		oStorage.m_iGridWidth = 2;
+		oStorage.m_iGridHeight = 2;
+		ObjectOnMapFuncStorageWoodArea oArea = oStorage.gameObject.AddComponent<ObjectOnMapFuncStorageWoodArea>();
+		oArea.m_oItemCategoryListDefaultSelected = new ItemCategory[] { ItemCategory.NONE, ItemCategory.WEAPON, ItemCategory.CONSUMABLE, ItemCategory.WEARABLE };
+	}
+
+	/// <summary>
+	/// The storage panel (StoragePanel): the list of the types the storage may hold, one row
+	/// (StorageUIItem: icon, title, stored quantity, accepted mark) a type from its pool.
+	/// </summary>
+	static void BuildStoragePanel(GameObject oRoot, GameObject oGUI)
+	{
+		StoragePanel oStoragePanel = NewWidgets(NewPanel<StoragePanel>("StoragePanel", oGUI));
+		oStoragePanel.m_oItemList = NewWidgets(NewChild<GameListView>("ItemList", oStoragePanel.m_oPanelDisplayRoot));
+		oStoragePanel.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Follow", oStoragePanel.m_oPanelDisplayRoot);
+		StorageUIItem oItem = NewWidgets(NewUIPrefab<StorageUIItem>("StorageItem"));
+		oItem.m_oCraflist = NewChild<CraftListGUI>("Type", oItem.gameObject);
+		oStoragePanel.m_oPoolItem = NewPool("ItemPool", oStoragePanel.gameObject, oItem.gameObject);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The panel of the selected map object (ObjectOnMapPanel: title, description, and the
+	/// sub-menus stacked under them, each shown for the objects it applies to), unless the scene
+	/// has one.
+	/// </summary>
+	static void BuildObjectOnMapPanel(GameObject oRoot, GameObject oGUI)
+	{
+		if (oRoot.GetComponentInChildren<ObjectOnMapPanel>(true) != null) return;
+
+		GameObject oObject = NewHidden("ObjectOnMapPanel", oGUI);
+		ObjectOnMapPanel oPanel = oObject.AddComponent<ObjectOnMapPanel>();
+		oPanel.m_oPanelDisplayRoot = NewHidden("Display", oObject);
+		NewWidgets(oPanel);
+		oPanel.m_oPanelRecTransform = NewUI<Object2DInputEvent>("Frame", oPanel.m_oPanelDisplayRoot).GetComponent<RectTransform>();
+		GameObject oMenus = oPanel.m_oAnchorDefault;
+		oPanel.m_oSubMenuRecycle = NewSubMenu<ObjectOnMapPanelSubMenuRecycle>(oMenus);
+		oPanel.m_oSubPriority = NewSubMenu<ObjectOnMapSubMenuSubPriority>(oMenus);
+		oPanel.m_oUserActivate = NewSubMenu<ObjectOnMapPanelSubMenuUserActive>(oMenus);
+		oPanel.m_oCraftPrice = NewSubMenu<ObjectOnMapPanelSubMenuCraftPrice>(oMenus);
+		((ObjectOnMapPanelSubMenuCraftPrice)oPanel.m_oCraftPrice.m_oSubMenu).m_oCraftListGUI = NewChild<CraftListGUI>("Price", oPanel.m_oCraftPrice.m_oSubMenu.gameObject);
+		oPanel.m_oRefill = NewRefillSubMenu(oMenus, ObjectOnMapPanelSubMenuRefillReload.RefillOrReload.REFILL);
+		oPanel.m_oReload = NewRefillSubMenu(oMenus, ObjectOnMapPanelSubMenuRefillReload.RefillOrReload.RELOAD);
+		oPanel.m_oAttractor = NewSubMenu<ObjectOnMapPanelSubMenuAttractor>(oMenus);
+		oPanel.m_oTargetType = NewSubMenu<ObjectOnMapPanelSubMenuTargetType>(oMenus);
+		oPanel.m_oEnergyBattery = NewSubMenu<ObjectOnMapPanelSubMenuEnergyBattery>(oMenus);
+		((ObjectOnMapPanelSubMenuEnergyBattery)oPanel.m_oEnergyBattery.m_oSubMenu).m_oGaugeBattery = NewWidgets(NewChild<GaugeBattery>("Gauge", oPanel.m_oEnergyBattery.m_oSubMenu.gameObject));
+		oPanel.m_oEnergyDelta = NewSubMenu<ObjectOnMapPanelSubMenuEnergyDelta>(oMenus);
+		oPanel.m_oEnergyWire = NewSubMenu<ObjectOnMapPanelSubMenuEnergyWire>(oMenus);
+		oPanel.m_oEnergySwitch = NewSubMenu<ObjectOnMapPanelSubMenuEnergySwitch>(oMenus);
+		oPanel.m_oEvilfinger = NewSubMenu<ObjectOnMapPanelSubMenuEvilFinger>(oMenus);
+		((ObjectOnMapPanelSubMenuEvilFinger)oPanel.m_oEvilfinger.m_oSubMenu).m_oEvilFinger = NewWidgets(NewChild<GaugeEvilFinger>("Gauge", oPanel.m_oEvilfinger.m_oSubMenu.gameObject));
+		oPanel.m_oAlarm = NewSubMenu<ObjectOnMapPanelSubMenuAlarm>(oMenus);
+		oObject.SetActive(true);
+	}
+
+	static ObjectOnMapPanel.SubMenu NewSubMenu<T>(GameObject oParent) where T : ObjectOnMapPanelSubMenu
+	{
+		ObjectOnMapPanel.SubMenu oSubMenu = new ObjectOnMapPanel.SubMenu();
+		oSubMenu.m_oSubMenu = NewWidgets(NewHidden(typeof(T).Name, oParent).AddComponent<T>());
+		return oSubMenu;
+	}
+
+	static ObjectOnMapPanel.SubMenu NewRefillSubMenu(GameObject oParent, ObjectOnMapPanelSubMenuRefillReload.RefillOrReload eKind)
+	{
+		ObjectOnMapPanel.SubMenu oSubMenu = NewSubMenu<ObjectOnMapPanelSubMenuRefillReload>(oParent);
+		ObjectOnMapPanelSubMenuRefillReload oRefill = (ObjectOnMapPanelSubMenuRefillReload)oSubMenu.m_oSubMenu;
+		oRefill.name = eKind.ToString();
+		oRefill.m_oRefillOrReload = eKind;
+		oRefill.m_oRefillType = NewChild<CraftListGUI>("Type", oRefill.gameObject);
+		oRefill.m_oRefillGauge = NewWidgets(NewChild<GaugeRefill>("Gauge", oRefill.gameObject));
+		return oSubMenu;
 	}
 
 	// ---------------------------------------------------------------------------------------------

@@ -158,4 +158,100 @@ public class EconomyTests : IDisposable
 		Assert.Contains(UserAlertManager.m_sUserAlertManager.m_oAlertMessage, o => o.eAlertMessageType == AlertMessageType.RESEARCH_DONE);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// J26: a line of wires joins a wood generator, a small battery and an advanced bench (a
+	// consumer that works only when powered). The empty generator powers nothing; a refill
+	// worker brings it wood, it produces, the bench is powered and the battery charges. A manual
+	// switch set on the line cuts the bench off; its sub-menu in the object panel switches it on
+	// and off again.
+	[Fact]
+	public void J26_GeneratorFedWithWoodPowersTheBenchThroughWiresAndTheSwitch()
+	{
+		Worker(TaskManager.TaskGroupType.REFILL);
+		IntVector2 oCell = FreeCellNearStart(6, 1, 3);
+		ObjectOnMapBuild[] oWires = new ObjectOnMapBuild[6];
+		for (int i = 0; i < 6; ++i)
+		{
+			oWires[i] = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WIRE, new IntVector2(oCell.x + i, oCell.y));
+		}
+		ObjectOnMapBuild oGenerator = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WOOD_GENERATOR, oCell);
+		ObjectOnMapFuncEnergyBattery oBattery = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_BATTERY_SMALL, new IntVector2(oCell.x + 1, oCell.y)).GetComponent<ObjectOnMapFuncEnergyBattery>();
+		ObjectOnMapBenchAdvanced oBench = PlaceBuilt<ObjectOnMapBenchAdvanced>(ObjectOnMapType.BENCH_ADVANCED, new IntVector2(oCell.x + 5, oCell.y));
+		ObjectOnMapFuncEnergy oBenchEnergy = oBench.GetComponent<ObjectOnMapFuncEnergy>();
+		Assert.Same(oBenchEnergy.GetGrid(), oGenerator.GetComponent<ObjectOnMapFuncEnergy>().GetGrid());
+		Assert.Same(oBenchEnergy.GetGrid(), oBattery.GetGrid());
+
+		m_oChain.RunFrames(40);
+		Assert.False(oBench.m_bIsFunctionActive);
+		Assert.Equal(0f, oBattery.m_fEnergyFilled);
+
+		Inventory.m_sInventory.Drop(12, ObjectOnMapType.WOOD_NORMAL, new IntVector2(oCell.x + 2, oCell.y - 3), 0f);
+		Assert.True(m_oChain.RunUntil(() => oBench.m_bIsFunctionActive || m_oChain.m_iFrame > 4000));
+		Report();
+		Assert.True(oBench.m_bIsFunctionActive);
+		Assert.True(oGenerator.GetComponent<ObjectOnMapFuncRefill>().m_iQuantityContain > 0);
+		Assert.Equal(1000f, oWires[3].GetComponent<ObjectOnMapFuncEnergyWire>().m_fElectricityProduce);
+		Assert.Equal(-200f, oWires[3].GetComponent<ObjectOnMapFuncEnergyWire>().m_fElectricityConsume);
+		m_oChain.RunFrames(40);
+		Assert.True(oBattery.m_fEnergyFilled > 0f);
+
+		// A new switch is off: it takes its wire out of the grid and the bench loses power.
+		ObjectOnMapBuild oSwitch = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_SWITCH_MANUAL, new IntVector2(oCell.x + 3, oCell.y));
+		m_oChain.RunFrames(40);
+		Assert.False(oBench.m_bIsFunctionActive);
+		Assert.NotSame(oBenchEnergy.GetGrid(), oBattery.GetGrid());
+
+		ObjectOnMapPanel.m_sObjectOnMapPanel.Show();
+		ObjectOnMapPanel.m_sObjectOnMapPanel.SetObjectOnMap(oSwitch);
+		ObjectOnMapPanelSubMenuEnergySwitch oSubMenu = ObjectOnMapPanel.m_sObjectOnMapPanel.m_oEnergySwitch.m_oSubMenu as ObjectOnMapPanelSubMenuEnergySwitch;
+		Assert.True(oSubMenu.gameObject.activeSelf);
+		Assert.True(oSubMenu.m_oOff.activeSelf);
+		m_oChain.Click(oSubMenu, "OnSwitchOn", "switch on");
+		Assert.True(oBench.m_bIsFunctionActive);
+		Assert.Same(oBenchEnergy.GetGrid(), oBattery.GetGrid());
+		m_oChain.Click(oSubMenu, "OnSwitchOff", "switch off");
+		Assert.False(oBench.m_bIsFunctionActive);
+		m_oChain.RunFrames(40);
+		Assert.False(oBench.m_bIsFunctionActive);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J27: the storage panel of a generic stockpile (what selecting it opens) lists every type it
+	// may hold; "None" then a click on the stone row leaves it taking stones only. A storing
+	// worker carries the stones dropped on the map into it, not the team's food; they still
+	// count in the inventory, and spending them empties the stockpile.
+	[Fact]
+	public void J27_StoragePanelNarrowsTheStockpileToStonesThatAWorkerHaulsIn()
+	{
+		Worker(TaskManager.TaskGroupType.STORE_RESSOURCES);
+		IntVector2 oCell = FreeCellNearStart(2, 2, 4);
+		ObjectOnMapFuncStorage oStorage = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.STORAGE_GENERIC, oCell).GetComponent<ObjectOnMapFuncStorage>();
+
+		StoragePanel oPanel = StoragePanel.m_sStoragePanel;
+		oPanel.Show();
+		oPanel.SetStorage(oStorage);
+		Assert.Equal(oStorage.m_oObjectOnMapTypeAcceptedInStorage.Count, oPanel.m_oItemList.m_oItemList.Count);
+		m_oChain.Click(oPanel, "None", "none");
+		Assert.DoesNotContain(true, oStorage.m_oObjectOnMapTypeAcceptedInStorage.Values);
+		StorageUIItem oStoneRow = oPanel.m_oItemList.m_oItemList.Select(o => o.GetComponent<StorageUIItem>()).Single(o => o.m_oObjectOnMapType == ObjectOnMapType.STONE);
+		m_oChain.Click(oStoneRow, "OnClick", "stone");
+		Assert.True(oStorage.m_oObjectOnMapTypeAcceptedInStorage[ObjectOnMapType.STONE]);
+		Assert.Equal(1, oStorage.m_oObjectOnMapTypeAcceptedInStorage.Values.Count(b => b));
+
+		Inventory.m_sInventory.Drop(30, ObjectOnMapType.STONE, new IntVector2(oCell.x - 3, oCell.y + 3), 0f);
+		Assert.True(m_oChain.RunUntil(() => oStorage.GetQuantityObjectStore(ObjectOnMapType.STONE) == 30 || m_oChain.m_iFrame > 4000));
+		Report();
+		Assert.Equal(30, oStorage.GetQuantityObjectStore(ObjectOnMapType.STONE));
+		Assert.Equal("30", oStoneRow.m_oQuantity.text);
+		Assert.All(Inventory.m_sInventory.GetListOfObjectOnMapTye(ObjectOnMapType.STONE), o => Assert.True(((ObjectOnMapMoving)o).IsInStorage()));
+		Assert.Equal(30, InInventory(ObjectOnMapType.STONE));
+
+		Assert.True(Inventory.m_sInventory.CanAfford(new CraftList(ObjectOnMapType.STONE, 30)));
+		Assert.False(Inventory.m_sInventory.CanAfford(new CraftList(ObjectOnMapType.STONE, 31)));
+		Inventory.m_sInventory.Spend(ObjectOnMapType.STONE, 30);
+		m_oChain.RunFrames(5);
+		Assert.Equal(0, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(0, oStorage.GetQuantityObjectStore(ObjectOnMapType.STONE));
+		Assert.Empty(EngineHost.Errors);
+	}
 }
