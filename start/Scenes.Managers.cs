@@ -21,7 +21,7 @@ public static partial class Scenes
 		typeof(EnergyManager), typeof(CharacterConfigurator), typeof(FoodManager), typeof(KSExtra), typeof(ShopManager),
 		typeof(Shortcut), typeof(BasicPanelManager), typeof(ColorManager), typeof(GameUserAlert), typeof(MoodManager),
 		typeof(HeatManager), typeof(ChangeHierarchi), typeof(MansionQualityManager), typeof(EquipementManager),
-		typeof(CharacterTraitsManager), typeof(CraftManager), typeof(PlayerInfo), typeof(FirstUpdate), typeof(DebugManager), typeof(FXSystem), typeof(ProfilerManager),
+		typeof(CharacterTraitsManager), typeof(CraftManager), typeof(PlayerInfo), typeof(FirstUpdate), typeof(DebugManager), typeof(FXSystem), typeof(ProfilerManager), typeof(InfoManager), typeof(VisibilityCalculator),
 	};
 
 	/// <summary>

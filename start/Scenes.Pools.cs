@@ -22,6 +22,16 @@ public static partial class Scenes
 		ObjectOnMapIcons oObjectOnMapIcons = NewChild<ObjectOnMapIcons>("ObjectOnMapIcons", oPools);
 		oObjectOnMapIcons.m_oObjectOnMapManager = oObjectOnMapManager;
 		oObjectOnMapIcons.m_oPrefabList = new GameObject[(int)ObjectOnMapType.LAST_TYPE];
+		// The icon of each type in the interface's lists (CraftListGUI): no art, so the same blank
+		// icon (an image, its quantity texts, its tooltip) for every type.
+		ObjectOnMapIcon oIcon = NewWidgets(NewUIPrefab<ObjectOnMapIcon>("ObjectOnMapIcon"));
+		NewUI<UnityEngine.UI.Image>("Image", oIcon.gameObject);
+		oIcon.m_oOverlayInfo = NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oIcon.gameObject));
+		oIcon.m_oOverlayInfo.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oIcon.m_oOverlayInfo.gameObject));
+		for (int i = 0; i < oObjectOnMapIcons.m_oPrefabList.Length; ++i)
+		{
+			oObjectOnMapIcons.m_oPrefabList[i] = oIcon.gameObject;
+		}
 
 		CharacterSpawn oCharacterSpawn = NewChild<CharacterSpawn>("CharacterSpawn", oPools);
 		oCharacterSpawn.m_oVictimPool = NewPool("VictimPool", oPools, new GameObject[CharacterType.____LAST_VICTIM_TYPE - CharacterType.FIRST_VICTIM]);

@@ -190,6 +190,12 @@ namespace Pathfinding
 			{
 				vectorPath.Add((Vector3)path[i].position);
 			}
+			// A path within one node still runs from its start point to its end point: two points,
+			// so that a mover standing in the target's node arrives.
+			if (vectorPath.Count == 1)
+			{
+				vectorPath.Add(vectorPath[0]);
+			}
 			error = false;
 		}
 

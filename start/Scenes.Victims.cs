@@ -1,0 +1,157 @@
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>
+	/// How many victim categories an advert's item and its details panel show (AdvertItem and
+	/// AdvertDetailsPanel's icon slots, set in the scene): the most an advert of AdvertisementBase
+	/// mixes.
+	/// </summary>
+	public static int NbAdvertVictimSlots()
+	{
+		int iNbSlot = 0;
+		foreach (AdvertisementRow oRow in AdvertisementBase.Instance.Rows.Values)
+		{
+			iNbSlot = Math.Max(iNbSlot, oRow._VictimReplaceType.Count);
+		}
+		return iNbSlot;
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The objects of the victims' jobs (J28-J31): the managers of the victim waves, the town's
+	/// suspicion and the Evil League, the texts shown over the map and in the alert list, the
+	/// victims' and hunters' prefabs, the advertising panel.
+	/// </summary>
+	static partial void BuildVictims(GameObject oRoot)
+	{
+		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
+		NewChild<SuspicionManager>("SuspicionManager", oManagers);
+		NewChild<VictimWaveManager>("VictimWaveManager", oManagers);
+		NewChild<EvilLeagueManager>("EvilLeagueManager", oManagers);
+
+		// The texts that rise over the map (TextFeedBack, a normal and a fast one) and the list of
+		// alert texts (AlertTextManager).
+		TextFeedBack oTextFeedBack = NewChild<TextFeedBack>("TextFeedBack", oManagers);
+		oTextFeedBack.m_oTextPoolManager = NewPool("TextFeedBackPool", oTextFeedBack.gameObject, NewFeedBackTextPrefab("FeedBackText"), NewFeedBackTextPrefab("FeedBackFastText"));
+		AlertTextManager oAlertTextManager = NewChild<AlertTextManager>("AlertTextManager", oManagers);
+		AlertTextGUI oAlertTextPrefab = NewUIPrefab<AlertTextGUI>("AlertText");
+		oAlertTextPrefab.m_oText = oAlertTextPrefab.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
+		oAlertTextManager.m_oPoolManager = NewPool("AlertTextPool", oAlertTextManager.gameObject, oAlertTextPrefab.gameObject);
+		oAlertTextManager.m_oAnchor = NewChild("Anchor", oAlertTextManager.gameObject);
+
+		// The costumes a worker wears for a job (one prefab a CostumeType, no art).
+		CostumeManager oCostumeManager = NewChild<CostumeManager>("CostumeManager", oManagers);
+		oCostumeManager.m_oPrefabList = new GameObject[Enum.GetValues(typeof(CostumeManager.CostumeType)).Length - 1];
+		for (int i = 0; i < oCostumeManager.m_oPrefabList.Length; ++i)
+		{
+			oCostumeManager.m_oPrefabList[i] = NewPrefab<Costume>(((CostumeManager.CostumeType)i).ToString()).gameObject;
+		}
+
+		// What a victim feels, shown over its head.
+		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
+		oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.VICTIM_FEEL] = NewWidgets(NewUIPrefab<FeedbackIcon>("VictimFeel")).gameObject;
+		// The heads an alert shows (the victims coming, the hunters...).
+		if (oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] == null)
+		{
+			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] = NewUIPrefab<UnityEngine.UI.Image>("UserAlertSprite").gameObject;
+		}
+
+		// The victims (one prefab a victim type) and the hunters (one a hunter type).
+		foreach (CharacterType eType in VictimDataBase.Instance.Rows.Keys)
+		{
+			Victim oVictim = NewCharacterPrefab<Victim, VictimAI>(oRoot, eType, CharacterFamily.VICTIM);
+			oVictim.m_oCharacterTalk = NewWidgets(NewChild<CharacterTalk>("Talk", oVictim.gameObject));
+		}
+		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
+		{
+			NewCharacterPrefab<Hunter, HunterAI>(oRoot, eType, CharacterFamily.HUNTER);
+		}
+
+		// What an advert costs (letters, newspapers, spam), as stacks of things, where the crafts
+		// have not set them.
+		foreach (ObjectOnMapType eType in new ObjectOnMapType[] { ObjectOnMapType.LETTER, ObjectOnMapType.NEWS_PAPER_ANYONE, ObjectOnMapType.SPAM })
+		{
+			if (oRoot.GetComponentInChildren<ObjectOnMapManager>(true).m_oPrefabList[(int)eType] == null)
+			{
+				NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eType);
+			}
+		}
+
+		// The desk where letters are written: an advert needing letters is locked until one is
+		// built.
+		if (oRoot.GetComponentInChildren<ObjectOnMapManager>(true).m_oPrefabList[(int)ObjectOnMapType.PRESS_DESK] == null)
+		{
+			NewBuildPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
+		}
+
+		BuildAdvertisingPanel(oRoot.transform.Find("GUI").gameObject);
+	}
+
+	/// <summary>
+	/// A text that rises over the map: its text, outline, colour fade and move.
+	/// </summary>
+	static GameObject NewFeedBackTextPrefab(string sName)
+	{
+		TMPro.TextMeshProUGUI oText = NewUIPrefab<TMPro.TextMeshProUGUI>(sName);
+		oText.gameObject.AddComponent<UnityEngine.UI.Outline>();
+		oText.gameObject.AddComponent<AnimateToColor>();
+		oText.gameObject.AddComponent<AnimateMove>();
+		return oText.gameObject;
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The advertising panel (AdvertisingPanel): the list of adverts (a pool of AdvertItem), the
+	/// details of the advert viewed (AdvertDetailsPanel) with its confirm button, the cost and the
+	/// mail box state.
+	/// </summary>
+	static void BuildAdvertisingPanel(GameObject oGUI)
+	{
+		// Opened by the interface's button, which activates it (it shows itself when enabled).
+		AdvertisingPanel oPanel = NewWidgets(NewHidden("AdvertisingPanel", oGUI).AddComponent<AdvertisingPanel>());
+		oPanel.m_oPanelDisplayRoot = NewChild("Display", oPanel.gameObject);
+		oPanel.m_bFullScreen = true;
+		oPanel.m_oAdvertList = NewWidgets(NewChild<GameListView>("AdvertList", oPanel.m_oPanelDisplayRoot));
+		oPanel.m_oGaugeLetter = NewWidgets(NewChild<GaugeResource>("GaugeLetter", oPanel.m_oLeftCostPanel));
+		oPanel.m_oGaugeNewsPaper = NewWidgets(NewChild<GaugeResource>("GaugeNewsPaper", oPanel.m_oLeftCostPanel));
+		oPanel.m_oGaugeSpam = NewWidgets(NewChild<GaugeResource>("GaugeSpam", oPanel.m_oLeftCostPanel));
+
+		AdvertDetailsPanel oDetails = NewWidgets(oPanel.m_oRightAdvertPanel.AddComponent<AdvertDetailsPanel>());
+		oDetails.m_oAdvertisingPanel = oPanel;
+		oDetails.m_oLetter = NewWidgets(NewChild<CraftListGUI>("Letter", oDetails.gameObject));
+		oDetails.m_oNewsPaper = NewWidgets(NewChild<CraftListGUI>("NewsPaper", oDetails.gameObject));
+		oDetails.m_oSpam = NewWidgets(NewChild<CraftListGUI>("Spam", oDetails.gameObject));
+		oDetails.m_oBaseLoot = NewWidgets(NewChild<CraftListGUI>("BaseLoot", oDetails.gameObject));
+		oDetails.m_oPossibleLoot = NewWidgets(NewChild<CraftListGUI>("PossibleLoot", oDetails.gameObject));
+		NewVictimSlots(oDetails.gameObject, out oDetails.m_oVictimIcons, out oDetails.m_VictimNumberTexts, out _);
+
+		AdvertItem oItem = NewWidgets(NewUIPrefab<AdvertItem>("AdvertItem"));
+		oItem.m_oLetter = NewWidgets(NewChild<CraftListGUI>("Letter", oItem.gameObject));
+		oItem.m_oNewsPaper = NewWidgets(NewChild<CraftListGUI>("NewsPaper", oItem.gameObject));
+		oItem.m_oSpam = NewWidgets(NewChild<CraftListGUI>("Spam", oItem.gameObject));
+		NewVictimSlots(oItem.gameObject, out oItem.m_oVictimIcons, out oItem.m_VictimNumberTexts, out oItem.m_VictimTypeTexts);
+		oPanel.m_oPoolManagerItem = NewPool("AdvertItemPool", oPanel.gameObject, oItem.gameObject);
+	}
+
+	/// <summary>
+	/// The slots of victim categories of an advert: each an icon, a count and a name under a slot
+	/// object holding the category's tooltip (OverlayTargetInfo).
+	/// </summary>
+	static void NewVictimSlots(GameObject oParent, out UnityEngine.UI.Image[] oIcons, out TMPro.TextMeshProUGUI[] oNumbers, out TMPro.TextMeshProUGUI[] oNames)
+	{
+		int iNbSlot = NbAdvertVictimSlots();
+		oIcons = new UnityEngine.UI.Image[iNbSlot];
+		oNumbers = new TMPro.TextMeshProUGUI[iNbSlot];
+		oNames = new TMPro.TextMeshProUGUI[iNbSlot];
+		for (int i = 0; i < iNbSlot; ++i)
+		{
+			OverlayTargetInfo oSlot = NewWidgets(NewUI<OverlayTargetInfo>("VictimSlot" + i, oParent));
+			oSlot.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("Overlay", oSlot.gameObject));
+			oIcons[i] = NewUI<UnityEngine.UI.Image>("Icon", oSlot.gameObject);
+			oNumbers[i] = NewUI<TMPro.TextMeshProUGUI>("Number", oSlot.gameObject);
+			oNames[i] = NewUI<TMPro.TextMeshProUGUI>("Name", oSlot.gameObject);
+		}
+	}
+}
