@@ -21,38 +21,20 @@ public static partial class Scenes
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The objects of the victims' jobs (J28-J31): the managers of the victim waves, the town's
-	/// suspicion and the Evil League, the texts shown over the map and in the alert list, the
-	/// victims' and hunters' prefabs, the advertising panel.
+	/// suspicion and the Evil League, what victims and alerts show, the victims' and hunters'
+	/// prefabs, the advertising panel.
 	/// </summary>
 	static partial void BuildVictims(GameObject oRoot)
 	{
 		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
-		NewChild<SuspicionManager>("SuspicionManager", oManagers);
+		EnsureChild<SuspicionManager>(oRoot, oManagers);
 		NewChild<VictimWaveManager>("VictimWaveManager", oManagers);
 		NewChild<EvilLeagueManager>("EvilLeagueManager", oManagers);
 
-		// The texts that rise over the map (TextFeedBack, a normal and a fast one) and the list of
-		// alert texts (AlertTextManager).
-		TextFeedBack oTextFeedBack = NewChild<TextFeedBack>("TextFeedBack", oManagers);
-		oTextFeedBack.m_oTextPoolManager = NewPool("TextFeedBackPool", oTextFeedBack.gameObject, NewFeedBackTextPrefab("FeedBackText"), NewFeedBackTextPrefab("FeedBackFastText"));
-		AlertTextManager oAlertTextManager = NewChild<AlertTextManager>("AlertTextManager", oManagers);
-		AlertTextGUI oAlertTextPrefab = NewUIPrefab<AlertTextGUI>("AlertText");
-		oAlertTextPrefab.m_oText = oAlertTextPrefab.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
-		oAlertTextManager.m_oPoolManager = NewPool("AlertTextPool", oAlertTextManager.gameObject, oAlertTextPrefab.gameObject);
-		oAlertTextManager.m_oAnchor = NewChild("Anchor", oAlertTextManager.gameObject);
-
-		// The costumes a worker wears for a job (one prefab a CostumeType, no art).
-		CostumeManager oCostumeManager = NewChild<CostumeManager>("CostumeManager", oManagers);
-		oCostumeManager.m_oPrefabList = new GameObject[Enum.GetValues(typeof(CostumeManager.CostumeType)).Length - 1];
-		for (int i = 0; i < oCostumeManager.m_oPrefabList.Length; ++i)
-		{
-			oCostumeManager.m_oPrefabList[i] = NewPrefab<Costume>(((CostumeManager.CostumeType)i).ToString()).gameObject;
-		}
-
-		// What a victim feels, shown over its head.
+		// What a victim feels, shown over its head; the heads an alert shows (the victims coming,
+		// the hunters...).
 		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
 		oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.VICTIM_FEEL] = NewWidgets(NewUIPrefab<FeedbackIcon>("VictimFeel")).gameObject;
-		// The heads an alert shows (the victims coming, the hunters...).
 		if (oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] == null)
 		{
 			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] = NewUIPrefab<UnityEngine.UI.Image>("UserAlertSprite").gameObject;
@@ -69,36 +51,23 @@ public static partial class Scenes
 			NewCharacterPrefab<Hunter, HunterAI>(oRoot, eType, CharacterFamily.HUNTER);
 		}
 
-		// What an advert costs (letters, newspapers, spam), as stacks of things, where the crafts
-		// have not set them.
+		// What an advert costs (letters, newspapers, spam), as stacks of things, and the desk
+		// where letters are written (an advert needing letters is locked until one is built),
+		// where the crafts have not set them.
+		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
 		foreach (ObjectOnMapType eType in new ObjectOnMapType[] { ObjectOnMapType.LETTER, ObjectOnMapType.NEWS_PAPER_ANYONE, ObjectOnMapType.SPAM })
 		{
-			if (oRoot.GetComponentInChildren<ObjectOnMapManager>(true).m_oPrefabList[(int)eType] == null)
+			if (oObjectOnMapManager.m_oPrefabList[(int)eType] == null)
 			{
 				NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eType);
 			}
 		}
-
-		// The desk where letters are written: an advert needing letters is locked until one is
-		// built.
-		if (oRoot.GetComponentInChildren<ObjectOnMapManager>(true).m_oPrefabList[(int)ObjectOnMapType.PRESS_DESK] == null)
+		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PRESS_DESK] == null)
 		{
 			NewBuildPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
 		}
 
 		BuildAdvertisingPanel(oRoot.transform.Find("GUI").gameObject);
-	}
-
-	/// <summary>
-	/// A text that rises over the map: its text, outline, colour fade and move.
-	/// </summary>
-	static GameObject NewFeedBackTextPrefab(string sName)
-	{
-		TMPro.TextMeshProUGUI oText = NewUIPrefab<TMPro.TextMeshProUGUI>(sName);
-		oText.gameObject.AddComponent<UnityEngine.UI.Outline>();
-		oText.gameObject.AddComponent<AnimateToColor>();
-		oText.gameObject.AddComponent<AnimateMove>();
-		return oText.gameObject;
 	}
 
 	// ---------------------------------------------------------------------------------------------

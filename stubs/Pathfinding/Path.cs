@@ -190,8 +190,8 @@ namespace Pathfinding
 			{
 				vectorPath.Add((Vector3)path[i].position);
 			}
-			// A path within one node still runs from its start point to its end point: two points,
-			// so that a mover standing in the target's node arrives.
+			// A path inside one node still has a start point and an end point (both in that node),
+			// so that a unit following it has a last step to arrive by.
 			if (vectorPath.Count == 1)
 			{
 				vectorPath.Add(vectorPath[0]);

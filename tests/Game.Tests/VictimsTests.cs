@@ -6,18 +6,19 @@ using Xunit;
 using Xunit.Abstractions;
 
 /// <summary>
-/// The victims' jobs (J28-J31), on a new game started through the start program's chain.
+/// The victims' jobs: lure victims (J28), suspicion and hunters (J29), merchant, phone and shop
+/// (J30), invocation, training and revive (J31), played on the scene "InGame" as the start program
+/// builds it, after a new game started from the main menu (StartChain).
 /// </summary>
 public class VictimsTests : IDisposable
 {
 	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "victims-" + Guid.NewGuid().ToString("N"));
-	readonly StartChain m_oChain;
+	readonly StartChain m_oChain = new StartChain(null);
 	readonly ITestOutputHelper m_oOut;
 
 	public VictimsTests(ITestOutputHelper oOut)
 	{
 		m_oOut = oOut;
-		m_oChain = new StartChain(null);
 		Scenes.Reset();
 		EngineHost.DataPath = m_sDataPath;
 		Directory.CreateDirectory(m_sDataPath);
@@ -29,61 +30,77 @@ public class VictimsTests : IDisposable
 		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
 	}
 
-	void StartGame()
+	void NewGame()
 	{
-		m_oChain.m_iFrameLimit = 100000;
+		m_oChain.m_iFrameLimit = 20000;
 		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu());
-		Assert.True(m_oChain.NewGame());
+		Assert.True(m_oChain.RunToMainMenu(), string.Join("\n", EngineHost.Errors));
+		Assert.True(m_oChain.NewGame(), string.Join("\n", EngineHost.Errors));
 	}
 
-	void ShowErrors()
+	/// <summary>
+	/// A building of type eType put on the map at the start cell shifted by (iX, iY), built.
+	/// </summary>
+	static ObjectOnMap Build(ObjectOnMapType eType, int iX, int iY)
 	{
-		foreach (Exception oError in EngineHost.Errors.Take(10))
-		{
-			m_oOut.WriteLine(oError.GetType().Name + ": " + oError.Message + "\n" + oError.StackTrace);
-		}
-	}
-
-	[Fact]
-	public void Scratch()
-	{
-		StartGame();
 		IntVector2 vStart = GridMap.m_sGridMap.m_oCharacterStartPosition;
-		GameObject oDesk = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)ObjectOnMapType.PRESS_DESK);
-		oDesk.GetComponent<ObjectOnMap>().SetOnMap(GridMap.m_sGridMap.GetCenterCell(new IntVector2(vStart.x + 3, vStart.y + 3)));
-		oDesk.GetComponent<ObjectOnMapBuild>().ForceBuildFinished();
-		Inventory.m_sInventory.Drop(5, ObjectOnMapType.LETTER, vStart, 0f);
+		ObjectOnMap oObject = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)eType).GetComponent<ObjectOnMap>();
+		oObject.SetOnMap(GridMap.m_sGridMap.GetCenterCell(new IntVector2(vStart.x + iX, vStart.y + iY)));
+		oObject.GetComponent<ObjectOnMapBuild>().ForceBuildFinished();
+		return oObject;
+	}
+
+	/// <summary>
+	/// The game clock set iSeconds before the hour iHour of the first day.
+	/// </summary>
+	static void SetClockBefore(int iHour, float fSeconds)
+	{
+		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.FIRST_DAY_TIME + DayNight.HourToInGameSecond(iHour) - fSeconds;
+	}
+
+	void Fast()
+	{
+		m_oChain.Click(StartChain.Find<SpeedMenu>(), "AccelerateFast", "fast");
+	}
+
+	// J28: with a letter desk built and letters in stock, the advert the player confirms in the
+	// advertising panel is carried to the letter box by a monster of the communication job, which
+	// spends the letters; at the day's pickup hour the mail goes out and, two hours later, the
+	// advert's victims (two of the generic kind) arrive by the road and walk it.
+	[Fact]
+	public void J28_TheConfirmedAdvertIsMailedAndItsVictimsArriveByTheRoad()
+	{
+		NewGame();
+		Build(ObjectOnMapType.PRESS_DESK, 3, 3);
+		Inventory.m_sInventory.Drop(5, ObjectOnMapType.LETTER, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
 		EngineHost.Frame();
 
-		AdvertisingPanel oPanel = Resources.FindObjectsOfTypeAll<AdvertisingPanel>().First();
+		AdvertisingPanel oPanel = Resources.FindObjectsOfTypeAll<AdvertisingPanel>().Single();
 		oPanel.gameObject.SetActive(true);
-		EngineHost.Frame();
 		AdvertItem oItem = oPanel.m_oAdvertList.m_oItemList.Select(o => o.GetComponent<AdvertItem>()).First();
-		m_oOut.WriteLine("items " + oPanel.m_oAdvertList.m_oItemList.Count + " locked " + oItem.m_oLocked.activeSelf + " " + oItem.m_oLockedText.text);
-		m_oChain.Click(oItem, "OnClick", "advert");
-		m_oChain.Click(oPanel, "OnConfirmAd", "confirm");
+		Assert.Equal(13, oPanel.m_oAdvertList.m_oItemList.Count);
+		Assert.False(oItem.m_oLocked.activeSelf);
+		oPanel.ChangeViewedAd(AdvertisementType.EASY_1);
+		m_oChain.Click(oPanel, "OnConfirmAd", "confirm the advert");
 		oPanel.gameObject.SetActive(false);
+		Assert.Equal(AdvertisementType.EASY_1, AdvertisingManager.m_sInstance.m_oCurrentAdvertisementType);
+		Assert.True(AdvertisingManager.m_sInstance.CanSendAdvertising());
+
 		Monster.m_sMonsterActiveList.First().m_oCharaterAI.SetTaskUserActive(TaskManager.TaskGroupType.COMMUNICATION, true);
-		m_oChain.Click(StartChain.Find<SpeedMenu>(), "AccelerateFast", "fast");
-		m_oOut.WriteLine("current " + AdvertisingManager.m_sInstance.m_oCurrentAdvertisementType + " letters " + Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.LETTER) + " can " + AdvertisingManager.m_sInstance.CanSendAdvertising() + " day " + DayNight.m_sDayNight.m_bIsDay + " hour " + DayNight.m_sDayNight.GetHourInDay());
-		for (int i = 0; i < 40 && !AdvertisingManager.m_sInstance.IsAdvertMailed(); ++i)
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => AdvertisingManager.m_sInstance.IsAdvertMailed()));
+		Assert.Equal(0, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.LETTER));
+
+		SetClockBefore(13, 1f);
+		Assert.True(m_oChain.RunUntil(() => !AdvertisingManager.m_sInstance.IsAdvertMailed()));
+		Assert.Equal(1f, Time.timeScale);
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == 2));
+		foreach (Victim oVictim in Victim.m_sVictimeActiveList)
 		{
-			m_oChain.RunFrames(60);
+			Assert.Equal(VictimCategory.GENERIC, oVictim.m_eVictimCategorie);
+			Assert.IsType<TaskMissionWalkingRoad>(oVictim.m_oCharaterAI.m_oTaskPool.m_oCurrentMission);
 		}
-		m_oOut.WriteLine("mailed " + AdvertisingManager.m_sInstance.m_eAddvertisementMailed + " frame " + m_oChain.m_iFrame + " letters " + Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.LETTER));
-		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.FIRST_DAY_TIME + DayNight.HourToInGameSecond(13f) - 1f;
-		m_oChain.RunFrames(30);
-		m_oOut.WriteLine("after pickup mailed " + AdvertisingManager.m_sInstance.m_eAddvertisementMailed + " timescale " + Time.timeScale + " hour " + DayNight.m_sDayNight.GetHourInDay());
-		m_oChain.Click(StartChain.Find<SpeedMenu>(), "AccelerateFast", "fast");
-		for (int i = 0; i < 20 && Victim.m_sVictimeActiveList.Count == 0; ++i) m_oChain.RunFrames(60);
-		m_oOut.WriteLine("victims " + Victim.m_sVictimeActiveList.Count + " frame " + m_oChain.m_iFrame);
-		for (int i = 0; i < 10; ++i)
-		{
-			m_oChain.RunFrames(60);
-			m_oOut.WriteLine("victims " + string.Join(",", Victim.m_sVictimeActiveList.Select(v => v.m_eCharacterType + "@" + v.m_oCharacterMove.m_oGridPos + " " + v.m_oCharaterAI.m_oTaskPool.m_oCurrentTask?.GetType().Name + "/" + v.m_oCharaterAI.m_oTaskPool.m_oCurrentMission?.GetType().Name + " scare " + v.m_oVictimVital.m_fScareLevel)) + " suspicion " + SuspicionManager.m_sSuspicionManager.m_fSuspicionLevel + " kills " + KillManager.m_sKillManager.m_iNbKillVictim + " alerts " + string.Join("|", AlertTextManager.m_sInstance.m_oAnchor.GetComponentsInChildren<AlertTextGUI>(true).Select(a => a.m_oText.text)));
-		}
-		ShowErrors();
 		Assert.Empty(EngineHost.Errors);
 	}
 }
