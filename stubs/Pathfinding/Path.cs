@@ -28,9 +28,6 @@ namespace Pathfinding
 		/// <summary>Cost added for entering a node with tag i (null: none). Set from the seeker.</summary>
 		public int[] tagPenalties;
 
-		/// <summary>True once the path has been calculated and its callbacks called.</summary>
-		public bool IsDone { get; internal set; }
-
 		private readonly List<object> m_oClaimers = new List<object>();
 
 		/// <summary>Marks the path as used by o, so that the pool does not reuse it until o releases it.</summary>
@@ -51,12 +48,6 @@ namespace Pathfinding
 			{
 				m_oClaimers.RemoveAt(iIndex);
 			}
-		}
-
-		/// <summary>The number of claims not yet released.</summary>
-		public int ClaimCount
-		{
-			get { return m_oClaimers.Count; }
 		}
 
 		internal abstract void Calculate(AstarPath oAstar);
@@ -198,6 +189,12 @@ namespace Pathfinding
 			for (int i = 0; i < path.Count; i++)
 			{
 				vectorPath.Add((Vector3)path[i].position);
+			}
+			// A path inside one node still has a start point and an end point (both in that node),
+			// so that a unit following it has a last step to arrive by.
+			if (vectorPath.Count == 1)
+			{
+				vectorPath.Add(vectorPath[0]);
 			}
 			error = false;
 		}

@@ -3,7 +3,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-// Utilities seen through game classes that join the build later (see Game.Tests.csproj).
+// Utilities seen through the game classes that use them.
 public class UtilGameTests
 {
 	// A spawn group saved the way SpawnGroupManager saves it (AddListData of its arrivals, then
