@@ -466,7 +466,7 @@ public class Monster : Character
 
     public bool IsHappy()
 	{
-		return Singleton<MoodManager>.m_sInstance != null && m_oCharacterVital.m_fCurrentMood < Singleton<MoodManager>.m_sInstance.m_fHappyLevelBonus;
+		return Singleton<MoodManager>.m_sInstance != null && m_oCharacterVital.m_fCurrentMood >= Singleton<MoodManager>.m_sInstance.m_fHappyLevelBonus;
 	}
 
 	/// <summary>

@@ -5,12 +5,21 @@ public static partial class Scenes
 {
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The objects of the monsters' jobs: the crypt (hiring, team slots).
+	/// The objects of the monsters' jobs: the crypt (hiring, team slots), the task panel (job
+	/// priorities).
 	/// </summary>
 	static partial void BuildCreatures(GameObject oRoot)
 	{
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
+
+		// The mood's four bands (angry, bored, neutral, happy): their sprites and colours are art
+		// (empty, left at their defaults).
+		MoodManager oMoodManager = oRoot.GetComponentInChildren<MoodManager>(true);
+		oMoodManager.m_oMoodLevelSprite = new Sprite[4];
+		oMoodManager.m_oMoodLevelColor = new Color[4];
+
 		BuildCryptPanel(oGUI);
+		BuildTaskPanel(oRoot, oGUI);
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -88,5 +97,42 @@ public static partial class Scenes
 		oTab.m_oButtonBack = NewChild<UnityEngine.UI.Image>("Back", oTab.gameObject);
 		oPanel.SetActive(false);
 		return oTab;
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The task panel (TaskPanel), opened by activating it: one row a monster (TaskItem: its name,
+	/// tokens, mood, one cell a task group, its start/stop button), the column titles dragged to
+	/// change the groups' priorities (TaskTypeTitle, TaskTypeDragnDrop), the buttons that stop and
+	/// restart everyone. The groups' images and the token's are art (empty).
+	/// </summary>
+	static void BuildTaskPanel(GameObject oRoot, GameObject oGUI)
+	{
+		oRoot.GetComponentInChildren<TaskManager>(true).m_oTaskGroupImage = new Sprite[TaskManager.m_icNbTaskGroup];
+		oGUI.GetComponentInChildren<GUIProvider>(true).m_oPrefabList[(int)GUIProvider.GUIType.TASK_TOKEN] = NewUIPrefab<UnityEngine.UI.Image>("TaskToken").gameObject;
+
+		TaskPanel oTaskPanel = NewPanel<TaskPanel>("TaskPanel", oGUI);
+		oTaskPanel.gameObject.SetActive(false);
+		oTaskPanel.m_oCharacterTask = NewWidgets(NewChild<GameListView>("CharacterTask", oTaskPanel.m_oPanelDisplayRoot));
+		NewWidgets(NewChild<DragnDropMaster>("DragnDropMaster", oTaskPanel.gameObject));
+
+		// The pool's prefabs by index: 0 a row, 1 a cell, 2 a column title, 3 a start/stop button
+		// (the pool sits beside the panel: it is ready when the panel first shows).
+		TaskItem oRow = NewWidgets(NewUIPrefab<TaskItem>("TaskItem"));
+		oRow.m_oTokenTotalAvailableGUI = NewWidgets(NewUI<TaskItemToken>("Tokens", oRow.gameObject));
+		oRow.m_oMoodInfo = NewWidgets(NewChild<MoodInfo>("Mood", oRow.gameObject));
+		TaskPriorityItem oCell = NewWidgets(NewUIPrefab<TaskPriorityItem>("TaskPriorityItem"));
+		TaskTypeTitle oTitle = NewUIPrefab<TaskTypeTitle>("TaskTypeTitle");
+		oTitle.m_oTaskTypeDragnDrop = NewChild<TaskTypeDragnDrop>("DragnDrop", oTitle.gameObject);
+		oTitle.m_oTaskTypeDragnDrop.m_oTaskTypeTitle = oTitle;
+		oTitle.m_oTaskTypeDragnDrop.m_oDropInput = new List<Object2DInputEvent>
+		{
+			NewChild<Object2DInputEvent>("DropLeft", oTitle.m_oTaskTypeDragnDrop.gameObject), NewChild<Object2DInputEvent>("DropRight", oTitle.m_oTaskTypeDragnDrop.gameObject),
+		};
+		NewWidgets(oTitle.m_oTaskTypeDragnDrop);
+		NewWidgets(oTitle);
+		TaskItemStartStop oStartStop = NewWidgets(NewUIPrefab<TaskItemStartStop>("TaskItemStartStop"));
+		oTaskPanel.m_oPoolManagerTaskItem = NewPool("TaskItemPool", oGUI, oRow.gameObject, oCell.gameObject, oTitle.gameObject, oStartStop.gameObject);
+		NewWidgets(oTaskPanel);
 	}
 }

@@ -87,8 +87,13 @@ public static partial class Scenes
 		{
 			TextFeedBack oTextFeedBack = NewChild<TextFeedBack>("TextFeedBack", oGUI);
 			GameObject oText = NewPrefab<RectTransform>("FeedBackText").gameObject;
-			NewChild<TMPro.TextMeshProUGUI>("Text", oText);
-			oTextFeedBack.m_oTextPoolManager = NewPool("TextPool", oTextFeedBack.gameObject, oText);
+			// The text with its outline and colour fade, rising (AnimateMove); the same prefab for
+			// the normal and the fast texts.
+			TMPro.TextMeshProUGUI oTextMesh = NewChild<TMPro.TextMeshProUGUI>("Text", oText);
+			oTextMesh.gameObject.AddComponent<UnityEngine.UI.Outline>();
+			oTextMesh.gameObject.AddComponent<AnimateToColor>();
+			oText.AddComponent<AnimateMove>();
+			oTextFeedBack.m_oTextPoolManager = NewPool("TextPool", oTextFeedBack.gameObject, oText, oText);
 		}
 
 		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
