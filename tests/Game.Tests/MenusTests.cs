@@ -114,4 +114,52 @@ public class MenusTests : IDisposable
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	/// <summary>
+	/// A new game on its map with the team chosen (StartChain's), played for iFrames frames.
+	/// </summary>
+	void NewGamePlayed(int iFrames)
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		Assert.True(m_oChain.NewGame());
+		Assert.True(m_oChain.RunFrames(iFrames));
+	}
+
+	// J6: the load menu lists the save, a click on it and "Load" (then "Yes": the game in progress
+	// would be lost) load it in a new "InGame" scene: the same map, clock and team as saved, paused
+	// (the clock stands still).
+	[Fact]
+	public void LoadReadsTheSavedGameBackPaused()
+	{
+		NewGamePlayed(30);
+		Assert.True(m_oChain.Save("J6"));
+		string sMapID = GridMap.m_sGridMap.m_sMapUniqueID;
+		float fSavedTime = (float)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile))["TimeSinceGameStart"];
+		CharacterType[] oTeam = Monster.m_sMonsterList.Select(o => o.m_eCharacterType).OrderBy(e => e).ToArray();
+		Assert.True(m_oChain.RunFrames(60));
+		Assert.True(DayNight.m_sDayNight.m_fTimeSinceGameStart > fSavedTime);
+
+		MapFileMenu oMapFileMenu = StartChain.Find<MapFileMenu>();
+		Click(oMapFileMenu, "SetLoadMenu");
+		ButtonFile oFile = oMapFileMenu.m_oFileList.m_oItemList.Select(o => o.GetComponent<ButtonFile>()).Single();
+		Assert.Equal("J6", oFile.m_oLabel.text);
+		Click(oFile, "OnClick");
+		Click(oMapFileMenu, "Submit");
+		Assert.True(oMapFileMenu.m_oMessageBoxPanel.IsShown());
+		Click(oMapFileMenu.m_oMessageBox, "OnOkNextClose");
+		Assert.IsType<LoadingLevelState>(StartChain.Current);
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded));
+		m_oChain.RunFrames(60);
+
+		Assert.Equal("J6vers4", MapManager.m_sMapFileName);
+		Assert.False(MapManager.m_bNewGame);
+		Assert.Equal(sMapID, GridMap.m_sGridMap.m_sMapUniqueID);
+		// (The frame the game state switches in ran at the saved speed.)
+		Assert.InRange(DayNight.m_sDayNight.m_fTimeSinceGameStart, fSavedTime, fSavedTime + 1f / 60f + 1e-4f);
+		Assert.Equal(oTeam, Monster.m_sMonsterList.Select(o => o.m_eCharacterType).OrderBy(e => e).ToArray());
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(StartChain.Find<StartGamePanel>().IsShown());
+		Assert.Empty(EngineHost.Errors);
+	}
 }
