@@ -75,6 +75,7 @@ public class GameOver : InGamePanel
 		// here.
 		System.Array.Sort(fileInfo, (f1, f2) => f2.LastWriteTime.CompareTo(f1.LastWriteTime));
 		MapManager.m_sMapFileName = Path.GetFileNameWithoutExtension(fileInfo[0].Name);
+		MapManager.m_sbLoadInGameData = false;
 		MapManager.m_bNewGame = false;
 		GlobalTools.m_oLoadLevel.LoadLevelAndSwitchState("InGame", typeof(InGameState));
 	}

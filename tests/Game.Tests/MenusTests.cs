@@ -162,4 +162,60 @@ public class MenusTests : IDisposable
 		Assert.False(StartChain.Find<StartGamePanel>().IsShown());
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	/// <summary>
+	/// A file of the saves folder written at tWrite, with sName as its name (version added).
+	/// </summary>
+	string OldSave(string sName, DateTime tWrite)
+	{
+		string sFile = Path.Combine(MapSaveLoad.GetSaveFilePath(), MapSaveLoad.AddVersionToFileName(sName) + MapSaveLoad.S_EXTENSION_MAP_FILE);
+		File.WriteAllText(sFile, "{}");
+		File.SetLastWriteTime(sFile, tWrite);
+		return sFile;
+	}
+
+	// J7: with 2 autosave slots, the autosave timer writes this map's autosave and deletes this
+	// map's older autosaves beyond the 2 newest; another map's autosave and a save of the player's
+	// stay. The game over's "load last save" then loads that newest autosave.
+	[Fact]
+	public void AutosaveKeepsTheNewestSlotsOfThisMapAndLoadsAsLastSave()
+	{
+		NewGamePlayed(10);
+		string sMapID = GridMap.m_sGridMap.m_sMapUniqueID;
+		string sAutoSave = PlayerInfo.m_sPlayerName + "_" + ScriptLocalization.AUTO_SAVE + "_";
+		DateTime tNow = DateTime.Now;
+		string sOldest = OldSave(sAutoSave + sMapID + "_old1", tNow.AddHours(-3));
+		string sOlder = OldSave(sAutoSave + sMapID + "_old2", tNow.AddHours(-2));
+		string sOld = OldSave(sAutoSave + sMapID + "_old3", tNow.AddHours(-1));
+		string sOtherMap = OldSave(sAutoSave + "OtherMap_old", tNow.AddHours(-4));
+		string sPlayerSave = OldSave("MySave", tNow.AddHours(-5));
+
+		// The options: 2 slots (the player's steps); the timer set to a second (the shortest the
+		// options give is 2 minutes). Closing the options starts the timer again.
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Assert.False(GlobalIngame.m_sAutoSave.gameObject.activeSelf);
+		Click(oOptionMenu, "AutoSaveMaxDecrease", 4);
+		Managers.m_oConfigManager.m_fAutoSaveDeltaTimeSecond = 1f;
+		Click(oOptionMenu, "OnOk");
+		Assert.True(GlobalIngame.m_sAutoSave.gameObject.activeSelf);
+		Func<string[]> oAutoSaves = () => Directory.GetFiles(MapSaveLoad.GetSaveFilePath(), "*" + sMapID + "*.json");
+		Assert.True(m_oChain.RunUntil(() => oAutoSaves().Length != 3));
+
+		string sNewAutoSave = Assert.Single(oAutoSaves(), f => !f.EndsWith("_old3vers4.json"));
+		Assert.Equal(2, oAutoSaves().Length);
+		Assert.True(File.Exists(sOld));
+		Assert.False(File.Exists(sOlder));
+		Assert.False(File.Exists(sOldest));
+		Assert.True(File.Exists(sOtherMap));
+		Assert.True(File.Exists(sPlayerSave));
+		Assert.Equal(sMapID, (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(sNewAutoSave))["m_sMapUniqueID"]);
+
+		Click(StartChain.Find<GameOver>(), "LoadLastSave");
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded));
+		Assert.Equal(Path.GetFileNameWithoutExtension(sNewAutoSave), MapManager.m_sMapFileName);
+		Assert.Equal(sMapID, GridMap.m_sGridMap.m_sMapUniqueID);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
