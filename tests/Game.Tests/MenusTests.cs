@@ -13,13 +13,27 @@ using Xunit;
 public class MenusTests : IDisposable
 {
 	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "menus-" + Guid.NewGuid().ToString("N"));
-	readonly StartChain m_oChain = new StartChain(null);
+	StartChain m_oChain = new StartChain(null);
 
 	public MenusTests()
 	{
 		Scenes.Reset();
 		EngineHost.DataPath = m_sDataPath;
+		EngineHost.PlayerPrefsFile = Path.Combine(m_sDataPath, "PlayerPrefs.json");
 		Directory.CreateDirectory(m_sDataPath);
+	}
+
+	/// <summary>
+	/// The game quit and launched again on the same data folder, up to the main menu.
+	/// </summary>
+	void Relaunch()
+	{
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		EngineHost.PlayerPrefsFile = Path.Combine(m_sDataPath, "PlayerPrefs.json");
+		m_oChain = new StartChain(null);
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
 	}
 
 	public void Dispose()
@@ -216,6 +230,42 @@ public class MenusTests : IDisposable
 		Assert.Equal(Path.GetFileNameWithoutExtension(sNewAutoSave), MapManager.m_sMapFileName);
 		Assert.Equal(sMapID, GridMap.m_sGridMap.m_sMapUniqueID);
 		Assert.Equal(0f, Time.timeScale);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J8: the options' volume steps set the music playing and a sound playing to the new volume
+	// (the track's and the sound's own volume times the manager's times the player's), show it on
+	// a 0-10 scale and keep it for the next launch.
+	[Fact]
+	public void VolumeStepsSetThePlayingMusicAndSoundsAndAreKept()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		m_oChain.RunFrames(200);
+		MusicManager oMusicManager = Singleton<MusicManager>.m_sInstance;
+		SoundInfo oMusic = oMusicManager.m_oCurrentMusic;
+		Assert.NotNull(oMusic);
+		Assert.Equal(oMusic.m_oSoundConfiguration.fVolume * oMusicManager.m_fGeneralMusicVolume, oMusic.m_oAudioSource.volume, 4);
+		SoundInfo oClick = SoundManager.m_sSoundManager.PlayGameSound(SoundName.MOUSE_CLICK, Vector3.zero);
+
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Assert.Equal("10", oOptionMenu.m_oMusicLevel.text);
+		Click(oOptionMenu, "MusicDecrease", 3);
+		Click(oOptionMenu, "SoundDecrease", 6);
+		Click(oOptionMenu, "SoundIncrease");
+
+		Assert.Equal("7", oOptionMenu.m_oMusicLevel.text);
+		Assert.Equal("5", oOptionMenu.m_oSoundLevel.text);
+		Assert.Equal(0.7f * oMusic.m_oSoundConfiguration.fVolume * oMusicManager.m_fGeneralMusicVolume, oMusic.m_oAudioSource.volume, 4);
+		Assert.Equal(0.5f * oClick.m_oSoundConfiguration.fVolume * SoundManager.m_sSoundManager.m_fGeneralSoundVolume, oClick.m_oAudioSource.volume, 4);
+		Assert.Empty(EngineHost.Errors);
+
+		Relaunch();
+		m_oChain.RunFrames(200);
+		Assert.Equal(0.7f, Managers.m_oConfigManager.m_fMusicVolume, 4);
+		Assert.Equal(0.5f, Managers.m_oConfigManager.m_fSoundVolume, 4);
+		Assert.Equal(0.7f * oMusic.m_oSoundConfiguration.fVolume, Singleton<MusicManager>.m_sInstance.m_oCurrentMusic.m_oAudioSource.volume, 4);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
