@@ -3,7 +3,7 @@
 // EngineHost: what a host (the start program, a test) calls to run the game's scripts without the engine.
 //   Reset()                      destroy every object silently, forget scenes and builders, time 0, timeScale 1, input
 //                                cleared, Random seeded with a fixed seed, Errors/Logs cleared, QuitRequested false,
-//                                DataPath and PlayerPrefsFile back to their defaults; a fresh "Boot" scene is active.
+//                                DataPath, PlayerPrefsFile, screen size and vSyncCount back to their defaults; a fresh "Boot" scene is active.
 //   Frame() / Frames(n)          run one frame / n frames. Order in a frame: async operations begun earlier complete,
 //                                Start for behaviours enabled since, FixedUpdate (once) and WaitForFixedUpdate,
 //                                Update, coroutines, Invokes due, LateUpdate, WaitForEndOfFrame, destroys due,
@@ -56,7 +56,7 @@ namespace UnityEngine
 			Coroutines.Clear(); Invokes.Clear();
 			SceneManager.Reset(BootSceneName);
 			Time.Reset(); Input.Reset(); Random.InitState(RandomSeed);
-			Screen.s_width = 1920; Screen.s_height = 1080;
+			Screen.s_width = 1920; Screen.s_height = 1080; QualitySettings.vSyncCount = 1;
 			Errors.Clear(); Logs.Clear(); QuitRequested = false;
 			Application.s_dataPath = s_defaultDataPath; PlayerPrefsFile = null; PlayerPrefs.Unload();
 			s_phase = Phase.Idle;

@@ -268,4 +268,60 @@ public class MenusTests : IDisposable
 		Assert.Equal(0.7f * oMusic.m_oSoundConfiguration.fVolume, Singleton<MusicManager>.m_sInstance.m_oCurrentMusic.m_oAudioSource.volume, 4);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// J9: the options' switches turn vsync, the camera's vignette, its shake and the pause effect
+	// off, and set 8 autosave slots every 2 minutes (the shortest): each takes effect at once and
+	// the next launch starts with them.
+	[Fact]
+	public void DisplayAndGameplayOptionsTakeEffectAndAreKept()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		Camera oCamera = GlobalIngame.m_sFollowCamera;
+		MonoBehaviour oVignette = oCamera.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>();
+		Assert.Equal(1, QualitySettings.vSyncCount);
+		Assert.True(oVignette.enabled);
+
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Assert.True(oOptionMenu.m_oVSynchCross.activeSelf);
+		foreach (string sSwitch in new[] { "SwitchVSych", "SwitchEffect", "SwitchCameraShacking", "SwitchPauseFX", "SwitchHelpBegin" })
+		{
+			Click(oOptionMenu, sSwitch);
+		}
+		Click(oOptionMenu, "AutoSaveMaxIncrease", 2);
+		Click(oOptionMenu, "AutoSaveFrequencyDecrease", 10);
+		Click(oOptionMenu, "OnOk");
+
+		Assert.Equal(0, QualitySettings.vSyncCount);
+		Assert.False(oVignette.enabled);
+		CameraTremble.m_sCameraTremble.Tremble(10f);
+		m_oChain.RunFrames(5);
+		Assert.Equal(Vector3.zero, oCamera.GetComponent<CameraPanning>().m_vTremblePosition);
+		SpeedMenu oSpeedMenu = Singleton<SpeedMenu>.m_sInstance;
+		EngineHost.SetButton("Pause", true);
+		m_oChain.RunFrames(2);
+		EngineHost.SetButton("Pause", false);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(oSpeedMenu.m_oPauseFX.m_bDisplayingFX);
+		Assert.False(oSpeedMenu.m_oPauseFX.VHSEffect.enabled);
+		Assert.Empty(EngineHost.Errors);
+
+		Relaunch();
+		Assert.Equal(0, QualitySettings.vSyncCount);
+		Assert.False(GlobalIngame.m_sFollowCamera.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().enabled);
+		ConfigManager oConfig = Managers.m_oConfigManager;
+		Assert.False(oConfig.m_bCameraChacking);
+		Assert.False(oConfig.m_bPauseFX);
+		Assert.False(oConfig.m_bHelpBegin);
+		Assert.Equal(8f, oConfig.m_iAutoSaveMaxSlots);
+		Assert.Equal(120f, oConfig.m_fAutoSaveDeltaTimeSecond);
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		oOptionMenu = StartChain.Find<OptionMenu>();
+		Assert.False(oOptionMenu.m_oVSynchCross.activeSelf);
+		Assert.False(oOptionMenu.m_oScreenEffectCross.activeSelf);
+		Assert.Equal("8", oOptionMenu.m_oAutoSaveMaxNumber.text);
+		Assert.Equal("2", oOptionMenu.m_oAutoSaveFrequency.text);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
