@@ -324,4 +324,37 @@ public class MenusTests : IDisposable
 		Assert.Equal("2", oOptionMenu.m_oAutoSaveFrequency.text);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// J11: from the options, "Very hard" in the difficulty panel applies to each monster at once:
+	// the normal level's loyalty bonus (+10) gives way to the very hard level's malus (-5) in its
+	// mood; the level is saved with the map.
+	[Fact]
+	public void DifficultyChosenInTheOptionsAppliesToEachMonsterAndIsSaved()
+	{
+		NewGamePlayed(10);
+		Assert.Equal(DifficultyLevel.NORMAL, Singleton<DifficultyManager>.m_sInstance.m_eDifficultyLevel);
+		float[] oMoodBefore = Monster.m_sMonsterList.Select(o => o.m_oCharacterMoodManager.m_fMood).ToArray();
+
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Click(oOptionMenu, "OnDifficultyClick");
+		DifficultyPanel oDifficultyPanel = oOptionMenu.m_oChooseDifficultyPanel;
+		Assert.True(oDifficultyPanel.IsShown());
+		Click(oDifficultyPanel, "OnVeryHardPressed");
+		Assert.False(oDifficultyPanel.IsShown());
+		Assert.Null(oDifficultyPanel.m_oOnChooseDone);
+		Click(oOptionMenu, "OnOk");
+		m_oChain.RunFrames(60);
+
+		Assert.Equal(DifficultyLevel.VERY_HARD, Singleton<DifficultyManager>.m_sInstance.m_eDifficultyLevel);
+		float[] oMoodAfter = Monster.m_sMonsterList.Select(o => o.m_oCharacterMoodManager.m_fMood).ToArray();
+		Assert.NotEmpty(oMoodAfter);
+		for (int i = 0; i < oMoodAfter.Length; ++i)
+		{
+			Assert.Equal(oMoodBefore[i] - 15f, oMoodAfter[i], 0);
+		}
+		Assert.True(m_oChain.Save("J11"));
+		Assert.Equal((int)DifficultyLevel.VERY_HARD, (int)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile))["m_eDifficultyLevel"]);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
