@@ -267,7 +267,7 @@ namespace UnityEngine
 				if (mb != null) { mb.StopAllCoroutines(); Invokes.Cancel(mb, null); RemoveSame(s_behaviours, mb); s_behavioursVersion++; }
 				c.m_destroyed = true;
 			}
-			if (comp != null) { RemoveSame(comp.gameObject.m_components, comp); return; }
+			if (!ReferenceEquals(comp, null)) { RemoveSame(comp.gameObject.m_components, comp); return; }
 			Transform p = go.transform.m_parent;
 			if (p != null) RemoveSame(p.m_children, go.transform);
 			foreach (GameObject g in gos) { g.m_destroyed = true; RemoveSame(s_objects, g); }
