@@ -13,13 +13,27 @@ using Xunit;
 public class MenusTests : IDisposable
 {
 	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "menus-" + Guid.NewGuid().ToString("N"));
-	readonly StartChain m_oChain = new StartChain(null);
+	StartChain m_oChain = new StartChain(null);
 
 	public MenusTests()
 	{
 		Scenes.Reset();
 		EngineHost.DataPath = m_sDataPath;
+		EngineHost.PlayerPrefsFile = Path.Combine(m_sDataPath, "PlayerPrefs.json");
 		Directory.CreateDirectory(m_sDataPath);
+	}
+
+	/// <summary>
+	/// The game quit and launched again on the same data folder, up to the main menu.
+	/// </summary>
+	void Relaunch()
+	{
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		EngineHost.PlayerPrefsFile = Path.Combine(m_sDataPath, "PlayerPrefs.json");
+		m_oChain = new StartChain(null);
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
 	}
 
 	public void Dispose()
@@ -112,6 +126,235 @@ public class MenusTests : IDisposable
 		Assert.Equal(Scenes.S_DEMO_MAP_2, MapManager.m_sMapFileName);
 		Assert.NotEqual(sDemo1MapID, GridMap.m_sGridMap.m_sMapUniqueID);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>
+	/// A new game on its map with the team chosen (StartChain's), played for iFrames frames.
+	/// </summary>
+	void NewGamePlayed(int iFrames)
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		Assert.True(m_oChain.NewGame());
+		Assert.True(m_oChain.RunFrames(iFrames));
+	}
+
+	// J6: the load menu lists the save, a click on it and "Load" (then "Yes": the game in progress
+	// would be lost) load it in a new "InGame" scene: the same map, clock and team as saved, paused
+	// (the clock stands still).
+	[Fact]
+	public void LoadReadsTheSavedGameBackPaused()
+	{
+		NewGamePlayed(30);
+		Assert.True(m_oChain.Save("J6"));
+		string sMapID = GridMap.m_sGridMap.m_sMapUniqueID;
+		float fSavedTime = (float)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile))["TimeSinceGameStart"];
+		CharacterType[] oTeam = Monster.m_sMonsterList.Select(o => o.m_eCharacterType).OrderBy(e => e).ToArray();
+		Assert.True(m_oChain.RunFrames(60));
+		Assert.True(DayNight.m_sDayNight.m_fTimeSinceGameStart > fSavedTime);
+
+		MapFileMenu oMapFileMenu = StartChain.Find<MapFileMenu>();
+		Click(oMapFileMenu, "SetLoadMenu");
+		ButtonFile oFile = oMapFileMenu.m_oFileList.m_oItemList.Select(o => o.GetComponent<ButtonFile>()).Single();
+		Assert.Equal("J6", oFile.m_oLabel.text);
+		Click(oFile, "OnClick");
+		Click(oMapFileMenu, "Submit");
+		Assert.True(oMapFileMenu.m_oMessageBoxPanel.IsShown());
+		Click(oMapFileMenu.m_oMessageBox, "OnOkNextClose");
+		Assert.IsType<LoadingLevelState>(StartChain.Current);
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded));
+		m_oChain.RunFrames(60);
+
+		Assert.Equal("J6vers4", MapManager.m_sMapFileName);
+		Assert.False(MapManager.m_bNewGame);
+		Assert.Equal(sMapID, GridMap.m_sGridMap.m_sMapUniqueID);
+		// (The frame the game state switches in ran at the saved speed.)
+		Assert.InRange(DayNight.m_sDayNight.m_fTimeSinceGameStart, fSavedTime, fSavedTime + 1f / 60f + 1e-4f);
+		Assert.Equal(oTeam, Monster.m_sMonsterList.Select(o => o.m_eCharacterType).OrderBy(e => e).ToArray());
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(StartChain.Find<StartGamePanel>().IsShown());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>
+	/// A file of the saves folder written at tWrite, with sName as its name (version added).
+	/// </summary>
+	string OldSave(string sName, DateTime tWrite)
+	{
+		string sFile = Path.Combine(MapSaveLoad.GetSaveFilePath(), MapSaveLoad.AddVersionToFileName(sName) + MapSaveLoad.S_EXTENSION_MAP_FILE);
+		File.WriteAllText(sFile, "{}");
+		File.SetLastWriteTime(sFile, tWrite);
+		return sFile;
+	}
+
+	// J7: with 2 autosave slots, the autosave timer writes this map's autosave and deletes this
+	// map's older autosaves beyond the 2 newest; another map's autosave and a save of the player's
+	// stay. The game over's "load last save" then loads that newest autosave.
+	[Fact]
+	public void AutosaveKeepsTheNewestSlotsOfThisMapAndLoadsAsLastSave()
+	{
+		NewGamePlayed(10);
+		string sMapID = GridMap.m_sGridMap.m_sMapUniqueID;
+		string sAutoSave = PlayerInfo.m_sPlayerName + "_" + ScriptLocalization.AUTO_SAVE + "_";
+		DateTime tNow = DateTime.Now;
+		string sOldest = OldSave(sAutoSave + sMapID + "_old1", tNow.AddHours(-3));
+		string sOlder = OldSave(sAutoSave + sMapID + "_old2", tNow.AddHours(-2));
+		string sOld = OldSave(sAutoSave + sMapID + "_old3", tNow.AddHours(-1));
+		string sOtherMap = OldSave(sAutoSave + "OtherMap_old", tNow.AddHours(-4));
+		string sPlayerSave = OldSave("MySave", tNow.AddHours(-5));
+
+		// The options: 2 slots (the player's steps); the timer set to a second (the shortest the
+		// options give is 2 minutes). Closing the options starts the timer again.
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Assert.False(GlobalIngame.m_sAutoSave.gameObject.activeSelf);
+		Click(oOptionMenu, "AutoSaveMaxDecrease", 4);
+		Managers.m_oConfigManager.m_fAutoSaveDeltaTimeSecond = 1f;
+		Click(oOptionMenu, "OnOk");
+		Assert.True(GlobalIngame.m_sAutoSave.gameObject.activeSelf);
+		Func<string[]> oAutoSaves = () => Directory.GetFiles(MapSaveLoad.GetSaveFilePath(), "*" + sMapID + "*.json");
+		Assert.True(m_oChain.RunUntil(() => oAutoSaves().Length != 3));
+
+		string sNewAutoSave = Assert.Single(oAutoSaves(), f => !f.EndsWith("_old3vers4.json"));
+		Assert.Equal(2, oAutoSaves().Length);
+		Assert.True(File.Exists(sOld));
+		Assert.False(File.Exists(sOlder));
+		Assert.False(File.Exists(sOldest));
+		Assert.True(File.Exists(sOtherMap));
+		Assert.True(File.Exists(sPlayerSave));
+		Assert.Equal(sMapID, (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(sNewAutoSave))["m_sMapUniqueID"]);
+
+		Click(StartChain.Find<GameOver>(), "LoadLastSave");
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded));
+		Assert.Equal(Path.GetFileNameWithoutExtension(sNewAutoSave), MapManager.m_sMapFileName);
+		Assert.Equal(sMapID, GridMap.m_sGridMap.m_sMapUniqueID);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J8: the options' volume steps set the music playing and a sound playing to the new volume
+	// (the track's and the sound's own volume times the manager's times the player's), show it on
+	// a 0-10 scale and keep it for the next launch.
+	[Fact]
+	public void VolumeStepsSetThePlayingMusicAndSoundsAndAreKept()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		m_oChain.RunFrames(200);
+		MusicManager oMusicManager = Singleton<MusicManager>.m_sInstance;
+		SoundInfo oMusic = oMusicManager.m_oCurrentMusic;
+		Assert.NotNull(oMusic);
+		Assert.Equal(oMusic.m_oSoundConfiguration.fVolume * oMusicManager.m_fGeneralMusicVolume, oMusic.m_oAudioSource.volume, 4);
+		SoundInfo oClick = SoundManager.m_sSoundManager.PlayGameSound(SoundName.MOUSE_CLICK, Vector3.zero);
+
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Assert.Equal("10", oOptionMenu.m_oMusicLevel.text);
+		Click(oOptionMenu, "MusicDecrease", 3);
+		Click(oOptionMenu, "SoundDecrease", 6);
+		Click(oOptionMenu, "SoundIncrease");
+
+		Assert.Equal("7", oOptionMenu.m_oMusicLevel.text);
+		Assert.Equal("5", oOptionMenu.m_oSoundLevel.text);
+		Assert.Equal(0.7f * oMusic.m_oSoundConfiguration.fVolume * oMusicManager.m_fGeneralMusicVolume, oMusic.m_oAudioSource.volume, 4);
+		Assert.Equal(0.5f * oClick.m_oSoundConfiguration.fVolume * SoundManager.m_sSoundManager.m_fGeneralSoundVolume, oClick.m_oAudioSource.volume, 4);
+		Assert.Empty(EngineHost.Errors);
+
+		Relaunch();
+		m_oChain.RunFrames(200);
+		Assert.Equal(0.7f, Managers.m_oConfigManager.m_fMusicVolume, 4);
+		Assert.Equal(0.5f, Managers.m_oConfigManager.m_fSoundVolume, 4);
+		Assert.Equal(0.7f * oMusic.m_oSoundConfiguration.fVolume, Singleton<MusicManager>.m_sInstance.m_oCurrentMusic.m_oAudioSource.volume, 4);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J9: the options' switches turn vsync, the camera's vignette, its shake and the pause effect
+	// off, and set 8 autosave slots every 2 minutes (the shortest): each takes effect at once and
+	// the next launch starts with them.
+	[Fact]
+	public void DisplayAndGameplayOptionsTakeEffectAndAreKept()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		Camera oCamera = GlobalIngame.m_sFollowCamera;
+		MonoBehaviour oVignette = oCamera.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>();
+		Assert.Equal(1, QualitySettings.vSyncCount);
+		Assert.True(oVignette.enabled);
+
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Assert.True(oOptionMenu.m_oVSynchCross.activeSelf);
+		foreach (string sSwitch in new[] { "SwitchVSych", "SwitchEffect", "SwitchCameraShacking", "SwitchPauseFX", "SwitchHelpBegin" })
+		{
+			Click(oOptionMenu, sSwitch);
+		}
+		Click(oOptionMenu, "AutoSaveMaxIncrease", 2);
+		Click(oOptionMenu, "AutoSaveFrequencyDecrease", 10);
+		Click(oOptionMenu, "OnOk");
+
+		Assert.Equal(0, QualitySettings.vSyncCount);
+		Assert.False(oVignette.enabled);
+		CameraTremble.m_sCameraTremble.Tremble(10f);
+		m_oChain.RunFrames(5);
+		Assert.Equal(Vector3.zero, oCamera.GetComponent<CameraPanning>().m_vTremblePosition);
+		SpeedMenu oSpeedMenu = Singleton<SpeedMenu>.m_sInstance;
+		EngineHost.SetButton("Pause", true);
+		m_oChain.RunFrames(2);
+		EngineHost.SetButton("Pause", false);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(oSpeedMenu.m_oPauseFX.m_bDisplayingFX);
+		Assert.False(oSpeedMenu.m_oPauseFX.VHSEffect.enabled);
+		Assert.Empty(EngineHost.Errors);
+
+		Relaunch();
+		Assert.Equal(0, QualitySettings.vSyncCount);
+		Assert.False(GlobalIngame.m_sFollowCamera.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().enabled);
+		ConfigManager oConfig = Managers.m_oConfigManager;
+		Assert.False(oConfig.m_bCameraChacking);
+		Assert.False(oConfig.m_bPauseFX);
+		Assert.False(oConfig.m_bHelpBegin);
+		Assert.Equal(8f, oConfig.m_iAutoSaveMaxSlots);
+		Assert.Equal(120f, oConfig.m_fAutoSaveDeltaTimeSecond);
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		oOptionMenu = StartChain.Find<OptionMenu>();
+		Assert.False(oOptionMenu.m_oVSynchCross.activeSelf);
+		Assert.False(oOptionMenu.m_oScreenEffectCross.activeSelf);
+		Assert.Equal("8", oOptionMenu.m_oAutoSaveMaxNumber.text);
+		Assert.Equal("2", oOptionMenu.m_oAutoSaveFrequency.text);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J11: from the options, "Very hard" in the difficulty panel applies to each monster at once:
+	// the normal level's loyalty bonus (+10) gives way to the very hard level's malus (-5) in its
+	// mood; the level is saved with the map.
+	[Fact]
+	public void DifficultyChosenInTheOptionsAppliesToEachMonsterAndIsSaved()
+	{
+		NewGamePlayed(10);
+		Assert.Equal(DifficultyLevel.NORMAL, Singleton<DifficultyManager>.m_sInstance.m_eDifficultyLevel);
+		float[] oMoodBefore = Monster.m_sMonsterList.Select(o => o.m_oCharacterMoodManager.m_fMood).ToArray();
+
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Click(oOptionMenu, "OnDifficultyClick");
+		DifficultyPanel oDifficultyPanel = oOptionMenu.m_oChooseDifficultyPanel;
+		Assert.True(oDifficultyPanel.IsShown());
+		Click(oDifficultyPanel, "OnVeryHardPressed");
+		Assert.False(oDifficultyPanel.IsShown());
+		Assert.Null(oDifficultyPanel.m_oOnChooseDone);
+		Click(oOptionMenu, "OnOk");
+		m_oChain.RunFrames(60);
+
+		Assert.Equal(DifficultyLevel.VERY_HARD, Singleton<DifficultyManager>.m_sInstance.m_eDifficultyLevel);
+		float[] oMoodAfter = Monster.m_sMonsterList.Select(o => o.m_oCharacterMoodManager.m_fMood).ToArray();
+		Assert.NotEmpty(oMoodAfter);
+		for (int i = 0; i < oMoodAfter.Length; ++i)
+		{
+			Assert.Equal(oMoodBefore[i] - 15f, oMoodAfter[i], 0);
+		}
+		Assert.True(m_oChain.Save("J11"));
+		Assert.Equal((int)DifficultyLevel.VERY_HARD, (int)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile))["m_eDifficultyLevel"]);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
