@@ -268,5 +268,12 @@ public class BodyDataBase
                 )
             );
 
+        // The body types the characters' table gives (CharacterDataBase: GEEK, SPORT, BASIC,
+        // UNDEAD, the spiders...) and the rotten parts have no row above: theirs stay at the
+        // defaults (no loot, no time before going bad).
+        foreach (BodyPartType eType in Enum.GetValues(typeof(BodyPartType)))
+        {
+            if (!Rows.ContainsKey(eType)) Rows.Add(eType, new BodyDataRow(new List<int[]>(), 0f));
+        }
     }
 }

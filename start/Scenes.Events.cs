@@ -146,6 +146,81 @@ public static partial class Scenes
 		BuildEventMessageBox(oGUI);
 		ChooseMonsterPanel oChooseMonsterPanel = BuildChooseMonsterPanel(oGUI);
 		BuildGameEvents(oManagers.GetComponentInChildren<GameEventManager>(true).gameObject, oChooseMonsterPanel);
+		BuildEvilLeague(oRoot, oManagers, oGUI);
+		BuildDemoEnd(oRoot, oGUI);
+		BuildBodyParts(oRoot);
+	}
+
+	/// <summary>
+	/// The remains a dead character leaves (BodyPartManager: a head and a body, of a monster or
+	/// hunter, of a victim, of a spider), food stacks on the ground, unless the scene has them.
+	/// </summary>
+	static void BuildBodyParts(GameObject oRoot)
+	{
+		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
+		foreach (ObjectOnMapManager.ObjectOnMapIndex eIndex in new ObjectOnMapManager.ObjectOnMapIndex[] {
+			ObjectOnMapManager.ObjectOnMapIndex.CHARACTER_HEAD, ObjectOnMapManager.ObjectOnMapIndex.CHARACTER_BODY,
+			ObjectOnMapManager.ObjectOnMapIndex.CHARACTER_HEAD_CUSTOM_UNRESTRAINED, ObjectOnMapManager.ObjectOnMapIndex.CHARACTER_BODY_CUSTOM_UNRESTRAINED,
+			ObjectOnMapManager.ObjectOnMapIndex.BODY_PART_HEAD_CUSTOM_EVIL, ObjectOnMapManager.ObjectOnMapIndex.BODY_PART_BODY_CUSTOM_EVIL })
+		{
+			if (oObjectOnMapManager.m_oPrefabList[(int)eIndex] != null) continue;
+			ObjectOnMapBodyPart oBodyPart = NewQuantityPrefab<ObjectOnMapBodyPart>(oRoot, (ObjectOnMapType)eIndex);
+			oBodyPart.m_oFXPerishing = NewHidden("FXPerishing", oBodyPart.gameObject);
+		}
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The demo's end (J37): DemoTime, active in the demo builds only (SwitchVersion's
+	/// m_oDemoTime: inactive here, the full game), which shows the end screen (FinalScreen: the
+	/// name and e-mail the player leaves) once its time is up, unless the demo video plays. Its
+	/// duration is a build setting the scripts do not give (0).
+	/// </summary>
+	static void BuildDemoEnd(GameObject oRoot, GameObject oGUI)
+	{
+		DemoTime oDemoTime = NewChild<DemoTime>("DemoTime", oGUI);
+		oDemoTime.gameObject.SetActive(false);
+		oDemoTime.m_oVideo = NewPanel<InGamePanel>("VideoPanel", oGUI);
+		oDemoTime.m_oEndScreen = NewPanel<InGamePanel>("EndScreen", oGUI);
+		oDemoTime.m_oEndScreen.m_bFullScreen = true;
+		NewWidgets(NewChild<FinalScreen>("FinalScreen", oDemoTime.m_oEndScreen.m_oPanelDisplayRoot));
+		oRoot.GetComponentInChildren<SwitchVersion>(true).m_oDemoTime = oDemoTime.gameObject;
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The Evil League (J33): EvilLeagueManager, whose convocation opens the league's office
+	/// (EvilLeagueScreen: the convocation, the contract checked, the paper of the points: a line a
+	/// rule, the total, the mansion's quality gauge and its gold), and the mansion's quality
+	/// levels. The levels' bounds and gold are scene data the scripts do not give: one level, at
+	/// its defaults (no gold).
+	/// </summary>
+	static void BuildEvilLeague(GameObject oRoot, GameObject oManagers, GameObject oGUI)
+	{
+		EvilLeagueManager oEvilLeagueManager = Ensure<EvilLeagueManager>(oRoot, oManagers);
+
+		EvilLeagueScreen oScreen = NewPanel<EvilLeagueScreen>("EvilLeagueScreen", oGUI);
+		oScreen.m_bFullScreen = true;
+		GameObject oDisplay = oScreen.m_oPanelDisplayRoot;
+		oScreen.m_oGameObjectSequence = new GameObject[] { NewHidden("Convocation", oDisplay), NewHidden("Contract", oDisplay), NewHidden("PointPaper", oDisplay) };
+		oScreen.m_oBackGround = new GameObject[] { NewHidden("Background", oDisplay) };
+		GameObject oPaper = oScreen.m_oGameObjectSequence[2];
+		oScreen.m_oPointText = new TMPro.TextMeshProUGUI[(int)RulesType.NB_RULES];
+		oScreen.m_oPointLabelText = new TMPro.TextMeshProUGUI[(int)RulesType.NB_RULES];
+		for (int i = 0; i < (int)RulesType.NB_RULES; ++i)
+		{
+			oScreen.m_oPointLabelText[i] = NewChild<TMPro.TextMeshProUGUI>("PointLabel" + (RulesType)i, oPaper);
+			oScreen.m_oPointText[i] = NewChild<TMPro.TextMeshProUGUI>("Point" + (RulesType)i, oPaper);
+		}
+		oScreen.m_oTotalPointLabelText = NewChild<TMPro.TextMeshProUGUI>("TotalLabel", oPaper);
+		oScreen.m_oTotalPointText = NewChild<TMPro.TextMeshProUGUI>("Total", oPaper);
+		oScreen.m_oMansionQualityPointLabelText = NewChild<TMPro.TextMeshProUGUI>("MansionQualityLabel", oPaper);
+		oScreen.m_oGauge = NewWidgets(NewChild<Gauge>("MansionQuality", oPaper));
+		oScreen.m_oGold = NewChild<CraftListGUI>("Gold", oPaper);
+		if (oEvilLeagueManager.m_oIntroSignContract == null) oEvilLeagueManager.m_oIntroSignContract = oScreen;
+
+		MansionQualityManager oMansionQualityManager = oRoot.GetComponentInChildren<MansionQualityManager>(true);
+		oMansionQualityManager.m_oMansionLevel = new MansionQualityManager.MansionLevel[] { new MansionQualityManager.MansionLevel() };
 	}
 
 	/// <summary>

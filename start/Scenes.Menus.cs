@@ -53,6 +53,8 @@ public static partial class Scenes
 		GameOver oGameOver = NewWidgets(NewPanel<GameOver>("GameOver", oGUI));
 		oGameOver.m_bFullScreen = true;
 		oGameOver.m_oMapFileMenu = oRoot.GetComponentInChildren<MapFileMenu>(true);
+		// What it shows: the victims killed and the days survived.
+		NewWidgets(NewChild<GameOverScreen>("GameOverScreen", oGameOver.m_oPanelDisplayRoot));
 
 		NewChild<GameUIActions>("GameUIActions", oGUI);
 

@@ -87,6 +87,67 @@ public class EventsTests : IDisposable
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J37: once the last monster dies the game over panel comes after its 3 s, with the victims
+	// killed and the days survived; "Restart" starts a new game on a new map.
+	[Fact]
+	public void J37_TheLastMonsterDeadShowsTheGameOverWhoseRestartStartsANewGame()
+	{
+		NewGame();
+		SetDay(4);
+		KillManager.m_sKillManager.m_iNbKillVictim = 7;
+		GameOver oGameOver = StartChain.Find<GameOver>();
+
+		foreach (Monster oMonster in Monster.m_sMonsterActiveList.ToList())
+		{
+			oMonster.m_oCharacterVital.m_fLife = 0f;
+		}
+		Assert.Empty(Monster.m_sMonsterActiveList);
+		m_oChain.RunFrames(170);
+		Assert.False(oGameOver.IsShown());
+		m_oChain.RunFrames(20);
+		Assert.True(oGameOver.IsShown());
+		GameOverScreen oScreen = oGameOver.GetComponentInChildren<GameOverScreen>();
+		Assert.EndsWith(": 7", oScreen.m_oNbKill.text);
+		Assert.EndsWith(": 4", oScreen.m_oNbDays.text);
+
+		string sOldMap = GridMap.m_sGridMap.m_sMapUniqueID;
+		m_oChain.Click(oGameOver, "Restart", "Restart");
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded && StartChain.Find<StartGamePanel>().IsShown()));
+		Assert.True(MapManager.m_bNewGame);
+		Assert.NotEqual(sOldMap, GridMap.m_sGridMap.m_sMapUniqueID);
+		Assert.Empty(Monster.m_sMonsterActiveList);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J37: in a demo build (DemoTime active) the end screen comes once the demo's time is up; the
+	// name and e-mail left there are appended to EmailRegister.txt beside the game's data, and the
+	// fields emptied for the next player.
+	[Fact]
+	public void J37_TheDemoEndScreenRegistersTheEmailsInTheDataFolder()
+	{
+		NewGame();
+		DemoTime oDemoTime = StartChain.Find<SwitchVersion>().m_oDemoTime.GetComponent<DemoTime>();
+		oDemoTime.m_fDurationInSeconde = 2f;
+		oDemoTime.gameObject.SetActive(true);
+		m_oChain.RunFrames(110);
+		Assert.False(oDemoTime.m_oEndScreen.IsShown());
+		m_oChain.RunFrames(20);
+		Assert.True(oDemoTime.m_oEndScreen.IsShown());
+
+		FinalScreen oFinalScreen = oDemoTime.m_oEndScreen.GetComponentInChildren<FinalScreen>();
+		oFinalScreen.m_oInputFieldName.text = "Mina";
+		oFinalScreen.m_oInputFieldEmail.text = "mina@example.org";
+		m_oChain.Click(oFinalScreen, "RegisterEmail", "Register");
+		oFinalScreen.m_oInputFieldName.text = "Jonathan";
+		oFinalScreen.m_oInputFieldEmail.text = "jh@example.org";
+		m_oChain.Click(oFinalScreen, "RegisterEmail", "Register");
+
+		Assert.Equal(new[] { "Name, Email", "Mina , mina@example.org", "Jonathan , jh@example.org" }, File.ReadAllLines(Path.Combine(m_sDataPath, "EmailRegister.txt")));
+		Assert.Equal("", oFinalScreen.m_oInputFieldName.text);
+		Assert.Equal("", oFinalScreen.m_oInputFieldEmail.text);
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	/// <summary>
 	/// A tap on a choice line of the event box (its input zone's tap).
 	/// </summary>
