@@ -87,6 +87,40 @@ public class EventsTests : IDisposable
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J36: the beginner's hints (DynamicHelp) wait while the options' "help for beginners" is
+	// off; switched on, the basic controls come up among the player's alerts and then the box
+	// that shows where the messages are.
+	[Fact]
+	public void J36_BeginnerHintsFollowTheOptionAndComeAsAlerts()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		SwitchHelpBegin();
+		Assert.False(Managers.m_oConfigManager.m_bHelpBegin);
+		Assert.True(m_oChain.NewGame());
+
+		m_oChain.RunFrames(300);
+		Assert.DoesNotContain(UserAlertManager.m_sUserAlertManager.m_oAlertMessage, o => o.m_eMessageTitle == LocalizeEnum.USER_MESSAGE_BASIC_CONTROLS);
+
+		SwitchHelpBegin();
+		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Exists(o => o.m_eMessageTitle == LocalizeEnum.USER_MESSAGE_BASIC_CONTROLS)));
+		Assert.True(m_oChain.RunUntil(() => StartChain.Find<MessageBox>() != null && StartChain.Find<MessageBox>().m_oTextTitle.text == ScriptLocalization.USER_MESSAGE_LOOK_MESSAGE));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>
+	/// The options menu opened (MainMenuUIAction.OnOption), its "help for beginners" switched,
+	/// closed.
+	/// </summary>
+	void SwitchHelpBegin()
+	{
+		MainMenuUIAction oAction = StartChain.Find<MainMenuUIAction>();
+		m_oChain.Click(oAction, "OnOption", "options");
+		OptionMenu oOptionMenu = oAction.m_oOption.GetComponent<OptionMenu>();
+		m_oChain.Click(oOptionMenu, "SwitchHelpBegin", "help for beginners");
+		m_oChain.Click(oOptionMenu, "OnOk", "OK");
+	}
+
 	// J37: once the last monster dies the game over panel comes after its 3 s, with the victims
 	// killed and the days survived; "Restart" starts a new game on a new map.
 	[Fact]
