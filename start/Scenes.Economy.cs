@@ -38,10 +38,10 @@ public static partial class Scenes
 		BuildCrafterPrefabs(oRoot);
 		BuildEnergyPrefabs(oRoot);
 		BuildStoragePrefabs(oRoot);
-		BuildCraftPanel(oRoot, oGUI);
-		BuildResearchPanel(oRoot, oGUI);
+		BuildCraftPanel(oGUI);
+		BuildResearchPanel(oGUI);
 		BuildObjectOnMapPanel(oRoot, oGUI);
-		BuildStoragePanel(oRoot, oGUI);
+		BuildStoragePanel(oGUI);
 		// The panels list objects of any type (a storage lists all it may hold): an icon a type.
 		foreach (ObjectOnMapType eType in Enum.GetValues(typeof(ObjectOnMapType)))
 		{
@@ -200,7 +200,7 @@ public static partial class Scenes
 	/// The storage panel (StoragePanel): the list of the types the storage may hold, one row
 	/// (StorageUIItem: icon, title, stored quantity, accepted mark) a type from its pool.
 	/// </summary>
-	static void BuildStoragePanel(GameObject oRoot, GameObject oGUI)
+	static void BuildStoragePanel(GameObject oGUI)
 	{
 		StoragePanel oStoragePanel = NewWidgets(NewPanel<StoragePanel>("StoragePanel", oGUI));
 		oStoragePanel.m_oItemList = NewWidgets(NewChild<GameListView>("ItemList", oStoragePanel.m_oPanelDisplayRoot));
@@ -220,9 +220,7 @@ public static partial class Scenes
 	{
 		if (oRoot.GetComponentInChildren<ObjectOnMapPanel>(true) != null) return;
 
-		GameObject oObject = NewHidden("ObjectOnMapPanel", oGUI);
-		ObjectOnMapPanel oPanel = oObject.AddComponent<ObjectOnMapPanel>();
-		oPanel.m_oPanelDisplayRoot = NewHidden("Display", oObject);
+		ObjectOnMapPanel oPanel = NewPanel<ObjectOnMapPanel>("ObjectOnMapPanel", oGUI);
 		NewWidgets(oPanel);
 		oPanel.m_oPanelRecTransform = NewUI<Object2DInputEvent>("Frame", oPanel.m_oPanelDisplayRoot).GetComponent<RectTransform>();
 		GameObject oMenus = oPanel.m_oAnchorDefault;
@@ -243,7 +241,6 @@ public static partial class Scenes
 		oPanel.m_oEvilfinger = NewSubMenu<ObjectOnMapPanelSubMenuEvilFinger>(oMenus);
 		((ObjectOnMapPanelSubMenuEvilFinger)oPanel.m_oEvilfinger.m_oSubMenu).m_oEvilFinger = NewWidgets(NewChild<GaugeEvilFinger>("Gauge", oPanel.m_oEvilfinger.m_oSubMenu.gameObject));
 		oPanel.m_oAlarm = NewSubMenu<ObjectOnMapPanelSubMenuAlarm>(oMenus);
-		oObject.SetActive(true);
 	}
 
 	static ObjectOnMapPanel.SubMenu NewSubMenu<T>(GameObject oParent) where T : ObjectOnMapPanelSubMenu
@@ -270,7 +267,7 @@ public static partial class Scenes
 	/// CraftReceipeGUI; 1: a queue entry, CraftQueueGUI), the needs and products of the selected
 	/// recipe, the quantity buttons' texts (one of each) and the follow of the crafter on screen.
 	/// </summary>
-	static void BuildCraftPanel(GameObject oRoot, GameObject oGUI)
+	static void BuildCraftPanel(GameObject oGUI)
 	{
 		CraftPanel oCraftPanel = NewWidgets(NewPanel<CraftPanel>("CraftPanel", oGUI));
 		oCraftPanel.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Follow", oCraftPanel.m_oPanelDisplayRoot);
@@ -298,7 +295,7 @@ public static partial class Scenes
 	/// research points. Its object is inactive until the player opens it (the panel shows itself
 	/// when enabled).
 	/// </summary>
-	static void BuildResearchPanel(GameObject oRoot, GameObject oGUI)
+	static void BuildResearchPanel(GameObject oGUI)
 	{
 		GameObject oObject = NewHidden("ResearchPanel", oGUI);
 		ResearchPanel oResearchPanel = oObject.AddComponent<ResearchPanel>();

@@ -254,4 +254,131 @@ public class EconomyTests : IDisposable
 		Assert.Equal(0, oStorage.GetQuantityObjectStore(ObjectOnMapType.STONE));
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// Crafting's orders: an order to keep 2 golds crafts until the stock holds 2, stays in the
+	// queue, and crafts again once a gold is spent; cancelling it from its queue row while a
+	// craft is under way gives back the stones that craft took. (The recipe is the test's: 2
+	// stones, a tenth of an hour.)
+	[Fact]
+	public void CraftingAStockToKeepResumesWhenSpentAndCancellingRefundsTheCraft()
+	{
+		Worker(TaskManager.TaskGroupType.FACTORY);
+		IntVector2 oCell = FreeCellNearStart(1, 1, 3);
+		ObjectOnMapBench oBench = PlaceBuilt<ObjectOnMapBench>(ObjectOnMapType.BENCH_BASIC, oCell);
+		CraftReceipe oGold = oBench.GetCraftReceip()[0];
+		oGold.m_fCraftNeed.Add(ObjectOnMapType.STONE, 2);
+		oGold.m_fCraftNeed.m_fTimeInHour = 0.1f;
+		Inventory.m_sInventory.Drop(20, ObjectOnMapType.STONE, new IntVector2(oCell.x + 2, oCell.y), 0f);
+
+		oBench.ShowCraftPanel();
+		CraftPanel oPanel = CraftPanel.m_sCraftPanel;
+		m_oChain.Click(oPanel.m_oReceipeList.m_oItemList[0].GetComponent<CraftReceipeGUI>(), "OnClick", "gold");
+		m_oChain.Click(oPanel, "OnSelectCraftMaintain", "keep");
+		m_oChain.Click(oPanel, "OnAddNumberCraftMaintain", "+1");
+		m_oChain.Click(oPanel, "OnCraft", "craft");
+		CraftQueue oOrder = oBench.m_oReceipeQueueToCraft.Single();
+		Assert.True(oOrder.m_bAtLeast);
+		Assert.Equal(2, oOrder.m_iNbCopy);
+
+		Assert.True(m_oChain.RunUntil(() => InInventory(ObjectOnMapType.GOLD) == 2 || m_oChain.m_iFrame > 4000));
+		m_oChain.RunFrames(300);
+		Report();
+		Assert.Equal(2, InInventory(ObjectOnMapType.GOLD));
+		Assert.Equal(16, InInventory(ObjectOnMapType.STONE));
+		Assert.Same(oOrder, oBench.m_oReceipeQueueToCraft.Single());
+
+		Inventory.m_sInventory.Spend(ObjectOnMapType.GOLD, 1);
+		Assert.True(m_oChain.RunUntil(() => InInventory(ObjectOnMapType.GOLD) == 2 || m_oChain.m_iFrame > 6000));
+		Assert.Equal(14, InInventory(ObjectOnMapType.STONE));
+
+		Inventory.m_sInventory.Spend(ObjectOnMapType.GOLD, 1);
+		Assert.True(m_oChain.RunUntil(() => oOrder.m_fCompletion > 0.2f || m_oChain.m_iFrame > 8000));
+		Assert.Equal(12, InInventory(ObjectOnMapType.STONE));
+		m_oChain.Click(oPanel.m_oQueueList.m_oItemList.Single().GetComponent<CraftQueueGUI>(), "CancelCraft", "cancel");
+		m_oChain.RunFrames(60);
+		Assert.Empty(oBench.m_oReceipeQueueToCraft);
+		Assert.Empty(ToDoCraftBench.m_sToDoCraftBench.m_oTodoTaskList);
+		Assert.Equal(14, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(1, InInventory(ObjectOnMapType.GOLD));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// Research's rules: a research whose parent is not done cannot be started; points already
+	// held pay a research as it starts; a done research cannot be started again; a cancelled
+	// research is not paid by the points that come later.
+	[Fact]
+	public void ResearchFollowsItsTreeAndIsPaidOnlyWhileItWaits()
+	{
+		ResearchManager oResearch = ResearchManager.m_sResearchManager;
+		GameObject oPanelObject = StartChain.Find<GlobalIngame>().transform.Find("ResearchPanel").gameObject;
+		oPanelObject.SetActive(true);
+		ResearchPanel oPanel = ResearchPanel.m_sResearchPanel;
+		ResearchItem[] oItems = oPanel.GetComponentsInChildren<ResearchItem>();
+		ResearchItem oAxe = oItems.Single(o => o.m_eResearchType == ResearchType.AXE_UPGRADE);
+		ResearchItem oBroom = oItems.Single(o => o.m_eResearchType == ResearchType.BROOM_UPGRADED);
+
+		m_oChain.Click(oBroom, "OnClick", "broom");
+		Assert.True(oResearch.IsResearchLocked(ResearchType.BROOM_UPGRADED));
+		Assert.False(oPanel.m_oResearchButton.activeSelf);
+		m_oChain.Click(oPanel, "StartResearch", "start");
+		Assert.False(oResearch.IsResearchWaitingForResources(ResearchType.BROOM_UPGRADED));
+
+		Inventory.m_sInventory.Drop(15, ObjectOnMapType.RESEARCH_POINT_BASIC, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		Assert.Equal(15, oResearch.m_iResearchPointsBasic);
+		m_oChain.Click(oAxe, "OnClick", "axe");
+		m_oChain.Click(oPanel, "StartResearch", "start");
+		Assert.True(ResearchManager.IsResearchDone(ResearchType.AXE_UPGRADE));
+		Assert.Equal(5, oResearch.m_iResearchPointsBasic);
+		Assert.Equal(5, InInventory(ObjectOnMapType.RESEARCH_POINT_BASIC));
+		Assert.True(oPanel.m_oReseachDoneText.activeSelf);
+		oResearch.SetNewResearch(ResearchType.AXE_UPGRADE);
+		Assert.False(oResearch.IsResearchWaitingForResources(ResearchType.AXE_UPGRADE));
+
+		m_oChain.Click(oBroom, "OnClick", "broom");
+		Assert.False(oResearch.IsResearchLocked(ResearchType.BROOM_UPGRADED));
+		m_oChain.Click(oPanel, "StartResearch", "start");
+		Assert.True(oResearch.IsResearchWaitingForResources(ResearchType.BROOM_UPGRADED));
+		Assert.True(oPanel.m_oCancelResearchButton.activeSelf);
+		m_oChain.Click(oPanel, "CancelResearch", "cancel");
+		Assert.False(oResearch.IsResearchWaitingForResources(ResearchType.BROOM_UPGRADED));
+		Inventory.m_sInventory.Drop(30, ObjectOnMapType.RESEARCH_POINT_BASIC, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		Assert.False(ResearchManager.IsResearchDone(ResearchType.BROOM_UPGRADED));
+		Assert.Equal(35, oResearch.m_iResearchPointsBasic);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The grid splits where a wire is taken away: the battery, charged while the generator ran,
+	// then carries the bench alone, draining, until it is empty and the bench stops.
+	[Fact]
+	public void CutFromTheGeneratorTheBatteryRunsTheBenchUntilItIsEmpty()
+	{
+		IntVector2 oCell = FreeCellNearStart(4, 1, 3);
+		ObjectOnMapBuild[] oWires = new ObjectOnMapBuild[4];
+		for (int i = 0; i < 4; ++i)
+		{
+			oWires[i] = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WIRE, new IntVector2(oCell.x + i, oCell.y));
+		}
+		ObjectOnMapBuild oGenerator = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WOOD_GENERATOR, oCell);
+		ObjectOnMapFuncEnergyBattery oBattery = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_BATTERY_SMALL, new IntVector2(oCell.x + 2, oCell.y)).GetComponent<ObjectOnMapFuncEnergyBattery>();
+		ObjectOnMapBenchAdvanced oBench = PlaceBuilt<ObjectOnMapBenchAdvanced>(ObjectOnMapType.BENCH_ADVANCED, new IntVector2(oCell.x + 3, oCell.y));
+		CraftList oWood = new CraftList(ObjectOnMapType.WOOD_NORMAL, 12);
+		oGenerator.GetComponent<ObjectOnMapFuncRefill>().RefillResource(ref oWood, 12);
+
+		m_oChain.RunFrames(300);
+		Assert.True(oBench.m_bIsFunctionActive);
+		float fCharged = oBattery.m_fEnergyFilled;
+		Assert.True(fCharged > 0f);
+
+		oWires[1].Dismantle();
+		m_oChain.RunFrames(2);
+		Assert.NotSame(oGenerator.GetComponent<ObjectOnMapFuncEnergy>().GetGrid(), oBattery.GetGrid());
+		Assert.Same(oBench.GetComponent<ObjectOnMapFuncEnergy>().GetGrid(), oBattery.GetGrid());
+		m_oChain.RunFrames(60);
+		Assert.True(oBench.m_bIsFunctionActive);
+		Assert.True(oBattery.m_fEnergyFilled < fCharged);
+
+		Assert.True(m_oChain.RunUntil(() => !oBench.m_bIsFunctionActive || m_oChain.m_iFrame > 6000));
+		Assert.Equal(0f, oBattery.m_fEnergyFilled, 3);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
