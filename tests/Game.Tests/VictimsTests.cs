@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+/// <summary>
+/// The victims' jobs: lure victims (J28), suspicion and hunters (J29), merchant, phone and shop
+/// (J30), invocation, training and revive (J31), played on the scene "InGame" as the start program
+/// builds it, after a new game started from the main menu (StartChain).
+/// </summary>
+public class VictimsTests : IDisposable
+{
+	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "victims-" + Guid.NewGuid().ToString("N"));
+	readonly StartChain m_oChain = new StartChain(null);
+	readonly ITestOutputHelper m_oOut;
+
+	public VictimsTests(ITestOutputHelper oOut)
+	{
+		m_oOut = oOut;
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		Directory.CreateDirectory(m_sDataPath);
+	}
+
+	public void Dispose()
+	{
+		Scenes.Reset();
+		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
+	}
+
+	void NewGame()
+	{
+		m_oChain.m_iFrameLimit = 20000;
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu(), string.Join("\n", EngineHost.Errors));
+		Assert.True(m_oChain.NewGame(), string.Join("\n", EngineHost.Errors));
+	}
+
+	/// <summary>
+	/// A building of type eType put on the map at the start cell shifted by (iX, iY), built.
+	/// </summary>
+	static ObjectOnMap Build(ObjectOnMapType eType, int iX, int iY)
+	{
+		IntVector2 vStart = GridMap.m_sGridMap.m_oCharacterStartPosition;
+		ObjectOnMap oObject = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)eType).GetComponent<ObjectOnMap>();
+		oObject.SetOnMap(GridMap.m_sGridMap.GetCenterCell(new IntVector2(vStart.x + iX, vStart.y + iY)));
+		oObject.GetComponent<ObjectOnMapBuild>().ForceBuildFinished();
+		return oObject;
+	}
+
+	/// <summary>
+	/// The game clock set iSeconds before the hour iHour of the first day.
+	/// </summary>
+	static void SetClockBefore(int iHour, float fSeconds)
+	{
+		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.FIRST_DAY_TIME + DayNight.HourToInGameSecond(iHour) - fSeconds;
+	}
+
+	void Fast()
+	{
+		m_oChain.Click(StartChain.Find<SpeedMenu>(), "AccelerateFast", "fast");
+	}
+
+	// J28: with a letter desk built and letters in stock, the advert the player confirms in the
+	// advertising panel is carried to the letter box by a monster of the communication job, which
+	// spends the letters; at the day's pickup hour the mail goes out and, two hours later, the
+	// advert's victims (two of the generic kind) arrive by the road and walk it.
+	[Fact]
+	public void J28_TheConfirmedAdvertIsMailedAndItsVictimsArriveByTheRoad()
+	{
+		NewGame();
+		Build(ObjectOnMapType.PRESS_DESK, 3, 3);
+		Inventory.m_sInventory.Drop(5, ObjectOnMapType.LETTER, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		EngineHost.Frame();
+
+		AdvertisingPanel oPanel = Resources.FindObjectsOfTypeAll<AdvertisingPanel>().Single();
+		oPanel.gameObject.SetActive(true);
+		AdvertItem oItem = oPanel.m_oAdvertList.m_oItemList.Select(o => o.GetComponent<AdvertItem>()).First();
+		Assert.Equal(13, oPanel.m_oAdvertList.m_oItemList.Count);
+		Assert.False(oItem.m_oLocked.activeSelf);
+		oPanel.ChangeViewedAd(AdvertisementType.EASY_1);
+		m_oChain.Click(oPanel, "OnConfirmAd", "confirm the advert");
+		oPanel.gameObject.SetActive(false);
+		Assert.Equal(AdvertisementType.EASY_1, AdvertisingManager.m_sInstance.m_oCurrentAdvertisementType);
+		Assert.True(AdvertisingManager.m_sInstance.CanSendAdvertising());
+
+		Monster.m_sMonsterActiveList.First().m_oCharaterAI.SetTaskUserActive(TaskManager.TaskGroupType.COMMUNICATION, true);
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => AdvertisingManager.m_sInstance.IsAdvertMailed()));
+		Assert.Equal(0, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.LETTER));
+
+		SetClockBefore(13, 1f);
+		Assert.True(m_oChain.RunUntil(() => !AdvertisingManager.m_sInstance.IsAdvertMailed()));
+		Assert.Equal(1f, Time.timeScale);
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == 2));
+		foreach (Victim oVictim in Victim.m_sVictimeActiveList)
+		{
+			Assert.Equal(VictimCategory.GENERIC, oVictim.m_eVictimCategorie);
+			Assert.IsType<TaskMissionWalkingRoad>(oVictim.m_oCharaterAI.m_oTaskPool.m_oCurrentMission);
+		}
+		Assert.Empty(EngineHost.Errors);
+	}
+}
