@@ -236,17 +236,18 @@ public static partial class Scenes
 	/// A character's prefab, set in CharacterSpawn's pool of its family: the character (TCharacter)
 	/// and its AI (TAI), its move along paths (CharacterMove and A*'s Seeker), its display (a root
 	/// with body, head, hat, tool and shadow; the body squashes and sways), its colouring, its
-	/// visibility and the collider that keeps characters apart.
+	/// visibility and the collider that keeps characters apart. The display comes first on the
+	/// object: it wakes (no skin picked) before the character, whose OnEnable picks its skin.
 	/// </summary>
 	public static TCharacter NewCharacterPrefab<TCharacter, TAI>(GameObject oRoot, CharacterType eType, CharacterFamily eFamily)
 		where TCharacter : Character where TAI : CharacterAI
 	{
-		TCharacter oCharacter = NewPrefab<TCharacter>(eType.ToString());
-		GameObject oObject = oCharacter.gameObject;
+		CharacterDisplay oDisplay = NewPrefab<CharacterDisplay>(eType.ToString());
+		GameObject oObject = oDisplay.gameObject;
+		TCharacter oCharacter = oObject.AddComponent<TCharacter>();
 		oCharacter.m_eCharacterType = eType;
 		oCharacter.m_eCharacterFamily = eFamily;
 
-		CharacterDisplay oDisplay = oObject.AddComponent<CharacterDisplay>();
 		oDisplay.m_oRoot = NewChild("Display", oObject);
 		oDisplay.m_oBody = NewSprite(oDisplay.m_oRoot);
 		oDisplay.m_oBody.name = "Body";

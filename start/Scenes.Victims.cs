@@ -40,15 +40,18 @@ public static partial class Scenes
 			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] = NewUIPrefab<UnityEngine.UI.Image>("UserAlertSprite").gameObject;
 		}
 
-		// The victims (one prefab a victim type) and the hunters (one a hunter type).
+		// The victims (one prefab a victim type) and the hunters (one a hunter type), each with
+		// one skin of blank sprites (no art) for its display to pick.
 		foreach (CharacterType eType in VictimDataBase.Instance.Rows.Keys)
 		{
 			Victim oVictim = NewCharacterPrefab<Victim, VictimAI>(oRoot, eType, CharacterFamily.VICTIM);
 			oVictim.m_oCharacterTalk = NewWidgets(NewChild<CharacterTalk>("Talk", oVictim.gameObject));
+			oVictim.m_oCharacterDisplay.m_oAlternateBody_Head = new CharacterDisplay.Head_Body[] { new CharacterDisplay.Head_Body() };
 		}
 		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
 		{
-			NewCharacterPrefab<Hunter, HunterAI>(oRoot, eType, CharacterFamily.HUNTER);
+			Hunter oHunter = NewCharacterPrefab<Hunter, HunterAI>(oRoot, eType, CharacterFamily.HUNTER);
+			oHunter.m_oCharacterDisplay.m_oAlternateBody_Head = new CharacterDisplay.Head_Body[] { new CharacterDisplay.Head_Body() };
 		}
 
 		// What an advert costs (letters, newspapers, spam), as stacks of things, and the desk
@@ -65,6 +68,17 @@ public static partial class Scenes
 		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PRESS_DESK] == null)
 		{
 			NewBuildPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
+		}
+
+		// The head and the body a dead character leaves (BodyPartManager's pool indexes: the
+		// victims', the others', the spiders').
+		foreach (ObjectOnMapManager.ObjectOnMapIndex eIndex in Enum.GetValues(typeof(ObjectOnMapManager.ObjectOnMapIndex)))
+		{
+			if (oObjectOnMapManager.m_oPrefabList[(int)eIndex] == null)
+			{
+				ObjectOnMapBodyPart oBodyPart = NewQuantityPrefab<ObjectOnMapBodyPart>(oRoot, (ObjectOnMapType)eIndex);
+				oBodyPart.m_oFXPerishing = NewHidden("FXPerishing", oBodyPart.gameObject);
+			}
 		}
 
 		BuildAdvertisingPanel(oRoot.transform.Find("GUI").gameObject);

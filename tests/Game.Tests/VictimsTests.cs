@@ -103,4 +103,58 @@ public class VictimsTests : IDisposable
 		}
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	/// <summary>
+	/// The victims of a wave of eTypes (no virgin, iNbRunAway that run away when scared), arrived
+	/// by the road.
+	/// </summary>
+	Victim[] SendWave(int iNbRunAway, params CharacterType[] eTypes)
+	{
+		VictimWaveManager.m_sVictimWaveManager.SendVictimWave(eTypes, 0, iNbRunAway, 0, 0f);
+		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == eTypes.Length));
+		return Victim.m_sVictimeActiveList.ToArray();
+	}
+
+	// J28: a victim killed (here by the cheat code that kills every victim) leaves its head and
+	// body on the map, counts for the kills, raises the town's suspicion by the kill outside the
+	// mansion, and the Evil League calls the villain to sign its contract at the next dawn.
+	[Fact]
+	public void J28_AKilledVictimCountsForTheKillsTheTownAndTheEvilLeague()
+	{
+		NewGame();
+		Victim oDog = SendWave(0, CharacterType.DOG).Single();
+		Assert.Equal(CharacterType.DOG, oDog.m_eCharacterType);
+
+		StartChain.Find<CheatCode>().DoCheatCode(CheatCode.CheatCodeType.killeveryvictim);
+		EngineHost.Frame();
+		Assert.False(oDog.isActiveAndEnabled);
+		Assert.Equal(1, KillManager.m_sKillManager.m_iNbKillVictim);
+		Assert.Equal(2, ObjectOnMap.m_oObjectOnMapList.Count(o => o is ObjectOnMapBodyPart && o.isActiveAndEnabled));
+		Assert.InRange(SuspicionManager.m_sSuspicionManager.m_fSuspicionLevel, 29f, SuspicionManager.m_sSuspicionManager.m_fSuspicionIncreadOnKillOutside);
+
+		Assert.DoesNotContain(UserAlertManager.m_sUserAlertManager.m_oAlertMessage, o => o.eAlertMessageType == AlertMessageType.EVIL_CONTRACT);
+		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(1f) + DayNight.FIRST_DAY_TIME - 1f;
+		m_oChain.RunFrames(70);
+		Assert.Contains(UserAlertManager.m_sUserAlertManager.m_oAlertMessage, o => o.eAlertMessageType == AlertMessageType.EVIL_CONTRACT);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J28: victims that run away when scared flee the map; the town hears of a scared victim that
+	// escaped (its suspicion rises), not of a dog.
+	[Fact]
+	public void J28_AScaredVictimThatEscapesRaisesTheTownsSuspicionButADogDoesNot()
+	{
+		NewGame();
+		Victim[] oVictims = SendWave(2, CharacterType.VICTIM_BASIC, CharacterType.DOG);
+		foreach (Victim oVictim in oVictims)
+		{
+			oVictim.AddScare(Victim.ScareType.SEE_MONSTER);
+			Assert.True(oVictim.IsScared());
+		}
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == 0));
+		Assert.InRange(SuspicionManager.m_sSuspicionManager.m_fSuspicionLevel, 40f, SuspicionManager.m_sSuspicionManager.m_fSuspicionIncreadOnEscape);
+		Assert.Equal(0, KillManager.m_sKillManager.m_iNbKillVictim);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
