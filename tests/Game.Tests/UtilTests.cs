@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -47,64 +48,61 @@ public class UtilTests
 		return oManagers.AddComponent<ConfigManager>();
 	}
 
-	// ActionInfo saves its target and a list of targets under the same key "oObjectOnMap", and
-	// "_null_" for no target. On load each ResolveOnObject / ResolveList takes its own ids out in
-	// the order they were read, so the single reference and the list come back apart.
+	// ActionTarget saves its object and its list of objects under the same key "oObjectOnMap",
+	// and "_null_" for no character. After InitAllRef each ResolveOnObject / ResolveList takes its
+	// own ids, in the order GetData read them, so the single reference and the list come back
+	// apart, pointing at the loaded objects with those ids.
 	[Fact]
-	public void RefResolverGivesEachReferenceItsOwnSavedIds()
+	public void ActionTargetReferencesComeBackApartThoughSavedUnderOneKey()
 	{
-		Node oA = new Node { m_sId = "a" }, oB = new Node { m_sId = "b" }, oC = new Node { m_sId = "c" };
-		oA.m_oTarget = oB; oA.m_oList.Add(oC); oA.m_oList.Add(oB);
-		oB.m_oTarget = null; oB.m_oList.Add(oA);
+		EngineHost.Reset();
+		ObjectOnMap oB = NewObjectOnMap("b"), oC = NewObjectOnMap("c");
+		Character oV = NewCharacter("v");
+		ActionTarget oSaved = new ActionTarget { m_oObjectOnMap = oB };
+		oSaved.m_oObjectOnMapList.Add(oC);
+		oSaved.m_oObjectOnMapList.Add(oB);
+		oSaved.m_oCharacterTargetedList.Add(oV);
+		JObject oData = new JObject();
+		// As MapSaveLoad.Save sets before any AddData (the target position is a Vector3).
+		JsonConvert.DefaultSettings = () => new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore };
+		try { oSaved.AddData(oData); }
+		finally { JsonConvert.DefaultSettings = null; }
 
-		List<Node> oLoaded = new List<Node>();
-		foreach (Node oSaved in new[] { oA, oB, oC })
-		{
-			Node oNew = new Node();
-			oNew.GetData(JObject.Parse(oSaved.AddData().ToString()));
-			oLoaded.Add(oNew);
-		}
-		Node.m_sResolve.InitAllRef(oLoaded);
-		Node.m_sResolve.ResolveAllRef(oLoaded);
-		Node.m_sResolve.CleanRefSave();
+		ActionTarget oLoaded = new ActionTarget { m_oCharacterTargeted = oV };
+		oLoaded.GetData(JObject.Parse(oData.ToString()));
+		List<ObjectOnMap> oLoadedObjects = new List<ObjectOnMap> { NewObjectOnMap("c"), NewObjectOnMap("b") };
+		List<Character> oLoadedCharacters = new List<Character> { NewCharacter("v") };
+		ObjectOnMap.m_sObjectOnMapResolve.InitAllRef(oLoadedObjects);
+		Character.m_sCharacterResolve.InitAllRef(oLoadedCharacters);
+		oLoaded.ResolveRef();
+		ObjectOnMap.m_sObjectOnMapResolve.CleanRefSave();
+		Character.m_sCharacterResolve.CleanRefSave();
 
-		Assert.Same(oLoaded[1], oLoaded[0].m_oTarget);
-		Assert.Equal(new[] { oLoaded[2], oLoaded[1] }, oLoaded[0].m_oList);
-		Assert.Null(oLoaded[1].m_oTarget);
-		Assert.Equal(new[] { oLoaded[0] }, oLoaded[1].m_oList);
+		Assert.Same(oLoadedObjects[1], oLoaded.m_oObjectOnMap);
+		Assert.Equal(new[] { oLoadedObjects[0], oLoadedObjects[1] }, oLoaded.m_oObjectOnMapList);
+		Assert.Null(oLoaded.m_oCharacterTargeted);
+		Assert.Equal(new[] { oLoadedCharacters[0] }, oLoaded.m_oCharacterTargetedList);
+		EngineHost.Reset();
 	}
 
-	// Saved and loaded as ActionInfo does it.
-	private class Node
+	// Map objects and characters as the loader has them before EndLoad: only their ids matter
+	// here, so they stay inactive (no Awake).
+	static ObjectOnMap NewObjectOnMap(string sId)
 	{
-		public static RefResolver<Node> m_sResolve = new RefResolver<Node>(o => o.m_sId, o => o.ResolveRef());
-		public string m_sId;
-		public Node m_oTarget;
-		public List<Node> m_oList = new List<Node>();
+		GameObject oObject = new GameObject("Tree " + sId);
+		oObject.SetActive(false);
+		ObjectOnMap oObjectOnMap = oObject.AddComponent<ObjectOnMapTree>();
+		oObjectOnMap.m_sUniqueID = sId;
+		return oObjectOnMap;
+	}
 
-		public JObject AddData()
-		{
-			JObject oData = new JObject();
-			oData["UniqueID"] = m_sId;
-			oData["oObjectOnMap"] = m_oTarget != null ? m_oTarget.m_sId : "_null_";
-			JArray oList = new JArray();
-			foreach (Node oNode in m_oList) oList.Add(new JObject { ["oObjectOnMap"] = oNode.m_sId });
-			oData["oObjectOnMapList"] = oList;
-			return oData;
-		}
-
-		public void GetData(JObject oData)
-		{
-			oData.GetDataVerif("UniqueID", ref m_sId);
-			m_sResolve.ReadRefTokenTemp(this, oData, "oObjectOnMap");
-			foreach (JObject oEntry in (JArray)oData["oObjectOnMapList"]) m_sResolve.ReadRefTokenTemp(this, oEntry, "oObjectOnMap");
-		}
-
-		public void ResolveRef()
-		{
-			m_sResolve.ResolveOnObject(this, "oObjectOnMap", ref m_oTarget);
-			m_sResolve.ResolveList(this, "oObjectOnMap", ref m_oList);
-		}
+	static Character NewCharacter(string sId)
+	{
+		GameObject oObject = new GameObject("Character " + sId);
+		oObject.SetActive(false);
+		Character oCharacter = oObject.AddComponent<Character>();
+		oCharacter.sUniqueID = sId;
+		return oCharacter;
 	}
 
 	// GameEventManager saves its QuickRandom's index and restores it on load: the loaded game
