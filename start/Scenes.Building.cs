@@ -25,6 +25,7 @@ public static partial class Scenes
 		BuildBuildingPrefabs(oRoot);
 		BuildBuildingGUI(oRoot);
 		BuildBuildMenu(oRoot);
+		BuildMapEditor(oRoot);
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -64,16 +65,19 @@ public static partial class Scenes
 		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FOUNTAIN_STONE);
 
 		// What the workers bring in from the map besides the economy's materials (wood, stone,
-		// gold nuggets): evil wood from the evil trees, metal from the rocks, the mushrooms picked.
+		// gold nuggets): evil wood from the evil trees, metal from the rocks. (What a picked
+		// mushroom gives, ObjectOnMapGetPicked.m_oProduceOnPicked, is scene data the scripts do
+		// not give: left empty.)
 		foreach (ObjectOnMapType eResource in new ObjectOnMapType[] { ObjectOnMapType.WOOD_EVIL, ObjectOnMapType.METAL })
 		{
 			NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eResource);
 		}
-		foreach (ObjectOnMapType eMushroom in new ObjectOnMapType[] { ObjectOnMapType.MUSH_ROOM_VIOLET_FOOD, ObjectOnMapType.MUSH_ROOM_DOTTIE_FOOD, ObjectOnMapType.MUSH_ROOM_TESTIBOULE_FOOD })
-		{
-			ObjectOnMapMushroomFood oMushroom = NewQuantityPrefab<ObjectOnMapMushroomFood>(oRoot, eMushroom);
-			oMushroom.m_oFXPerishing = NewHidden("FXPerishing", oMushroom.gameObject);
-		}
+
+		// A fire burning on a cell (HeatManager lights them): its flame, picked by the cursor on
+		// its cell.
+		ObjectOnMapFire oFire = NewObjectOnMapPrefab<ObjectOnMapFire>(oRoot, ObjectOnMapType.FIRE);
+		oFire.m_oFireDisplay = NewSprite(oFire.gameObject).gameObject;
+		NewMapInput(oFire.gameObject, 1f, 1f);
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -169,5 +173,27 @@ public static partial class Scenes
 			if (oButton.m_eObjectOnMapType == eType) return oButton;
 		}
 		return null;
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The map editor and its switch (MapEditorActivate): the editor's tools
+	/// (MapEditionOperation, which has no member) hidden until switched on, the map camera whose
+	/// zoom (ZoomCameraMap) gives the editor room around the map, the switch's label.
+	/// </summary>
+	static void BuildMapEditor(GameObject oRoot)
+	{
+		GameObject oEditor = NewHidden("MapEditor", oRoot);
+		oEditor.AddComponent<MapEditionOperation>();
+		Camera oMapCamera = NewChild<Camera>("MapCamera", oEditor);
+		oMapCamera.orthographic = true;
+		ZoomCameraMap oZoomCameraMap = oMapCamera.gameObject.AddComponent<ZoomCameraMap>();
+		oZoomCameraMap.m_oCamerasZoom = new Camera[] { oMapCamera };
+		oZoomCameraMap.m_oCameraRef = oMapCamera;
+
+		MapEditorActivate oMapEditorActivate = NewChild<MapEditorActivate>("MapEditorActivate", oRoot.transform.Find("GUI").gameObject);
+		oMapEditorActivate.m_oMapEditor = oEditor;
+		oMapEditorActivate.m_oZoomCameraMap = oZoomCameraMap;
+		oMapEditorActivate.m_oButtonLabel = NewChild<tk2dTextMesh>("Label", oMapEditorActivate.gameObject);
 	}
 }

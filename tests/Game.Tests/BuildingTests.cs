@@ -34,15 +34,18 @@ public class BuildingTests : IDisposable
 
 	// ---------------------------------------------------------------------------------------------
 	// The boot scene with InGameState first and the scene "InGame" built: its first frame starts
-	// the map (a new iSize x iSize map from the generator's seed).
-	static void InGame(int iSize = 30)
+	// the map (MapManager.StartMap: the file MapManager.m_sMapFileName names, or else a new
+	// iSize x iSize map from the generator's seed, its default or iSeed).
+	static void InGame(int iSize = 30, int iSeed = -1)
 	{
 		Scenes.Register();
 		Scenes.BuildBoot(typeof(InGameState));
 		Scenes.BuildInGame();
 		MapManager.m_sMapManager.m_iRandomMapWitdth = iSize;
 		MapManager.m_sMapManager.m_iRandomMapHeight = iSize;
-		((MapGeneratorRandom)MapManager.m_sMapManager.m_oMapGenerator).m_bUseDefaultSeed = true;
+		MapGeneratorRandom oGenerator = (MapGeneratorRandom)MapManager.m_sMapManager.m_oMapGenerator;
+		oGenerator.m_bUseDefaultSeed = true;
+		if (iSeed != -1) oGenerator.m_iDefaultSeed = iSeed;
 		EngineHost.Frames(3);
 		Assert.True(MapManager.m_bIsMapLoaded);
 	}
@@ -71,17 +74,27 @@ public class BuildingTests : IDisposable
 		typeof(MapBuilderInteraction).GetMethod(sHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Map, new object[] { Map.m_oInputFullScreen });
 	}
 
-	// The mouse over the centre of oCell; a frame lets InputManager read it.
-	static void MouseOn(IntVector2 oCell)
+	// The mouse over vWorld, or over the centre of oCell; a frame lets InputManager read it.
+	static void MouseOn(Vector3 vWorld)
 	{
-		EngineHost.SetMouse(Map.m_oPlayerCamera.WorldToScreenPoint(GridMap.m_sGridMap.GetCenterCell(oCell)));
+		EngineHost.SetMouse(Map.m_oPlayerCamera.WorldToScreenPoint(vWorld));
 		EngineHost.Frame();
 	}
 
-	// A click on oCell: tap, then click and release on the same cell.
+	static void MouseOn(IntVector2 oCell)
+	{
+		MouseOn(GridMap.m_sGridMap.GetCenterCell(oCell));
+	}
+
+	// A click on oCell (or on vWorld): tap, then click and release at the same place.
 	static void ClickOn(IntVector2 oCell)
 	{
-		MouseOn(oCell);
+		ClickOn(GridMap.m_sGridMap.GetCenterCell(oCell));
+	}
+
+	static void ClickOn(Vector3 vWorld)
+	{
+		MouseOn(vWorld);
 		MapInput("OnTapEditorZone");
 		EngineHost.Frame();
 		MapInput("OnClickEditorZone");
@@ -180,6 +193,323 @@ public class BuildingTests : IDisposable
 		Assert.Same(oFlower, GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oCell));
 		Assert.Empty(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
 		Assert.True(Vector3.Distance(oWorker.transform.position, oFlower.GetCenterWorldPos()) < 2f * Scenes.F_CELL_SIZE);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The label RoomManager shows over oRoom (RoomTypeGUI, at the room's centre).
+	static RoomTypeGUI Label(RoomManager.Room oRoom)
+	{
+		return UnityEngine.Object.FindObjectsOfType<RoomTypeGUI>().First(l => l.transform.position == oRoom.GetCenter());
+	}
+
+	// J15: a floor dragged over 3 x 3 cells forms a room, open and not small; a floor dragged
+	// apart forms a second one; the first is typed through its label (the warning of a room
+	// without type opens the type buttons, the bedroom's is tapped); the floor between joins them
+	// into one room keeping the type; walls dragged around it close it, and a door set in a wall
+	// takes the wall's place and links the room. (Built at once, as the cheat "build" does.)
+	[Fact]
+	public void J15_FloorsFormRoomsThatMergeAndAreTypedAndWallsAndADoorCloseThem()
+	{
+		InGame();
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
+		IntVector2 o = FreeArea(7, 5, ObjectOnMapType.FLOOR_WOOD, ObjectOnMapType.WALL_WOOD, ObjectOnMapType.DOOR_BASIC);
+		RoomManager oRooms = RoomManager.m_sRoomManager;
+
+		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
+		Assert.Equal(MapBuilderInteraction.BuilderState.SET_FLOOR, Map.m_oState);
+		Drag(Cell(o, 1, 1), Cell(o, 3, 3));
+		RoomManager.Room oRoom = Assert.Single(oRooms.m_oRoomList);
+		Assert.Equal(9, oRoom.m_oRoomFloors.Count);
+		Assert.False(oRoom.m_bIsClosed);
+		Assert.False(oRoom.m_bISmall);
+		Drag(Cell(o, 5, 1), Cell(o, 5, 3));
+		Assert.Equal(2, oRooms.m_oRoomList.Count);
+
+		EngineHost.Frame();
+		SelectRoomType oSelectRoomType = Label(oRoom).GetComponentInChildren<SelectRoomType>();
+		Assert.True(oSelectRoomType.m_oWarningNoRoomType.activeSelf);
+		oSelectRoomType.OnClickNoRoomType();
+		RoomTypeSelectionButton oBedroom = UnityEngine.Object.FindObjectsOfType<RoomTypeSelectionButton>().First(b => b.m_eRoomType == RoomType.ROOM_BEDROOM);
+		Object2DInputEvent oBedroomInput = oBedroom.GetComponent<Object2DInputEvent>();
+		oBedroomInput.CallbackTap(oBedroomInput);
+		Assert.Equal(RoomType.ROOM_BEDROOM, oRoom.m_oRoomType);
+		Assert.False(oSelectRoomType.m_oWarningNoRoomType.activeSelf);
+
+		Drag(Cell(o, 4, 1), Cell(o, 4, 3));
+		oRoom = Assert.Single(oRooms.m_oRoomList);
+		Assert.Equal(15, oRoom.m_oRoomFloors.Count);
+		Assert.Equal(RoomType.ROOM_BEDROOM, oRoom.m_oRoomType);
+
+		RightClick();
+		Scenes.BuildButton(ObjectOnMapType.WALL_WOOD).OnClick();
+		Assert.Equal(MapBuilderInteraction.BuilderState.SET_WALL, Map.m_oState);
+		Drag(Cell(o, 0, 0), Cell(o, 6, 0));
+		Drag(Cell(o, 0, 4), Cell(o, 6, 4));
+		Drag(Cell(o, 0, 1), Cell(o, 0, 3));
+		Assert.False(oRoom.m_bIsClosed);
+		Drag(Cell(o, 6, 1), Cell(o, 6, 3));
+		Assert.True(oRoom.m_bIsClosed);
+		Assert.Empty(oRoom.m_oRoomDoors);
+
+		RightClick();
+		Scenes.BuildButton(ObjectOnMapType.DOOR_BASIC).OnClick();
+		ClickOn(Cell(o, 3, 0));
+		EngineHost.Frame();
+		ObjectOnMapDoor oDoor = Assert.Single(oRoom.m_oRoomDoors);
+		Assert.Equal(Cell(o, 3, 0), oDoor.m_oGridPosition);
+		Assert.Equal(WallType.NO_WALL, GridMap.m_sGridMap.m_oWallTypeGrid[o.x + 3, o.y]);
+		Assert.True(oRoom.m_bIsClosed);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J16: the demolish tool takes a finished flower off the map (DemolishProgressive, a frame
+	// later) and frees its cell; the cancel tool stops a blueprint nobody has started, its build
+	// task going with it, and the tree and harvest cancel tools take back a tree's and a
+	// mushroom's marks. (The refund of ObjectOnMapBuild.m_bRecycling drops the item's price,
+	// which the item table leaves empty: there is nothing to see dropped.)
+	[Fact]
+	public void J16_DemolishTakesABuildingOffTheMapAndCancelStopsABlueprint()
+	{
+		InGame();
+		IntVector2 oBuiltCell = FreeArea(3, 1, ObjectOnMapType.FLOWER);
+		IntVector2 oBlueprintCell = Cell(oBuiltCell, 2, 0);
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
+		Scenes.BuildButton(ObjectOnMapType.FLOWER).OnClick();
+		ClickOn(oBuiltCell);
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = false;
+		ClickOn(oBlueprintCell);
+		RightClick();
+		ObjectOnMapBuild oBuilt = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oBuiltCell);
+		ObjectOnMapBuild oBlueprint = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oBlueprintCell);
+		Assert.True(oBuilt.IsBuildFinish());
+		Assert.False(oBlueprint.IsBuildFinish());
+		Assert.Single(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
+
+		Map.CancelBuild();
+		Assert.Equal(MapBuilderInteraction.BuilderState.CANCEL_ACTION, Map.m_oState);
+		ClickOn(oBuiltCell);
+		Assert.True(oBuilt.gameObject.activeSelf);
+		ClickOn(oBlueprintCell);
+		Assert.False(oBlueprint.gameObject.activeSelf);
+		Assert.Null(GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oBlueprintCell));
+		Assert.Empty(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
+
+		ObjectOnMapTree oTree = NearestToStart<ObjectOnMapTree>(ObjectOnMapType.TREE, t => true);
+		ObjectOnMapMushroom oMushroom = NearestToStart<ObjectOnMapMushroom>(ObjectOnMapType.MUSH_ROOM_VIOLET, m => true);
+		Map.StartSelectTree();
+		ClickOn(PickPoint(oTree));
+		Map.StartPickMushroom();
+		ClickOn(PickPoint(oMushroom));
+		Assert.True(oTree.TreeToBeChop());
+		Assert.NotEqual(-1, ToDoPick.m_sToDoPick.GetTaskIDForPicked(oMushroom));
+		// The cancel tools look one cell around the cell clicked: a tree is cancelled from its foot.
+		Map.CancelTree();
+		ClickOn(oTree.transform.position + Vector3.up);
+		Assert.False(oTree.TreeToBeChop());
+		Map.CancelHarvesPlant();
+		ClickOn(oMushroom.transform.position + Vector3.up);
+		Assert.Equal(-1, ToDoPick.m_sToDoPick.GetTaskIDForPicked(oMushroom));
+
+		Map.DemolishAction();
+		Assert.Equal(MapBuilderInteraction.BuilderState.DEMOLISH, Map.m_oState);
+		ClickOn(oBuiltCell);
+		EngineHost.Frame();
+		Assert.False(oBuilt.gameObject.activeSelf);
+		Assert.Null(GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oBuiltCell));
+		Assert.False(ObjectOnMap.m_oObjectOnMapListByType.ContainsKey(ObjectOnMapType.FLOWER));
+		Assert.True(ObjectOnMapManager.m_sObjectOnMapManager.AccessNextFreeGameObject((int)ObjectOnMapType.FLOWER).GetComponent<ObjectOnMapGrid>().CanSet(oBuiltCell.x, oBuiltCell.y));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The map object of T nearest the start cell that matches bWhich.
+	static T NearestToStart<T>(ObjectOnMapType eType, Func<T, bool> bWhich) where T : ObjectOnMap
+	{
+		Vector3 vStart = GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition);
+		return ObjectOnMap.m_oObjectOnMapListByType[eType].OfType<T>().Where(bWhich).OrderBy(o => Vector3.Distance(o.transform.position, vStart)).First();
+	}
+
+	// The speed menu's fast button (SpeedMenu.AccelerateFast).
+	static void Fast()
+	{
+		typeof(SpeedMenu).GetMethod("AccelerateFast", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(SpeedMenu.m_sInstance, null);
+	}
+
+	// The centre of oObject's pick zone, where the cursor picks it before any other.
+	static Vector3 PickPoint(ObjectOnMap oObject)
+	{
+		return oObject.GetCenterWorldPos() + (Vector3)oObject.GetComponent<Object2DInputEvent>().GetScaledAnchorPos();
+	}
+
+	// The rock cell nearest the start cell that a digger can reach (a side on open ground).
+	static IntVector2 NearestRock()
+	{
+		GridMap oGrid = GridMap.m_sGridMap;
+		IntVector2 oStart = oGrid.m_oCharacterStartPosition;
+		IntVector2 oBest = IntVector2.NegativeOne;
+		int iBest = int.MaxValue;
+		for (int x = 1; x < oGrid.m_iNbWidthSubdiv - 1; x++)
+		{
+			for (int y = 1; y < oGrid.m_iNBHeightSubdiv - 1; y++)
+			{
+				bool bOpenSide = oGrid.m_iRockType[x - 1, y] == (int)RockManager.RockType.GROUND || oGrid.m_iRockType[x + 1, y] == (int)RockManager.RockType.GROUND
+					|| oGrid.m_iRockType[x, y - 1] == (int)RockManager.RockType.GROUND || oGrid.m_iRockType[x, y + 1] == (int)RockManager.RockType.GROUND;
+				int iDistance = Math.Abs(x - oStart.x) + Math.Abs(y - oStart.y);
+				if (oGrid.m_iRockType[x, y] > 0 && bOpenSide && iDistance < iBest)
+				{
+					iBest = iDistance;
+					oBest = new IntVector2(x, y);
+				}
+			}
+		}
+		return oBest;
+	}
+
+	// J17: with the tree tool a click marks the tree under the cursor, with the mushroom tool the
+	// mushroom, with the stone tool a dragged square the rock in it: each gets its task (ToDoChopWood,
+	// ToDoPick, ToDoDigStone); a worker given the three groups does them at the speed menu's
+	// fast speed: the tree falls into wood and the rock gives its first load (stone, gold
+	// nuggets or metal), both counted in the inventory, and the mushroom is picked. (What a
+	// picked mushroom gives is scene data the scripts do not give: nothing.)
+	[Fact]
+	public void J17_MarkedTreeMushroomAndRockAreWorkedByAWorkerIntoTheInventory()
+	{
+		InGame(48);
+		Monster oWorker = Worker(TaskManager.TaskGroupType.CUTTING_WOOD);
+		oWorker.m_oCharaterAI.SetTaskUserActive(TaskManager.TaskGroupType.GATHERING_RESOURCE, true);
+		oWorker.m_oCharaterAI.SetTaskUserActive(TaskManager.TaskGroupType.DIGGING, true);
+		ObjectOnMapTree oTree = NearestToStart<ObjectOnMapTree>(ObjectOnMapType.TREE, t => !t.IsEvil());
+		ObjectOnMapMushroom oMushroom = NearestToStart<ObjectOnMapMushroom>(ObjectOnMapType.MUSH_ROOM_VIOLET, m => true);
+		IntVector2 oRock = NearestRock();
+
+		Map.StartSelectTree();
+		ClickOn(PickPoint(oTree));
+		Assert.True(oTree.TreeToBeChop());
+		Map.StartPickMushroom();
+		ClickOn(PickPoint(oMushroom));
+		Assert.NotEqual(-1, ToDoPick.m_sToDoPick.GetTaskIDForPicked(oMushroom));
+		Map.StartPickStone();
+		Drag(oRock, oRock);
+		Assert.NotEqual(-1, ToDoDigStone.m_sToDoPickStone.GetTaskIDForStone(oRock));
+		RightClick();
+
+		Func<int> iRockResources = () => InInventory(ObjectOnMapType.STONE) + InInventory(ObjectOnMapType.GOLD_NUGGET) + InInventory(ObjectOnMapType.METAL);
+		Fast();
+		Assert.True(EngineHost.RunUntil(() => !oTree.gameObject.activeSelf && !oMushroom.gameObject.activeSelf && iRockResources() > 0, 3000));
+		Assert.True(InInventory(ObjectOnMapType.WOOD_NORMAL) > 0);
+		Assert.Empty(ToDoChopWood.m_sToDoChopWood.m_oTodoTaskList);
+		Assert.Empty(ToDoPick.m_sToDoPick.m_oTodoTaskList);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J17's work zones: blood left on a cell outside any zone waits; a blood zone dragged over it
+	// gives it its cleaning task (ToDoCleanBlood) and removing the zone withdraws it. A fire
+	// lit on a cell (as HeatManager lights one) waits too until the fire tool's click marks it
+	// (ToDoExtinguishFire); a fire zone dragged over another fire marks that one, and removing
+	// the zone unmarks it.
+	[Fact]
+	public void J17_ZonesAndTheFireToolGiveCleaningAndExtinguishingTasks()
+	{
+		InGame();
+		IntVector2 o = FreeArea(4, 1, ObjectOnMapType.FLOWER);
+		IntVector2 oBlood = o;
+		GridMap.m_sGridMap.SetBlood(oBlood.x, oBlood.y, 10f);
+		Assert.Equal(-1, ToDoCleanBlood.m_sToDoCleanBloods.GetTaskIDForBloodPos(oBlood));
+		Map.AddZoneBlood();
+		Drag(oBlood, oBlood);
+		Assert.True(GridMap.m_sGridMap.GetZone(oBlood.x, oBlood.y, GridMap.ZoneType.BLOOD_ZONE));
+		Assert.NotEqual(-1, ToDoCleanBlood.m_sToDoCleanBloods.GetTaskIDForBloodPos(oBlood));
+		Map.RemoveZoneBlood();
+		Drag(oBlood, oBlood);
+		Assert.False(GridMap.m_sGridMap.GetZone(oBlood.x, oBlood.y, GridMap.ZoneType.BLOOD_ZONE));
+		Assert.Equal(-1, ToDoCleanBlood.m_sToDoCleanBloods.GetTaskIDForBloodPos(oBlood));
+		RightClick();
+
+		ObjectOnMapFire[] oFires = new ObjectOnMapFire[2];
+		for (int i = 0; i < oFires.Length; i++)
+		{
+			oFires[i] = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)ObjectOnMapType.FIRE).GetComponent<ObjectOnMapFire>();
+			oFires[i].SetOnMap(GridMap.m_sGridMap.GetCenterCell(Cell(o, 1 + 2 * i, 0)));
+		}
+		Assert.All(oFires, f => Assert.Equal(-1, ToDoExtinguishFire.m_sToDoExtinguishFire.GetTaskIDForFire(f)));
+		Map.StartExtinguishFire();
+		ClickOn(PickPoint(oFires[0]));
+		Assert.NotEqual(-1, ToDoExtinguishFire.m_sToDoExtinguishFire.GetTaskIDForFire(oFires[0]));
+		Assert.Equal(-1, ToDoExtinguishFire.m_sToDoExtinguishFire.GetTaskIDForFire(oFires[1]));
+		RightClick();
+		Map.AddZoneFire();
+		Drag(Cell(o, 3, 0), Cell(o, 3, 0));
+		Assert.NotEqual(-1, ToDoExtinguishFire.m_sToDoExtinguishFire.GetTaskIDForFire(oFires[1]));
+		Map.RemoveZoneFire();
+		Drag(Cell(o, 3, 0), Cell(o, 3, 0));
+		Assert.Equal(-1, ToDoExtinguishFire.m_sToDoExtinguishFire.GetTaskIDForFire(oFires[1]));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// What a map is made of: each map object's type and cell, and each cell's rock.
+	static string MapSignature()
+	{
+		GridMap oGrid = GridMap.m_sGridMap;
+		IEnumerable<string> oObjects = ObjectOnMap.m_oObjectOnMapList.Select(o => o.GetObjectOnMapType() + "@" + oGrid.GetGridPositionFromWorldPos(o.transform.position)).OrderBy(s => s, StringComparer.Ordinal);
+		IEnumerable<int> oRocks = Enumerable.Range(0, oGrid.m_iNbWidthSubdiv * oGrid.m_iNBHeightSubdiv).Select(i => oGrid.m_iRockType[i % oGrid.m_iNbWidthSubdiv, i / oGrid.m_iNbWidthSubdiv]);
+		return oGrid.m_iNbWidthSubdiv + "x" + oGrid.m_iNBHeightSubdiv + " " + string.Join(",", oObjects) + " " + string.Join("", oRocks);
+	}
+
+	// J18: MapGeneratorRandom.GenerateMap with the generator's seed gives the same map again in a
+	// new game (objects, their cells, the rocks), another seed another map; the map saved under
+	// its versioned name (MapSaveLoad) is a file of the current version, which StartMap loads
+	// back as the same map.
+	[Fact]
+	public void J18_TheSameSeedGivesTheSameMapAndItsSavedFileLoadsItBack()
+	{
+		InGame();
+		string sMap = MapSignature();
+		Assert.Contains("TREE@", sMap);
+		string sName = MapSaveLoad.AddVersionToFileName("J18");
+		MapManager.m_sMapManager.m_oMapSaveLoad.Save(sName);
+		Assert.True(MapSaveLoad.IsSaveFileExist(sName));
+		Assert.Equal(MapSaveLoad.m_oCurrentVersion, MapSaveLoad.GetSaveFileVersion(sName, false));
+		Assert.True(MapSaveLoad.IsSaveFileVersionLoadCompatible(MapSaveLoad.GetSaveFileVersion(sName, false)));
+		Assert.False(MapSaveLoad.IsSaveFileVersionLoadCompatible(MapSaveLoad.GetSaveFileVersion("J18vers2", false)));
+		Assert.Equal("J18", MapSaveLoad.RemoveVersionFromFileName(sName));
+		Assert.Empty(EngineHost.Errors);
+
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		InGame();
+		Assert.Equal(sMap, MapSignature());
+
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		InGame(30, 9);
+		Assert.NotEqual(sMap, MapSignature());
+
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		MapManager.m_sMapFileName = sName;
+		InGame(10);
+		Assert.Equal(sMap, MapSignature());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J18's editor switch: MapEditorActivate starts with the editor hidden; its button's handler
+	// (ShowHideEditor, called by name) shows it, with its label and three times the map camera's
+	// room, and hides it again.
+	[Fact]
+	public void J18_TheEditorSwitchShowsAndHidesTheMapEditor()
+	{
+		InGame();
+		MapEditorActivate oSwitch = UnityEngine.Object.FindObjectOfType<MapEditorActivate>();
+		Assert.False(oSwitch.m_oMapEditor.activeSelf);
+		Assert.Equal("Activate Editor", oSwitch.m_oButtonLabel.text);
+		MethodInfo oShowHide = typeof(MapEditorActivate).GetMethod("ShowHideEditor", BindingFlags.Instance | BindingFlags.NonPublic);
+		oShowHide.Invoke(oSwitch, null);
+		Assert.True(oSwitch.m_oMapEditor.activeSelf);
+		Assert.Equal("Deactivate Editor", oSwitch.m_oButtonLabel.text);
+		Assert.Equal(3f, oSwitch.m_oZoomCameraMap.m_fExtrasSpaceFactor);
+		EngineHost.Frame();
+		oShowHide.Invoke(oSwitch, null);
+		Assert.False(oSwitch.m_oMapEditor.activeSelf);
+		Assert.Equal(1f, oSwitch.m_oZoomCameraMap.m_fExtrasSpaceFactor);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
