@@ -18,6 +18,12 @@ public static partial class Scenes
 		oMoodManager.m_oMoodLevelSprite = new Sprite[4];
 		oMoodManager.m_oMoodLevelColor = new Color[4];
 
+		// The path a selected character follows, drawn to its destination circle.
+		PoolManager oCharacterGUIPool = oRoot.GetComponentInChildren<CharacterGUI>(true).m_oPoolGUI;
+		DrawPath oPath = NewPrefab<DrawPath>("Path");
+		oPath.m_oDestinationCircle = NewChild<DrawCircle>("Destination", oPath.gameObject);
+		oCharacterGUIPool.m_oPrefabList[(int)CharacterGUI.CharacterGUIType.PATH] = oPath.gameObject;
+
 		BuildCryptPanel(oGUI);
 		BuildTaskPanel(oRoot, oGUI);
 	}

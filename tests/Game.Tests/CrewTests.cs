@@ -230,4 +230,48 @@ public class CrewTests : IDisposable
 		Assert.Equal(0f, oEater.m_oCharacterVital.m_fTaskMoodBonus);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// J21: a tree marked to cut (as the tree selection does) and wood cutting given to a worker
+	// on the task panel (its cell's click, one token): the worker's AI takes the job from the
+	// chop queue (ToDoChopWood) over wandering, walks there along an A* path of walkable nodes,
+	// chops the tree down and its wood drops into the inventory; the other monsters, without the
+	// job, do not take it.
+	[Fact]
+	public void J21_AWorkerWalksToATreeMarkedToCutAndChopsItIntoWood()
+	{
+		StartGame();
+		Monster oWorker = Monster.m_sMonsterActiveList.First();
+		ObjectOnMapTree oTree = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.TREE].Cast<ObjectOnMapTree>()
+			.Where(o => o.m_oGridPosition.CityBlockDistance(oWorker.m_oCharacterMove.m_oGridPos) >= 8)
+			.OrderBy(o => o.m_oGridPosition.CityBlockDistance(oWorker.m_oCharacterMove.m_oGridPos)).First();
+		oTree.AddTreeToBeChop();
+		Assert.True(oTree.TreeToBeChop());
+
+		TaskPanel oTaskPanel = InGUI<TaskPanel>();
+		oTaskPanel.gameObject.SetActive(true);
+		TaskItem oRow = oTaskPanel.m_oCharacterTask.GetComponentsInChildren<TaskItem>().First(o => o.m_oRowTitle.text == oWorker.GetFirstName());
+		TaskPriorityItem oCell = oRow.GetComponentsInChildren<TaskPriorityItem>().Single(o => o.GetTaskGroup() == TaskManager.TaskGroupType.CUTTING_WOOD);
+		m_oChain.Click(oCell, "OnClick", "wood cutting");
+		Assert.Contains(TaskManager.TaskGroupType.CUTTING_WOOD, oWorker.m_oCharacterVital.m_oWatchedTaskEnable);
+		m_oChain.Click(oTaskPanel, "Hide", "close");
+		m_oChain.Click(InGUI<SpeedMenu>(), "AccelerateFast", "fast");
+
+		TaskPool oPool = oWorker.m_oCharaterAI.m_oTaskPool;
+		Assert.True(m_oChain.RunUntil(() => oPool.m_oCurrentTask is TaskWatchChopWood && oWorker.m_oCharacterMove.m_oPath != null || m_oChain.m_iFrame > 3000));
+		Pathfinding.Path oPath = oWorker.m_oCharacterMove.m_oPath;
+		Assert.True(oPath.path.Count >= 5);
+		Assert.All(oPath.path, o => Assert.True(o.Walkable));
+		Vector3 vStart = oWorker.transform.position;
+		Assert.True(m_oChain.RunUntil(() => !oTree.gameObject.activeSelf || m_oChain.m_iFrame > 3000));
+		Assert.True(m_oChain.m_iFrame < 3000);
+		Assert.True(Vector3.Distance(oWorker.transform.position, oTree.transform.position) < 2f * Scenes.F_CELL_SIZE);
+		Assert.True(Vector3.Distance(vStart, oTree.transform.position) > 6f * Scenes.F_CELL_SIZE);
+		int iWood = oTree.GetWoodProduce().Sum(o => o.GetNbOnjectOnMap(ObjectOnMapType.WOOD_NORMAL));
+		Assert.True(iWood > 0);
+		Assert.Equal(iWood, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.WOOD_NORMAL));
+		Assert.Equal(-1, ToDoChopWood.m_sToDoChopWood.GetTaskIDForWood(oTree));
+		Assert.True(oWorker.m_oCharacterVital.m_iTask_XP[(int)TaskManager.TaskGroupType.CUTTING_WOOD] > 0f);
+		Assert.All(Monster.m_sMonsterActiveList.Where(o => o != oWorker), o => Assert.Equal(0f, o.m_oCharacterVital.m_iTask_XP[(int)TaskManager.TaskGroupType.CUTTING_WOOD]));
+		Assert.Empty(EngineHost.Errors);
+	}
 }
