@@ -357,4 +357,62 @@ public class MenusTests : IDisposable
 		Assert.Equal((int)DifficultyLevel.VERY_HARD, (int)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile))["m_eDifficultyLevel"]);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	/// <summary>
+	/// The player presses and releases the input button sButton (an axis of the input settings).
+	/// </summary>
+	void PressButton(string sButton)
+	{
+		EngineHost.SetButton(sButton, true);
+		m_oChain.RunFrames(1);
+		EngineHost.SetButton(sButton, false);
+		m_oChain.RunFrames(1);
+	}
+
+	// J12: the speed keys and buttons cycle pause, 1x, 2x and 5x (the pause with its effect and
+	// its sign), a full-screen panel pauses the game and ignores the keys until it closes, and the
+	// game clock can be stopped while time runs.
+	[Fact]
+	public void SpeedKeysButtonsAndFullScreenPanelsSetTheTimeScale()
+	{
+		NewGamePlayed(10);
+		SpeedMenu oSpeedMenu = Singleton<SpeedMenu>.m_sInstance;
+		PressButton("Pause");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(oSpeedMenu.m_oPauseDisplay.activeSelf);
+		Assert.Equal(Color.white, oSpeedMenu.m_oPause.color);
+		Assert.True(oSpeedMenu.m_oPauseFX.m_bDisplayingFX);
+		PressButton("TimeSpeedAccelerate");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(oSpeedMenu.m_oPauseFX.m_bDisplayingFX);
+		PressButton("TimeSpeedAccelerate");
+		Assert.Equal(2f, Time.timeScale);
+		Click(oSpeedMenu, "AccelerateFast");
+		m_oChain.RunFrames(1);
+		Assert.Equal(5f, Time.timeScale);
+		Assert.Equal(Color.white, oSpeedMenu.m_oAccelerateFast.color);
+		Assert.Equal(Color.grey, oSpeedMenu.m_oPlay.color);
+		PressButton("TimeSpeedDecelerate");
+		Assert.Equal(2f, Time.timeScale);
+
+		MapFileMenu oMapFileMenu = StartChain.Find<MapFileMenu>();
+		Click(oMapFileMenu, "SetLoadMenu");
+		Assert.Equal(0f, Time.timeScale);
+		PressButton("Pause");
+		PressButton("TimeSpeedAccelerate");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(oSpeedMenu.m_oPauseDisplay.activeSelf);
+		Click(oMapFileMenu, "Hide");
+		Assert.Equal(2f, Time.timeScale);
+
+		DayNight oDayNight = DayNight.m_sDayNight;
+		oDayNight.SwitchStopTime();
+		float fClock = oDayNight.m_fTimeSinceGameStart;
+		m_oChain.RunFrames(10);
+		Assert.Equal(fClock, oDayNight.m_fTimeSinceGameStart);
+		oDayNight.SwitchStopTime();
+		m_oChain.RunFrames(10);
+		Assert.Equal(fClock + 10 * 2f / 60f, oDayNight.m_fTimeSinceGameStart, 3);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
