@@ -415,4 +415,71 @@ public class MenusTests : IDisposable
 		Assert.Equal(fClock + 10 * 2f / 60f, oDayNight.m_fTimeSinceGameStart, 3);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// J13: the options' "Restart" asks first, then starts a new game on a new map; the game
+	// menu's "Quit" goes back to the scene "MainMenu" and its menu; the menu's "Exit" quits.
+	[Fact]
+	public void RestartStartsANewGameAndQuitGoesBackToTheMenuThenExits()
+	{
+		NewGamePlayed(10);
+		string sMapID = GridMap.m_sGridMap.m_sMapUniqueID;
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Click(oOptionMenu, "OnRestart");
+		Assert.True(oOptionMenu.m_oMessageBoxPanel.IsShown());
+		Assert.IsType<InGameState>(StartChain.Current);
+		Click(oOptionMenu.m_oMessageBox, "OnOkNextClose");
+		Assert.IsType<LoadingLevelState>(StartChain.Current);
+		Assert.True(m_oChain.RunUntil(InGameOnLoadedMap));
+		Assert.True(MapManager.m_bNewGame);
+		Assert.NotEqual(sMapID, GridMap.m_sGridMap.m_sMapUniqueID);
+		Assert.True(StartChain.Find<StartGamePanel>().IsShown());
+		Assert.Empty(Monster.m_sMonsterList);
+
+		Click(StartChain.Find<GameUIActions>(), "OnQuitClick");
+		Assert.True(m_oChain.RunToMainMenu());
+		Assert.Equal(Scenes.S_MAIN_MENU, SceneManager.GetActiveScene().name);
+		Assert.True(GlobalIngame.m_sMainMenu.IsShown());
+		Assert.False(MapManager.m_bNewGame);
+
+		Click(GlobalIngame.m_sMainMenu, "OnExitDestop");
+		Assert.True(EngineHost.QuitRequested);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J13: the options' "Quit" asks first: "No" keeps the game, "Yes" quits; their "Main menu"
+	// (after "Yes") shows the menu over the scene "InGame"; the end screen's "Back" loads the
+	// scene "MainMenu".
+	[Fact]
+	public void OptionsQuitAsksFirstAndMainMenuAndEndScreenGoBackToTheMenu()
+	{
+		NewGamePlayed(10);
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Click(oOptionMenu, "OnQuitClick");
+		Click(oOptionMenu.m_oMessageBox, "OnCancelBack");
+		Assert.False(oOptionMenu.m_oMessageBoxPanel.IsShown());
+		m_oChain.RunFrames(2);
+		Assert.False(EngineHost.QuitRequested);
+
+		Click(oOptionMenu, "OnMainMenuClick");
+		Click(oOptionMenu.m_oMessageBox, "OnOkNextClose");
+		Assert.True(m_oChain.RunToMainMenu());
+		Assert.Equal(Scenes.S_IN_GAME, SceneManager.GetActiveScene().name);
+		Assert.True(GlobalIngame.m_sMainMenu.IsShown());
+		Assert.False(MapManager.m_bNewGame);
+		Assert.False(GlobalIngame.m_sAutoSave.gameObject.activeSelf);
+
+		EndScreenAction oEndScreenAction = new GameObject("EndScreenAction").AddComponent<EndScreenAction>();
+		Click(oEndScreenAction, "BackMainMenu");
+		Assert.IsType<LoadingLevelState>(StartChain.Current);
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is MainMenuState && SceneManager.GetActiveScene().name == Scenes.S_MAIN_MENU));
+
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		oOptionMenu = StartChain.Find<OptionMenu>();
+		Click(oOptionMenu, "OnQuitClick");
+		Click(oOptionMenu.m_oMessageBox, "OnOkNextClose");
+		Assert.True(EngineHost.QuitRequested);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
