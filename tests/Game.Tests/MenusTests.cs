@@ -482,4 +482,32 @@ public class MenusTests : IDisposable
 		Assert.True(EngineHost.QuitRequested);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// The load menu lists the saves the game can load (version 3 and up), newest first, by name
+	// without the version; "Load" with no file chosen only asks for one.
+	[Fact]
+	public void LoadMenuListsLoadableSavesNewestFirstAndNeedsAChoice()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		DateTime tNow = DateTime.Now;
+		foreach (var oSave in new[] { ("Older", "vers3", -2), ("Newer", "vers4", -1), ("Ancient", "vers2", 0), ("NoTag", "", 0) })
+		{
+			string sFile = Path.Combine(MapSaveLoad.GetSaveFilePath(), oSave.Item1 + oSave.Item2 + MapSaveLoad.S_EXTENSION_MAP_FILE);
+			File.WriteAllText(sFile, "{}");
+			File.SetLastWriteTime(sFile, tNow.AddHours(oSave.Item3));
+		}
+
+		MapFileMenu oMapFileMenu = StartChain.Find<MapFileMenu>();
+		Click(oMapFileMenu, "SetLoadMenu");
+		Assert.Equal(new[] { "Newer", "Older" }, oMapFileMenu.m_oFileList.m_oItemList.Select(o => o.GetComponent<ButtonFile>().m_oLabel.text));
+		Click(oMapFileMenu, "Submit");
+		Assert.True(oMapFileMenu.m_oMessageBoxPanel.IsShown());
+		Assert.Equal(ScriptLocalization.SETTING_LOAD_SELECTI_A_FILE, oMapFileMenu.m_oMessageBox.m_oTextDescription.text);
+		Click(oMapFileMenu.m_oMessageBox, "OnOkNextClose");
+		Assert.False(oMapFileMenu.m_oMessageBoxPanel.IsShown());
+		Assert.True(oMapFileMenu.IsShown());
+		Assert.IsType<MainMenuState>(StartChain.Current);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
