@@ -357,4 +357,157 @@ public class MenusTests : IDisposable
 		Assert.Equal((int)DifficultyLevel.VERY_HARD, (int)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile))["m_eDifficultyLevel"]);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	/// <summary>
+	/// The player presses and releases the input button sButton (an axis of the input settings).
+	/// </summary>
+	void PressButton(string sButton)
+	{
+		EngineHost.SetButton(sButton, true);
+		m_oChain.RunFrames(1);
+		EngineHost.SetButton(sButton, false);
+		m_oChain.RunFrames(1);
+	}
+
+	// J12: the speed keys and buttons cycle pause, 1x, 2x and 5x (the pause with its effect and
+	// its sign), a full-screen panel pauses the game and ignores the keys until it closes, and the
+	// game clock can be stopped while time runs.
+	[Fact]
+	public void SpeedKeysButtonsAndFullScreenPanelsSetTheTimeScale()
+	{
+		NewGamePlayed(10);
+		SpeedMenu oSpeedMenu = Singleton<SpeedMenu>.m_sInstance;
+		PressButton("Pause");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(oSpeedMenu.m_oPauseDisplay.activeSelf);
+		Assert.Equal(Color.white, oSpeedMenu.m_oPause.color);
+		Assert.True(oSpeedMenu.m_oPauseFX.m_bDisplayingFX);
+		PressButton("TimeSpeedAccelerate");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(oSpeedMenu.m_oPauseFX.m_bDisplayingFX);
+		PressButton("TimeSpeedAccelerate");
+		Assert.Equal(2f, Time.timeScale);
+		Click(oSpeedMenu, "AccelerateFast");
+		m_oChain.RunFrames(1);
+		Assert.Equal(5f, Time.timeScale);
+		Assert.Equal(Color.white, oSpeedMenu.m_oAccelerateFast.color);
+		Assert.Equal(Color.grey, oSpeedMenu.m_oPlay.color);
+		PressButton("TimeSpeedDecelerate");
+		Assert.Equal(2f, Time.timeScale);
+
+		MapFileMenu oMapFileMenu = StartChain.Find<MapFileMenu>();
+		Click(oMapFileMenu, "SetLoadMenu");
+		Assert.Equal(0f, Time.timeScale);
+		PressButton("Pause");
+		PressButton("TimeSpeedAccelerate");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(oSpeedMenu.m_oPauseDisplay.activeSelf);
+		Click(oMapFileMenu, "Hide");
+		Assert.Equal(2f, Time.timeScale);
+
+		DayNight oDayNight = DayNight.m_sDayNight;
+		oDayNight.SwitchStopTime();
+		float fClock = oDayNight.m_fTimeSinceGameStart;
+		m_oChain.RunFrames(10);
+		Assert.Equal(fClock, oDayNight.m_fTimeSinceGameStart);
+		oDayNight.SwitchStopTime();
+		m_oChain.RunFrames(10);
+		Assert.Equal(fClock + 10 * 2f / 60f, oDayNight.m_fTimeSinceGameStart, 3);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J13: the options' "Restart" asks first, then starts a new game on a new map; the game
+	// menu's "Quit" goes back to the scene "MainMenu" and its menu; the menu's "Exit" quits.
+	[Fact]
+	public void RestartStartsANewGameAndQuitGoesBackToTheMenuThenExits()
+	{
+		NewGamePlayed(10);
+		string sMapID = GridMap.m_sGridMap.m_sMapUniqueID;
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Click(oOptionMenu, "OnRestart");
+		Assert.True(oOptionMenu.m_oMessageBoxPanel.IsShown());
+		Assert.IsType<InGameState>(StartChain.Current);
+		Click(oOptionMenu.m_oMessageBox, "OnOkNextClose");
+		Assert.IsType<LoadingLevelState>(StartChain.Current);
+		Assert.True(m_oChain.RunUntil(InGameOnLoadedMap));
+		Assert.True(MapManager.m_bNewGame);
+		Assert.NotEqual(sMapID, GridMap.m_sGridMap.m_sMapUniqueID);
+		Assert.True(StartChain.Find<StartGamePanel>().IsShown());
+		Assert.Empty(Monster.m_sMonsterList);
+
+		Click(StartChain.Find<GameUIActions>(), "OnQuitClick");
+		Assert.True(m_oChain.RunToMainMenu());
+		Assert.Equal(Scenes.S_MAIN_MENU, SceneManager.GetActiveScene().name);
+		Assert.True(GlobalIngame.m_sMainMenu.IsShown());
+		Assert.False(MapManager.m_bNewGame);
+
+		Click(GlobalIngame.m_sMainMenu, "OnExitDestop");
+		Assert.True(EngineHost.QuitRequested);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J13: the options' "Quit" asks first: "No" keeps the game, "Yes" quits; their "Main menu"
+	// (after "Yes") shows the menu over the scene "InGame"; the end screen's "Back" loads the
+	// scene "MainMenu".
+	[Fact]
+	public void OptionsQuitAsksFirstAndMainMenuAndEndScreenGoBackToTheMenu()
+	{
+		NewGamePlayed(10);
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+		Click(oOptionMenu, "OnQuitClick");
+		Click(oOptionMenu.m_oMessageBox, "OnCancelBack");
+		Assert.False(oOptionMenu.m_oMessageBoxPanel.IsShown());
+		m_oChain.RunFrames(2);
+		Assert.False(EngineHost.QuitRequested);
+
+		Click(oOptionMenu, "OnMainMenuClick");
+		Click(oOptionMenu.m_oMessageBox, "OnOkNextClose");
+		Assert.True(m_oChain.RunToMainMenu());
+		Assert.Equal(Scenes.S_IN_GAME, SceneManager.GetActiveScene().name);
+		Assert.True(GlobalIngame.m_sMainMenu.IsShown());
+		Assert.False(MapManager.m_bNewGame);
+		Assert.False(GlobalIngame.m_sAutoSave.gameObject.activeSelf);
+
+		EndScreenAction oEndScreenAction = new GameObject("EndScreenAction").AddComponent<EndScreenAction>();
+		Click(oEndScreenAction, "BackMainMenu");
+		Assert.IsType<LoadingLevelState>(StartChain.Current);
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is MainMenuState && SceneManager.GetActiveScene().name == Scenes.S_MAIN_MENU));
+
+		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
+		oOptionMenu = StartChain.Find<OptionMenu>();
+		Click(oOptionMenu, "OnQuitClick");
+		Click(oOptionMenu.m_oMessageBox, "OnOkNextClose");
+		Assert.True(EngineHost.QuitRequested);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The load menu lists the saves the game can load (version 3 and up), newest first, by name
+	// without the version; "Load" with no file chosen only asks for one.
+	[Fact]
+	public void LoadMenuListsLoadableSavesNewestFirstAndNeedsAChoice()
+	{
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		DateTime tNow = DateTime.Now;
+		foreach (var oSave in new[] { ("Older", "vers3", -2), ("Newer", "vers4", -1), ("Ancient", "vers2", 0), ("NoTag", "", 0) })
+		{
+			string sFile = Path.Combine(MapSaveLoad.GetSaveFilePath(), oSave.Item1 + oSave.Item2 + MapSaveLoad.S_EXTENSION_MAP_FILE);
+			File.WriteAllText(sFile, "{}");
+			File.SetLastWriteTime(sFile, tNow.AddHours(oSave.Item3));
+		}
+
+		MapFileMenu oMapFileMenu = StartChain.Find<MapFileMenu>();
+		Click(oMapFileMenu, "SetLoadMenu");
+		Assert.Equal(new[] { "Newer", "Older" }, oMapFileMenu.m_oFileList.m_oItemList.Select(o => o.GetComponent<ButtonFile>().m_oLabel.text));
+		Click(oMapFileMenu, "Submit");
+		Assert.True(oMapFileMenu.m_oMessageBoxPanel.IsShown());
+		Assert.Equal(ScriptLocalization.SETTING_LOAD_SELECTI_A_FILE, oMapFileMenu.m_oMessageBox.m_oTextDescription.text);
+		Click(oMapFileMenu.m_oMessageBox, "OnOkNextClose");
+		Assert.False(oMapFileMenu.m_oMessageBoxPanel.IsShown());
+		Assert.True(oMapFileMenu.IsShown());
+		Assert.IsType<MainMenuState>(StartChain.Current);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
