@@ -143,6 +143,7 @@ public static partial class Scenes
 			}
 		}
 		BuildAlertTexts(oRoot, oGUI);
+		BuildWeather(oRoot, oManagers, oGUI);
 		BuildEventMessageBox(oGUI);
 		ChooseMonsterPanel oChooseMonsterPanel = BuildChooseMonsterPanel(oGUI);
 		BuildGameEvents(oManagers.GetComponentInChildren<GameEventManager>(true).gameObject, oChooseMonsterPanel);
@@ -274,6 +275,21 @@ public static partial class Scenes
 				oSendMonster.m_fDurationDays = 1f;
 			}
 
+			GameEventGhost oGhost = oEvent as GameEventGhost;
+			if (oGhost != null)
+			{
+				// The ghost's message asks for one of four things; the message played (a
+				// sound) names the right one: the options, the messages and the right answers in
+				// the same order, after the terms and sounds named so. What each answer costs and
+				// what the ghost gives are scene data the scripts do not give (nothing).
+				oGhost.m_sPlayGhostMessageDispalyed = LocalizeEnum.GAME_EVENT_GHOST_PLAY_AUDIO_CASETTE;
+				oGhost.m_sGhostWrongAnswearDispalyed = LocalizeEnum.GAME_EVENT_GHOST_WRONG_ANSWEAR;
+				oGhost.m_sGhostOptionsDispalyed = new LocalizeEnum[] { LocalizeEnum.GAME_EVENT_GHOST_GIVE_BONES, LocalizeEnum.GAME_EVENT_GHOST_GIVE_BRAIN, LocalizeEnum.GAME_EVENT_GHOST_GIVE_GOLD, LocalizeEnum.GAME_EVENT_GHOST_GIVE_WOOD };
+				oGhost.m_oGhostMessages = new SoundName[] { SoundName.GHOST_BONES, SoundName.GHOST_BRAIN, SoundName.GHOST_GOLD };
+				oGhost.m_sGhostRightAnswearDispalyed = new LocalizeEnum[] { LocalizeEnum.GAME_EVENT_GHOST_RIGHT_ANSWEAR_GIVEN_BONES, LocalizeEnum.GAME_EVENT_GHOST_RIGHT_ANSWEAR_GIVEN_BRAIN, LocalizeEnum.GAME_EVENT_GHOST_RIGHT_ANSWEAR_GIVEN_GOLD, 0 };
+				oGhost.m_oAnswearCosts = new CraftList[] { new CraftList(), new CraftList(), new CraftList(), new CraftList() };
+			}
+
 			GameEventForestCreatureAttack oCreatureAttack = oEvent as GameEventForestCreatureAttack;
 			if (oCreatureAttack != null)
 			{
@@ -295,6 +311,31 @@ public static partial class Scenes
 		oAlertText.m_oText = oAlertText.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
 		oAlertTextManager.m_oPoolManager = NewPool("AlertTextPool", oAlertTextManager.gameObject, oAlertText.gameObject);
 		oAlertTextManager.m_oAnchor = NewChild("Anchor", oAlertTextManager.gameObject);
+	}
+
+	/// <summary>
+	/// The weather the events bring (WeatherManager: storm, lightning, blood moon) and the light
+	/// of the day it tints (DayNightLight: its gradients and colours at the engine's defaults, the
+	/// rain effect), unless the scene holds them; and the barrier a cut road shows at each road
+	/// entry (a GUI object with its count down).
+	/// </summary>
+	static void BuildWeather(GameObject oRoot, GameObject oManagers, GameObject oGUI)
+	{
+		WeatherManager oWeatherManager = Ensure<WeatherManager>(oRoot, oManagers);
+		if (oWeatherManager.m_oLightning == null) oWeatherManager.m_oLightning = NewHidden("Lightning", oWeatherManager.gameObject);
+		DayNightLight oDayNightLight = Ensure<DayNightLight>(oRoot, oManagers);
+		if (oDayNightLight.m_oDayGradient == null) oDayNightLight.m_oDayGradient = new Gradient();
+		if (oDayNightLight.m_oNightGradient == null) oDayNightLight.m_oNightGradient = new Gradient();
+		if (oDayNightLight.m_fRainFX == null) oDayNightLight.m_fRainFX = NewHidden("RainFX", oDayNightLight.gameObject);
+
+		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
+		if (oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.ROAD_BLOCK] == null)
+		{
+			Transform oRoadBlock = NewPrefab<Transform>("RoadBlock");
+			NewSprite(oRoadBlock.gameObject);
+			NewWidgets(NewChild<CountDownGameTime>("CountDown", oRoadBlock.gameObject));
+			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.ROAD_BLOCK] = oRoadBlock.gameObject;
+		}
 	}
 
 	/// <summary>
