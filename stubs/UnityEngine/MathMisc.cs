@@ -75,8 +75,6 @@ namespace UnityEngine
 		public static bool IsPowerOfTwo(int v) { return v > 0 && (v & (v - 1)) == 0; }
 		public static int NextPowerOfTwo(int v) { int p = 1; while (p < v) p <<= 1; return p; }
 		public static int ClosestPowerOfTwo(int v) { int n = NextPowerOfTwo(v), p = n >> 1; return p > 0 && v - p < n - v ? p : n; }
-		public static float GammaToLinearSpace(float v) { return v <= 0.04045f ? v / 12.92f : Pow((v + 0.055f) / 1.055f, 2.4f); }
-		public static float LinearToGammaSpace(float v) { return v <= 0.0031308f ? v * 12.92f : 1.055f * Pow(v, 1f / 2.4f) - 0.055f; }
 
 		// Gradient noise in [0, 1] (improved Perlin noise on a fixed permutation).
 		static readonly int[] s_perm = BuildPerm();
