@@ -13,7 +13,8 @@ public static partial class Scenes
 	/// <summary>
 	/// The boot scene (build index 0), kept across loads: the object "Managers" (its managers and
 	/// the game states, LogoIntroState first) and the object "GlobalTools" (the fader, the loading
-	/// screen, the studio logo of GlobalGameObject, MusicManager, HOTween and I2 set-up, Steam).
+	/// screen, the studio logo of GlobalGameObject, MusicManager, HOTween and I2 set-up, Steam, the feedback
+	/// mail, the Twitch chat client).
 	/// GameStateManager.Start sets LogoIntroState on the first frame.
 	/// </summary>
 	public static GameObject BuildBoot()
@@ -44,6 +45,10 @@ public static partial class Scenes
 		oGlobal.AddComponent<HotweenInit>();
 		oGlobal.AddComponent<LocInit>();
 		NewChild<SteamManager>("SteamManager", oGlobal);
+		// The other outside hosts' clients: the feedback mail (SendFeedbackPanel sends through it)
+		// and the Twitch chat.
+		NewChild<SendFeedback>("SendFeedback", oGlobal);
+		NewChild<TwitchChatter.TwitchChatClient>("TwitchChatClient", oGlobal);
 
 		// The studio logo LogoIntroState shows.
 		GlobalGameObject oGlobalGameObject = oGlobal.AddComponent<GlobalGameObject>();

@@ -1,0 +1,139 @@
+using System;
+using UnityEngine;
+using UnityEngine.Video;
+using UnityStandardAssets.ImageEffects;
+
+public static partial class Scenes
+{
+	/// <summary>
+	/// The screenshot files' prefix (TakeScreenshot.sPrefix, set in the scene): Application.dataPath
+	/// has no closing slash, so the prefix starts with one; the files are dataPath/ScreenshotN.png.
+	/// </summary>
+	public const string S_SCREENSHOT_PREFIX = "/Screenshot";
+
+	/// <summary>
+	/// The keys the scene gives the capture and debug tools (the scripts give none): VideoCapture's
+	/// switch of the interface and music, DeactivateInBuild's switch of the debug interface and its
+	/// stop of the victim waves. The screenshot key is TakeScreenshot's own default, F8.
+	/// </summary>
+	public const KeyCode K_VIDEO_CAPTURE = KeyCode.F9;
+	public const KeyCode K_DEBUG_SWITCH = KeyCode.F10;
+	public const KeyCode K_STOP_VICTIM_WAVE = KeyCode.F11;
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The tools' objects (J40-J43): the screenshot (TakeScreenshotExtra, that hides the pause
+	/// effect, the camera's vignette and the interface marked HideForVideoCapture: the alert list),
+	/// the video capture switch, the demo video (DemoVideo, inactive as in the full game: the demo
+	/// builds activate it), the debug panel the cheat "dbg" opens and the debug interface
+	/// DeactivateInBuild hides. The cheat codes, the shortcuts and the panels' Escape and Return
+	/// (CheatCode, Shortcut, BasicPanelManager) are built with GlobalIngame and the managers.
+	/// </summary>
+	static partial void BuildTools(GameObject oRoot)
+	{
+		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
+		Camera oPlayerCamera = PlayerCamera(oRoot);
+
+		UserAlertManager oUserAlertManager = oGUI.GetComponentInChildren<UserAlertManager>(true);
+		oUserAlertManager.gameObject.AddComponent<HideForVideoCapture>();
+
+		TakeScreenshotExtra oScreenshot = NewChild<TakeScreenshotExtra>("TakeScreenshot", oGUI);
+		oScreenshot.sPrefix = S_SCREENSHOT_PREFIX;
+		oScreenshot.m_oPauseFX = oGUI.GetComponentInChildren<PauseFX>(true);
+		oScreenshot.m_oVignetingEffectCombine = oPlayerCamera.GetComponent<VignetteAndChromaticAberration>();
+		if (oScreenshot.m_oVignetingEffectCombine == null)
+		{
+			oScreenshot.m_oVignetingEffectCombine = oPlayerCamera.gameObject.AddComponent<VignetteAndChromaticAberration>();
+		}
+
+		VideoCapture oVideoCapture = NewChild<VideoCapture>("VideoCapture", oGUI);
+		oVideoCapture.oKeycodeSwitchVideo = K_VIDEO_CAPTURE;
+		oVideoCapture.m_oVictimWaveManager = oRoot.GetComponentInChildren<VictimWaveManager>(true);
+
+		BuildDemoVideo(oRoot, oGUI);
+		BuildDebugPanel(oRoot, oGUI);
+
+		// The materials the cheat codes drop, as stacks, where no other area has set them.
+		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
+		foreach (ObjectOnMapType eMaterial in s_oCheatMaterials)
+		{
+			if (oObjectOnMapManager.m_oPrefabList[(int)eMaterial] == null) NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eMaterial);
+		}
+	}
+
+	/// <summary>
+	/// The materials the cheat codes drop at the camera's cell: money, wood, evil wood, stone, metal.
+	/// </summary>
+	static readonly ObjectOnMapType[] s_oCheatMaterials =
+	{
+		ObjectOnMapType.GOLD, ObjectOnMapType.WOOD_NORMAL, ObjectOnMapType.WOOD_EVIL, ObjectOnMapType.STONE, ObjectOnMapType.METAL,
+	};
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The demo video (DemoVideo): the panel of the video and its surface, the player with its
+	/// sound (no clip: art), the full-screen zone that detects activity, and the box that offers a
+	/// restart on return. Its object is inactive (SwitchVersion.m_oVideoDemo: the full game).
+	/// </summary>
+	static void BuildDemoVideo(GameObject oRoot, GameObject oGUI)
+	{
+		GameObject oDemoObject = NewHidden("DemoVideo", oGUI);
+		DemoVideo oDemoVideo = oDemoObject.AddComponent<DemoVideo>();
+		oDemoVideo.m_oVideoPanel = NewPanel<InGamePanel>("VideoPanel", oDemoObject);
+		oDemoVideo.m_oVideoRanderSurfaceImage = NewUI<UnityEngine.UI.Image>("VideoSurface", oDemoVideo.m_oVideoPanel.m_oPanelDisplayRoot);
+		oDemoVideo.m_oVideoPlayer = NewChild<VideoPlayer>("VideoPlayer", oDemoObject);
+		oDemoVideo.m_oVideoPlayerAudio = oDemoVideo.m_oVideoPlayer.gameObject.AddComponent<AudioSource>();
+		oDemoVideo.m_oDetectActivity = NewChild<Object2DInputEvent>("DetectActivity", oDemoObject);
+		oDemoVideo.m_oMessageBoxPanel = NewPanel<InGamePanel>("MessageBoxPanel", oDemoObject);
+		oDemoVideo.m_oMessageBox = NewWidgets(NewUI<MessageBox>("MessageBox", oDemoVideo.m_oMessageBoxPanel.m_oPanelDisplayRoot));
+		oRoot.GetComponentInChildren<SwitchVersion>(true).m_oVideoDemo = oDemoObject;
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The debug panel (DebugPanel) the cheat "dbg" shows: the label of the time button, a pool of
+	/// buttons (0: a character spawn button, 1: an event button) and their anchors; and the debug
+	/// interface DeactivateInBuild hides at start and switches by its key (an input zone and a
+	/// label), with the victim waves it stops.
+	/// </summary>
+	static void BuildDebugPanel(GameObject oRoot, GameObject oGUI)
+	{
+		DebugPanel oDebugPanel = NewWidgets(NewPanel<DebugPanel>("DebugPanel", oGUI));
+
+		ButtonSpawnCharacter oSpawnButton = NewUIPrefab<ButtonSpawnCharacter>("ButtonSpawnCharacter");
+		oSpawnButton.m_oSprite = NewSprite(oSpawnButton.gameObject);
+		oSpawnButton.m_oInput = NewChild<Object2DInputEvent>("Input", oSpawnButton.gameObject);
+		ButtonEventHappen oEventButton = NewUIPrefab<ButtonEventHappen>("ButtonEventHappen");
+		NewUI<TMPro.TextMeshProUGUI>("Text", oEventButton.gameObject);
+		oDebugPanel.m_oButtonPool = NewPool("DebugButtonPool", oDebugPanel.m_oPanelDisplayRoot, oSpawnButton.gameObject, oEventButton.gameObject);
+		oRoot.GetComponentInChildren<GlobalIngame>(true).m_oCheatcode.m_oDebugPanel = oDebugPanel;
+
+		// A spawn button a character type of the panel's ranges: each type needs its prefab, a
+		// plain character of its family where no other area has set one.
+		CharacterSpawn oCharacterSpawn = oRoot.GetComponentInChildren<CharacterSpawn>(true);
+		for (CharacterType eType = CharacterType.FIRST_MONSTER_ID; eType < CharacterType.____LAST_MONSTER_TYPE; ++eType)
+		{
+			if (oCharacterSpawn.m_oMonsterPool.m_oPrefabList[eType - CharacterType.FIRST_MONSTER_ID] == null) NewCharacterPrefab<Monster, MonsterAI>(oRoot, eType, CharacterFamily.MONSTER);
+		}
+		for (CharacterType eType = CharacterType.FIRST_VICTIM; eType < CharacterType.____LAST_VICTIM_TYPE; ++eType)
+		{
+			if (oCharacterSpawn.m_oVictimPool.m_oPrefabList[eType - CharacterType.FIRST_VICTIM] == null) NewCharacterPrefab<Victim, VictimAI>(oRoot, eType, CharacterFamily.VICTIM);
+		}
+		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
+		{
+			if (oCharacterSpawn.m_oHunterPool.m_oPrefabList[eType - CharacterType.FIRST_HUNTER_ID] == null) NewCharacterPrefab<Hunter, HunterAI>(oRoot, eType, CharacterFamily.HUNTER);
+		}
+		for (CharacterType eType = CharacterType.FIRST_FOREST_CREATURE_ID; eType < CharacterType.____LAST_FOREST_CREATUR_TYPE; ++eType)
+		{
+			if (oCharacterSpawn.m_oForestCreaturePool.m_oPrefabList[eType - CharacterType.FIRST_FOREST_CREATURE_ID] == null) NewCharacterPrefab<ForestCreature, ForestCreatureAI>(oRoot, eType, CharacterFamily.FOREST_CREATURE);
+		}
+
+		DeactivateInBuild oDeactivateInBuild = NewChild<DeactivateInBuild>("DeactivateInBuild", oGUI);
+		oDeactivateInBuild.oKeycodeSwitch = K_DEBUG_SWITCH;
+		oDeactivateInBuild.oKeycodeStopVictimWave = K_STOP_VICTIM_WAVE;
+		GameObject oDebugInterface = NewChild("DebugInterface", oGUI);
+		oDeactivateInBuild.m_oGameObjectList = new GameObject[] { oDebugInterface };
+		oDeactivateInBuild.m_oObject2DInputList = new Object2DInputEvent[] { NewChild<Object2DInputEvent>("DebugInput", oDebugInterface) };
+		oDeactivateInBuild.m_oVictimWaveManager = oRoot.GetComponentInChildren<VictimWaveManager>(true);
+	}
+}
