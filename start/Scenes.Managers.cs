@@ -81,6 +81,7 @@ public static partial class Scenes
 		oCharacterGUIPrefabs[(int)CharacterGUI.CharacterGUIType.LIFE_BAR_IMPROVED] = NewWidgets(NewUIPrefab<GaugeLife>("LifeGauge")).gameObject;
 		oCharacterGUIPrefabs[(int)CharacterGUI.CharacterGUIType.ACTION] = NewWidgets(NewPrefab<DrawAction>("Action")).gameObject;
 		oCharacterGUIPrefabs[(int)CharacterGUI.CharacterGUIType.ATTACK_TARGET] = NewWidgets(NewPrefab<DrawAttackTarget>("AttackTarget")).gameObject;
+		oCharacterGUIPrefabs[(int)CharacterGUI.CharacterGUIType.PATH] = NewWidgets(NewPrefab<DrawPath>("Path")).gameObject;
 		oCharacterGUIPrefabs[(int)CharacterGUI.CharacterGUIType.FIGHT_STATE] = NewPrefab<Transform>("FightState").gameObject;
 
 		GameObject oToDo = NewChild("ToDoTaskManagers", oManagers);

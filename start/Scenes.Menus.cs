@@ -60,7 +60,11 @@ public static partial class Scenes
 		NewChild<UserVSyncConfig>("UserVSyncConfig", oGUI);
 		Camera oPlayerCamera = PlayerCamera(oRoot);
 		EffectUserConfig oEffectUserConfig = oPlayerCamera.gameObject.AddComponent<EffectUserConfig>();
-		oEffectUserConfig.m_oVignetingEffect = new MonoBehaviour[] { oPlayerCamera.gameObject.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>() };
+		if (oPlayerCamera.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>() == null)
+		{
+			oPlayerCamera.gameObject.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>();
+		}
+		oEffectUserConfig.m_oVignetingEffect = new MonoBehaviour[] { oPlayerCamera.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>() };
 		if (oPlayerCamera.GetComponent<CameraTremble>() == null)
 		{
 			oPlayerCamera.gameObject.AddComponent<CameraTremble>();

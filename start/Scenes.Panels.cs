@@ -23,7 +23,13 @@ public static partial class Scenes
 		oGlobalIngame.m_oDemoShortcut = NewChild<DemoShortcut>("DemoShortcut", oGUI);
 		oGlobalIngame.m_oDemoShortcut.m_oSaveLoad = oRoot.GetComponentInChildren<MapSaveLoad>(true);
 		oGlobalIngame.m_oCheatcode = NewChild<CheatCode>("CheatCode", oGUI);
-		oGlobalIngame.m_oCheatcode.m_oSendFeedbackPanel = NewPanel<SendFeedbackPanel>("SendFeedbackPanel", oGUI);
+		// The feedback form (sent through the boot scene's SendFeedback): its fields, the sending
+		// indicator and the error text, hidden.
+		SendFeedbackPanel oSendFeedbackPanel = NewWidgets(NewPanel<SendFeedbackPanel>("SendFeedbackPanel", oGUI));
+		oSendFeedbackPanel.m_oSending.SetActive(false);
+		oSendFeedbackPanel.m_oError.AddComponent<TMPro.TextMeshProUGUI>();
+		oSendFeedbackPanel.m_oError.SetActive(false);
+		oGlobalIngame.m_oCheatcode.m_oSendFeedbackPanel = oSendFeedbackPanel;
 
 		// The GUI objects shown on the map and in the interface, one prefab a GUIType.
 		GUIProvider oGUIProvider = NewChild<GUIProvider>("GUIProvider", oGUI);

@@ -18,7 +18,7 @@ public static partial class Scenes
 	/// </summary>
 	public const KeyCode K_VIDEO_CAPTURE = KeyCode.F9;
 	public const KeyCode K_DEBUG_SWITCH = KeyCode.F10;
-	public const KeyCode K_STOP_VICTIM_WAVE = KeyCode.F11;
+	public const KeyCode K_STOP_VICTIM_WAVE = KeyCode.F7;
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
@@ -50,7 +50,8 @@ public static partial class Scenes
 		oVideoCapture.oKeycodeSwitchVideo = K_VIDEO_CAPTURE;
 		oVideoCapture.m_oVictimWaveManager = oRoot.GetComponentInChildren<VictimWaveManager>(true);
 
-		BuildDemoVideo(oRoot, oGUI);
+		// The demo video, inactive as in the full game (SwitchVersion's demo builds activate it).
+		oRoot.GetComponentInChildren<SwitchVersion>(true).m_oVideoDemo = NewDemoVideo(oGUI).gameObject;
 		BuildDebugPanel(oRoot, oGUI);
 
 		// The materials the cheat codes drop, as stacks, where no other area has set them.
@@ -69,24 +70,32 @@ public static partial class Scenes
 		ObjectOnMapType.GOLD, ObjectOnMapType.WOOD_NORMAL, ObjectOnMapType.WOOD_EVIL, ObjectOnMapType.STONE, ObjectOnMapType.METAL,
 	};
 
+	/// <summary>
+	/// The demo video's placeholder (no art): its length and frame rate.
+	/// </summary>
+	public const float F_DEMO_VIDEO_SECONDS = 60f;
+	public const int I_DEMO_VIDEO_FRAME_RATE = 30;
+
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The demo video (DemoVideo): the panel of the video and its surface, the player with its
-	/// sound (no clip: art), the full-screen zone that detects activity, and the box that offers a
-	/// restart on return. Its object is inactive (SwitchVersion.m_oVideoDemo: the full game).
+	/// The demo video (DemoVideo) under oParent, inactive: the panel of the video and its surface,
+	/// the player with its sound (a blank clip and silence: art), the full-screen zone that detects activity, and
+	/// the box that offers a restart on return.
 	/// </summary>
-	static void BuildDemoVideo(GameObject oRoot, GameObject oGUI)
+	public static DemoVideo NewDemoVideo(GameObject oParent)
 	{
-		GameObject oDemoObject = NewHidden("DemoVideo", oGUI);
+		GameObject oDemoObject = NewHidden("DemoVideo", oParent);
 		DemoVideo oDemoVideo = oDemoObject.AddComponent<DemoVideo>();
 		oDemoVideo.m_oVideoPanel = NewPanel<InGamePanel>("VideoPanel", oDemoObject);
 		oDemoVideo.m_oVideoRanderSurfaceImage = NewUI<UnityEngine.UI.Image>("VideoSurface", oDemoVideo.m_oVideoPanel.m_oPanelDisplayRoot);
 		oDemoVideo.m_oVideoPlayer = NewChild<VideoPlayer>("VideoPlayer", oDemoObject);
+		oDemoVideo.m_oVideoPlayer.clip = new VideoClip("DemoVideo.mp4", F_DEMO_VIDEO_SECONDS, I_DEMO_VIDEO_FRAME_RATE);
 		oDemoVideo.m_oVideoPlayerAudio = oDemoVideo.m_oVideoPlayer.gameObject.AddComponent<AudioSource>();
+		oDemoVideo.m_oVideoPlayerAudio.clip = AudioClip.Create("DemoVideo", (int)(F_DEMO_VIDEO_SECONDS * 8000), 1, 8000, false);
 		oDemoVideo.m_oDetectActivity = NewChild<Object2DInputEvent>("DetectActivity", oDemoObject);
 		oDemoVideo.m_oMessageBoxPanel = NewPanel<InGamePanel>("MessageBoxPanel", oDemoObject);
 		oDemoVideo.m_oMessageBox = NewWidgets(NewUI<MessageBox>("MessageBox", oDemoVideo.m_oMessageBoxPanel.m_oPanelDisplayRoot));
-		oRoot.GetComponentInChildren<SwitchVersion>(true).m_oVideoDemo = oDemoObject;
+		return oDemoVideo;
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -107,26 +116,6 @@ public static partial class Scenes
 		NewUI<TMPro.TextMeshProUGUI>("Text", oEventButton.gameObject);
 		oDebugPanel.m_oButtonPool = NewPool("DebugButtonPool", oDebugPanel.m_oPanelDisplayRoot, oSpawnButton.gameObject, oEventButton.gameObject);
 		oRoot.GetComponentInChildren<GlobalIngame>(true).m_oCheatcode.m_oDebugPanel = oDebugPanel;
-
-		// A spawn button a character type of the panel's ranges: each type needs its prefab, a
-		// plain character of its family where no other area has set one.
-		CharacterSpawn oCharacterSpawn = oRoot.GetComponentInChildren<CharacterSpawn>(true);
-		for (CharacterType eType = CharacterType.FIRST_MONSTER_ID; eType < CharacterType.____LAST_MONSTER_TYPE; ++eType)
-		{
-			if (oCharacterSpawn.m_oMonsterPool.m_oPrefabList[eType - CharacterType.FIRST_MONSTER_ID] == null) NewCharacterPrefab<Monster, MonsterAI>(oRoot, eType, CharacterFamily.MONSTER);
-		}
-		for (CharacterType eType = CharacterType.FIRST_VICTIM; eType < CharacterType.____LAST_VICTIM_TYPE; ++eType)
-		{
-			if (oCharacterSpawn.m_oVictimPool.m_oPrefabList[eType - CharacterType.FIRST_VICTIM] == null) NewCharacterPrefab<Victim, VictimAI>(oRoot, eType, CharacterFamily.VICTIM);
-		}
-		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
-		{
-			if (oCharacterSpawn.m_oHunterPool.m_oPrefabList[eType - CharacterType.FIRST_HUNTER_ID] == null) NewCharacterPrefab<Hunter, HunterAI>(oRoot, eType, CharacterFamily.HUNTER);
-		}
-		for (CharacterType eType = CharacterType.FIRST_FOREST_CREATURE_ID; eType < CharacterType.____LAST_FOREST_CREATUR_TYPE; ++eType)
-		{
-			if (oCharacterSpawn.m_oForestCreaturePool.m_oPrefabList[eType - CharacterType.FIRST_FOREST_CREATURE_ID] == null) NewCharacterPrefab<ForestCreature, ForestCreatureAI>(oRoot, eType, CharacterFamily.FOREST_CREATURE);
-		}
 
 		DeactivateInBuild oDeactivateInBuild = NewChild<DeactivateInBuild>("DeactivateInBuild", oGUI);
 		oDeactivateInBuild.oKeycodeSwitch = K_DEBUG_SWITCH;

@@ -163,11 +163,17 @@ public static partial class Scenes
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The map interaction (MapBuilderInteraction) with its two full-screen input zones, the drag
-	/// rectangle and the corner selection pool.
+	/// The input zones' manager (Object2DInputEventManager), the map interaction
+	/// (MapBuilderInteraction) with its two full-screen input zones, the drag rectangle and the
+	/// corner selection pool.
 	/// </summary>
 	static void BuildInteraction(GameObject oRoot)
 	{
+		// The input zones' manager: the fingers' world positions seen by the GUI camera and the
+		// player's camera (in the order of its InputCamera), and the zones' updates.
+		Object2DInputEventManager oInputEventManager = NewChild<Object2DInputEventManager>("Object2DInputEventManager", oRoot);
+		oInputEventManager.m_oInputCamera = new Camera[] { GUICamera(oRoot), PlayerCamera(oRoot) };
+
 		GameObject oInteraction = NewChild("MapBuilderInteraction", oRoot);
 		MapBuilderInteraction oMapBuilderInteraction = oInteraction.AddComponent<MapBuilderInteraction>();
 		oMapBuilderInteraction.m_oInputFullScreen = NewChild<Object2DInputEvent>("InputFullScreen", oInteraction);
@@ -180,6 +186,11 @@ public static partial class Scenes
 		oMapBuilderInteraction.m_oMouseInstruction.m_oRightMouse = NewHidden("RightMouse", oMapBuilderInteraction.m_oMouseInstruction.gameObject);
 		oMapBuilderInteraction.m_oMouseInstruction.m_oLeftMouse = NewHidden("LeftMouse", oMapBuilderInteraction.m_oMouseInstruction.gameObject);
 		oMapBuilderInteraction.m_oMouseInstruction.m_oMiddleMouse = NewHidden("MiddleMouse", oMapBuilderInteraction.m_oMouseInstruction.gameObject);
+		// Each hint with its text.
+		foreach (GameObject oHint in new GameObject[] { oMapBuilderInteraction.m_oMouseInstruction.m_oRightMouse, oMapBuilderInteraction.m_oMouseInstruction.m_oLeftMouse, oMapBuilderInteraction.m_oMouseInstruction.m_oMiddleMouse })
+		{
+			NewUI<TMPro.TextMeshProUGUI>("Text", oHint);
+		}
 
 		// The menu of a character's actions, opened on the map.
 		ActionsMenu oActionsMenu = NewChild<ActionsMenu>("ActionsMenu", oInteraction);

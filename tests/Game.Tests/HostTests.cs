@@ -90,8 +90,10 @@ public class HostTests : IDisposable
 
 	static SendFeedbackPanel BuildFeedbackPanel(int port)
 	{
-		var mail = NewObject("SendFeedback");
-		var sender = mail.AddComponent<SendFeedback>();
+		// The boot scene's SendFeedback, pointed at the listener.
+		BootScene.Reset();
+		BootScene.BuildBoot(typeof(LevelMenuState));
+		var sender = SendFeedback.m_sInstance;
 		sender.m_sSmtpHost = "127.0.0.1";
 		sender.m_iSmtpPort = port;
 		sender.m_sMailTo = "feedback@test.invalid";
@@ -113,8 +115,8 @@ public class HostTests : IDisposable
 		return panel;
 	}
 
-	// J34: TwitchManager joins the channel set in the options (lower case) through the chat
-	// client; a minute into the game a vote between three available events opens, each viewer's
+	// J34: TwitchManager joins the channel set in the options (lower case) through the boot
+	// scene's chat client; a minute into the game a vote between three available events opens, each viewer's
 	// first chat line naming a vote counts once, and the event with most votes happens.
 	[Fact]
 	public void J34_ChatVotesPickTheEventThatHappens()
@@ -136,7 +138,7 @@ public class HostTests : IDisposable
 		events.AddComponent<GameEventManager>();
 		events.SetActive(true);
 
-		var client = NewObject("TwitchChatClient").AddComponent<TwitchChatClient>();
+		var client = TwitchChatClient.singleton;
 		var settings = BuildInactivePanel<TwitchSettingsMenu>("TwitchSettingsMenu");
 		settings.m_oEnableVotingCross = NewObject("Cross", settings.gameObject);
 		settings.gameObject.SetActive(true);

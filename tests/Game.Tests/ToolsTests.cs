@@ -1,0 +1,283 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityStandardAssets.ImageEffects;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// The player's and the developers' tools (issue 21, group F-G): screenshots, video capture and the
+/// demo video (J40), cheat codes (J41), the debug panel and toggles (J42), keyboard shortcuts and
+/// the panels' Escape and Return (J43), each in a new game of the start program (StartChain), the
+/// keys pressed through the engine's input device.
+/// </summary>
+public class ToolsTests : IDisposable
+{
+	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
+	readonly StartChain m_oChain = new StartChain(null);
+
+	public ToolsTests()
+	{
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		Directory.CreateDirectory(m_sDataPath);
+	}
+
+	public void Dispose()
+	{
+		Scenes.Reset();
+		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
+	}
+
+	/// <summary>
+	/// A new story game with its start team on the map, time running.
+	/// </summary>
+	void StartGame()
+	{
+		m_oChain.m_iFrameLimit = int.MaxValue;
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu());
+		Assert.True(m_oChain.NewGame());
+	}
+
+	static T InGUI<T>() where T : Component
+	{
+		return Object.FindObjectOfType<GlobalIngame>().GetComponentInChildren<T>(true);
+	}
+
+	/// <summary>
+	/// The keys pressed together for a frame, then released.
+	/// </summary>
+	static void Press(params KeyCode[] oKeys)
+	{
+		foreach (KeyCode eKey in oKeys) EngineHost.PressKey(eKey);
+		EngineHost.Frame();
+		foreach (KeyCode eKey in oKeys) EngineHost.ReleaseKey(eKey);
+		EngineHost.Frame();
+	}
+
+	static void PressButton(string sButton)
+	{
+		EngineHost.SetButton(sButton, true);
+		EngineHost.Frame();
+		EngineHost.SetButton(sButton, false);
+		EngineHost.Frame();
+	}
+
+	/// <summary>
+	/// sText typed on the keyboard, a key a frame.
+	/// </summary>
+	static void Type(string sText)
+	{
+		foreach (char c in sText)
+		{
+			EngineHost.TypeText(c.ToString());
+			EngineHost.Frame();
+		}
+	}
+
+	static bool IsSelected(Character oCharacter)
+	{
+		return oCharacter.GetComponentInChildren<CornerSelection>() != null;
+	}
+
+	// J40: F8 hides the pause effect, the vignette and the interface, writes the screenshot to the
+	// first free dataPath/ScreenshotN.png (a blank image twice the screen's size) the next frame,
+	// and shows them again two frames later; VideoCapture's key hides the interface and the music,
+	// and shows them again.
+	[Fact]
+	public void J40_ScreenshotKeyWritesTheNextFreeFileWithoutTheInterface()
+	{
+		StartGame();
+		File.WriteAllBytes(m_sDataPath + Scenes.S_SCREENSHOT_PREFIX + "0.png", new byte[0]);
+		GameObject oInterface = InGUI<UserAlertManager>().gameObject;
+		VignetteAndChromaticAberration oVignette = GlobalIngame.m_sFollowCamera.GetComponent<VignetteAndChromaticAberration>();
+		string sFile = m_sDataPath + Scenes.S_SCREENSHOT_PREFIX + "1.png";
+
+		EngineHost.PressKey(KeyCode.F8);
+		EngineHost.Frame();
+		EngineHost.ReleaseKey(KeyCode.F8);
+
+		Assert.False(oInterface.activeSelf);
+		Assert.False(oVignette.enabled);
+		Assert.False(InGUI<PauseFX>().m_bDisplayingFX);
+		Assert.False(File.Exists(sFile));
+		EngineHost.Frame();
+		byte[] aPng = File.ReadAllBytes(sFile);
+		Assert.Equal(new byte[] { 137, 80, 78, 71 }, aPng.Take(4));
+		Assert.Equal(Screen.width * 2, (aPng[16] << 24) | (aPng[17] << 16) | (aPng[18] << 8) | aPng[19]);
+		Assert.False(oInterface.activeSelf);
+		EngineHost.Frames(2);
+		Assert.True(oInterface.activeSelf);
+		Assert.True(oVignette.enabled);
+
+		Press(Scenes.K_VIDEO_CAPTURE);
+		Assert.False(oInterface.activeSelf);
+		Assert.False(MusicManager.m_sInstance.gameObject.activeSelf);
+		Press(Scenes.K_VIDEO_CAPTURE);
+		Assert.True(oInterface.activeSelf);
+		Assert.True(MusicManager.m_sInstance.gameObject.activeSelf);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J40: in the demo builds (DemoVideo active) two minutes with no input play the video with the
+	// game's sound off; a key brings the game back with its sound and, in game, offers a restart.
+	// Played on the boot scene in game, with the demo video the InGame scene holds.
+	[Fact]
+	public void J40_DemoVideoPlaysAfterTwoIdleMinutesAndOffersARestartOnReturn()
+	{
+		BootScene.BuildBoot(typeof(LevelMenuState));
+		EngineHost.Frame();
+		Managers.m_oGameStateManager.CurrentState = Managers.m_oGameStateManager.GetState(typeof(InGameState));
+		DemoVideo oDemoVideo = Scenes.NewDemoVideo(new GameObject("GUI"));
+		oDemoVideo.gameObject.SetActive(true);
+
+		EngineHost.Frames(119 * 60);
+		Assert.False(oDemoVideo.m_oVideoPlayer.isPlaying);
+		Assert.True(EngineHost.RunUntil(() => oDemoVideo.m_oVideoPlayer.isPlaying, 2 * 60));
+		Assert.True(oDemoVideo.m_oVideoPanel.IsShown());
+		Assert.True(oDemoVideo.m_oVideoPlayerAudio.isPlaying);
+		Assert.Equal(0f, Managers.m_oConfigManager.m_fMusicVolume);
+		EngineHost.Frames(60);
+		Assert.Equal(Color.white, oDemoVideo.m_oVideoRanderSurfaceImage.color);
+
+		Press(KeyCode.Space);
+
+		Assert.False(oDemoVideo.m_oVideoPanel.IsShown());
+		Assert.Equal(1f, Managers.m_oConfigManager.m_fMusicVolume);
+		Assert.True(oDemoVideo.m_oMessageBoxPanel.IsShown());
+		Assert.Equal(ScriptLocalization.SETTING_RESTART, oDemoVideo.m_oMessageBox.m_oTextTitle.text);
+		Assert.True(oDemoVideo.m_oMessageBox.m_oYesButton.activeSelf);
+		oDemoVideo.m_oMessageBox.OnCancelBack();
+		Assert.False(oDemoVideo.m_oMessageBoxPanel.IsShown());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J41: letters typed in game: "addmoney" drops the cheat's money at the camera's cell,
+	// "norecycle" and "build" toggle their flags, a word that is no code does nothing.
+	[Fact]
+	public void J41_TypedCheatCodesDropMoneyAtTheCameraCellAndToggleFlags()
+	{
+		StartGame();
+		CheatCode oCheatCode = InGUI<CheatCode>();
+		IntVector2 oCameraCell = GridMap.m_sGridMap.GetGridPositionFromWorldPos(GlobalIngame.m_sFollowCamera.transform.position);
+		int iGold = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD);
+		bool bRecycling = ObjectOnMapBuild.m_bRecycling;
+
+		Type("addmoney");
+		EngineHost.Frame();
+
+		Assert.Equal(iGold + oCheatCode.m_iCheatCodeMoneyEarned, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		Vector3 vCameraCell = GridMap.m_sGridMap.GetCenterCell(oCameraCell);
+		Assert.All(ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.GOLD], o => Assert.True(Vector3.Distance(vCameraCell, o.transform.position) < 6f * Scenes.F_CELL_SIZE));
+
+		Type("norecycle");
+		Type("build");
+		Assert.Equal(!bRecycling, ObjectOnMapBuild.m_bRecycling);
+		Assert.True(DebugManager.m_sDebugManager.m_sDebugInstantBuild);
+
+		Type("addmonkey");
+		Type("bulid");
+		Assert.Equal(iGold + oCheatCode.m_iCheatCodeMoneyEarned, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		Assert.True(DebugManager.m_sDebugManager.m_sDebugInstantBuild);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J41: while the feedback panel is shown, typing a code does nothing (the text goes to the mail).
+	[Fact]
+	public void J41_CodesAreIgnoredWhileTheFeedbackPanelIsShown()
+	{
+		StartGame();
+		InGUI<CheatCode>().m_oSendFeedbackPanel.Show();
+
+		Type("build");
+		Assert.False(DebugManager.m_sDebugManager.m_sDebugInstantBuild);
+
+		InGUI<CheatCode>().m_oSendFeedbackPanel.Hide();
+		Type("build");
+		Assert.True(DebugManager.m_sDebugManager.m_sDebugInstantBuild);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J42: a spawn button of the debug panel's pool, set to a monster type as Show sets it, spawns
+	// that monster on the map; the time buttons stop and restart time (the label names the next
+	// action) and put it back to the first day; DeactivateInBuild hides the debug interface at
+	// start and its key shows it.
+	[Fact]
+	public void J42_DebugButtonsSpawnAMonsterAndStopTime()
+	{
+		StartGame();
+		DebugPanel oDebugPanel = InGUI<DebugPanel>();
+		GameObject oDebugInterface = InGUI<DeactivateInBuild>().m_oGameObjectList[0];
+		CharacterType eType = Monster.m_sMonsterActiveList.First().m_eCharacterType;
+		int iNbMonster = Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == eType);
+
+		ButtonSpawnCharacter oButton = oDebugPanel.m_oButtonPool.GetFreeGameObject(0).GetComponent<ButtonSpawnCharacter>();
+		oButton.SetCharaterType(eType);
+		oButton.OnClick();
+		EngineHost.Frame();
+
+		Assert.Equal(iNbMonster + 1, Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == eType));
+
+		oDebugPanel.SendMessage("OnClickStopTime");
+		Assert.True(DayNight.m_sDayNight.IsTimeStopped());
+		Assert.Equal("Start Time", oDebugPanel.m_oTimeStopped.text);
+		EngineHost.Frames(60);
+		oDebugPanel.SendMessage("OnClickResetTime");
+		Assert.Equal(DayNight.FIRST_DAY_TIME, DayNight.m_sDayNight.m_fTimeSinceGameStart);
+		oDebugPanel.SendMessage("OnClickStopTime");
+		Assert.False(DayNight.m_sDayNight.IsTimeStopped());
+		Assert.Equal("Stop Time", oDebugPanel.m_oTimeStopped.text);
+
+		Assert.False(oDebugInterface.activeSelf);
+		Press(Scenes.K_DEBUG_SWITCH);
+		Assert.True(oDebugInterface.activeSelf);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J43: Shift+A puts the team in attack mode, Shift+W back to work, Ctrl+A selects the team,
+	// "Next minion" selects one monster after the other, "Demolish tool" switches the demolish
+	// tool; Escape closes the top panel only, Return submits the save menu.
+	[Fact]
+	public void J43_ShortcutsCommandTheTeamAndEscapeAndReturnReachTheTopPanel()
+	{
+		StartGame();
+		MapBuilderInteraction oInteraction = MapBuilderInteraction.m_sMapEditorInteraction;
+
+		Press(KeyCode.LeftShift, KeyCode.A);
+		Assert.All(Monster.m_sMonsterActiveList, m => Assert.True(m.m_oCharacterVital.m_bAllTaskStopped));
+		Press(KeyCode.RightShift, KeyCode.W);
+		Assert.All(Monster.m_sMonsterActiveList, m => Assert.False(m.m_oCharacterVital.m_bAllTaskStopped));
+
+		Press(KeyCode.LeftControl, KeyCode.A);
+		Assert.All(Monster.m_sMonsterActiveList, m => Assert.True(IsSelected(m)));
+		PressButton("Next minion");
+		Monster oFirst = Assert.Single(Monster.m_sMonsterActiveList, IsSelected);
+		PressButton("Next minion");
+		Monster oSecond = Assert.Single(Monster.m_sMonsterActiveList, IsSelected);
+		Assert.NotSame(oFirst, oSecond);
+
+		PressButton("Demolish tool");
+		Assert.Equal(MapBuilderInteraction.BuilderState.DEMOLISH, oInteraction.m_oState);
+		PressButton("Demolish tool");
+		Assert.Equal(MapBuilderInteraction.BuilderState.DEFAULT, oInteraction.m_oState);
+
+		SendFeedbackPanel oFeedbackPanel = InGUI<SendFeedbackPanel>();
+		MapFileMenu oMapFileMenu = InGUI<MapFileMenu>();
+		oFeedbackPanel.Show();
+		oMapFileMenu.SendMessage("SetSaveMenu");
+		Press(KeyCode.Escape);
+		Assert.False(oMapFileMenu.IsShown());
+		Assert.True(oFeedbackPanel.IsShown());
+		Press(KeyCode.Escape);
+		Assert.False(oFeedbackPanel.IsShown());
+
+		oMapFileMenu.SendMessage("SetSaveMenu");
+		oMapFileMenu.m_oFileNameInput.text = "J43";
+		oMapFileMenu.SendMessage("OnFileInputChange");
+		Press(KeyCode.Return);
+		Assert.True(File.Exists(Path.Combine(m_sDataPath, "Saves", "J43vers4.json")));
+		Assert.Empty(EngineHost.Errors);
+	}
+}
