@@ -23,9 +23,10 @@ public static partial class Scenes
 		oObjectOnMapIcons.m_oObjectOnMapManager = oObjectOnMapManager;
 		oObjectOnMapIcons.m_oPrefabList = new GameObject[(int)ObjectOnMapType.LAST_TYPE];
 		// A type's icon in the interface (prices, lists): its image, its quantity texts and crate
-		// (no art: the same icon for each type).
+		// (no art: the same icon for each type). Its image is its own (the build menu's buttons
+		// colour it there).
 		ObjectOnMapIcon oIcon = NewUIPrefab<ObjectOnMapIcon>("ObjectOnMapIcon");
-		NewChild<UnityEngine.UI.Image>("Image", oIcon.gameObject);
+		oIcon.gameObject.AddComponent<UnityEngine.UI.Image>();
 		NewWidgets(oIcon);
 		for (int i = 0; i < oObjectOnMapIcons.m_oPrefabList.Length; ++i)
 		{
@@ -166,10 +167,13 @@ public static partial class Scenes
 		oTree.m_oTreeSprite.gameObject.AddComponent<MeshFilter>().sharedMesh = NewQuadMesh(F_CELL_SIZE * 2f, F_CELL_SIZE * 3f);
 		oTree.m_oTreeSprite.gameObject.AddComponent<TreeBend2DMesh>();
 		oTree.gameObject.AddComponent<ObjectOnMapFuncProximity>();
+		NewMapInput(oTree.gameObject, 2f, 3f);
 
 		foreach (ObjectOnMapType eMushroom in new ObjectOnMapType[] { ObjectOnMapType.MUSH_ROOM_VIOLET, ObjectOnMapType.MUSH_ROOM_DOTTIE, ObjectOnMapType.MUSH_ROOM_TESTIBOULE })
 		{
-			NewSprite(NewObjectOnMapPrefab<ObjectOnMapMushroom>(oRoot, eMushroom).gameObject);
+			ObjectOnMapMushroom oMushroom = NewObjectOnMapPrefab<ObjectOnMapMushroom>(oRoot, eMushroom);
+			NewSprite(oMushroom.gameObject);
+			NewMapInput(oMushroom.gameObject, 1f, 1f);
 		}
 
 		NewEnvironnementPrefab<ObjectOnMapEnvironnement>(oRoot, ObjectOnMapType.GRASS);
@@ -204,6 +208,20 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// The zone where the cursor picks a map object standing on the ground (its sprite's box,
+	/// fWidth x fHeight cells above its foot), seen by the player's camera.
+	/// </summary>
+	public static Object2DInputEvent NewMapInput(GameObject oObject, float fWidth, float fHeight)
+	{
+		Object2DInputEvent oInput = oObject.AddComponent<Object2DInputEvent>();
+		oInput.m_eInputCamera = Object2DInputEventManager.InputCamera.PLAYER_CAMERA;
+		oInput.m_fWidth = fWidth * F_CELL_SIZE;
+		oInput.m_fHeight = fHeight * F_CELL_SIZE;
+		oInput.m_vAnchorPosition = new Vector2(0f, oInput.m_fHeight * 0.5f);
+		return oInput;
+	}
+
+	/// <summary>
 	/// The monsters that can join the start team (CryptBase's default monsters).
 	/// </summary>
 	static void BuildCharacterPrefabs(GameObject oRoot)
@@ -218,17 +236,18 @@ public static partial class Scenes
 	/// A character's prefab, set in CharacterSpawn's pool of its family: the character (TCharacter)
 	/// and its AI (TAI), its move along paths (CharacterMove and A*'s Seeker), its display (a root
 	/// with body, head, hat, tool and shadow; the body squashes and sways), its colouring, its
-	/// visibility and the collider that keeps characters apart.
+	/// visibility and the collider that keeps characters apart. The display comes first on the
+	/// object: it wakes (no skin picked) before the character, whose OnEnable picks its skin.
 	/// </summary>
 	public static TCharacter NewCharacterPrefab<TCharacter, TAI>(GameObject oRoot, CharacterType eType, CharacterFamily eFamily)
 		where TCharacter : Character where TAI : CharacterAI
 	{
-		TCharacter oCharacter = NewPrefab<TCharacter>(eType.ToString());
-		GameObject oObject = oCharacter.gameObject;
+		CharacterDisplay oDisplay = NewPrefab<CharacterDisplay>(eType.ToString());
+		GameObject oObject = oDisplay.gameObject;
+		TCharacter oCharacter = oObject.AddComponent<TCharacter>();
 		oCharacter.m_eCharacterType = eType;
 		oCharacter.m_eCharacterFamily = eFamily;
 
-		CharacterDisplay oDisplay = oObject.AddComponent<CharacterDisplay>();
 		oDisplay.m_oRoot = NewChild("Display", oObject);
 		oDisplay.m_oBody = NewSprite(oDisplay.m_oRoot);
 		oDisplay.m_oBody.name = "Body";

@@ -186,10 +186,9 @@ public static partial class Scenes
 		oMapBuilderInteraction.m_oMouseInstruction.m_oRightMouse = NewHidden("RightMouse", oMapBuilderInteraction.m_oMouseInstruction.gameObject);
 		oMapBuilderInteraction.m_oMouseInstruction.m_oLeftMouse = NewHidden("LeftMouse", oMapBuilderInteraction.m_oMouseInstruction.gameObject);
 		oMapBuilderInteraction.m_oMouseInstruction.m_oMiddleMouse = NewHidden("MiddleMouse", oMapBuilderInteraction.m_oMouseInstruction.gameObject);
-		// Each hint with its text.
 		foreach (GameObject oHint in new GameObject[] { oMapBuilderInteraction.m_oMouseInstruction.m_oRightMouse, oMapBuilderInteraction.m_oMouseInstruction.m_oLeftMouse, oMapBuilderInteraction.m_oMouseInstruction.m_oMiddleMouse })
 		{
-			NewUI<TMPro.TextMeshProUGUI>("Text", oHint);
+			NewChild<TMPro.TextMeshProUGUI>("Text", oHint);
 		}
 
 		// The menu of a character's actions, opened on the map.

@@ -158,4 +158,227 @@ public class EconomyTests : IDisposable
 		Assert.Contains(UserAlertManager.m_sUserAlertManager.m_oAlertMessage, o => o.eAlertMessageType == AlertMessageType.RESEARCH_DONE);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// J26: a line of wires joins a wood generator, a small battery and an advanced bench (a
+	// consumer that works only when powered). The empty generator powers nothing; a refill
+	// worker brings it wood, it produces, the bench is powered and the battery charges. A manual
+	// switch set on the line cuts the bench off; its sub-menu in the object panel switches it on
+	// and off again.
+	[Fact]
+	public void J26_GeneratorFedWithWoodPowersTheBenchThroughWiresAndTheSwitch()
+	{
+		Worker(TaskManager.TaskGroupType.REFILL);
+		IntVector2 oCell = FreeCellNearStart(6, 1, 3);
+		ObjectOnMapBuild[] oWires = new ObjectOnMapBuild[6];
+		for (int i = 0; i < 6; ++i)
+		{
+			oWires[i] = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WIRE, new IntVector2(oCell.x + i, oCell.y));
+		}
+		ObjectOnMapBuild oGenerator = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WOOD_GENERATOR, oCell);
+		ObjectOnMapFuncEnergyBattery oBattery = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_BATTERY_SMALL, new IntVector2(oCell.x + 1, oCell.y)).GetComponent<ObjectOnMapFuncEnergyBattery>();
+		ObjectOnMapBenchAdvanced oBench = PlaceBuilt<ObjectOnMapBenchAdvanced>(ObjectOnMapType.BENCH_ADVANCED, new IntVector2(oCell.x + 5, oCell.y));
+		ObjectOnMapFuncEnergy oBenchEnergy = oBench.GetComponent<ObjectOnMapFuncEnergy>();
+		Assert.Same(oBenchEnergy.GetGrid(), oGenerator.GetComponent<ObjectOnMapFuncEnergy>().GetGrid());
+		Assert.Same(oBenchEnergy.GetGrid(), oBattery.GetGrid());
+
+		m_oChain.RunFrames(40);
+		Assert.False(oBench.m_bIsFunctionActive);
+		Assert.Equal(0f, oBattery.m_fEnergyFilled);
+
+		Inventory.m_sInventory.Drop(12, ObjectOnMapType.WOOD_NORMAL, new IntVector2(oCell.x + 2, oCell.y - 3), 0f);
+		Assert.True(m_oChain.RunUntil(() => oBench.m_bIsFunctionActive || m_oChain.m_iFrame > 4000));
+		Report();
+		Assert.True(oBench.m_bIsFunctionActive);
+		Assert.True(oGenerator.GetComponent<ObjectOnMapFuncRefill>().m_iQuantityContain > 0);
+		Assert.Equal(1000f, oWires[3].GetComponent<ObjectOnMapFuncEnergyWire>().m_fElectricityProduce);
+		Assert.Equal(-200f, oWires[3].GetComponent<ObjectOnMapFuncEnergyWire>().m_fElectricityConsume);
+		m_oChain.RunFrames(40);
+		Assert.True(oBattery.m_fEnergyFilled > 0f);
+
+		// A new switch is off: it takes its wire out of the grid and the bench loses power.
+		ObjectOnMapBuild oSwitch = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_SWITCH_MANUAL, new IntVector2(oCell.x + 3, oCell.y));
+		m_oChain.RunFrames(40);
+		Assert.False(oBench.m_bIsFunctionActive);
+		Assert.NotSame(oBenchEnergy.GetGrid(), oBattery.GetGrid());
+
+		ObjectOnMapPanel.m_sObjectOnMapPanel.Show();
+		ObjectOnMapPanel.m_sObjectOnMapPanel.SetObjectOnMap(oSwitch);
+		ObjectOnMapPanelSubMenuEnergySwitch oSubMenu = ObjectOnMapPanel.m_sObjectOnMapPanel.m_oEnergySwitch.m_oSubMenu as ObjectOnMapPanelSubMenuEnergySwitch;
+		Assert.True(oSubMenu.gameObject.activeSelf);
+		Assert.True(oSubMenu.m_oOff.activeSelf);
+		m_oChain.Click(oSubMenu, "OnSwitchOn", "switch on");
+		Assert.True(oBench.m_bIsFunctionActive);
+		Assert.Same(oBenchEnergy.GetGrid(), oBattery.GetGrid());
+		m_oChain.Click(oSubMenu, "OnSwitchOff", "switch off");
+		Assert.False(oBench.m_bIsFunctionActive);
+		m_oChain.RunFrames(40);
+		Assert.False(oBench.m_bIsFunctionActive);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J27: the storage panel of a generic stockpile (what selecting it opens) lists every type it
+	// may hold; "None" then a click on the stone row leaves it taking stones only. A storing
+	// worker carries the stones dropped on the map into it, not the team's food; they still
+	// count in the inventory, and spending them empties the stockpile.
+	[Fact]
+	public void J27_StoragePanelNarrowsTheStockpileToStonesThatAWorkerHaulsIn()
+	{
+		Worker(TaskManager.TaskGroupType.STORE_RESSOURCES);
+		IntVector2 oCell = FreeCellNearStart(2, 2, 4);
+		ObjectOnMapFuncStorage oStorage = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.STORAGE_GENERIC, oCell).GetComponent<ObjectOnMapFuncStorage>();
+
+		StoragePanel oPanel = StoragePanel.m_sStoragePanel;
+		oPanel.Show();
+		oPanel.SetStorage(oStorage);
+		Assert.Equal(oStorage.m_oObjectOnMapTypeAcceptedInStorage.Count, oPanel.m_oItemList.m_oItemList.Count);
+		m_oChain.Click(oPanel, "None", "none");
+		Assert.DoesNotContain(true, oStorage.m_oObjectOnMapTypeAcceptedInStorage.Values);
+		StorageUIItem oStoneRow = oPanel.m_oItemList.m_oItemList.Select(o => o.GetComponent<StorageUIItem>()).Single(o => o.m_oObjectOnMapType == ObjectOnMapType.STONE);
+		m_oChain.Click(oStoneRow, "OnClick", "stone");
+		Assert.True(oStorage.m_oObjectOnMapTypeAcceptedInStorage[ObjectOnMapType.STONE]);
+		Assert.Equal(1, oStorage.m_oObjectOnMapTypeAcceptedInStorage.Values.Count(b => b));
+
+		Inventory.m_sInventory.Drop(30, ObjectOnMapType.STONE, new IntVector2(oCell.x - 3, oCell.y + 3), 0f);
+		Assert.True(m_oChain.RunUntil(() => oStorage.GetQuantityObjectStore(ObjectOnMapType.STONE) == 30 || m_oChain.m_iFrame > 4000));
+		Report();
+		Assert.Equal(30, oStorage.GetQuantityObjectStore(ObjectOnMapType.STONE));
+		Assert.Equal("30", oStoneRow.m_oQuantity.text);
+		Assert.All(Inventory.m_sInventory.GetListOfObjectOnMapTye(ObjectOnMapType.STONE), o => Assert.True(((ObjectOnMapMoving)o).IsInStorage()));
+		Assert.Equal(30, InInventory(ObjectOnMapType.STONE));
+
+		Assert.True(Inventory.m_sInventory.CanAfford(new CraftList(ObjectOnMapType.STONE, 30)));
+		Assert.False(Inventory.m_sInventory.CanAfford(new CraftList(ObjectOnMapType.STONE, 31)));
+		Inventory.m_sInventory.Spend(ObjectOnMapType.STONE, 30);
+		m_oChain.RunFrames(5);
+		Assert.Equal(0, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(0, oStorage.GetQuantityObjectStore(ObjectOnMapType.STONE));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// Crafting's orders: an order to keep 2 golds crafts until the stock holds 2, stays in the
+	// queue, and crafts again once a gold is spent; cancelling it from its queue row while a
+	// craft is under way gives back the stones that craft took. (The recipe is the test's: 2
+	// stones, a tenth of an hour.)
+	[Fact]
+	public void CraftingAStockToKeepResumesWhenSpentAndCancellingRefundsTheCraft()
+	{
+		Worker(TaskManager.TaskGroupType.FACTORY);
+		IntVector2 oCell = FreeCellNearStart(1, 1, 3);
+		ObjectOnMapBench oBench = PlaceBuilt<ObjectOnMapBench>(ObjectOnMapType.BENCH_BASIC, oCell);
+		CraftReceipe oGold = oBench.GetCraftReceip()[0];
+		oGold.m_fCraftNeed.Add(ObjectOnMapType.STONE, 2);
+		oGold.m_fCraftNeed.m_fTimeInHour = 0.1f;
+		Inventory.m_sInventory.Drop(20, ObjectOnMapType.STONE, new IntVector2(oCell.x + 2, oCell.y), 0f);
+
+		oBench.ShowCraftPanel();
+		CraftPanel oPanel = CraftPanel.m_sCraftPanel;
+		m_oChain.Click(oPanel.m_oReceipeList.m_oItemList[0].GetComponent<CraftReceipeGUI>(), "OnClick", "gold");
+		m_oChain.Click(oPanel, "OnSelectCraftMaintain", "keep");
+		m_oChain.Click(oPanel, "OnAddNumberCraftMaintain", "+1");
+		m_oChain.Click(oPanel, "OnCraft", "craft");
+		CraftQueue oOrder = oBench.m_oReceipeQueueToCraft.Single();
+		Assert.True(oOrder.m_bAtLeast);
+		Assert.Equal(2, oOrder.m_iNbCopy);
+
+		Assert.True(m_oChain.RunUntil(() => InInventory(ObjectOnMapType.GOLD) == 2 || m_oChain.m_iFrame > 4000));
+		m_oChain.RunFrames(300);
+		Report();
+		Assert.Equal(2, InInventory(ObjectOnMapType.GOLD));
+		Assert.Equal(16, InInventory(ObjectOnMapType.STONE));
+		Assert.Same(oOrder, oBench.m_oReceipeQueueToCraft.Single());
+
+		Inventory.m_sInventory.Spend(ObjectOnMapType.GOLD, 1);
+		Assert.True(m_oChain.RunUntil(() => InInventory(ObjectOnMapType.GOLD) == 2 || m_oChain.m_iFrame > 6000));
+		Assert.Equal(14, InInventory(ObjectOnMapType.STONE));
+
+		Inventory.m_sInventory.Spend(ObjectOnMapType.GOLD, 1);
+		Assert.True(m_oChain.RunUntil(() => oOrder.m_fCompletion > 0.2f || m_oChain.m_iFrame > 8000));
+		Assert.Equal(12, InInventory(ObjectOnMapType.STONE));
+		m_oChain.Click(oPanel.m_oQueueList.m_oItemList.Single().GetComponent<CraftQueueGUI>(), "CancelCraft", "cancel");
+		m_oChain.RunFrames(60);
+		Assert.Empty(oBench.m_oReceipeQueueToCraft);
+		Assert.Empty(ToDoCraftBench.m_sToDoCraftBench.m_oTodoTaskList);
+		Assert.Equal(14, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(1, InInventory(ObjectOnMapType.GOLD));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// Research's rules: a research whose parent is not done cannot be started; points already
+	// held pay a research as it starts; a done research cannot be started again; a cancelled
+	// research is not paid by the points that come later.
+	[Fact]
+	public void ResearchFollowsItsTreeAndIsPaidOnlyWhileItWaits()
+	{
+		ResearchManager oResearch = ResearchManager.m_sResearchManager;
+		GameObject oPanelObject = StartChain.Find<GlobalIngame>().transform.Find("ResearchPanel").gameObject;
+		oPanelObject.SetActive(true);
+		ResearchPanel oPanel = ResearchPanel.m_sResearchPanel;
+		ResearchItem[] oItems = oPanel.GetComponentsInChildren<ResearchItem>();
+		ResearchItem oAxe = oItems.Single(o => o.m_eResearchType == ResearchType.AXE_UPGRADE);
+		ResearchItem oBroom = oItems.Single(o => o.m_eResearchType == ResearchType.BROOM_UPGRADED);
+
+		m_oChain.Click(oBroom, "OnClick", "broom");
+		Assert.True(oResearch.IsResearchLocked(ResearchType.BROOM_UPGRADED));
+		Assert.False(oPanel.m_oResearchButton.activeSelf);
+		m_oChain.Click(oPanel, "StartResearch", "start");
+		Assert.False(oResearch.IsResearchWaitingForResources(ResearchType.BROOM_UPGRADED));
+
+		Inventory.m_sInventory.Drop(15, ObjectOnMapType.RESEARCH_POINT_BASIC, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		Assert.Equal(15, oResearch.m_iResearchPointsBasic);
+		m_oChain.Click(oAxe, "OnClick", "axe");
+		m_oChain.Click(oPanel, "StartResearch", "start");
+		Assert.True(ResearchManager.IsResearchDone(ResearchType.AXE_UPGRADE));
+		Assert.Equal(5, oResearch.m_iResearchPointsBasic);
+		Assert.Equal(5, InInventory(ObjectOnMapType.RESEARCH_POINT_BASIC));
+		Assert.True(oPanel.m_oReseachDoneText.activeSelf);
+		oResearch.SetNewResearch(ResearchType.AXE_UPGRADE);
+		Assert.False(oResearch.IsResearchWaitingForResources(ResearchType.AXE_UPGRADE));
+
+		m_oChain.Click(oBroom, "OnClick", "broom");
+		Assert.False(oResearch.IsResearchLocked(ResearchType.BROOM_UPGRADED));
+		m_oChain.Click(oPanel, "StartResearch", "start");
+		Assert.True(oResearch.IsResearchWaitingForResources(ResearchType.BROOM_UPGRADED));
+		Assert.True(oPanel.m_oCancelResearchButton.activeSelf);
+		m_oChain.Click(oPanel, "CancelResearch", "cancel");
+		Assert.False(oResearch.IsResearchWaitingForResources(ResearchType.BROOM_UPGRADED));
+		Inventory.m_sInventory.Drop(30, ObjectOnMapType.RESEARCH_POINT_BASIC, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		Assert.False(ResearchManager.IsResearchDone(ResearchType.BROOM_UPGRADED));
+		Assert.Equal(35, oResearch.m_iResearchPointsBasic);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The grid splits where a wire is taken away: the battery, charged while the generator ran,
+	// then carries the bench alone, draining, until it is empty and the bench stops.
+	[Fact]
+	public void CutFromTheGeneratorTheBatteryRunsTheBenchUntilItIsEmpty()
+	{
+		IntVector2 oCell = FreeCellNearStart(4, 1, 3);
+		ObjectOnMapBuild[] oWires = new ObjectOnMapBuild[4];
+		for (int i = 0; i < 4; ++i)
+		{
+			oWires[i] = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WIRE, new IntVector2(oCell.x + i, oCell.y));
+		}
+		ObjectOnMapBuild oGenerator = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WOOD_GENERATOR, oCell);
+		ObjectOnMapFuncEnergyBattery oBattery = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_BATTERY_SMALL, new IntVector2(oCell.x + 2, oCell.y)).GetComponent<ObjectOnMapFuncEnergyBattery>();
+		ObjectOnMapBenchAdvanced oBench = PlaceBuilt<ObjectOnMapBenchAdvanced>(ObjectOnMapType.BENCH_ADVANCED, new IntVector2(oCell.x + 3, oCell.y));
+		CraftList oWood = new CraftList(ObjectOnMapType.WOOD_NORMAL, 12);
+		oGenerator.GetComponent<ObjectOnMapFuncRefill>().RefillResource(ref oWood, 12);
+
+		m_oChain.RunFrames(300);
+		Assert.True(oBench.m_bIsFunctionActive);
+		float fCharged = oBattery.m_fEnergyFilled;
+		Assert.True(fCharged > 0f);
+
+		oWires[1].Dismantle();
+		m_oChain.RunFrames(2);
+		Assert.NotSame(oGenerator.GetComponent<ObjectOnMapFuncEnergy>().GetGrid(), oBattery.GetGrid());
+		Assert.Same(oBench.GetComponent<ObjectOnMapFuncEnergy>().GetGrid(), oBattery.GetGrid());
+		m_oChain.RunFrames(60);
+		Assert.True(oBench.m_bIsFunctionActive);
+		Assert.True(oBattery.m_fEnergyFilled < fCharged);
+
+		Assert.True(m_oChain.RunUntil(() => !oBench.m_bIsFunctionActive || m_oChain.m_iFrame > 6000));
+		Assert.Equal(0f, oBattery.m_fEnergyFilled, 3);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
