@@ -70,6 +70,18 @@ public static partial class Scenes
 			NewBuildPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
 		}
 
+		// The weapons the hunters come with (CharacterDataBase's default weapons): stacks of one
+		// that are equipped.
+		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
+		{
+			ObjectOnMapType eWeapon = CharacterDataBase.Instance.Rows[eType]._DefaultWeapon;
+			if (eWeapon != ObjectOnMapType.NO_OBJECT && oObjectOnMapManager.m_oPrefabList[(int)eWeapon] == null)
+			{
+				ObjectOnMapQuantityType oWeapon = NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eWeapon);
+				oWeapon.gameObject.AddComponent<ObjectOnMapFuncEquipementWeapon>().m_oEquipementDisplay = NewChild("EquipementDisplay", oWeapon.gameObject);
+			}
+		}
+
 		// The head and the body a dead character leaves (BodyPartManager's pool indexes: the
 		// victims', the others', the spiders').
 		foreach (ObjectOnMapManager.ObjectOnMapIndex eIndex in Enum.GetValues(typeof(ObjectOnMapManager.ObjectOnMapIndex)))
@@ -80,6 +92,10 @@ public static partial class Scenes
 				oBodyPart.m_oFXPerishing = NewHidden("FXPerishing", oBodyPart.gameObject);
 			}
 		}
+
+		// The marker the interface shows where an attack is about to begin.
+		AttackWarningPanel oAttackWarning = NewChild<AttackWarningPanel>("AttackWarningPanel", oRoot.transform.Find("GUI").gameObject);
+		oAttackWarning.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Marker", oAttackWarning.gameObject);
 
 		BuildAdvertisingPanel(oRoot.transform.Find("GUI").gameObject);
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
@@ -32,7 +33,7 @@ public class VictimsTests : IDisposable
 
 	void NewGame()
 	{
-		m_oChain.m_iFrameLimit = 20000;
+		m_oChain.m_iFrameLimit = 8000;
 		m_oChain.Boot();
 		Assert.True(m_oChain.RunToMainMenu(), string.Join("\n", EngineHost.Errors));
 		Assert.True(m_oChain.NewGame(), string.Join("\n", EngineHost.Errors));
@@ -156,5 +157,72 @@ public class VictimsTests : IDisposable
 		Assert.InRange(SuspicionManager.m_sSuspicionManager.m_fSuspicionLevel, 40f, SuspicionManager.m_sSuspicionManager.m_fSuspicionIncreadOnEscape);
 		Assert.Equal(0, KillManager.m_sKillManager.m_iNbKillVictim);
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J29: the town's suspicion tiers are scene data the scripts do not give: here (test data) a
+	// bonus below 0, none up to 500, half the victims up to 1000, the villagers' attack above 500;
+	// the villagers' group holds two villagers with forks.
+	static void SetSuspicionTiersAndVillagers()
+	{
+		SuspicionManager.m_sSuspicionManager.m_oSuspicionBonusMalus = new[]
+		{
+			new SuspicionManager.SuspicionBonusMalus { m_fTopThreshold = 0f, m_iBonusMalusNbVictims = 1.5f },
+			new SuspicionManager.SuspicionBonusMalus { m_fTopThreshold = 500f, m_iBonusMalusNbVictims = 1f },
+			new SuspicionManager.SuspicionBonusMalus { m_fTopThreshold = 1000f, m_iBonusMalusNbVictims = 0.5f },
+		};
+		GameObject oVillagers = GameEventManager.m_sInstance.transform.Find("EventHunterGroupVillager").gameObject;
+		for (int i = 0; i < 2; ++i)
+		{
+			GameEventGroupCharacterPos oPos = Scenes.NewChild<GameEventGroupCharacterPos>("Villager" + i, oVillagers);
+			oPos.m_oArriving = new CharacterArriving { m_oCharacterType = CharacterType.VILLAGER_FORK };
+			oPos.transform.localPosition = new Vector3(0f, i * Scenes.F_CELL_SIZE, 0f);
+		}
+	}
+
+	// J29: suspicion raised past the attack threshold halves the victims an advert brings and,
+	// when the events' timer next fires, the villagers' attack happens: its two villagers arrive
+	// by the road armed with their forks on a mission to attack the mansion, the interface marks
+	// where the attack begins. Meanwhile suspicion decays (30 a day), and the save keeps it as
+	// "SuspicionLevel".
+	[Fact]
+	public void J29_PastTheAttackThresholdTheVillagersComeToAttackTheMansion()
+	{
+		NewGame();
+		SetSuspicionTiersAndVillagers();
+		SuspicionManager oSuspicion = SuspicionManager.m_sSuspicionManager;
+		Assert.Equal(3, AdvertisingManager.m_sInstance.NbVictimsWithMalusBonus(AdvertisementType.EASY_2));
+		oSuspicion.AddSuspicion("test", 600f, Vector3.zero);
+		Assert.Equal(600f, oSuspicion.m_fSuspicionLevel);
+		Assert.True(oSuspicion.MaxSuspicionAttack());
+		Assert.Equal(2, AdvertisingManager.m_sInstance.NbVictimsWithMalusBonus(AdvertisementType.EASY_2));
+
+		GameEvent oVillagers = GameEventManager.m_sInstance.transform.Find("EventHunterGroupVillager").GetComponent<GameEvent>();
+		Assert.True(m_oChain.RunUntil(() =>
+		{
+			GameEventManager.m_sInstance.m_fTimeLeftBeforeNextEvent = 0f;
+			return oVillagers.m_bHasHappen;
+		}));
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => Hunter.m_sHunter.Count == 2 && Hunter.m_sHunter.All(h => h.m_oCharaterAI.m_oTaskPool.m_oCurrentMission != null)));
+		foreach (Hunter oHunter in Hunter.m_sHunter)
+		{
+			Assert.Equal(CharacterType.VILLAGER_FORK, oHunter.m_eCharacterType);
+			Assert.IsType<TaskMissionAttackingMansionDurationOrKill>(oHunter.m_oCharaterAI.m_oTaskPool.m_oCurrentMission);
+			Assert.Equal(ObjectOnMapType.WEAPON_FORK, oHunter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT).GetObjectOnMapAttach().GetObjectOnMapType());
+		}
+		m_oChain.RunFrames(60);
+		Assert.True(AttackWarningPanel.m_sInstance.m_oGUIFollowIngame.gameObject.activeSelf);
+		float fLevel = oSuspicion.m_fSuspicionLevel;
+		Assert.InRange(fLevel, 590f, 599f);
+
+		Assert.True(m_oChain.Save("J29"));
+		JObject oSave = JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile));
+		Assert.Equal(fLevel, (float)oSave["PlayerfloatSave"].Single(o => (string)o["Key"] == "SuspicionLevel")["Value"], 1);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void Scratch()
+	{
 	}
 }
