@@ -28,8 +28,8 @@ public static partial class Scenes
 	{
 		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
 		EnsureChild<SuspicionManager>(oRoot, oManagers);
-		NewChild<VictimWaveManager>("VictimWaveManager", oManagers);
-		NewChild<EvilLeagueManager>("EvilLeagueManager", oManagers);
+		EnsureChild<VictimWaveManager>(oRoot, oManagers);
+		EnsureChild<EvilLeagueManager>(oRoot, oManagers);
 
 		// What a victim feels, shown over its head; the heads an alert shows (the victims coming,
 		// the hunters...).
@@ -38,6 +38,11 @@ public static partial class Scenes
 		if (oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] == null)
 		{
 			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] = NewUIPrefab<UnityEngine.UI.Image>("UserAlertSprite").gameObject;
+		}
+		// A character's head in the interface (the shop's victims).
+		if (oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.MONSTER_HEAD] == null)
+		{
+			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.MONSTER_HEAD] = NewUIPrefab<UnityEngine.UI.Image>("CharacterHead").gameObject;
 		}
 
 		// The victims (one prefab a victim type) and the hunters (one a hunter type), each with
@@ -98,6 +103,110 @@ public static partial class Scenes
 		oAttackWarning.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Marker", oAttackWarning.gameObject);
 
 		BuildAdvertisingPanel(oRoot.transform.Find("GUI").gameObject);
+		BuildMerchants(oRoot);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The merchants (J30): the phone (ObjectOnMapPhone) and its panel (PhonePanel: one choice a
+	/// merchant GameEventManager's phone events bring, a line a choice from its pool; the prices
+	/// of the calls and of the road's fee are scene data the scripts do not give: none), the
+	/// merchants' vans that drive along the road (ObjectOnMapMarchand, named after the
+	/// MarchandType they sell as), the shop (MarchandShop: the goods list, a line a good, the
+	/// selected good's details) and ShopManager's references (the shop, the monsters' chooser,
+	/// a blank skin a MarchandType).
+	/// </summary>
+	static void BuildMerchants(GameObject oRoot)
+	{
+		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
+		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
+		// The action buttons a selected object shows (one prefab a PrefabButtonType, no art),
+		// unless the scene has them.
+		if (oRoot.GetComponentInChildren<ActionIconManager>(true) == null)
+		{
+			ActionIconManager oActionIconManager = NewChild<ActionIconManager>("ActionIconManager", oGUI);
+			oActionIconManager.m_oPrefabList = new GameObject[]
+			{
+				NewWidgets(NewUIPrefab<ActionIconButtonCharacterAction>("CharacterActionButton")).gameObject,
+				NewWidgets(NewUIPrefab<ActionIconButtonQueue>("QueueButton")).gameObject,
+				NewWidgets(NewUIPrefab<ActionIconButtonObjectOnMap>("ObjectOnMapButton")).gameObject,
+				NewWidgets(NewUIPrefab<ActionIconButtonContextual>("ContextualButton")).gameObject,
+				NewWidgets(NewUIPrefab<ActionIconButtonCharacterUpgrade>("UpgradeButton")).gameObject,
+			};
+			oActionIconManager.m_oObjectOnMapIconIcon = new Sprite[2];
+		}
+		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PHONE] == null)
+		{
+			NewBuildPrefab<ObjectOnMapPhone>(oRoot, ObjectOnMapType.PHONE);
+		}
+		NewMerchantPrefab(oRoot, ObjectOnMapType.MARCHAND_ITEM, MarchandType.ITEM_MARCHAND);
+		NewMerchantPrefab(oRoot, ObjectOnMapType.MARCHAND_MONSTER, MarchandType.MONSTER_MARCHAND);
+		NewMerchantPrefab(oRoot, ObjectOnMapType.MARCHAND_FOOD, MarchandType.MARCHAND_FOOD);
+		// The monsters the monsters' merchant sells, where the crypt has not set them.
+		CharacterSpawn oCharacterSpawn = oRoot.GetComponentInChildren<CharacterSpawn>(true);
+		foreach (CharacterType eType in MarchandDataBase.Instance.Rows[MarchandType.MONSTER_MARCHAND]._Monster)
+		{
+			if (oCharacterSpawn.m_oMonsterPool.m_oPrefabList[eType - CharacterType.FIRST_MONSTER_ID] == null)
+			{
+				NewCharacterPrefab<Monster, MonsterAI>(oRoot, eType, CharacterFamily.MONSTER);
+			}
+		}
+
+		PhonePanel oPhonePanel = NewWidgets(NewPanel<PhonePanel>("PhonePanel", oGUI));
+		oPhonePanel.m_oAlreadyOnRoad = NewChild<Object2DAnimate>("AlreadyOnRoad", oPhonePanel.m_oPanelDisplayRoot);
+		oPhonePanel.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Follow", oPhonePanel.m_oPanelDisplayRoot);
+		PhoneItem oPhoneItem = NewWidgets(NewUIPrefab<PhoneItem>("PhoneItem"));
+		oPhoneItem.m_oCraftlistGUI = NewChild<CraftListGUI>("Price", oPhoneItem.gameObject);
+		oPhonePanel.m_oPool = NewPool("PhoneItemPool", oPhonePanel.gameObject, oPhoneItem.gameObject);
+		System.Collections.Generic.List<PhonePanel.MarchandChoice> oChoices = new System.Collections.Generic.List<PhonePanel.MarchandChoice>();
+		foreach (GameEventMarchand oEvent in oRoot.GetComponentInChildren<GameEventManager>(true).GetComponentsInChildren<GameEventMarchand>(true))
+		{
+			if (oEvent.m_bPhone)
+			{
+				oChoices.Add(new PhonePanel.MarchandChoice { m_oEventMarchand = oEvent, m_oPrice = new CraftList() });
+			}
+		}
+		oPhonePanel.m_oMarchandChoiceList = oChoices.ToArray();
+
+		MarchandShop oShop = NewWidgets(NewPanel<MarchandShop>("MarchandShop", oGUI));
+		oShop.m_oSales.AddComponent<TMPro.TextMeshProUGUI>();
+		MarchandShopItemDesc oDesc = NewWidgets(NewChild<MarchandShopItemDesc>("ItemDesc", oShop.m_oPanelDisplayRoot));
+		oDesc.m_oTotalPrice = NewChild<CraftListGUI>("TotalPrice", oDesc.gameObject);
+		oShop.m_oMarchandShopItemDesc = oDesc;
+		MarchandShopList oGoods = NewChild<MarchandShopList>("Goods", oShop.m_oPanelDisplayRoot);
+		oGoods.m_oItemList = NewWidgets(NewChild<GameListView>("GoodsList", oGoods.gameObject));
+		oGoods.m_oMarchandShopItemDesc = oDesc;
+		MarchandShopItem oGood = NewWidgets(NewUIPrefab<MarchandShopItem>("MarchandShopItem"));
+		oGood.m_oPrice = NewChild<CraftListGUI>("Price", oGood.gameObject);
+		oGoods.m_oPoolItem = NewPool("GoodsPool", oGoods.gameObject, oGood.gameObject);
+		oShop.m_oGoodsDisplayList = oGoods;
+
+		ShopManager oShopManager = oRoot.GetComponentInChildren<ShopManager>(true);
+		oShopManager.m_oMarchandShop = oShop;
+		oShopManager.m_oChooseCharacterPanel = oGUI.GetComponentInChildren<ChooseCharacterPanel>(true);
+		oShopManager.m_oMarchandSkin = new GameObject[Enum.GetValues(typeof(MarchandType)).Length - 1];
+		for (int i = 0; i < oShopManager.m_oMarchandSkin.Length; ++i)
+		{
+			oShopManager.m_oMarchandSkin[i] = NewHidden(((MarchandType)i).ToString(), oShop.m_oPanelDisplayRoot);
+		}
+	}
+
+	/// <summary>
+	/// A merchant's van (ObjectOnMapMarchand selling as eMarchandType): its input zone, its body
+	/// that bounces on the road and its two wheels.
+	/// </summary>
+	static void NewMerchantPrefab(GameObject oRoot, ObjectOnMapType eType, MarchandType eMarchandType)
+	{
+		ObjectOnMapMarchand oMarchand = NewObjectOnMapPrefab<ObjectOnMapMarchand>(oRoot, eType);
+		oMarchand.m_eMarchandType = eMarchandType;
+		oMarchand.m_oInput = NewChild<Object2DInputEvent>("Input", oMarchand.gameObject);
+		BouncingOnRoad oBouncing = NewChild<BouncingOnRoad>("Van", oMarchand.gameObject);
+		oBouncing.m_oBouncer = NewSprite(oBouncing.gameObject).gameObject;
+		oMarchand.m_oWheel1Anim = NewChild<AnimateContinusRotate>("Wheel1", oBouncing.gameObject);
+		oMarchand.m_oWheel2Anim = NewChild<AnimateContinusRotate>("Wheel2", oBouncing.gameObject);
+		oBouncing.m_oWheel1 = oMarchand.m_oWheel1Anim.gameObject;
+		oBouncing.m_oWheel2 = oMarchand.m_oWheel2Anim.gameObject;
+		oMarchand.m_oBoucingOnRaod = oBouncing;
 	}
 
 	// ---------------------------------------------------------------------------------------------

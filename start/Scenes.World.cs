@@ -49,8 +49,8 @@ public static partial class Scenes
 		BuildBuilding(oRoot);
 		BuildCreatures(oRoot);
 		BuildEconomy(oRoot);
-		BuildVictims(oRoot);
 		BuildEvents(oRoot);
+		BuildVictims(oRoot);
 		BuildTools(oRoot);
 		BuildMenus(oRoot);
 

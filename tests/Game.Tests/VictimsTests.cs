@@ -221,8 +221,111 @@ public class VictimsTests : IDisposable
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	[Fact]
-	public void Scratch()
+	/// <summary>
+	/// The map object of type eType standing on the map, once one stands there.
+	/// </summary>
+	T OnMap<T>(ObjectOnMapType eType) where T : ObjectOnMap
 	{
+		Assert.True(m_oChain.RunUntil(() => ObjectOnMap.m_oObjectOnMapListByType.ContainsKey(eType) && ObjectOnMap.m_oObjectOnMapListByType[eType].Count > 0));
+		return (T)ObjectOnMap.m_oObjectOnMapListByType[eType][0];
+	}
+
+	// J30: the phone built and selected shows its panel, a line a merchant to call; the call to
+	// the food merchant brings its van a day later, which stops on the road in front of the
+	// mansion. Selected, it opens the shop: its goods (1 gold each: the item table gives no
+	// price) and a victim for sale. Five bones are bought: the gold is spent, the bones dropped
+	// by the van; the victim bought stands on the map, held in its cocoon. (Nothing is for sale
+	// to the merchant: the item table makes no object sellable.)
+	[Fact]
+	public void J30_TheMerchantCalledByPhoneSellsItsGoodsAndAVictim()
+	{
+		NewGame();
+		ObjectOnMap oPhone = Build(ObjectOnMapType.PHONE, 2, -2);
+		Inventory.m_sInventory.Drop(600, ObjectOnMapType.GOLD, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		EngineHost.Frame();
+		int iGold = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD);
+		int iBones = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.FOOD_BONE);
+
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oPhone.gameObject);
+		Assert.True(PhonePanel.m_sPhonePanel.IsShown());
+		PhoneItem[] oCalls = PhonePanel.m_sPhonePanel.GetComponentsInChildren<PhoneItem>();
+		Assert.Equal(3, oCalls.Length);
+		m_oChain.Click(oCalls.Single(o => o.m_oPhoneTitle.text == "GUI_OBJECT_TITLE_MARCHAND_FOOD"), "OnClick", "call the food merchant");
+		MapBuilderInteraction.m_sMapEditorInteraction.UnselectGameObject(oPhone.gameObject);
+		Assert.False(PhonePanel.m_sPhonePanel.IsShown());
+		Assert.Contains(UserAlertManager.m_sUserAlertManager.m_oAlertMessage, o => o.eAlertMessageType == AlertMessageType.MARCHAND_ARRIVING);
+
+		Time.timeScale = 40f;
+		ObjectOnMapMarchand oMarchand = OnMap<ObjectOnMapMarchand>(ObjectOnMapType.MARCHAND_FOOD);
+		Assert.True(DayNight.m_sDayNight.GetTotalNbHour() >= DayNight.I_HOUR_PER_DAY);
+		Time.timeScale = 5f;
+		int iStop = (int)(oMarchand.GetRoadProgressionStop() * GridMap.m_sGridMap.m_iNbWidthSubdiv);
+		Assert.True(m_oChain.RunUntil(() => oMarchand.m_oGridPosition.x == iStop || oMarchand.m_oGridPosition.x == GridMap.m_sGridMap.m_iNbWidthSubdiv - 1 - iStop));
+
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oMarchand.gameObject);
+		MarchandShop oShop = ShopManager.m_sInstance.m_oMarchandShop;
+		Assert.True(oShop.IsShown());
+		MarchandShopItem[] oGoods = oShop.m_oGoodsDisplayList.m_oMarchandShopItemList.ToArray();
+		MarchandShopItem oBones = oGoods.Single(o => (o.m_oMarchandShopItemData as MarchandShopItemDataObject)?.m_oObjectType == ObjectOnMapType.FOOD_BONE);
+		Assert.Equal(1, oBones.m_oMarchandShopItemData.m_oPrice.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
+		m_oChain.Click(oBones, "OnSelect", "the bones");
+		for (int i = 0; i < 4; ++i) m_oChain.Click(oShop.m_oMarchandShopItemDesc, "Add", "+1");
+		Assert.Equal(5, oShop.m_oGoodsDisplayList.m_oCraftListTotal.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
+		m_oChain.Click(oShop, "Buy", "buy");
+		EngineHost.Frame();
+		Assert.Equal(iGold - 5, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		Assert.Equal(iBones + 5, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.FOOD_BONE));
+
+		MarchandShopItem oVictim = oGoods.Single(o => o.m_oMarchandShopItemData is MarchandShopItemDataCharacterVictim);
+		int iVictimPrice = VictimCatDataBase.Instance.Rows[Victim.GetVictimCat(((MarchandShopItemDataCharacterVictim)oVictim.m_oMarchandShopItemData).m_oCharacterType)]._CatPrice;
+		m_oChain.Click(oVictim, "OnSelect", "the victim");
+		Assert.Equal(iVictimPrice, oShop.m_oGoodsDisplayList.m_oCraftListTotal.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
+		m_oChain.Click(oShop, "Buy", "buy");
+		EngineHost.Frame();
+		Assert.Equal(iGold - 5 - iVictimPrice, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		Victim oBought = Victim.m_sVictimeActiveList.Single();
+		Assert.Equal(Character.CharacterSituation.ON_MAP, oBought.GetSituation());
+		Assert.True(oBought.m_oCharacterVital.m_fCocconTimeLeft > 0f);
+		m_oChain.Click(oShop, "OnSelectSellTab", "sell");
+		Assert.Empty(oShop.m_oGoodsDisplayList.m_oDataList);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J30: the monsters' merchant (its event, as the events' timer fires it) drives up; selected,
+	// it offers its monsters in the characters' panel beside the team: one bought (its gold value
+	// spent) joins the team and, confirmed, stands by the van with its food dropped there.
+	[Fact]
+	public void J30_AMonsterBoughtFromTheMonstersMerchantJoinsTheTeam()
+	{
+		NewGame();
+		TeamSlotManager.m_sInstance.m_iNbTotalSlot++;
+		Inventory.m_sInventory.Drop(5000, ObjectOnMapType.GOLD, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		EngineHost.Frame();
+		int iGold = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD);
+		int iNbMonster = Monster.m_sMonsterActiveList.Count;
+
+		GameEventManager.m_sInstance.transform.Find("EventMarchandMonster").GetComponent<GameEventMarchand>().Happen();
+		ObjectOnMapMarchand oMarchand = OnMap<ObjectOnMapMarchand>(ObjectOnMapType.MARCHAND_MONSTER);
+		Fast();
+		m_oChain.RunFrames(60);
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oMarchand.gameObject);
+		ChooseCharacterPanel oPanel = ShopManager.m_sInstance.m_oChooseCharacterPanel;
+		Assert.True(oPanel.IsShown());
+		Assert.Equal(MarchandDataBase.Instance.Rows[MarchandType.MONSTER_MARCHAND]._NbMonster, oPanel.m_oMonsterListChoices.NbMonsterInList());
+		Assert.Equal(iNbMonster, oPanel.m_oMonsterListTeam.NbMonsterInList());
+
+		Monster oMonster = (Monster)oPanel.m_oMonsterListChoices.GetCharacterList().First();
+		oPanel.m_oMonsterListChoices.Select(oMonster);
+		int iPrice = MonsterDataBase.Instance.Rows[oMonster.m_eCharacterType]._GoldValue;
+		m_oChain.Click(oPanel, "OnTakeTeamSelection", "buy");
+		Assert.Equal(iGold - iPrice, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		m_oChain.Click(oPanel, "OnConfirm", "confirm");
+		m_oChain.RunFrames(10);
+
+		Assert.False(oPanel.IsShown());
+		Assert.Equal(iNbMonster + 1, Monster.m_sMonsterActiveList.Count);
+		Assert.Equal(Character.CharacterSituation.ON_MAP, oMonster.GetSituation());
+		Assert.True(Vector3.Distance(oMarchand.GetCenterWorldPos(), oMonster.transform.position) < 2f * Scenes.F_CELL_SIZE);
+		Assert.Empty(EngineHost.Errors);
 	}
 }
