@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
@@ -32,7 +33,7 @@ public class VictimsTests : IDisposable
 
 	void NewGame()
 	{
-		m_oChain.m_iFrameLimit = 20000;
+		m_oChain.m_iFrameLimit = 8000;
 		m_oChain.Boot();
 		Assert.True(m_oChain.RunToMainMenu(), string.Join("\n", EngineHost.Errors));
 		Assert.True(m_oChain.NewGame(), string.Join("\n", EngineHost.Errors));
@@ -155,6 +156,176 @@ public class VictimsTests : IDisposable
 		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == 0));
 		Assert.InRange(SuspicionManager.m_sSuspicionManager.m_fSuspicionLevel, 40f, SuspicionManager.m_sSuspicionManager.m_fSuspicionIncreadOnEscape);
 		Assert.Equal(0, KillManager.m_sKillManager.m_iNbKillVictim);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J29: the town's suspicion tiers are scene data the scripts do not give: here (test data) a
+	// bonus below 0, none up to 500, half the victims up to 1000, the villagers' attack above 500;
+	// the villagers' group holds two villagers with forks.
+	static void SetSuspicionTiersAndVillagers()
+	{
+		SuspicionManager.m_sSuspicionManager.m_oSuspicionBonusMalus = new[]
+		{
+			new SuspicionManager.SuspicionBonusMalus { m_fTopThreshold = 0f, m_iBonusMalusNbVictims = 1.5f },
+			new SuspicionManager.SuspicionBonusMalus { m_fTopThreshold = 500f, m_iBonusMalusNbVictims = 1f },
+			new SuspicionManager.SuspicionBonusMalus { m_fTopThreshold = 1000f, m_iBonusMalusNbVictims = 0.5f },
+		};
+		GameObject oVillagers = GameEventManager.m_sInstance.transform.Find("EventHunterGroupVillager").gameObject;
+		for (int i = 0; i < 2; ++i)
+		{
+			GameEventGroupCharacterPos oPos = Scenes.NewChild<GameEventGroupCharacterPos>("Villager" + i, oVillagers);
+			oPos.m_oArriving = new CharacterArriving { m_oCharacterType = CharacterType.VILLAGER_FORK };
+			oPos.transform.localPosition = new Vector3(0f, i * Scenes.F_CELL_SIZE, 0f);
+		}
+	}
+
+	// J29: suspicion raised past the attack threshold halves the victims an advert brings and,
+	// when the events' timer next fires, the villagers' attack happens: its two villagers arrive
+	// by the road armed with their forks on a mission to attack the mansion, the interface marks
+	// where the attack begins. Meanwhile suspicion decays (30 a day), and the save keeps it as
+	// "SuspicionLevel".
+	[Fact]
+	public void J29_PastTheAttackThresholdTheVillagersComeToAttackTheMansion()
+	{
+		NewGame();
+		SetSuspicionTiersAndVillagers();
+		SuspicionManager oSuspicion = SuspicionManager.m_sSuspicionManager;
+		Assert.Equal(3, AdvertisingManager.m_sInstance.NbVictimsWithMalusBonus(AdvertisementType.EASY_2));
+		oSuspicion.AddSuspicion("test", 600f, Vector3.zero);
+		Assert.Equal(600f, oSuspicion.m_fSuspicionLevel);
+		Assert.True(oSuspicion.MaxSuspicionAttack());
+		Assert.Equal(2, AdvertisingManager.m_sInstance.NbVictimsWithMalusBonus(AdvertisementType.EASY_2));
+
+		GameEvent oVillagers = GameEventManager.m_sInstance.transform.Find("EventHunterGroupVillager").GetComponent<GameEvent>();
+		Assert.True(m_oChain.RunUntil(() =>
+		{
+			GameEventManager.m_sInstance.m_fTimeLeftBeforeNextEvent = 0f;
+			return oVillagers.m_bHasHappen;
+		}));
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => Hunter.m_sHunter.Count == 2 && Hunter.m_sHunter.All(h => h.m_oCharaterAI.m_oTaskPool.m_oCurrentMission != null)));
+		foreach (Hunter oHunter in Hunter.m_sHunter)
+		{
+			Assert.Equal(CharacterType.VILLAGER_FORK, oHunter.m_eCharacterType);
+			Assert.IsType<TaskMissionAttackingMansionDurationOrKill>(oHunter.m_oCharaterAI.m_oTaskPool.m_oCurrentMission);
+			Assert.Equal(ObjectOnMapType.WEAPON_FORK, oHunter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT).GetObjectOnMapAttach().GetObjectOnMapType());
+		}
+		m_oChain.RunFrames(60);
+		Assert.True(AttackWarningPanel.m_sInstance.m_oGUIFollowIngame.gameObject.activeSelf);
+		float fLevel = oSuspicion.m_fSuspicionLevel;
+		Assert.InRange(fLevel, 590f, 599f);
+
+		Assert.True(m_oChain.Save("J29"));
+		JObject oSave = JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile));
+		Assert.Equal(fLevel, (float)oSave["PlayerfloatSave"].Single(o => (string)o["Key"] == "SuspicionLevel")["Value"], 1);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>
+	/// The map object of type eType standing on the map, once one stands there.
+	/// </summary>
+	T OnMap<T>(ObjectOnMapType eType) where T : ObjectOnMap
+	{
+		Assert.True(m_oChain.RunUntil(() => ObjectOnMap.m_oObjectOnMapListByType.ContainsKey(eType) && ObjectOnMap.m_oObjectOnMapListByType[eType].Count > 0));
+		return (T)ObjectOnMap.m_oObjectOnMapListByType[eType][0];
+	}
+
+	// J30: the phone built and selected shows its panel, a line a merchant to call; the call to
+	// the food merchant brings its van a day later, which stops on the road in front of the
+	// mansion. Selected, it opens the shop: its goods (1 gold each: the item table gives no
+	// price) and a victim for sale. Five bones are bought: the gold is spent, the bones dropped
+	// by the van; the victim bought stands on the map, held in its cocoon. (Nothing is for sale
+	// to the merchant: the item table makes no object sellable.)
+	[Fact]
+	public void J30_TheMerchantCalledByPhoneSellsItsGoodsAndAVictim()
+	{
+		NewGame();
+		ObjectOnMap oPhone = Build(ObjectOnMapType.PHONE, 2, -2);
+		Inventory.m_sInventory.Drop(600, ObjectOnMapType.GOLD, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		EngineHost.Frame();
+		int iGold = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD);
+		int iBones = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.FOOD_BONE);
+
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oPhone.gameObject);
+		Assert.True(PhonePanel.m_sPhonePanel.IsShown());
+		PhoneItem[] oCalls = PhonePanel.m_sPhonePanel.GetComponentsInChildren<PhoneItem>();
+		Assert.Equal(3, oCalls.Length);
+		m_oChain.Click(oCalls.Single(o => o.m_oPhoneTitle.text == "GUI_OBJECT_TITLE_MARCHAND_FOOD"), "OnClick", "call the food merchant");
+		MapBuilderInteraction.m_sMapEditorInteraction.UnselectGameObject(oPhone.gameObject);
+		Assert.False(PhonePanel.m_sPhonePanel.IsShown());
+		Assert.Contains(UserAlertManager.m_sUserAlertManager.m_oAlertMessage, o => o.eAlertMessageType == AlertMessageType.MARCHAND_ARRIVING);
+
+		Time.timeScale = 40f;
+		ObjectOnMapMarchand oMarchand = OnMap<ObjectOnMapMarchand>(ObjectOnMapType.MARCHAND_FOOD);
+		Assert.True(DayNight.m_sDayNight.GetTotalNbHour() >= DayNight.I_HOUR_PER_DAY);
+		Time.timeScale = 5f;
+		int iStop = (int)(oMarchand.GetRoadProgressionStop() * GridMap.m_sGridMap.m_iNbWidthSubdiv);
+		Assert.True(m_oChain.RunUntil(() => oMarchand.m_oGridPosition.x == iStop || oMarchand.m_oGridPosition.x == GridMap.m_sGridMap.m_iNbWidthSubdiv - 1 - iStop));
+
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oMarchand.gameObject);
+		MarchandShop oShop = ShopManager.m_sInstance.m_oMarchandShop;
+		Assert.True(oShop.IsShown());
+		MarchandShopItem[] oGoods = oShop.m_oGoodsDisplayList.m_oMarchandShopItemList.ToArray();
+		MarchandShopItem oBones = oGoods.Single(o => (o.m_oMarchandShopItemData as MarchandShopItemDataObject)?.m_oObjectType == ObjectOnMapType.FOOD_BONE);
+		Assert.Equal(1, oBones.m_oMarchandShopItemData.m_oPrice.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
+		m_oChain.Click(oBones, "OnSelect", "the bones");
+		for (int i = 0; i < 4; ++i) m_oChain.Click(oShop.m_oMarchandShopItemDesc, "Add", "+1");
+		Assert.Equal(5, oShop.m_oGoodsDisplayList.m_oCraftListTotal.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
+		m_oChain.Click(oShop, "Buy", "buy");
+		EngineHost.Frame();
+		Assert.Equal(iGold - 5, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		Assert.Equal(iBones + 5, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.FOOD_BONE));
+
+		MarchandShopItem oVictim = oGoods.Single(o => o.m_oMarchandShopItemData is MarchandShopItemDataCharacterVictim);
+		int iVictimPrice = VictimCatDataBase.Instance.Rows[Victim.GetVictimCat(((MarchandShopItemDataCharacterVictim)oVictim.m_oMarchandShopItemData).m_oCharacterType)]._CatPrice;
+		m_oChain.Click(oVictim, "OnSelect", "the victim");
+		Assert.Equal(iVictimPrice, oShop.m_oGoodsDisplayList.m_oCraftListTotal.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
+		m_oChain.Click(oShop, "Buy", "buy");
+		EngineHost.Frame();
+		Assert.Equal(iGold - 5 - iVictimPrice, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		Victim oBought = Victim.m_sVictimeActiveList.Single();
+		Assert.Equal(Character.CharacterSituation.ON_MAP, oBought.GetSituation());
+		Assert.True(oBought.m_oCharacterVital.m_fCocconTimeLeft > 0f);
+		m_oChain.Click(oShop, "OnSelectSellTab", "sell");
+		Assert.Empty(oShop.m_oGoodsDisplayList.m_oDataList);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J30: the monsters' merchant (its event, as the events' timer fires it) drives up; selected,
+	// it offers its monsters in the characters' panel beside the team: one bought (its gold value
+	// spent) joins the team and, confirmed, stands by the van with its food dropped there.
+	[Fact]
+	public void J30_AMonsterBoughtFromTheMonstersMerchantJoinsTheTeam()
+	{
+		NewGame();
+		TeamSlotManager.m_sInstance.m_iNbTotalSlot++;
+		Inventory.m_sInventory.Drop(5000, ObjectOnMapType.GOLD, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		EngineHost.Frame();
+		int iGold = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD);
+		int iNbMonster = Monster.m_sMonsterActiveList.Count;
+
+		GameEventManager.m_sInstance.transform.Find("EventMarchandMonster").GetComponent<GameEventMarchand>().Happen();
+		ObjectOnMapMarchand oMarchand = OnMap<ObjectOnMapMarchand>(ObjectOnMapType.MARCHAND_MONSTER);
+		Fast();
+		m_oChain.RunFrames(60);
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oMarchand.gameObject);
+		ChooseCharacterPanel oPanel = ShopManager.m_sInstance.m_oChooseCharacterPanel;
+		Assert.True(oPanel.IsShown());
+		Assert.Equal(MarchandDataBase.Instance.Rows[MarchandType.MONSTER_MARCHAND]._NbMonster, oPanel.m_oMonsterListChoices.NbMonsterInList());
+		Assert.Equal(iNbMonster, oPanel.m_oMonsterListTeam.NbMonsterInList());
+
+		Monster oMonster = (Monster)oPanel.m_oMonsterListChoices.GetCharacterList().First();
+		oPanel.m_oMonsterListChoices.Select(oMonster);
+		int iPrice = MonsterDataBase.Instance.Rows[oMonster.m_eCharacterType]._GoldValue;
+		m_oChain.Click(oPanel, "OnTakeTeamSelection", "buy");
+		Assert.Equal(iGold - iPrice, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		m_oChain.Click(oPanel, "OnConfirm", "confirm");
+		m_oChain.RunFrames(10);
+
+		Assert.False(oPanel.IsShown());
+		Assert.Equal(iNbMonster + 1, Monster.m_sMonsterActiveList.Count);
+		Assert.Equal(Character.CharacterSituation.ON_MAP, oMonster.GetSituation());
+		Assert.True(Vector3.Distance(oMarchand.GetCenterWorldPos(), oMonster.transform.position) < 2f * Scenes.F_CELL_SIZE);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
