@@ -127,7 +127,7 @@ public static partial class Scenes
 		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
 
-		SuspicionManager oSuspicionManager = Ensure<SuspicionManager>(oRoot, oManagers);
+		SuspicionManager oSuspicionManager = EnsureChild<SuspicionManager>(oRoot, oManagers);
 		if (oSuspicionManager.m_oSuspicionBonusMalus == null)
 		{
 			// The suspicion tiers are scene data the scripts do not give; the code needs two at
@@ -149,25 +149,6 @@ public static partial class Scenes
 		BuildGameEvents(oManagers.GetComponentInChildren<GameEventManager>(true).gameObject, oChooseMonsterPanel);
 		BuildEvilLeague(oRoot, oManagers, oGUI);
 		BuildDemoEnd(oRoot, oGUI);
-		BuildBodyParts(oRoot);
-	}
-
-	/// <summary>
-	/// The remains a dead character leaves (BodyPartManager: a head and a body, of a monster or
-	/// hunter, of a victim, of a spider), food stacks on the ground, unless the scene has them.
-	/// </summary>
-	static void BuildBodyParts(GameObject oRoot)
-	{
-		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
-		foreach (ObjectOnMapManager.ObjectOnMapIndex eIndex in new ObjectOnMapManager.ObjectOnMapIndex[] {
-			ObjectOnMapManager.ObjectOnMapIndex.CHARACTER_HEAD, ObjectOnMapManager.ObjectOnMapIndex.CHARACTER_BODY,
-			ObjectOnMapManager.ObjectOnMapIndex.CHARACTER_HEAD_CUSTOM_UNRESTRAINED, ObjectOnMapManager.ObjectOnMapIndex.CHARACTER_BODY_CUSTOM_UNRESTRAINED,
-			ObjectOnMapManager.ObjectOnMapIndex.BODY_PART_HEAD_CUSTOM_EVIL, ObjectOnMapManager.ObjectOnMapIndex.BODY_PART_BODY_CUSTOM_EVIL })
-		{
-			if (oObjectOnMapManager.m_oPrefabList[(int)eIndex] != null) continue;
-			ObjectOnMapBodyPart oBodyPart = NewQuantityPrefab<ObjectOnMapBodyPart>(oRoot, (ObjectOnMapType)eIndex);
-			oBodyPart.m_oFXPerishing = NewHidden("FXPerishing", oBodyPart.gameObject);
-		}
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -198,7 +179,7 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildEvilLeague(GameObject oRoot, GameObject oManagers, GameObject oGUI)
 	{
-		EvilLeagueManager oEvilLeagueManager = Ensure<EvilLeagueManager>(oRoot, oManagers);
+		EvilLeagueManager oEvilLeagueManager = EnsureChild<EvilLeagueManager>(oRoot, oManagers);
 
 		EvilLeagueScreen oScreen = NewPanel<EvilLeagueScreen>("EvilLeagueScreen", oGUI);
 		oScreen.m_bFullScreen = true;
@@ -222,15 +203,6 @@ public static partial class Scenes
 
 		MansionQualityManager oMansionQualityManager = oRoot.GetComponentInChildren<MansionQualityManager>(true);
 		oMansionQualityManager.m_oMansionLevel = new MansionQualityManager.MansionLevel[] { new MansionQualityManager.MansionLevel() };
-	}
-
-	/// <summary>
-	/// The manager T on its own object under oManagers, unless the scene holds one already.
-	/// </summary>
-	static T Ensure<T>(GameObject oRoot, GameObject oManagers) where T : Component
-	{
-		T oManager = oRoot.GetComponentInChildren<T>(true);
-		return oManager != null ? oManager : NewChild<T>(typeof(T).Name, oManagers);
 	}
 
 	/// <summary>
@@ -321,9 +293,9 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildWeather(GameObject oRoot, GameObject oManagers, GameObject oGUI)
 	{
-		WeatherManager oWeatherManager = Ensure<WeatherManager>(oRoot, oManagers);
+		WeatherManager oWeatherManager = EnsureChild<WeatherManager>(oRoot, oManagers);
 		if (oWeatherManager.m_oLightning == null) oWeatherManager.m_oLightning = NewHidden("Lightning", oWeatherManager.gameObject);
-		DayNightLight oDayNightLight = Ensure<DayNightLight>(oRoot, oManagers);
+		DayNightLight oDayNightLight = EnsureChild<DayNightLight>(oRoot, oManagers);
 		if (oDayNightLight.m_oDayGradient == null) oDayNightLight.m_oDayGradient = new Gradient();
 		if (oDayNightLight.m_oNightGradient == null) oDayNightLight.m_oNightGradient = new Gradient();
 		if (oDayNightLight.m_fRainFX == null) oDayNightLight.m_fRainFX = NewHidden("RainFX", oDayNightLight.gameObject);

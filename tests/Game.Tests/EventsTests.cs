@@ -87,6 +87,46 @@ public class EventsTests : IDisposable
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J33: a victim killed at night, the last of the day, does the basic kill rule (10 evilium at
+	// once); at the next dawn the Evil League convokes the villain; its OK opens the league's
+	// office, where the contract is checked and the paper of the points taken: the rules done are
+	// paid in evilium (10 more) and their counts start again.
+	[Fact]
+	public void J33_TheLeagueConvokesAfterTheFirstKillAndPaysTheRulesInEvilium()
+	{
+		NewGame();
+		VictimWaveManager.m_sVictimWaveManager.SendVictimWave(new[] { CharacterType.VICTIM_BASIC }, 0, 0, 0, 0f);
+		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == 1));
+		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(1f) - 20f;
+		m_oChain.RunFrames(1);
+		Assert.False(DayNight.m_sDayNight.m_bIsDay);
+
+		Victim.m_sVictimeActiveList.Single().m_oCharacterVital.m_fLife = 0f;
+		Assert.Equal(1, RulesManager.m_sInstance.m_oNbRulesDone[RulesType.BASIC_KILL]);
+		Assert.Equal(10, RulesManager.m_sInstance.m_iNbEvilium);
+
+		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(1f) + DayNight.FIRST_DAY_TIME - 1f;
+		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Exists(o => o.eAlertMessageType == AlertMessageType.EVIL_CONTRACT)));
+		UserAlertManager.AlertMessage oAlert = UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Single(o => o.eAlertMessageType == AlertMessageType.EVIL_CONTRACT);
+		m_oChain.Click(oAlert.m_oGUI.GetComponent<UserAlertGUI>(), "OnClick", "the league's convocation");
+		m_oChain.Click(oAlert.m_oMessageBox, "OnOkNextClose", "OK");
+
+		EvilLeagueScreen oOffice = StartChain.Find<EvilLeagueScreen>();
+		Assert.True(oOffice.IsShown());
+		Assert.True(m_oChain.RunUntil(() => oOffice.m_oGameObjectSequence[0].activeSelf));
+		m_oChain.Click(oOffice, "OnOkCheckContract", "check the contract");
+		Assert.True(oOffice.m_oGameObjectSequence[1].activeSelf);
+		m_oChain.Click(oOffice, "OnTakePointPaper", "take the paper");
+		Assert.True(oOffice.m_oGameObjectSequence[2].activeSelf);
+
+		Assert.Equal(20, RulesManager.m_sInstance.m_iNbEvilium);
+		Assert.Equal(20, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.EVILIUM));
+		Assert.All(RulesManager.m_sInstance.m_oNbRulesDone.Values, iCount => Assert.Equal(0, iCount));
+		TMPro.TextMeshProUGUI oBasicKill = oOffice.m_oPointText[(int)RulesType.BASIC_KILL];
+		Assert.True(m_oChain.RunUntil(() => oBasicKill.text == "1 X 10"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// J36: the beginner's hints (DynamicHelp) wait while the options' "help for beginners" is
 	// off; switched on, the basic controls come up among the player's alerts and then the box
 	// that shows where the messages are.
