@@ -149,6 +149,41 @@ public static partial class Scenes
 		BuildGameEvents(oManagers.GetComponentInChildren<GameEventManager>(true).gameObject, oChooseMonsterPanel);
 		BuildEvilLeague(oRoot, oManagers, oGUI);
 		BuildDemoEnd(oRoot, oGUI);
+		BuildRank(oRoot, oGUI);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The villain's rank (J36): RankManager's reward of new monsters goes through the new-game
+	/// monster chooser, one rank picture a rank of its table (six, no art); the rank panel the
+	/// interface's button opens (the next rank's objectives and reward); the next rank shown in
+	/// the interface (RankDisplay, from the game's first update); the tutorial's objectives (ObjectivesManager: build a monster's bed, a room
+	/// with a victims' door, publish an advert, with the terms named after them).
+	/// </summary>
+	static void BuildRank(GameObject oRoot, GameObject oGUI)
+	{
+		RankManager oRankManager = oRoot.GetComponentInChildren<RankManager>(true);
+		oRankManager.m_oChooseCharacterPanel = oRoot.GetComponentInChildren<ChooseCharacterPanel>(true);
+		oRankManager.m_oRankSpriteList = new Sprite[6];
+
+		RankPanel oRankPanel = NewWidgets(NewPanel<RankPanel>("RankPanel", oGUI));
+		NewWidgets(NewChild<RankDisplay>("RankDisplay", oGUI));
+
+		ObjectivesManager oObjectivesManager = NewChild<ObjectivesManager>("ObjectivesManager", oRoot.transform.Find("Managers").gameObject);
+		oObjectivesManager.m_oObjectivesList = new Objective[]
+		{
+			NewObjective<ObjectiveBuildBedForMonster>(oObjectivesManager, LocalizeEnum.OBJECTIVE_BUILD_MONSTER_BED, LocalizeEnum.OBJECTIVE_BUILD_MONSTER_BED_MORE_INFO),
+			NewObjective<ObjectiveBuildRedDoorRoom>(oObjectivesManager, LocalizeEnum.OBJECTIVE_BUILD_RED_DOOR_ROOM, LocalizeEnum.OBJECTIVE_BUILD_RED_DOOR_ROOM_MORE_INFO),
+			NewObjective<ObjectivePublishAdvert>(oObjectivesManager, LocalizeEnum.OBJECTIVE_PUBLISH_ADVERT, LocalizeEnum.OBJECTIVE_PUBLISH_ADVERT_MORE_INFO),
+		};
+	}
+
+	static T NewObjective<T>(ObjectivesManager oObjectivesManager, LocalizeEnum eTitle, LocalizeEnum eMoreInfo) where T : Objective
+	{
+		T oObjective = NewChild<T>(typeof(T).Name, oObjectivesManager.gameObject);
+		oObjective.m_eObjectiveTitle = eTitle;
+		oObjective.m_eObjectiveMoreInfo = eMoreInfo;
+		return oObjective;
 	}
 
 	// ---------------------------------------------------------------------------------------------

@@ -62,14 +62,14 @@ public class BuildingTests : IDisposable
 		return oMonster;
 	}
 
-	static MapBuilderInteraction Map
+	internal static MapBuilderInteraction Map
 	{
 		get { return MapBuilderInteraction.m_sMapEditorInteraction; }
 	}
 
 	// What the map's input zones call on MapBuilderInteraction (Object2DInputEvent's tap, press,
 	// click and release callbacks).
-	static void MapInput(string sHandler)
+	internal static void MapInput(string sHandler)
 	{
 		typeof(MapBuilderInteraction).GetMethod(sHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Map, new object[] { Map.m_oInputFullScreen });
 	}
@@ -81,7 +81,7 @@ public class BuildingTests : IDisposable
 		EngineHost.Frame();
 	}
 
-	static void MouseOn(IntVector2 oCell)
+	internal static void MouseOn(IntVector2 oCell)
 	{
 		MouseOn(GridMap.m_sGridMap.GetCenterCell(oCell));
 	}
@@ -102,7 +102,7 @@ public class BuildingTests : IDisposable
 	}
 
 	// A drag from oFrom to oTo: tap, press held while the mouse moves, release.
-	static void Drag(IntVector2 oFrom, IntVector2 oTo)
+	internal static void Drag(IntVector2 oFrom, IntVector2 oTo)
 	{
 		MouseOn(oFrom);
 		MapInput("OnTapEditorZone");
@@ -113,7 +113,7 @@ public class BuildingTests : IDisposable
 	}
 
 	// The right mouse button, which leaves a mode (InputManager's right click callback).
-	static void RightClick()
+	internal static void RightClick()
 	{
 		EngineHost.SetMouseButton(1, true);
 		EngineHost.Frame();
@@ -123,7 +123,7 @@ public class BuildingTests : IDisposable
 
 	// The cell nearest the start cell whose iWidth x iHeight area (right and down from it) lets
 	// each of eTypes be set on every cell.
-	static IntVector2 FreeArea(int iWidth, int iHeight, params ObjectOnMapType[] eTypes)
+	internal static IntVector2 FreeArea(int iWidth, int iHeight, params ObjectOnMapType[] eTypes)
 	{
 		GridMap oGrid = GridMap.m_sGridMap;
 		IntVector2 oStart = oGrid.m_oCharacterStartPosition;
@@ -152,7 +152,7 @@ public class BuildingTests : IDisposable
 		throw new InvalidOperationException("no free area near the start");
 	}
 
-	static IntVector2 Cell(IntVector2 oOrigin, int iRight, int iDown)
+	internal static IntVector2 Cell(IntVector2 oOrigin, int iRight, int iDown)
 	{
 		return new IntVector2(oOrigin.x + iRight, oOrigin.y - iDown);
 	}

@@ -127,6 +127,57 @@ public class EventsTests : IDisposable
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J36: the first rank asks for two closed rooms and three days: with the rooms built (at once,
+	// as the cheat "build" does) the rank waits for the third day, then is done: its alert's OK
+	// gives the reward (a team slot more and three monsters to choose from, the one hired joins
+	// the team); the rank panel then shows the second rank's objectives, the interface names it
+	// as the next, and the hint about the ranks comes.
+	[Fact]
+	public void J36_TwoClosedRoomsAndThreeDaysMakeTheFirstRankWhoseAlertGivesTheReward()
+	{
+		NewGame();
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
+		IntVector2 o = BuildingTests.FreeArea(9, 5, ObjectOnMapType.FLOOR_WOOD, ObjectOnMapType.WALL_WOOD);
+		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
+		BuildingTests.Drag(BuildingTests.Cell(o, 1, 1), BuildingTests.Cell(o, 3, 3));
+		BuildingTests.Drag(BuildingTests.Cell(o, 5, 1), BuildingTests.Cell(o, 7, 3));
+		BuildingTests.RightClick();
+		Scenes.BuildButton(ObjectOnMapType.WALL_WOOD).OnClick();
+		BuildingTests.Drag(BuildingTests.Cell(o, 0, 0), BuildingTests.Cell(o, 8, 0));
+		BuildingTests.Drag(BuildingTests.Cell(o, 0, 4), BuildingTests.Cell(o, 8, 4));
+		foreach (int iColumn in new[] { 0, 4, 8 })
+		{
+			BuildingTests.Drag(BuildingTests.Cell(o, iColumn, 1), BuildingTests.Cell(o, iColumn, 3));
+		}
+		BuildingTests.RightClick();
+		Assert.Equal(2, RoomManager.m_sRoomManager.m_oRoomList.Count(r => r.m_bIsClosed));
+		Assert.Equal(0, RankManager.m_sInstance.m_iNextRank);
+		Assert.Equal("1", StartChain.Find<RankDisplay>().m_oText.text);
+
+		int iSlots = TeamSlotManager.m_sInstance.m_iNbTotalSlot;
+		SetDay(3);
+		Assert.True(m_oChain.RunUntil(() => RankManager.m_sInstance.m_iNextRank == 1));
+		Assert.Equal(0, RankManager.m_sInstance.m_iRankDone);
+		UserAlertManager.AlertMessage oAlert = UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Single(a => a.m_eMessageTitle == LocalizeEnum.RANK_NEW_RANK);
+		m_oChain.Click(oAlert.m_oGUI.GetComponent<UserAlertGUI>(), "OnClick", "the new rank");
+		m_oChain.Click(oAlert.m_oMessageBox, "OnOkNextClose", "OK");
+		Assert.Equal(iSlots + 1, TeamSlotManager.m_sInstance.m_iNbTotalSlot);
+		ChooseCharacterPanel oChooser = StartChain.Find<ChooseCharacterPanel>();
+		Assert.True(oChooser.IsShown());
+		Assert.Equal(3, oChooser.m_oMonsterListChoices.NbMonsterInList());
+		int iMonsters = Monster.m_sMonsterActiveList.Count;
+		m_oChain.Click(oChooser, "OnTakeTeamSelection", "hire");
+		m_oChain.Click(oChooser, "OnConfirm", "confirm");
+		Assert.True(m_oChain.RunUntil(() => Monster.m_sMonsterActiveList.Count == iMonsters + 1));
+
+		RankPanel oRankPanel = StartChain.Find<RankPanel>();
+		m_oChain.Click(oRankPanel, "Show", "rank");
+		Assert.Equal(RankManager.m_sInstance.GetTextObjectivesRank(1), oRankPanel.m_oTextObjectives.text);
+		Assert.Equal("2", StartChain.Find<RankDisplay>().m_oText.text);
+		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Exists(a => a.m_eMessageTitle == LocalizeEnum.USER_MESSAGE_RANK)));
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// J36: the beginner's hints (DynamicHelp) wait while the options' "help for beginners" is
 	// off; switched on, the basic controls come up among the player's alerts and then the box
 	// that shows where the messages are.
