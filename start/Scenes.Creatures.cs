@@ -18,11 +18,72 @@ public static partial class Scenes
 		oMoodManager.m_oMoodLevelSprite = new Sprite[4];
 		oMoodManager.m_oMoodLevelColor = new Color[4];
 
-		// The path a selected character follows, drawn to its destination circle.
+		// The input zones' manager (the cursor's world position seen by each camera, the zones'
+		// updates), unless the scene has it.
+		if (oRoot.GetComponentInChildren<Object2DInputEventManager>(true) == null)
+		{
+			NewChild<Object2DInputEventManager>("Object2DInputEventManager", oRoot).m_oInputCamera = new Camera[] { GUICamera(oRoot), PlayerCamera(oRoot) };
+		}
+
+		// The action buttons of a selected character or object (one prefab a PrefabButtonType),
+		// unless the scene has them; the actions' icons and colours are art (empty, defaults).
+		if (oRoot.GetComponentInChildren<ActionIconManager>(true) == null)
+		{
+			ActionIconManager oActionIconManager = NewChild<ActionIconManager>("ActionIconManager", oGUI);
+			oActionIconManager.m_oPrefabList = new GameObject[]
+			{
+				NewCharacterActionButton().gameObject,
+				NewWidgets(NewUIPrefab<ActionIconButtonQueue>("QueueButton")).gameObject,
+				NewWidgets(NewUIPrefab<ActionIconButtonObjectOnMap>("ObjectOnMapButton")).gameObject,
+				NewWidgets(NewUIPrefab<ActionIconButtonContextual>("ContextualButton")).gameObject,
+				NewWidgets(NewUIPrefab<ActionIconButtonCharacterUpgrade>("UpgradeButton")).gameObject,
+			};
+			oActionIconManager.m_oObjectOnMapIconIcon = new Sprite[System.Enum.GetValues(typeof(ActionIconButtonObjectOnMap.ObjectOnMapActionIconType)).Length];
+		}
+		ActionIconManager oIcons = oRoot.GetComponentInChildren<ActionIconManager>(true);
+		int iNbActionIcon = (int)ActionIconButtonCharacterAction.ActionIconType.SUCCUBUS_SUCK_LIFE + 1;
+		if (oIcons.m_oCharacterIcon == null || oIcons.m_oCharacterIcon.Length < iNbActionIcon) oIcons.m_oCharacterIcon = new Sprite[iNbActionIcon];
+		if (oIcons.m_oColor == null || oIcons.m_oColor.Length < iNbActionIcon) oIcons.m_oColor = new Color[iNbActionIcon];
+
+		// The group formation a move order places the selection in (its wall mask is scene data:
+		// left empty).
+		if (oRoot.GetComponentInChildren<GroupCharacterPlacement>(true) == null)
+		{
+			NewChild<GroupCharacterPlacement>("GroupCharacterPlacement", oRoot.transform.Find("Managers").gameObject);
+		}
+
+		// The weapons a monster takes up (a stack with its equipment function and what it shows
+		// in the hand), unless the scene has them.
+		foreach (ObjectOnMapType eWeapon in new ObjectOnMapType[] { ObjectOnMapType.WEAPON_FORK, ObjectOnMapType.MACE })
+		{
+			if (ObjectOnMapPrefab(oRoot, eWeapon) == null)
+			{
+				ObjectOnMapQuantityType oWeapon = NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eWeapon);
+				oWeapon.gameObject.AddComponent<ObjectOnMapFuncEquipementWeapon>().m_oEquipementDisplay = NewChild("EquipementDisplay", oWeapon.gameObject);
+			}
+		}
+
+		// The action bars of the selection (one monster, several, one other character): the
+		// actions' buttons (ActionIconManager) and the stamina gauge.
+		MapBuilderInteraction oMapBuilderInteraction = oRoot.GetComponentInChildren<MapBuilderInteraction>(true);
+		oMapBuilderInteraction.m_oCharacterActionMenu = NewActionMenu("CharacterActionMenu", oGUI);
+		oMapBuilderInteraction.m_oCharacterActionMenuMulti = NewActionMenu("CharacterActionMenuMulti", oGUI);
+		oMapBuilderInteraction.m_oCharacterNonMonsterActionMenu = NewActionMenu("CharacterNonMonsterActionMenu", oGUI);
+
+		// The cursor while an action waits for its target shows the action's icon.
+		GameObject oActionCursor = oRoot.GetComponentInChildren<MouseIcon>(true).m_oMouseIconList[(int)MouseIcon.MouseIconType.CHARACTER_ACTION];
+		if (oActionCursor.GetComponent<UnityEngine.UI.Image>() == null)
+		{
+			oActionCursor.AddComponent<UnityEngine.UI.Image>();
+		}
+
+		// The path a selected character follows, drawn to its destination circle, unless the
+		// scene has it.
 		PoolManager oCharacterGUIPool = oRoot.GetComponentInChildren<CharacterGUI>(true).m_oPoolGUI;
-		DrawPath oPath = NewPrefab<DrawPath>("Path");
-		oPath.m_oDestinationCircle = NewChild<DrawCircle>("Destination", oPath.gameObject);
-		oCharacterGUIPool.m_oPrefabList[(int)CharacterGUI.CharacterGUIType.PATH] = oPath.gameObject;
+		if (oCharacterGUIPool.m_oPrefabList[(int)CharacterGUI.CharacterGUIType.PATH] == null)
+		{
+			oCharacterGUIPool.m_oPrefabList[(int)CharacterGUI.CharacterGUIType.PATH] = NewWidgets(NewPrefab<DrawPath>("Path")).gameObject;
+		}
 
 		BuildCryptPanel(oGUI);
 		BuildTaskPanel(oRoot, oGUI);
@@ -140,5 +201,29 @@ public static partial class Scenes
 		TaskItemStartStop oStartStop = NewWidgets(NewUIPrefab<TaskItemStartStop>("TaskItemStartStop"));
 		oTaskPanel.m_oPoolManagerTaskItem = NewPool("TaskItemPool", oGUI, oRow.gameObject, oCell.gameObject, oTitle.gameObject, oStartStop.gameObject);
 		NewWidgets(oTaskPanel);
+	}
+
+	/// <summary>
+	/// An action bar of the selection (CharacterActionMenu), hidden until a selection shows it,
+	/// with its stamina gauge.
+	/// </summary>
+	static CharacterActionMenu NewActionMenu(string sName, GameObject oGUI)
+	{
+		CharacterActionMenu oMenu = NewUI<CharacterActionMenu>(sName, oGUI);
+		oMenu.m_oGaugeStamina = NewWidgets(NewUI<GaugeStamina>("Stamina", oMenu.gameObject));
+		oMenu.gameObject.SetActive(false);
+		return oMenu;
+	}
+
+	/// <summary>
+	/// A button of an action of the selection (ActionIconButtonCharacterAction): its click zone,
+	/// which the button's animation follows, its images, texts and timers.
+	/// </summary>
+	static ActionIconButtonCharacterAction NewCharacterActionButton()
+	{
+		ActionIconButtonCharacterAction oButton = NewUIPrefab<ActionIconButtonCharacterAction>("CharacterActionButton");
+		oButton.m_oInputEvent = oButton.gameObject.AddComponent<Object2DInputEvent>();
+		oButton.m_oAnimaOnEvent = oButton.gameObject.AddComponent<ButtonAnimOnEvent>();
+		return NewWidgets(oButton);
 	}
 }

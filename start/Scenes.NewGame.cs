@@ -20,10 +20,13 @@ public static partial class Scenes
 		DifficultyPanel oDifficultyPanel = NewPanel<DifficultyPanel>("DifficultyPanel", oGUI);
 		oDifficultyPanel.m_bFullScreen = true;
 		oDifficultyPanel.m_oDifficultyDesc = new OverlayTargetInfo[System.Enum.GetValues(typeof(DifficultyLevel)).Length];
+		// The difficulties' tooltips, kept inside the panel's window.
+		RectTransform oWindow = NewChild("Window", oDifficultyPanel.m_oPanelDisplayRoot).AddComponent<RectTransform>();
 		for (int i = 0; i < oDifficultyPanel.m_oDifficultyDesc.Length; ++i)
 		{
 			OverlayTargetInfo oDesc = NewWidgets(NewChild<OverlayTargetInfo>(((DifficultyLevel)i).ToString(), oDifficultyPanel.m_oPanelDisplayRoot));
-			oDesc.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("Overlay", oDesc.gameObject));
+			oDesc.m_oOverlayBoxCustom = NewWidgets(NewUI<OverlayBoxSimpleText>("Overlay", oDesc.gameObject));
+			oDesc.m_oOverlayBoxCustom.m_oWindowsRectransform = oWindow;
 			oDifficultyPanel.m_oDifficultyDesc[i] = oDesc;
 		}
 

@@ -140,7 +140,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A stack of things on the ground (T, an ObjectOnMapQuantityType naming its type): it rolls
-	/// and is carried (collider, body, its sprite moving with it) and counts in the inventory.
+	/// and is carried (collider, body, its sprite moving with it), counts in the inventory and is
+	/// picked by the cursor in its cell.
 	/// </summary>
 	public static T NewQuantityPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapQuantityType
 	{
@@ -152,6 +153,7 @@ public static partial class Scenes
 		tk2dSprite oSprite = NewSprite(oQuantity.gameObject);
 		oQuantity.gameObject.AddComponent<ObjectOnMapFuncMovingSprite>().m_oSprite = oSprite;
 		NewSpriteColor(oQuantity.gameObject, oSprite);
+		NewMapInput(oQuantity.gameObject, 1f, 1f);
 		return oQuantity;
 	}
 
@@ -235,8 +237,9 @@ public static partial class Scenes
 	/// <summary>
 	/// A character's prefab, set in CharacterSpawn's pool of its family: the character (TCharacter)
 	/// and its AI (TAI), its move along paths (CharacterMove and A*'s Seeker), its display (a root
-	/// with body, head, hat, tool and shadow; the body squashes and sways), its colouring, its
-	/// visibility and the collider that keeps characters apart. The display comes first on the
+	/// with body, head, hat, tool and shadow; the body squashes and sways, the head nods), its colouring, its
+	/// visibility, the collider that keeps characters apart and the zone the cursor picks it by
+	/// (a cell wide, two high). The display comes first on the
 	/// object: it wakes (no skin picked) before the character, whose OnEnable picks its skin.
 	/// </summary>
 	public static TCharacter NewCharacterPrefab<TCharacter, TAI>(GameObject oRoot, CharacterType eType, CharacterFamily eFamily)
@@ -255,6 +258,7 @@ public static partial class Scenes
 		oDisplay.m_oBody.gameObject.AddComponent<CharacterBalancing>();
 		oDisplay.m_oHead = NewSprite(oDisplay.m_oBody.gameObject);
 		oDisplay.m_oHead.name = "Head";
+		oDisplay.m_oHeadBalance = oDisplay.m_oHead.gameObject.AddComponent<Balance>();
 		oDisplay.m_oHat = NewChild("Hat", oDisplay.m_oHead.gameObject);
 		oDisplay.m_oTool = NewChild("Tool", oDisplay.m_oBody.gameObject);
 		oDisplay.m_oShadow = NewChild("Shadow", oDisplay.m_oRoot);
@@ -276,6 +280,7 @@ public static partial class Scenes
 		oDisplay.m_oBody.GetComponent<CharacterBalancing>().m_oCharacterMove = oMove;
 		oDisplay.m_oGUISmoothGaugeList = NewChild<GUISmoothList>("Gauges", oDisplay.m_oRoot);
 		oCharacter.m_oBetweenCharacterCollision = oObject.AddComponent<CircleCollider2D>();
+		NewMapInput(oObject, 1f, 2f);
 
 		SetCharacterPrefab(oRoot, eType, oObject);
 		return oCharacter;

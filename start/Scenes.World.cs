@@ -190,7 +190,10 @@ public static partial class Scenes
 		oActionsMenu.m_oGUICamera = GUICamera(oRoot);
 		oActionsMenu.m_oGameCamera = PlayerCamera(oRoot);
 		oActionsMenu.m_oActionMenuItemList = new System.Collections.Generic.List<ActionMenuItem>();
-		oActionsMenu.m_oMenuActionItemPool = NewPool("ActionMenuItemPool", oActionsMenu.gameObject, NewPrefab<ActionMenuItem>("ActionMenuItem").gameObject);
+		// An entry of the menu: its text and the zone a click picks it by.
+		ActionMenuItem oActionMenuItem = NewWidgets(NewUIPrefab<ActionMenuItem>("ActionMenuItem"));
+		oActionMenuItem.gameObject.AddComponent<Object2DInputEvent>();
+		oActionsMenu.m_oMenuActionItemPool = NewPool("ActionMenuItemPool", oActionsMenu.gameObject, oActionMenuItem.gameObject);
 
 		// The cursor's icon, text and cost list.
 		MouseIcon oMouseIcon = NewChild<MouseIcon>("MouseIcon", oInteraction);

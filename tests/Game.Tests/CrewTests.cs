@@ -40,6 +40,34 @@ public class CrewTests : IDisposable
 	}
 
 	/// <summary>
+	/// The mouse put on a point of the map (the player's camera) and its right button pressed
+	/// then released, a frame each.
+	/// </summary>
+	void RightClick(Vector3 vWorld)
+	{
+		MoveMouse(vWorld);
+		EngineHost.SetMouseButton(1, true);
+		m_oChain.Frame();
+		EngineHost.SetMouseButton(1, false);
+		m_oChain.Frame();
+	}
+
+	void MoveMouse(Vector3 vWorld)
+	{
+		EngineHost.SetMouse(MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.WorldToScreenPoint(vWorld));
+		m_oChain.Frame();
+	}
+
+	/// <summary>
+	/// The entry of the menu a right click opened (ActionsMenu) that reads sText, clicked.
+	/// </summary>
+	void ChooseInMenu(string sText)
+	{
+		ActionMenuItem oItem = ActionsMenu.m_sActionMenu.m_oActionMenuItemList.First(o => o.isActiveAndEnabled && o.m_oActionText == sText);
+		m_oChain.Click(oItem, "OnClick", sText);
+	}
+
+	/// <summary>
 	/// A component of the scene's interface, shown or not.
 	/// </summary>
 	static T InGUI<T>() where T : Component
@@ -272,6 +300,65 @@ public class CrewTests : IDisposable
 		Assert.Equal(-1, ToDoChopWood.m_sToDoChopWood.GetTaskIDForWood(oTree));
 		Assert.True(oWorker.m_oCharacterVital.m_iTask_XP[(int)TaskManager.TaskGroupType.CUTTING_WOOD] > 0f);
 		Assert.All(Monster.m_sMonsterActiveList.Where(o => o != oWorker), o => Assert.Equal(0f, o.m_oCharacterVital.m_iTask_XP[(int)TaskManager.TaskGroupType.CUTTING_WOOD]));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J22: with all the team selected (Ctrl+A's SelectAllMonster), a right click on the ground
+	// sends everyone there (TaskOrderGoToAndStay). One monster selected, a right click on a mace
+	// on the ground opens the actions menu, whose "equip" has it taken up (TaskOrderEquipe): the
+	// mace's power (weaponBase) replaces its default one and slows its holder (a modifier). Its
+	// button in the action bar (ActionIconButtonCharacterAction.OnClick), then a right click on a
+	// victim, has the monster strike with it (TaskOrderPower): the blow costs stamina and a use
+	// of the mace, and kills the victim, which KillManager counts.
+	[Fact]
+	public void J22_OrdersMoveTheTeamAndAMonsterArmedWithAMaceKillsAVictim()
+	{
+		StartGame();
+		MapBuilderInteraction oInteraction = MapBuilderInteraction.m_sMapEditorInteraction;
+		Monster oFighter = Monster.m_sMonsterActiveList.First();
+		Vector3 vTeam = oFighter.transform.position;
+
+		oInteraction.SelectAllMonster();
+		Vector3 vGoal = GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.GetGridPositionFromWorldPos(vTeam + new Vector3(0f, -6f * Scenes.F_CELL_SIZE, 0f)));
+		RightClick(vGoal);
+		if (ActionsMenu.m_sActionMenu.isActiveAndEnabled)
+		{
+			// Something else lies there too (a tree, a stack): the menu offers the position.
+			ChooseInMenu(ScriptLocalization.CONTEXTUAL_ACTION_TARGET_POSITION);
+		}
+		Assert.All(Monster.m_sMonsterActiveList, o => Assert.IsType<TaskOrderGoToAndStay>(o.m_oCharaterAI.m_oTaskPool.m_oCurrentOrder));
+		Assert.True(m_oChain.RunFrames(240));
+		Assert.All(Monster.m_sMonsterActiveList, o => Assert.True(Vector3.Distance(vGoal, o.transform.position) < 3f * Scenes.F_CELL_SIZE));
+
+		Inventory.m_sInventory.Drop(new CraftList(ObjectOnMapType.MACE, 1), GridMap.m_sGridMap.GetGridPositionFromWorldPos(oFighter.transform.position + new Vector3(-3f * Scenes.F_CELL_SIZE, 0f, 0f)));
+		ObjectOnMap oMace = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.MACE].Single();
+		oInteraction.ClearSelection();
+		oInteraction.AddSelectMonster(oFighter);
+		float fSpeed = oFighter.m_oCharacterCarac.m_fWalkingSpeed.GetFloatValue();
+		RightClick(oMace.transform.position);
+		ChooseInMenu(ScriptLocalization.CONTEXTUAL_ACTION_TARGET_EQUIPE);
+		Assert.True(m_oChain.RunUntil(() => oFighter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT) != null || m_oChain.m_iFrame > 5000));
+		ObjectOnMapFuncEquipementWeapon oWeapon = oMace.GetComponent<ObjectOnMapFuncEquipementWeapon>();
+		Assert.Same(oWeapon, oFighter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT));
+		CharacterAI.PowerItem oMacePower = oFighter.m_oCharaterAI.m_oPowerItemList[0];
+		Assert.IsType<TaskOrderPowerAttackCloseCombat>(oMacePower.m_oTask);
+		Assert.Equal(fSpeed * 0.8f, oFighter.m_oCharacterCarac.m_fWalkingSpeed.GetFloatValue(), 3);
+
+		Victim oVictim = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, oFighter.transform.position + new Vector3(3f * Scenes.F_CELL_SIZE, 0f, 0f)).GetComponent<Victim>();
+		Assert.True(m_oChain.RunFrames(2));
+		ActionIconButtonCharacterAction oMaceButton = oInteraction.m_oCharacterActionMenu.GetComponentsInChildren<ActionIconButtonCharacterAction>()
+			.Single(o => o.GetActionItemForDescription() == oMacePower);
+		float fStamina = oFighter.m_oCharacterVital.m_fStamina;
+		float fUses = oWeapon.m_fCurrentNbUse;
+		m_oChain.Click(oMaceButton, "OnClick", "the mace");
+		Assert.Equal(MapBuilderInteraction.BuilderState.ACTION_TARGET, oInteraction.m_oState);
+		RightClick(oVictim.transform.position + new Vector3(0f, 0.5f * Scenes.F_CELL_SIZE, 0f));
+		Assert.Same(oMacePower.m_oTask, oFighter.m_oCharaterAI.m_oTaskPool.m_oCurrentOrder);
+		Assert.True(m_oChain.RunUntil(() => oVictim.GetSituation() != Character.CharacterSituation.ON_MAP || m_oChain.m_iFrame > 5000));
+		Assert.Equal(0f, oVictim.m_oCharacterVital.m_fLife);
+		Assert.Equal(1, KillManager.m_sKillManager.m_iNbKillVictim);
+		Assert.Equal(fUses - 1f, oWeapon.m_fCurrentNbUse);
+		Assert.True(oFighter.m_oCharacterVital.m_fStamina < fStamina);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
