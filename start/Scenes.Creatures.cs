@@ -5,7 +5,8 @@ public static partial class Scenes
 {
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The objects of the monsters' jobs: the crypt (hiring, team slots), the task panel (job
+	/// The objects of the monsters' jobs: the mood bands, the group formation, weapons, the
+	/// selection's action bars and buttons, the crypt (hiring, team slots), the task panel (job
 	/// priorities).
 	/// </summary>
 	static partial void BuildCreatures(GameObject oRoot)
@@ -17,13 +18,6 @@ public static partial class Scenes
 		MoodManager oMoodManager = oRoot.GetComponentInChildren<MoodManager>(true);
 		oMoodManager.m_oMoodLevelSprite = new Sprite[4];
 		oMoodManager.m_oMoodLevelColor = new Color[4];
-
-		// The input zones' manager (the cursor's world position seen by each camera, the zones'
-		// updates), unless the scene has it.
-		if (oRoot.GetComponentInChildren<Object2DInputEventManager>(true) == null)
-		{
-			NewChild<Object2DInputEventManager>("Object2DInputEventManager", oRoot).m_oInputCamera = new Camera[] { GUICamera(oRoot), PlayerCamera(oRoot) };
-		}
 
 		// The action buttons of a selected character or object (one prefab a PrefabButtonType),
 		// unless the scene has them; the actions' icons and colours are art (empty, defaults).
@@ -75,14 +69,6 @@ public static partial class Scenes
 		if (oActionCursor.GetComponent<UnityEngine.UI.Image>() == null)
 		{
 			oActionCursor.AddComponent<UnityEngine.UI.Image>();
-		}
-
-		// The path a selected character follows, drawn to its destination circle, unless the
-		// scene has it.
-		PoolManager oCharacterGUIPool = oRoot.GetComponentInChildren<CharacterGUI>(true).m_oPoolGUI;
-		if (oCharacterGUIPool.m_oPrefabList[(int)CharacterGUI.CharacterGUIType.PATH] == null)
-		{
-			oCharacterGUIPool.m_oPrefabList[(int)CharacterGUI.CharacterGUIType.PATH] = NewWidgets(NewPrefab<DrawPath>("Path")).gameObject;
 		}
 
 		BuildCryptPanel(oGUI);
