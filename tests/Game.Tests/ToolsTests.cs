@@ -201,11 +201,12 @@ public class ToolsTests : IDisposable
 	}
 
 	// J42: a spawn button of the debug panel's pool, set to a monster type as Show sets it, spawns
-	// that monster on the map; the time buttons stop and restart time (the label names the next
-	// action) and put it back to the first day; DeactivateInBuild hides the debug interface at
-	// start and its key shows it.
+	// that monster on the map; an event button makes its event happen; the time buttons stop and
+	// restart time (the label names the next action) and put it back to the first day;
+	// DeactivateInBuild hides the debug interface at start, its key shows it, the other stops the
+	// victim waves.
 	[Fact]
-	public void J42_DebugButtonsSpawnAMonsterAndStopTime()
+	public void J42_DebugButtonsSpawnAMonsterMakeAnEventHappenAndStopTime()
 	{
 		StartGame();
 		DebugPanel oDebugPanel = InGUI<DebugPanel>();
@@ -220,19 +221,27 @@ public class ToolsTests : IDisposable
 
 		Assert.Equal(iNbMonster + 1, Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == eType));
 
-		oDebugPanel.SendMessage("OnClickStopTime");
+		GameEvent oEvent = GameEventManager.m_sInstance.transform.Find("EventColonelSkeletonEasy").GetComponent<GameEvent>();
+		ButtonEventHappen oEventButton = oDebugPanel.m_oButtonPool.GetFreeGameObject(1).GetComponent<ButtonEventHappen>();
+		oEventButton.m_oGameEvent = oEvent;
+		m_oChain.Click(oEventButton, "OnClick", "event");
+		Assert.True(oEvent.m_bHasHappen);
+
+		m_oChain.Click(oDebugPanel, "OnClickStopTime", "Stop Time");
 		Assert.True(DayNight.m_sDayNight.IsTimeStopped());
 		Assert.Equal("Start Time", oDebugPanel.m_oTimeStopped.text);
 		EngineHost.Frames(60);
-		oDebugPanel.SendMessage("OnClickResetTime");
+		m_oChain.Click(oDebugPanel, "OnClickResetTime", "Reset Time");
 		Assert.Equal(DayNight.FIRST_DAY_TIME, DayNight.m_sDayNight.m_fTimeSinceGameStart);
-		oDebugPanel.SendMessage("OnClickStopTime");
+		m_oChain.Click(oDebugPanel, "OnClickStopTime", "Stop Time");
 		Assert.False(DayNight.m_sDayNight.IsTimeStopped());
 		Assert.Equal("Stop Time", oDebugPanel.m_oTimeStopped.text);
 
 		Assert.False(oDebugInterface.activeSelf);
 		Press(Scenes.K_DEBUG_SWITCH);
 		Assert.True(oDebugInterface.activeSelf);
+		Press(Scenes.K_STOP_VICTIM_WAVE);
+		Assert.False(Object.FindObjectOfType<GlobalIngame>().transform.parent.GetComponentInChildren<VictimWaveManager>(true).gameObject.activeSelf);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -266,16 +275,16 @@ public class ToolsTests : IDisposable
 		SendFeedbackPanel oFeedbackPanel = InGUI<SendFeedbackPanel>();
 		MapFileMenu oMapFileMenu = InGUI<MapFileMenu>();
 		oFeedbackPanel.Show();
-		oMapFileMenu.SendMessage("SetSaveMenu");
+		m_oChain.Click(oMapFileMenu, "SetSaveMenu", "Save game");
 		Press(KeyCode.Escape);
 		Assert.False(oMapFileMenu.IsShown());
 		Assert.True(oFeedbackPanel.IsShown());
 		Press(KeyCode.Escape);
 		Assert.False(oFeedbackPanel.IsShown());
 
-		oMapFileMenu.SendMessage("SetSaveMenu");
+		m_oChain.Click(oMapFileMenu, "SetSaveMenu", "Save game");
 		oMapFileMenu.m_oFileNameInput.text = "J43";
-		oMapFileMenu.SendMessage("OnFileInputChange");
+		m_oChain.Click(oMapFileMenu, "OnFileInputChange", "file name");
 		Press(KeyCode.Return);
 		Assert.True(File.Exists(Path.Combine(m_sDataPath, "Saves", "J43vers4.json")));
 		Assert.Empty(EngineHost.Errors);
