@@ -255,6 +255,7 @@ public static partial class Scenes
 		oDisplay.m_oBody.gameObject.AddComponent<CharacterBalancing>();
 		oDisplay.m_oHead = NewSprite(oDisplay.m_oBody.gameObject);
 		oDisplay.m_oHead.name = "Head";
+		oDisplay.m_oHeadBalance = oDisplay.m_oHead.gameObject.AddComponent<Balance>();
 		oDisplay.m_oHat = NewChild("Hat", oDisplay.m_oHead.gameObject);
 		oDisplay.m_oTool = NewChild("Tool", oDisplay.m_oBody.gameObject);
 		oDisplay.m_oShadow = NewChild("Shadow", oDisplay.m_oRoot);

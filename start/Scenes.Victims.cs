@@ -104,6 +104,71 @@ public static partial class Scenes
 
 		BuildAdvertisingPanel(oRoot.transform.Find("GUI").gameObject);
 		BuildMerchants(oRoot);
+		BuildMonsterCare(oRoot);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The monsters' care (J31): the invocation circle (ObjectOnMapInvocation: its formulas are
+	/// scene data the scripts do not give, none) and its panel (InvocationPanel: the formulas,
+	/// the monsters offered, the invocation in progress, from one pool), the training dummy
+	/// (ObjectOnMapTrainingBasic), the fight points' panel (FightXPPointPanel: the attributes, the
+	/// stamina, the powers to unlock), the tombstone's panel a revived monster is paid at
+	/// (TombstonePanel) and DeathReviveManager.
+	/// </summary>
+	static void BuildMonsterCare(GameObject oRoot)
+	{
+		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
+		// The panel shown while a monster is revived.
+		DeathReviveManager oDeathRevive = EnsureChild<DeathReviveManager>(oRoot, oRoot.transform.Find("Managers").gameObject);
+		oDeathRevive.m_oInGamePanel = NewPanel<InGamePanel>("RevivePanel", oGUI);
+		// The grave a dead monster of the team waits in: one blank sprite (no art).
+		ObjectOnMapCemetary oGrave = oRoot.GetComponentInChildren<ObjectOnMapManager>(true).m_oPrefabList[(int)ObjectOnMapType.CEMETARY].GetComponent<ObjectOnMapCemetary>();
+		oGrave.m_oReviveSprite_ToID = new int[] { 0 };
+
+		ObjectOnMapInvocation oCircle = NewBuildPrefab<ObjectOnMapInvocation>(oRoot, ObjectOnMapType.INVOCATION);
+		NewWorkingPosition(oCircle.gameObject);
+		oCircle.m_oFxPosition = NewChild("FxPosition", oCircle.gameObject);
+		oCircle.m_oGameSpriteColor = oCircle.GetComponent<GameSpriteColor>();
+		oCircle.m_iInvocationList = new Invocation[0];
+
+		ObjectOnMapTrainingBasic oDummy = NewBuildPrefab<ObjectOnMapTrainingBasic>(oRoot, ObjectOnMapType.TRAINING_BASIC);
+		NewWorkingPosition(oDummy.gameObject);
+		oDummy.m_oDisplayBody = NewChild("Body", oDummy.gameObject);
+		oDummy.m_oDisplayHead = NewChild("Head", oDummy.m_oDisplayBody);
+
+		InvocationPanel oInvocationPanel = NewWidgets(NewPanel<InvocationPanel>("InvocationPanel", oGUI));
+		oInvocationPanel.m_oPanelDisplayRoot.AddComponent<GUIFollowIngame>();
+		InvocationFormulaGUI oFormula = NewWidgets(NewUIPrefab<InvocationFormulaGUI>("InvocationFormula"));
+		oFormula.gameObject.AddComponent<Object2DInputEvent>();
+		oFormula.m_oCraftListGUI = NewChild<CraftListGUI>("Needs", oFormula.gameObject);
+		CharacterCV oCV = NewWidgets(NewUIPrefab<CharacterCV>("MonsterCV"));
+		oCV.gameObject.AddComponent<Object2DInputEvent>();
+		oInvocationPanel.m_oGUIPool = NewPool("InvocationPool", oInvocationPanel.gameObject, oFormula.gameObject, oCV.gameObject);
+
+		FightXPPointPanel oFightPanel = NewWidgets(NewPanel<FightXPPointPanel>("FightXPPointPanel", oGUI));
+		FightAttributInfo oAttributes = NewChild<FightAttributInfo>("Attributes", oFightPanel.m_oPanelDisplayRoot);
+		AttributDisplay oAttribut = NewWidgets(NewUIPrefab<AttributDisplay>("Attribut"));
+		NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oAttribut.gameObject)).m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oAttribut.gameObject));
+		oAttributes.m_oPool = NewPool("AttributPool", oAttributes.gameObject, oAttribut.gameObject);
+		oFightPanel.m_oFightAttributInfo = oAttributes;
+		FightXPPointStamina oStamina = NewWidgets(NewChild<FightXPPointStamina>("Stamina", oFightPanel.m_oPanelDisplayRoot));
+		oStamina.m_oOverlayTargetInfo = NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oStamina.gameObject));
+		oStamina.m_oOverlayTargetInfo.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oStamina.gameObject));
+
+		TombstonePanel oTombstonePanel = NewWidgets(NewPanel<TombstonePanel>("TombstonePanel", oGUI));
+		oTombstonePanel.m_oEviliumCostUI = NewChild<CraftListGUI>("Cost", oTombstonePanel.m_oPanelDisplayRoot);
+		oTombstonePanel.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Follow", oTombstonePanel.m_oPanelDisplayRoot);
+	}
+
+	/// <summary>
+	/// Where a worker stands to use the object (a cell below it).
+	/// </summary>
+	static void NewWorkingPosition(GameObject oObject)
+	{
+		GameObject oWorkingPosition = NewChild("WorkingPosition", oObject);
+		oWorkingPosition.transform.localPosition = new Vector3(F_CELL_SIZE * 0.5f, -F_CELL_SIZE * 1.5f, 0f);
+		NewWidgets(oWorkingPosition.AddComponent<WorkingPosition>());
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -121,7 +186,7 @@ public static partial class Scenes
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
 		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
 		// The action buttons a selected object shows (one prefab a PrefabButtonType, no art),
-		// unless the scene has them.
+		// unless the scene has them; the actions' icons and colours are art (none, the default).
 		if (oRoot.GetComponentInChildren<ActionIconManager>(true) == null)
 		{
 			ActionIconManager oActionIconManager = NewChild<ActionIconManager>("ActionIconManager", oGUI);
@@ -133,7 +198,22 @@ public static partial class Scenes
 				NewWidgets(NewUIPrefab<ActionIconButtonContextual>("ContextualButton")).gameObject,
 				NewWidgets(NewUIPrefab<ActionIconButtonCharacterUpgrade>("UpgradeButton")).gameObject,
 			};
-			oActionIconManager.m_oObjectOnMapIconIcon = new Sprite[2];
+			oActionIconManager.m_oObjectOnMapIconIcon = new Sprite[Enum.GetValues(typeof(ActionIconButtonObjectOnMap.ObjectOnMapActionIconType)).Length];
+			int iNbActionIcon = (int)ActionIconButtonCharacterAction.ActionIconType.SUCCUBUS_SUCK_LIFE + 1;
+			oActionIconManager.m_oCharacterIcon = new Sprite[iNbActionIcon];
+			oActionIconManager.m_oColor = new Color[iNbActionIcon];
+		}
+		// The upgrade buttons are also the fight points' unlock items (FightXPPointPanel), with
+		// the tooltips of the power and of its upgrade.
+		GameObject oUpgradeButton = oRoot.GetComponentInChildren<ActionIconManager>(true).m_oPrefabList[(int)ActionIconManager.PrefabButtonType.UPGRADE_ACTION];
+		if (oUpgradeButton.GetComponent<FightXPPointUnlock>() == null)
+		{
+			FightXPPointUnlock oUnlock = NewWidgets(oUpgradeButton.AddComponent<FightXPPointUnlock>());
+			ActionIconButtonCharacterUpgrade oUpgrade = oUpgradeButton.GetComponent<ActionIconButtonCharacterUpgrade>();
+			oUnlock.oActionIconButtonUpgrade = oUpgrade;
+			oUpgrade.m_oActionItemOverlay = NewWidgets(NewChild<OverlayTargetActionItem>("ActionOverlay", oUpgradeButton));
+			oUpgrade.m_oUpgradeInfoOverlay = NewWidgets(NewChild<OverlayTargetInfo>("UpgradeOverlay", oUpgradeButton));
+			oUpgrade.m_oUpgradeInfoOverlay.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oUpgradeButton));
 		}
 		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PHONE] == null)
 		{

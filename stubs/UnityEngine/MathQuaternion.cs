@@ -3,6 +3,9 @@ using System;
 
 namespace UnityEngine
 {
+	// Written to and read from JSON as its fields, as the engine's types are saved: the computed
+	// properties (normalized, magnitude...) are not data.
+	[Newtonsoft.Json.JsonObject(Newtonsoft.Json.MemberSerialization.Fields)]
 	public struct Quaternion : IEquatable<Quaternion>
 	{
 		public float x, y, z, w;

@@ -3,6 +3,9 @@ using System;
 
 namespace UnityEngine
 {
+	// Written to and read from JSON as its fields, as the engine's types are saved: the computed
+	// properties (normalized, magnitude...) are not data.
+	[Newtonsoft.Json.JsonObject(Newtonsoft.Json.MemberSerialization.Fields)]
 	public struct Vector2 : IEquatable<Vector2>
 	{
 		public float x, y;
@@ -73,6 +76,9 @@ namespace UnityEngine
 		public string ToString(string format) { return "(" + x.ToString(format) + ", " + y.ToString(format) + ")"; }
 	}
 
+	// Written to and read from JSON as its fields, as the engine's types are saved: the computed
+	// properties (normalized, magnitude...) are not data.
+	[Newtonsoft.Json.JsonObject(Newtonsoft.Json.MemberSerialization.Fields)]
 	public struct Vector3 : IEquatable<Vector3>
 	{
 		public float x, y, z;
@@ -152,6 +158,9 @@ namespace UnityEngine
 		public string ToString(string format) { return "(" + x.ToString(format) + ", " + y.ToString(format) + ", " + z.ToString(format) + ")"; }
 	}
 
+	// Written to and read from JSON as its fields, as the engine's types are saved: the computed
+	// properties (normalized, magnitude...) are not data.
+	[Newtonsoft.Json.JsonObject(Newtonsoft.Json.MemberSerialization.Fields)]
 	public struct Vector4 : IEquatable<Vector4>
 	{
 		public float x, y, z, w;

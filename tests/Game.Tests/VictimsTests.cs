@@ -328,4 +328,112 @@ public class VictimsTests : IDisposable
 		Assert.True(Vector3.Distance(oMarchand.GetCenterWorldPos(), oMonster.transform.position) < 2f * Scenes.F_CELL_SIZE);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// J31: a monster given the training job trains at the dummy built for it until it gains a
+	// fight level (XP_FIGHT_NB_POINT_UNLOCKED_PER_LEVEL points to spend); in the fight points'
+	// panel, opened for it as the monster panel's button does, two points go to strength and one
+	// to stamina; OK adds them (strength +2, more stamina) and the level's points are assigned.
+	[Fact]
+	public void J31_TrainingGivesFightPointsTheFightPointsPanelSpends()
+	{
+		NewGame();
+		Build(ObjectOnMapType.TRAINING_BASIC, 3, 3);
+		Monster oMonster = Monster.m_sMonsterActiveList.First();
+		oMonster.m_oCharaterAI.SetTaskUserActive(TaskManager.TaskGroupType.TRAINING, true);
+		Time.timeScale = 100f;
+		Assert.True(m_oChain.RunUntil(() => oMonster.m_oCharacterVital.m_iNbFightXPPointLeft > 0));
+		Assert.True(oMonster.m_oCharacterVital.m_bNeedToAssignFightXPPoint);
+		int iPoints = oMonster.m_oCharacterVital.m_iNbFightXPPointLeft;
+		Assert.Equal((int)GamePlayDataBase.Instance.XP_FIGHT_NB_POINT_UNLOCKED_PER_LEVEL._ValueF, iPoints);
+		Time.timeScale = 0f;
+
+		FightXPPointPanel oPanel = Resources.FindObjectsOfTypeAll<FightXPPointPanel>().Single();
+		oPanel.Show();
+		oPanel.SetCharacter(oMonster);
+		AttributDisplay oStrength = oPanel.GetComponentsInChildren<AttributDisplay>().First();
+		int iStrength = oMonster.m_oCharacterCarac.m_oStrength.GetIntValue();
+		float fStamina = oMonster.m_oCharacterCarac.m_fMaxStamina.GetFloatValue();
+		m_oChain.Click(oStrength, "OnAddPoint", "+ strength");
+		m_oChain.Click(oStrength, "OnAddPoint", "+ strength");
+		m_oChain.Click(oPanel.GetComponentInChildren<FightXPPointStamina>(), "OnAddPoint", "+ stamina");
+		Assert.Equal(iPoints - 3, oMonster.m_oCharacterVital.m_iNbFightXPPointLeft);
+		Assert.Equal(iStrength, oMonster.m_oCharacterCarac.m_oStrength.GetIntValue());
+		m_oChain.Click(oPanel, "OnOk", "OK");
+
+		Assert.False(oPanel.IsShown());
+		Assert.Equal(iStrength + 2, oMonster.m_oCharacterCarac.m_oStrength.GetIntValue());
+		Assert.True(oMonster.m_oCharacterCarac.m_fMaxStamina.GetFloatValue() > fStamina);
+		Assert.Equal(1, oMonster.m_oCharacterVital.m_iNbXPPointToMaxStamina);
+		Assert.False(oMonster.m_oCharacterVital.m_bNeedToAssignFightXPPoint);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J31: the invocation circle's formulas are scene data (here one that invokes zombies, for
+	// nothing). Selected, the circle shows its formulas; the one chosen starts (the panel shows it
+	// in progress). Nothing in the scripts drives the invocation to its end (the craft's
+	// Invocating coroutine is empty): its end is called as the craft would; the circle, selected
+	// again, offers three monsters; the one chosen appears at the circle five seconds later.
+	[Fact]
+	public void J31_TheInvocationCircleOffersMonstersTheChosenOneAppears()
+	{
+		NewGame();
+		ObjectOnMapInvocation oCircle = (ObjectOnMapInvocation)Build(ObjectOnMapType.INVOCATION, 3, 3);
+		oCircle.m_iInvocationList = new[] { new Invocation { m_oNeeds = new CraftList(), m_oCharacterTypeInvoc = new[] { CharacterType.ZOMBIE }, m_oTitle = LocalizeEnum.NO_TEXT } };
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oCircle.gameObject);
+		InvocationPanel oPanel = InvocationPanel.m_sInvocationPanel;
+		Assert.True(oPanel.IsShown());
+		InvocationFormulaGUI oFormula = Assert.Single(oPanel.m_oInvocationListRoot.GetComponentsInChildren<InvocationFormulaGUI>());
+		m_oChain.Click(oFormula, "OnClick", "the formula");
+		Assert.Same(oCircle.m_iInvocationList[0], oCircle.GetCurrentInvocation());
+		Assert.True(oPanel.m_oInvoquingInProgress.activeSelf);
+
+		oCircle.OnInvocationFinished();
+		MapBuilderInteraction.m_sMapEditorInteraction.UnselectGameObject(oCircle.gameObject);
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oCircle.gameObject);
+		CharacterCV[] oOffers = oPanel.m_oMonsterCVListRoot.GetComponentsInChildren<CharacterCV>();
+		Assert.Equal(3, oOffers.Length);
+		int iNbMonster = Monster.m_sMonsterActiveList.Count;
+		m_oChain.Click(oOffers[1], "OnClick", "the second monster");
+		Assert.False(oPanel.IsShown());
+		m_oChain.RunFrames(290);
+		Assert.Equal(iNbMonster, Monster.m_sMonsterActiveList.Count);
+		m_oChain.RunFrames(20);
+		Monster oInvoked = Assert.Single(Monster.m_sMonsterActiveList, m => m.m_eCharacterType == CharacterType.ZOMBIE && Vector3.Distance(m.transform.position, oCircle.GetCenterWorldPos()) < 1f);
+		Assert.True(oInvoked.m_oCharaterAI.IsControlled());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J31: a monster of the team that dies (here the tyre: the body part table has rows for its
+	// head and body only among the monsters) leaves a grave where it fell; selected, the grave's
+	// panel names it and asks the revive's evilium; confirmed, the evilium is spent and the
+	// monster comes back from the grave under the same name, with its life back.
+	[Fact]
+	public void J31_ADeadMonsterRevivedAtItsGraveComesBack()
+	{
+		NewGame();
+		Monster oTyre = CharacterSpawn.m_sCharacterSpawn.SpawnMonster(CharacterType.TYRE, GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition), true).GetComponent<Monster>();
+		m_oChain.RunFrames(10);
+		string sName = oTyre.GetName();
+		int iNbMonster = Monster.m_sMonsterActiveList.Count;
+		oTyre.m_oCharacterVital.m_fLife = 0f;
+		m_oChain.RunFrames(10);
+		Assert.Equal(iNbMonster - 1, Monster.m_sMonsterActiveList.Count);
+		ObjectOnMapCemetary oGrave = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.CEMETARY].Cast<ObjectOnMapCemetary>().Single(c => c.m_oReviveData != null);
+
+		int iCost = (int)GamePlayDataBase.Instance.I_REVIVE_EVILIUM_COST._ValueF;
+		RulesManager.m_sInstance.m_iNbEvilium += iCost + 5;
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oGrave.gameObject);
+		Assert.True(TombstonePanel.m_sTombstonePanel.IsShown());
+		Assert.Equal(sName, TombstonePanel.m_sTombstonePanel.m_oMonsterNameText.text);
+		m_oChain.Click(TombstonePanel.m_sTombstonePanel, "OnConfirm", "revive");
+		m_oChain.RunFrames(10);
+
+		Assert.Equal(5, RulesManager.m_sInstance.m_iNbEvilium);
+		Assert.False(oGrave.isActiveAndEnabled);
+		Monster oRevived = Assert.Single(Monster.m_sMonsterActiveList, m => m.m_eCharacterType == CharacterType.TYRE);
+		Assert.Equal(sName, oRevived.GetName());
+		Assert.Equal(oRevived.m_oCharacterCarac.m_fFullLife.GetFloatValue(), oRevived.m_oCharacterVital.m_fLife);
+		Assert.True(oRevived.m_oCharaterAI.IsControlled());
+		Assert.Empty(EngineHost.Errors);
+	}
 }
