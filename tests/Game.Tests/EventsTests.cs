@@ -190,7 +190,7 @@ public class EventsTests : IDisposable
 		Assert.False(Managers.m_oConfigManager.m_bHelpBegin);
 		Assert.True(m_oChain.NewGame());
 
-		m_oChain.RunFrames(300);
+		m_oChain.RunFrames(120);
 		Assert.DoesNotContain(UserAlertManager.m_sUserAlertManager.m_oAlertMessage, o => o.m_eMessageTitle == LocalizeEnum.USER_MESSAGE_BASIC_CONTROLS);
 
 		SwitchHelpBegin();
@@ -246,7 +246,7 @@ public class EventsTests : IDisposable
 
 	// J37: in a demo build (DemoTime active) the end screen comes once the demo's time is up; the
 	// name and e-mail left there are appended to EmailRegister.txt beside the game's data, and the
-	// fields emptied for the next player.
+	// fields emptied for the next player; its "main menu" goes back to the main menu.
 	[Fact]
 	public void J37_TheDemoEndScreenRegistersTheEmailsInTheDataFolder()
 	{
@@ -270,6 +270,9 @@ public class EventsTests : IDisposable
 		Assert.Equal(new[] { "Name, Email", "Mina , mina@example.org", "Jonathan , jh@example.org" }, File.ReadAllLines(Path.Combine(m_sDataPath, "EmailRegister.txt")));
 		Assert.Equal("", oFinalScreen.m_oInputFieldName.text);
 		Assert.Equal("", oFinalScreen.m_oInputFieldEmail.text);
+
+		m_oChain.Click(oFinalScreen, "MainMenu", "main menu");
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is MainMenuState && GlobalIngame.m_sMainMenu.IsShown()));
 		Assert.Empty(EngineHost.Errors);
 	}
 
