@@ -17,7 +17,7 @@ public static partial class Scenes
 	/// (a floor, a wall, a door, ground decorations), what the work on the map shows and gives
 	/// (the marks over the work, the resources brought in) and the markers the map interaction
 	/// shows (previews, progressions, room labels and their type buttons). The workers' costumes
-	/// and the floating texts are the economy's (Scenes.Economy).
+	/// and the floating texts are the base scene's (Scenes.Managers, Scenes.Panels).
 	/// </summary>
 	static partial void BuildBuilding(GameObject oRoot)
 	{
@@ -64,14 +64,10 @@ public static partial class Scenes
 		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FLOWER);
 		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FOUNTAIN_STONE);
 
-		// What the workers bring in from the map besides the economy's materials (wood, stone,
-		// gold nuggets): evil wood from the evil trees, metal from the rocks. (What a picked
-		// mushroom gives, ObjectOnMapGetPicked.m_oProduceOnPicked, is scene data the scripts do
-		// not give: left empty.)
-		foreach (ObjectOnMapType eResource in new ObjectOnMapType[] { ObjectOnMapType.WOOD_EVIL, ObjectOnMapType.METAL })
-		{
-			NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eResource);
-		}
+		// What the workers bring in from the map (wood, evil wood, stone, metal) is the base
+		// scene's (Scenes.Pools: S_SHARED_MATERIALS). (What a picked mushroom gives,
+		// ObjectOnMapGetPicked.m_oProduceOnPicked, is scene data the scripts do not give: left
+		// empty.)
 
 		// A fire burning on a cell (HeatManager lights them): its flame, picked by the cursor on
 		// its cell.
@@ -83,7 +79,7 @@ public static partial class Scenes
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The markers the map interaction and the buildings take from GUIProvider: a building's
-	/// progression and a work's, the previews of a dragged floor, wall or wire and of a dug, cleaned or
+	/// progression (a work's is the base scene's, Scenes.Panels), the previews of a dragged floor, wall or wire and of a dug, cleaned or
 	/// watched zone, the marks of the cells being dug, and the rooms' labels with their type
 	/// buttons.
 	/// </summary>
@@ -91,7 +87,6 @@ public static partial class Scenes
 	{
 		GameObject[] oPrefabs = oRoot.GetComponentInChildren<GUIProvider>(true).m_oPrefabList;
 		oPrefabs[(int)GUIProvider.GUIType.BUILDING_PROGRESSION] = NewWidgets(NewPrefab<ProgressionGUI>("BuildingProgression")).gameObject;
-		oPrefabs[(int)GUIProvider.GUIType.GENERIC_PROGRESSION] = NewWidgets(NewPrefab<ProgressionGUI>("GenericProgression")).gameObject;
 		foreach (GUIProvider.GUIType eType in new GUIProvider.GUIType[] { GUIProvider.GUIType.FLOOR_PREVIEW, GUIProvider.GUIType.FLOOR_PREVIEW_CAN_T,
 			GUIProvider.GUIType.DIG_CELL_ZONE_PREVIEW, GUIProvider.GUIType.DIG_CELL_ZONE_IN_PROGRESS, GUIProvider.GUIType.BLOOD_ZONE_PREVIEW_ADD,
 			GUIProvider.GUIType.BLOOD_ZONE_PREVIEW_REMOVE, GUIProvider.GUIType.FIRE_ZONE_PREVIEW_ADD, GUIProvider.GUIType.FIRE_ZONE_PREVIEW_REMOVE })

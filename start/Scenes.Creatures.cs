@@ -6,7 +6,7 @@ public static partial class Scenes
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The objects of the monsters' jobs: the mood bands, the group formation, weapons, the
-	/// selection's action bars and buttons, the crypt (hiring, team slots), the task panel (job
+	/// selection's action bars (their buttons are the base scene's, Scenes.Panels), the crypt (hiring, team slots), the task panel (job
 	/// priorities).
 	/// </summary>
 	static partial void BuildCreatures(GameObject oRoot)
@@ -19,26 +19,6 @@ public static partial class Scenes
 		oMoodManager.m_oMoodLevelSprite = new Sprite[4];
 		oMoodManager.m_oMoodLevelColor = new Color[4];
 
-		// The action buttons of a selected character or object (one prefab a PrefabButtonType),
-		// unless the scene has them; the actions' icons and colours are art (empty, defaults).
-		if (oRoot.GetComponentInChildren<ActionIconManager>(true) == null)
-		{
-			ActionIconManager oActionIconManager = NewChild<ActionIconManager>("ActionIconManager", oGUI);
-			oActionIconManager.m_oPrefabList = new GameObject[]
-			{
-				NewCharacterActionButton().gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonQueue>("QueueButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonObjectOnMap>("ObjectOnMapButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonContextual>("ContextualButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonCharacterUpgrade>("UpgradeButton")).gameObject,
-			};
-			oActionIconManager.m_oObjectOnMapIconIcon = new Sprite[System.Enum.GetValues(typeof(ActionIconButtonObjectOnMap.ObjectOnMapActionIconType)).Length];
-		}
-		ActionIconManager oIcons = oRoot.GetComponentInChildren<ActionIconManager>(true);
-		int iNbActionIcon = (int)ActionIconButtonCharacterAction.ActionIconType.SUCCUBUS_SUCK_LIFE + 1;
-		if (oIcons.m_oCharacterIcon == null || oIcons.m_oCharacterIcon.Length < iNbActionIcon) oIcons.m_oCharacterIcon = new Sprite[iNbActionIcon];
-		if (oIcons.m_oColor == null || oIcons.m_oColor.Length < iNbActionIcon) oIcons.m_oColor = new Color[iNbActionIcon];
-
 		// The group formation a move order places the selection in (its wall mask is scene data:
 		// left empty).
 		if (oRoot.GetComponentInChildren<GroupCharacterPlacement>(true) == null)
@@ -48,14 +28,8 @@ public static partial class Scenes
 
 		// The weapons a monster takes up (a stack with its equipment function and what it shows
 		// in the hand), unless the scene has them.
-		foreach (ObjectOnMapType eWeapon in new ObjectOnMapType[] { ObjectOnMapType.WEAPON_FORK, ObjectOnMapType.MACE })
-		{
-			if (ObjectOnMapPrefab(oRoot, eWeapon) == null)
-			{
-				ObjectOnMapQuantityType oWeapon = NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eWeapon);
-				oWeapon.gameObject.AddComponent<ObjectOnMapFuncEquipementWeapon>().m_oEquipementDisplay = NewChild("EquipementDisplay", oWeapon.gameObject);
-			}
-		}
+		EnsureWeaponPrefab(oRoot, ObjectOnMapType.WEAPON_FORK);
+		EnsureWeaponPrefab(oRoot, ObjectOnMapType.MACE);
 
 		// The action bars of the selection (one monster, several, one other character): the
 		// actions' buttons (ActionIconManager) and the stamina gauge.
@@ -199,17 +173,5 @@ public static partial class Scenes
 		oMenu.m_oGaugeStamina = NewWidgets(NewUI<GaugeStamina>("Stamina", oMenu.gameObject));
 		oMenu.gameObject.SetActive(false);
 		return oMenu;
-	}
-
-	/// <summary>
-	/// A button of an action of the selection (ActionIconButtonCharacterAction): its click zone,
-	/// which the button's animation follows, its images, texts and timers.
-	/// </summary>
-	static ActionIconButtonCharacterAction NewCharacterActionButton()
-	{
-		ActionIconButtonCharacterAction oButton = NewUIPrefab<ActionIconButtonCharacterAction>("CharacterActionButton");
-		oButton.m_oInputEvent = oButton.gameObject.AddComponent<Object2DInputEvent>();
-		oButton.m_oAnimaOnEvent = oButton.gameObject.AddComponent<ButtonAnimOnEvent>();
-		return NewWidgets(oButton);
 	}
 }

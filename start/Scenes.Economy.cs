@@ -5,36 +5,28 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// The materials the crafters of the economy take and make (the basic bench's products and
-	/// the raw materials), as stacks on the ground counted in the inventory.
+	/// the raw materials) besides the shared ones (S_SHARED_MATERIALS: gold, stone, wood...), as
+	/// stacks on the ground counted in the inventory.
 	/// </summary>
 	public static readonly ObjectOnMapType[] S_ECONOMY_MATERIALS =
 	{
-		ObjectOnMapType.GOLD, ObjectOnMapType.COG, ObjectOnMapType.STONE_BRICK, ObjectOnMapType.GOLD_NUGGET,
-		ObjectOnMapType.STONE, ObjectOnMapType.WOOD_NORMAL,
+		ObjectOnMapType.COG, ObjectOnMapType.STONE_BRICK, ObjectOnMapType.GOLD_NUGGET,
 	};
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The mansion's economy (crafting, research, energy, storage): the managers its tasks reach
-	/// (costumes, info texts, floating texts, the in-game GUI objects), the icons of its objects,
+	/// The mansion's economy (crafting, research, energy, storage): the crafts' GUI objects, the icons of its objects,
 	/// the crafters, storages and energy objects, and their panels.
 	/// </summary>
 	static partial void BuildEconomy(GameObject oRoot)
 	{
-		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
 
-		BuildEconomyManagers(oRoot, oManagers, oGUI);
-		foreach (ObjectOnMapType eMaterial in S_ECONOMY_MATERIALS)
-		{
-			if (ObjectOnMapPrefab(oRoot, eMaterial) == null) NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eMaterial);
-		}
+		BuildEconomyGUI(oRoot);
+		EnsureQuantityPrefabs(oRoot, S_ECONOMY_MATERIALS);
 		// The research points are counted, not dropped (ResearchManager takes them as they are
 		// made), but their map object, a stack, gives their title and description to the panels.
-		foreach (ObjectOnMapType ePoints in new ObjectOnMapType[] { ObjectOnMapType.RESEARCH_POINT_BASIC, ObjectOnMapType.RESEARCH_POINT_ADVANCED })
-		{
-			if (ObjectOnMapPrefab(oRoot, ePoints) == null) NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, ePoints);
-		}
+		EnsureQuantityPrefabs(oRoot, ObjectOnMapType.RESEARCH_POINT_BASIC, ObjectOnMapType.RESEARCH_POINT_ADVANCED);
 		BuildCrafterPrefabs(oRoot);
 		BuildEnergyPrefabs(oRoot);
 		BuildStoragePrefabs(oRoot);
@@ -50,59 +42,14 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The prefab ObjectOnMapManager copies for eType, null while none is set.
+	/// The GUI object the crafts show on the map: their progression bar. (The costumes, the info
+	/// texts, the floating texts and the generic progression bar the crafting tasks also reach are
+	/// the base scene's: Scenes.Managers, Scenes.Panels.)
 	/// </summary>
-	public static GameObject ObjectOnMapPrefab(GameObject oRoot, ObjectOnMapType eType)
+	static void BuildEconomyGUI(GameObject oRoot)
 	{
-		return oRoot.GetComponentInChildren<ObjectOnMapManager>(true).m_oPrefabList[(int)eType];
-	}
-
-	/// <summary>
-	/// A T on its own object under oParent unless the scene has one already (several areas' tasks
-	/// reach the same manager).
-	/// </summary>
-	static T EnsureChild<T>(GameObject oRoot, GameObject oParent) where T : Component
-	{
-		T oExisting = oRoot.GetComponentInChildren<T>(true);
-		return oExisting != null ? oExisting : NewChild<T>(typeof(T).Name, oParent);
-	}
-
-	// ---------------------------------------------------------------------------------------------
-	/// <summary>
-	/// The managers the crafting tasks reach: the costumes the workers wear (one blank costume a
-	/// CostumeType), the objects' titles and descriptions, the floating texts, and the GUI objects
-	/// shown on the map (the progression bars of crafts and refills).
-	/// </summary>
-	static void BuildEconomyManagers(GameObject oRoot, GameObject oManagers, GameObject oGUI)
-	{
-		if (oRoot.GetComponentInChildren<CostumeManager>(true) == null)
-		{
-			CostumeManager oCostumeManager = NewChild<CostumeManager>("CostumeManager", oManagers);
-			int iNbCostume = Enum.GetValues(typeof(CostumeManager.CostumeType)).Length - 1;
-			oCostumeManager.m_oPrefabList = new GameObject[iNbCostume];
-			for (int i = 0; i < iNbCostume; ++i)
-			{
-				oCostumeManager.m_oPrefabList[i] = NewPrefab<Costume>("Costume" + (CostumeManager.CostumeType)i).gameObject;
-			}
-		}
-		EnsureChild<InfoManager>(oRoot, oManagers);
-
-		if (oRoot.GetComponentInChildren<TextFeedBack>(true) == null)
-		{
-			TextFeedBack oTextFeedBack = NewChild<TextFeedBack>("TextFeedBack", oGUI);
-			GameObject oText = NewPrefab<RectTransform>("FeedBackText").gameObject;
-			// The text with its outline and colour fade, rising (AnimateMove); the same prefab for
-			// the normal and the fast texts.
-			TMPro.TextMeshProUGUI oTextMesh = NewChild<TMPro.TextMeshProUGUI>("Text", oText);
-			oTextMesh.gameObject.AddComponent<UnityEngine.UI.Outline>();
-			oTextMesh.gameObject.AddComponent<AnimateToColor>();
-			oText.AddComponent<AnimateMove>();
-			oTextFeedBack.m_oTextPoolManager = NewPool("TextPool", oTextFeedBack.gameObject, oText, oText);
-		}
-
 		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
 		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.CRAFTING_PROGRESSION, NewWidgets(NewUIPrefab<ProgressionGUI>("CraftingProgression")).gameObject);
-		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.GENERIC_PROGRESSION, NewWidgets(NewUIPrefab<ProgressionGUI>("GenericProgression")).gameObject);
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -115,18 +62,13 @@ public static partial class Scenes
 	{
 		NewCrafterPrefab<ObjectOnMapBench>(oRoot, ObjectOnMapType.BENCH_BASIC);
 		NewCrafterPrefab<ObjectOnMapResearchBenchBasic>(oRoot, ObjectOnMapType.RESEARCH_BENCH_BASIC);
-		foreach (ObjectOnMapType eProduct in new ObjectOnMapType[] { ObjectOnMapType.PLANK_WOOD_NORMAL, ObjectOnMapType.PLANK_WOOD_EVIL, ObjectOnMapType.METAL_PLATE })
-		{
-			if (ObjectOnMapPrefab(oRoot, eProduct) == null) NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eProduct);
-		}
+		EnsureQuantityPrefabs(oRoot, ObjectOnMapType.PLANK_WOOD_NORMAL, ObjectOnMapType.PLANK_WOOD_EVIL, ObjectOnMapType.METAL_PLATE);
 	}
 
 	public static T NewCrafterPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapCrafter
 	{
 		T oCrafter = NewBuildPrefab<T>(oRoot, eType);
-		GameObject oWorkingPosition = NewChild("WorkingPosition", oCrafter.gameObject);
-		oWorkingPosition.transform.localPosition = new Vector3(F_CELL_SIZE * 0.5f, -F_CELL_SIZE * 1.5f, 0f);
-		NewWidgets(oWorkingPosition.AddComponent<WorkingPosition>());
+		NewWorkingPosition(oCrafter.gameObject);
 		return oCrafter;
 	}
 

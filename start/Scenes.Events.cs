@@ -127,7 +127,7 @@ public static partial class Scenes
 		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
 
-		SuspicionManager oSuspicionManager = EnsureChild<SuspicionManager>(oRoot, oManagers);
+		SuspicionManager oSuspicionManager = oRoot.GetComponentInChildren<SuspicionManager>(true);
 		if (oSuspicionManager.m_oSuspicionBonusMalus == null)
 		{
 			// The suspicion tiers are scene data the scripts do not give; the code needs two at
@@ -214,7 +214,7 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildEvilLeague(GameObject oRoot, GameObject oManagers, GameObject oGUI)
 	{
-		EvilLeagueManager oEvilLeagueManager = EnsureChild<EvilLeagueManager>(oRoot, oManagers);
+		EvilLeagueManager oEvilLeagueManager = oRoot.GetComponentInChildren<EvilLeagueManager>(true);
 
 		EvilLeagueScreen oScreen = NewPanel<EvilLeagueScreen>("EvilLeagueScreen", oGUI);
 		oScreen.m_bFullScreen = true;

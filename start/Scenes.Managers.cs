@@ -103,6 +103,28 @@ public static partial class Scenes
 			NewSoundConfiguration(((SoundName)i).ToString(), oSoundManager.gameObject, 1f);
 		}
 		oSoundManager.m_oSoundSourceManager = NewAudioSourcePool("SoundSources", oManagers);
+
+		// The managers several areas' objects reach: the costumes the workers wear (one blank
+		// costume a CostumeType), the town's suspicion, the victim waves, the Evil League.
+		CostumeManager oCostumeManager = NewChild<CostumeManager>("CostumeManager", oManagers);
+		int iNbCostume = Enum.GetValues(typeof(CostumeManager.CostumeType)).Length - 1;
+		oCostumeManager.m_oPrefabList = new GameObject[iNbCostume];
+		for (int i = 0; i < iNbCostume; ++i)
+		{
+			oCostumeManager.m_oPrefabList[i] = NewPrefab<Costume>("Costume" + (CostumeManager.CostumeType)i).gameObject;
+		}
+		NewChild<SuspicionManager>("SuspicionManager", oManagers);
+		NewChild<VictimWaveManager>("VictimWaveManager", oManagers);
+		NewChild<EvilLeagueManager>("EvilLeagueManager", oManagers);
+	}
+
+	/// <summary>
+	/// A T on its own object under oParent unless the scene has one already.
+	/// </summary>
+	static T EnsureChild<T>(GameObject oRoot, GameObject oParent) where T : Component
+	{
+		T oExisting = oRoot.GetComponentInChildren<T>(true);
+		return oExisting != null ? oExisting : NewChild<T>(typeof(T).Name, oParent);
 	}
 
 	/// <summary>

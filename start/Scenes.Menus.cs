@@ -43,8 +43,7 @@ public static partial class Scenes
 		oOptionMenu.m_oPanelDisplayRoot = NewChild("Display", oOptionObject);
 		NewWidgets(oOptionMenu);
 		oOptionMenu.m_oCredit = NewPanel<InGamePanel>("Credit", oOptionObject);
-		oOptionMenu.m_oMessageBoxPanel = NewPanel<InGamePanel>("MessageBoxPanel", oOptionObject);
-		oOptionMenu.m_oMessageBox = NewWidgets(NewUI<MessageBox>("MessageBox", oOptionMenu.m_oMessageBoxPanel.m_oPanelDisplayRoot));
+		oOptionMenu.m_oMessageBox = NewMessageBox(oOptionObject, out oOptionMenu.m_oMessageBoxPanel);
 		oOptionMenu.m_oChooseDifficultyPanel = oRoot.GetComponentInChildren<DifficultyPanel>(true);
 		oOptionMenu.m_oSettingInputEvent = NewChild<Object2DInputEvent>("SettingButton", oGUI);
 		NewChild<MainMenuUIAction>("MainMenuUIAction", oGUI).m_oOption = oOptionObject;
@@ -62,10 +61,6 @@ public static partial class Scenes
 		NewChild<UserVSyncConfig>("UserVSyncConfig", oGUI);
 		Camera oPlayerCamera = PlayerCamera(oRoot);
 		EffectUserConfig oEffectUserConfig = oPlayerCamera.gameObject.AddComponent<EffectUserConfig>();
-		if (oPlayerCamera.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>() == null)
-		{
-			oPlayerCamera.gameObject.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>();
-		}
 		oEffectUserConfig.m_oVignetingEffect = new MonoBehaviour[] { oPlayerCamera.GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>() };
 		if (oPlayerCamera.GetComponent<CameraTremble>() == null)
 		{

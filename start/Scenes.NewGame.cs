@@ -35,8 +35,7 @@ public static partial class Scenes
 		oChooseCharacterPanel.m_oMonsterListTeam = NewMonsterGUIList("MonsterListTeam", oChooseCharacterPanel.m_oPanelDisplayRoot);
 		oChooseCharacterPanel.m_oMonsterListChoices = NewMonsterGUIList("MonsterListChoices", oChooseCharacterPanel.m_oPanelDisplayRoot);
 		oChooseCharacterPanel.m_oNotEnoughMonster = NewChild<Object2DAnimate>("NotEnoughMonster", oChooseCharacterPanel.m_oPanelDisplayRoot);
-		oChooseCharacterPanel.m_oMessageBoxPanel = NewPanel<InGamePanel>("MessageBoxPanel", oChooseCharacterPanel.gameObject);
-		oChooseCharacterPanel.m_oMessageBox = NewWidgets(NewUI<MessageBox>("MessageBox", oChooseCharacterPanel.m_oMessageBoxPanel.m_oPanelDisplayRoot));
+		oChooseCharacterPanel.m_oMessageBox = NewMessageBox(oChooseCharacterPanel.gameObject, out oChooseCharacterPanel.m_oMessageBoxPanel);
 
 		StartGamePanel oStartGamePanel = NewWidgets(NewPanel<StartGamePanel>("StartGamePanel", oGUI));
 		oStartGamePanel.m_eInputEnter = LocalizeEnum.INTRO_INPUT_NAME;

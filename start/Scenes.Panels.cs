@@ -37,6 +37,34 @@ public static partial class Scenes
 		oGUIProvider.GUIRootInterface = NewChild("GUIRootInterface", oGUI);
 		oGUIProvider.m_oPrefabList = new GameObject[System.Enum.GetValues(typeof(GUIProvider.GUIType)).Length];
 		oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.TEXTBOX] = NewWidgets(NewUIPrefab<MessageBox>("MessageBox")).gameObject;
+		// The progression bar of a work (a craft's, a refill's, a dig's...).
+		oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.GENERIC_PROGRESSION] = NewWidgets(NewPrefab<ProgressionGUI>("GenericProgression")).gameObject;
+
+		// The floating texts (TextFeedBack): the text with its outline and colour fade, rising
+		// (AnimateMove); the same prefab for the normal and the fast texts.
+		TextFeedBack oTextFeedBack = NewChild<TextFeedBack>("TextFeedBack", oGUI);
+		GameObject oText = NewPrefab<RectTransform>("FeedBackText").gameObject;
+		TMPro.TextMeshProUGUI oTextMesh = NewChild<TMPro.TextMeshProUGUI>("Text", oText);
+		oTextMesh.gameObject.AddComponent<UnityEngine.UI.Outline>();
+		oTextMesh.gameObject.AddComponent<AnimateToColor>();
+		oText.AddComponent<AnimateMove>();
+		oTextFeedBack.m_oTextPoolManager = NewPool("TextPool", oTextFeedBack.gameObject, oText, oText);
+
+		// The action buttons of a selected character or object (one prefab a PrefabButtonType);
+		// the actions' icons and colours are art (empty, defaults).
+		ActionIconManager oActionIconManager = NewChild<ActionIconManager>("ActionIconManager", oGUI);
+		oActionIconManager.m_oPrefabList = new GameObject[]
+		{
+			NewCharacterActionButton().gameObject,
+			NewWidgets(NewUIPrefab<ActionIconButtonQueue>("QueueButton")).gameObject,
+			NewWidgets(NewUIPrefab<ActionIconButtonObjectOnMap>("ObjectOnMapButton")).gameObject,
+			NewWidgets(NewUIPrefab<ActionIconButtonContextual>("ContextualButton")).gameObject,
+			NewWidgets(NewUIPrefab<ActionIconButtonCharacterUpgrade>("UpgradeButton")).gameObject,
+		};
+		oActionIconManager.m_oObjectOnMapIconIcon = new Sprite[System.Enum.GetValues(typeof(ActionIconButtonObjectOnMap.ObjectOnMapActionIconType)).Length];
+		int iNbActionIcon = (int)ActionIconButtonCharacterAction.ActionIconType.SUCCUBUS_SUCK_LIFE + 1;
+		oActionIconManager.m_oCharacterIcon = new Sprite[iNbActionIcon];
+		oActionIconManager.m_oColor = new Color[iNbActionIcon];
 
 		// The player's alerts: the list of messages (a pool of entries), the archive button, the
 		// box a message opens in; icons and illustrations are art (empty), up to the highest index used (14).
@@ -70,8 +98,19 @@ public static partial class Scenes
 		oMapFileMenu.m_bFullScreen = true;
 		oMapFileMenu.m_oFileButtonPool = NewPool("FileButtonPool", oMapFileMenu.gameObject, NewWidgets(NewUIPrefab<ButtonFile>("ButtonFile")).gameObject);
 		oMapFileMenu.m_oFileList = NewWidgets(NewChild<GameListView>("FileList", oMapFileMenu.m_oPanelDisplayRoot));
-		oMapFileMenu.m_oMessageBoxPanel = NewPanel<InGamePanel>("MessageBoxPanel", oMapFileMenu.gameObject);
-		oMapFileMenu.m_oMessageBox = NewWidgets(NewUI<MessageBox>("MessageBox", oMapFileMenu.m_oMessageBoxPanel.m_oPanelDisplayRoot));
+		oMapFileMenu.m_oMessageBox = NewMessageBox(oMapFileMenu.gameObject, out oMapFileMenu.m_oMessageBoxPanel);
+	}
+
+	/// <summary>
+	/// A button of an action of the selection (ActionIconButtonCharacterAction): its click zone,
+	/// which the button's animation follows, its images, texts and timers.
+	/// </summary>
+	static ActionIconButtonCharacterAction NewCharacterActionButton()
+	{
+		ActionIconButtonCharacterAction oButton = NewUIPrefab<ActionIconButtonCharacterAction>("CharacterActionButton");
+		oButton.m_oInputEvent = oButton.gameObject.AddComponent<Object2DInputEvent>();
+		oButton.m_oAnimaOnEvent = oButton.gameObject.AddComponent<ButtonAnimOnEvent>();
+		return NewWidgets(oButton);
 	}
 
 	/// <summary>
@@ -82,6 +121,15 @@ public static partial class Scenes
 		T oPanel = NewChild<T>(sName, oParent);
 		oPanel.m_oPanelDisplayRoot = NewHidden("Display", oPanel.gameObject);
 		return oPanel;
+	}
+
+	/// <summary>
+	/// A message box (MessageBox) on its own panel (oPanel) under oParent, hidden until shown.
+	/// </summary>
+	public static MessageBox NewMessageBox(GameObject oParent, out InGamePanel oPanel)
+	{
+		oPanel = NewPanel<InGamePanel>("MessageBoxPanel", oParent);
+		return NewWidgets(NewUI<MessageBox>("MessageBox", oPanel.m_oPanelDisplayRoot));
 	}
 
 	/// <summary>

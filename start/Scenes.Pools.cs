@@ -65,6 +65,14 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// The prefab ObjectOnMapManager copies for eType, null while none is set.
+	/// </summary>
+	public static GameObject ObjectOnMapPrefab(GameObject oRoot, ObjectOnMapType eType)
+	{
+		return oRoot.GetComponentInChildren<ObjectOnMapManager>(true).m_oPrefabList[(int)eType];
+	}
+
+	/// <summary>
 	/// A prefab of a map object of type eType holding a T (with its sprite where the class draws
 	/// one), set in ObjectOnMapManager's list.
 	/// </summary>
@@ -128,6 +136,16 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// Where a worker stands to use the object (a cell below it).
+	/// </summary>
+	public static void NewWorkingPosition(GameObject oObject)
+	{
+		GameObject oWorkingPosition = NewChild("WorkingPosition", oObject);
+		oWorkingPosition.transform.localPosition = new Vector3(F_CELL_SIZE * 0.5f, -F_CELL_SIZE * 1.5f, 0f);
+		NewWidgets(oWorkingPosition.AddComponent<WorkingPosition>());
+	}
+
+	/// <summary>
 	/// A scenery object (grass, graves...) drawn by one sprite among its variants.
 	/// </summary>
 	public static T NewEnvironnementPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapEnvironnement
@@ -158,9 +176,42 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// A stack (NewQuantityPrefab) of each of eTypes that has no prefab yet: what several areas
+	/// take or drop.
+	/// </summary>
+	public static void EnsureQuantityPrefabs(GameObject oRoot, params ObjectOnMapType[] eTypes)
+	{
+		foreach (ObjectOnMapType eType in eTypes)
+		{
+			if (ObjectOnMapPrefab(oRoot, eType) == null) NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eType);
+		}
+	}
+
+	/// <summary>
+	/// A weapon of eType unless it has a prefab: a stack with its equipment function and what it
+	/// shows in the hand.
+	/// </summary>
+	public static void EnsureWeaponPrefab(GameObject oRoot, ObjectOnMapType eType)
+	{
+		if (ObjectOnMapPrefab(oRoot, eType) != null) return;
+		ObjectOnMapQuantityType oWeapon = NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eType);
+		oWeapon.gameObject.AddComponent<ObjectOnMapFuncEquipementWeapon>().m_oEquipementDisplay = NewChild("EquipementDisplay", oWeapon.gameObject);
+	}
+
+	/// <summary>
+	/// The materials several areas take, make or drop, as stacks on the ground counted in the
+	/// inventory.
+	/// </summary>
+	public static readonly ObjectOnMapType[] S_SHARED_MATERIALS =
+	{
+		ObjectOnMapType.WOOD_NORMAL, ObjectOnMapType.WOOD_EVIL, ObjectOnMapType.STONE, ObjectOnMapType.METAL, ObjectOnMapType.GOLD,
+	};
+
+	/// <summary>
 	/// The map objects that map generation places: trees, mushrooms, grass, the cemetery and its
 	/// door, the road, the nests and the border spawn (with no creature to spawn: the creatures'
-	/// area sets their spawn settings and the creatures' prefabs), the letter box.
+	/// area sets their spawn settings and the creatures' prefabs), the food, the shared materials,
+	/// the letter box.
 	/// </summary>
 	static void BuildMapObjectPrefabs(GameObject oRoot)
 	{
@@ -201,6 +252,13 @@ public static partial class Scenes
 		{
 			ObjectOnMapFood oFood = NewQuantityPrefab<ObjectOnMapFood>(oRoot, eFood);
 			oFood.m_oFXPerishing = NewHidden("FXPerishing", oFood.gameObject);
+		}
+
+		// The materials the map gives and several areas take, make or drop (the workers' harvest,
+		// the crafts, the shops' money, the cheat codes): wood, evil wood, stone, metal, gold.
+		foreach (ObjectOnMapType eMaterial in S_SHARED_MATERIALS)
+		{
+			NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eMaterial);
 		}
 
 		ObjectOnMapMailBox oMailBox = NewBuildPrefab<ObjectOnMapMailBox>(oRoot, ObjectOnMapType.LETTER_BOX);

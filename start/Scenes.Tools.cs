@@ -27,7 +27,9 @@ public static partial class Scenes
 	/// the video capture switch, the demo video (DemoVideo, inactive as in the full game: the demo
 	/// builds activate it), the debug panel the cheat "dbg" opens and the debug interface
 	/// DeactivateInBuild hides. The cheat codes, the shortcuts and the panels' Escape and Return
-	/// (CheatCode, Shortcut, BasicPanelManager) are built with GlobalIngame and the managers.
+	/// (CheatCode, Shortcut, BasicPanelManager) are built with GlobalIngame and the managers, the
+	/// materials the cheat codes drop (money, wood, evil wood, stone, metal) with the map's
+	/// (Scenes.Pools: S_SHARED_MATERIALS).
 	/// </summary>
 	static partial void BuildTools(GameObject oRoot)
 	{
@@ -41,10 +43,6 @@ public static partial class Scenes
 		oScreenshot.sPrefix = S_SCREENSHOT_PREFIX;
 		oScreenshot.m_oPauseFX = oGUI.GetComponentInChildren<PauseFX>(true);
 		oScreenshot.m_oVignetingEffectCombine = oPlayerCamera.GetComponent<VignetteAndChromaticAberration>();
-		if (oScreenshot.m_oVignetingEffectCombine == null)
-		{
-			oScreenshot.m_oVignetingEffectCombine = oPlayerCamera.gameObject.AddComponent<VignetteAndChromaticAberration>();
-		}
 
 		VideoCapture oVideoCapture = NewChild<VideoCapture>("VideoCapture", oGUI);
 		oVideoCapture.oKeycodeSwitchVideo = K_VIDEO_CAPTURE;
@@ -53,22 +51,7 @@ public static partial class Scenes
 		// The demo video, inactive as in the full game (SwitchVersion's demo builds activate it).
 		oRoot.GetComponentInChildren<SwitchVersion>(true).m_oVideoDemo = NewDemoVideo(oGUI).gameObject;
 		BuildDebugPanel(oRoot, oGUI);
-
-		// The materials the cheat codes drop, as stacks, where no other area has set them.
-		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
-		foreach (ObjectOnMapType eMaterial in s_oCheatMaterials)
-		{
-			if (oObjectOnMapManager.m_oPrefabList[(int)eMaterial] == null) NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eMaterial);
-		}
 	}
-
-	/// <summary>
-	/// The materials the cheat codes drop at the camera's cell: money, wood, evil wood, stone, metal.
-	/// </summary>
-	static readonly ObjectOnMapType[] s_oCheatMaterials =
-	{
-		ObjectOnMapType.GOLD, ObjectOnMapType.WOOD_NORMAL, ObjectOnMapType.WOOD_EVIL, ObjectOnMapType.STONE, ObjectOnMapType.METAL,
-	};
 
 	/// <summary>
 	/// The demo video's placeholder (no art): its length and frame rate.
@@ -93,8 +76,7 @@ public static partial class Scenes
 		oDemoVideo.m_oVideoPlayerAudio = oDemoVideo.m_oVideoPlayer.gameObject.AddComponent<AudioSource>();
 		oDemoVideo.m_oVideoPlayerAudio.clip = AudioClip.Create("DemoVideo", (int)(F_DEMO_VIDEO_SECONDS * 8000), 1, 8000, false);
 		oDemoVideo.m_oDetectActivity = NewChild<Object2DInputEvent>("DetectActivity", oDemoObject);
-		oDemoVideo.m_oMessageBoxPanel = NewPanel<InGamePanel>("MessageBoxPanel", oDemoObject);
-		oDemoVideo.m_oMessageBox = NewWidgets(NewUI<MessageBox>("MessageBox", oDemoVideo.m_oMessageBoxPanel.m_oPanelDisplayRoot));
+		oDemoVideo.m_oMessageBox = NewMessageBox(oDemoObject, out oDemoVideo.m_oMessageBoxPanel);
 		return oDemoVideo;
 	}
 

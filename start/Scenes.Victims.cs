@@ -20,17 +20,12 @@ public static partial class Scenes
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The objects of the victims' jobs (J28-J31): the managers of the victim waves, the town's
-	/// suspicion and the Evil League, what victims and alerts show, the victims' and hunters'
-	/// prefabs, the advertising panel.
+	/// The objects of the victims' jobs (J28-J31): what victims and alerts show, the victims' and
+	/// hunters' prefabs, the advertising panel. (The managers of the victim waves, the town's
+	/// suspicion and the Evil League are the base scene's: Scenes.Managers.)
 	/// </summary>
 	static partial void BuildVictims(GameObject oRoot)
 	{
-		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
-		EnsureChild<SuspicionManager>(oRoot, oManagers);
-		EnsureChild<VictimWaveManager>(oRoot, oManagers);
-		EnsureChild<EvilLeagueManager>(oRoot, oManagers);
-
 		// What a victim feels, shown over its head; the heads an alert shows (the victims coming,
 		// the hunters...).
 		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
@@ -63,13 +58,7 @@ public static partial class Scenes
 		// where letters are written (an advert needing letters is locked until one is built),
 		// where the crafts have not set them.
 		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
-		foreach (ObjectOnMapType eType in new ObjectOnMapType[] { ObjectOnMapType.LETTER, ObjectOnMapType.NEWS_PAPER_ANYONE, ObjectOnMapType.SPAM })
-		{
-			if (oObjectOnMapManager.m_oPrefabList[(int)eType] == null)
-			{
-				NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eType);
-			}
-		}
+		EnsureQuantityPrefabs(oRoot, ObjectOnMapType.LETTER, ObjectOnMapType.NEWS_PAPER_ANYONE, ObjectOnMapType.SPAM);
 		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PRESS_DESK] == null)
 		{
 			NewBuildPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
@@ -80,11 +69,7 @@ public static partial class Scenes
 		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
 		{
 			ObjectOnMapType eWeapon = CharacterDataBase.Instance.Rows[eType]._DefaultWeapon;
-			if (eWeapon != ObjectOnMapType.NO_OBJECT && oObjectOnMapManager.m_oPrefabList[(int)eWeapon] == null)
-			{
-				ObjectOnMapQuantityType oWeapon = NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eWeapon);
-				oWeapon.gameObject.AddComponent<ObjectOnMapFuncEquipementWeapon>().m_oEquipementDisplay = NewChild("EquipementDisplay", oWeapon.gameObject);
-			}
+			if (eWeapon != ObjectOnMapType.NO_OBJECT) EnsureWeaponPrefab(oRoot, eWeapon);
 		}
 
 		// The head and the body a dead character leaves (BodyPartManager's pool indexes: the
@@ -159,16 +144,6 @@ public static partial class Scenes
 		TombstonePanel oTombstonePanel = NewWidgets(NewPanel<TombstonePanel>("TombstonePanel", oGUI));
 		oTombstonePanel.m_oEviliumCostUI = NewChild<CraftListGUI>("Cost", oTombstonePanel.m_oPanelDisplayRoot);
 		oTombstonePanel.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Follow", oTombstonePanel.m_oPanelDisplayRoot);
-	}
-
-	/// <summary>
-	/// Where a worker stands to use the object (a cell below it).
-	/// </summary>
-	static void NewWorkingPosition(GameObject oObject)
-	{
-		GameObject oWorkingPosition = NewChild("WorkingPosition", oObject);
-		oWorkingPosition.transform.localPosition = new Vector3(F_CELL_SIZE * 0.5f, -F_CELL_SIZE * 1.5f, 0f);
-		NewWidgets(oWorkingPosition.AddComponent<WorkingPosition>());
 	}
 
 	// ---------------------------------------------------------------------------------------------

@@ -62,7 +62,8 @@ public static partial class Scenes
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The player's camera, that follows and zooms (CameraPanning, ZoomCamera), and the GUI camera.
+	/// The player's camera, that follows and zooms (CameraPanning, ZoomCamera), with its vignette,
+	/// and the GUI camera.
 	/// </summary>
 	static void BuildCameras(GameObject oRoot)
 	{
@@ -74,6 +75,8 @@ public static partial class Scenes
 		ZoomCamera oZoomCamera = oPlayerCamera.gameObject.AddComponent<ZoomCamera>();
 		oZoomCamera.m_oCamerasZoom = new Camera[] { oPlayerCamera };
 		oZoomCamera.m_oCameraRef = oPlayerCamera;
+		// Its vignette (the screen options switch it, the screenshot hides it).
+		oPlayerCamera.gameObject.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>();
 
 		Camera oGUICamera = NewChild<Camera>("GUICamera", oRoot);
 		oGUICamera.orthographic = true;
