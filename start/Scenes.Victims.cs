@@ -113,7 +113,7 @@ public static partial class Scenes
 	/// scene data the scripts do not give, none) and its panel (InvocationPanel: the formulas,
 	/// the monsters offered, the invocation in progress, from one pool), the training dummy
 	/// (ObjectOnMapTrainingBasic), the fight points' panel (FightXPPointPanel: the attributes, the
-	/// stamina, the powers to unlock), the tombstone's panel a revived monster is paid at
+	/// stamina, the powers to unlock on the action buttons' upgrade buttons), the tombstone's panel a revived monster is paid at
 	/// (TombstonePanel) and DeathReviveManager.
 	/// </summary>
 	static void BuildMonsterCare(GameObject oRoot)
@@ -155,6 +155,18 @@ public static partial class Scenes
 		FightXPPointStamina oStamina = NewWidgets(NewChild<FightXPPointStamina>("Stamina", oFightPanel.m_oPanelDisplayRoot));
 		oStamina.m_oOverlayTargetInfo = NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oStamina.gameObject));
 		oStamina.m_oOverlayTargetInfo.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oStamina.gameObject));
+		// The upgrade buttons are also the fight points' unlock items (FightXPPointPanel), with
+		// the tooltips of the power and of its upgrade.
+		GameObject oUpgradeButton = oRoot.GetComponentInChildren<ActionIconManager>(true).m_oPrefabList[(int)ActionIconManager.PrefabButtonType.UPGRADE_ACTION];
+		if (oUpgradeButton.GetComponent<FightXPPointUnlock>() == null)
+		{
+			FightXPPointUnlock oUnlock = NewWidgets(oUpgradeButton.AddComponent<FightXPPointUnlock>());
+			ActionIconButtonCharacterUpgrade oUpgrade = oUpgradeButton.GetComponent<ActionIconButtonCharacterUpgrade>();
+			oUnlock.oActionIconButtonUpgrade = oUpgrade;
+			oUpgrade.m_oActionItemOverlay = NewWidgets(NewChild<OverlayTargetActionItem>("ActionOverlay", oUpgradeButton));
+			oUpgrade.m_oUpgradeInfoOverlay = NewWidgets(NewChild<OverlayTargetInfo>("UpgradeOverlay", oUpgradeButton));
+			oUpgrade.m_oUpgradeInfoOverlay.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oUpgradeButton));
+		}
 
 		TombstonePanel oTombstonePanel = NewWidgets(NewPanel<TombstonePanel>("TombstonePanel", oGUI));
 		oTombstonePanel.m_oEviliumCostUI = NewChild<CraftListGUI>("Cost", oTombstonePanel.m_oPanelDisplayRoot);
@@ -185,36 +197,6 @@ public static partial class Scenes
 	{
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
 		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
-		// The action buttons a selected object shows (one prefab a PrefabButtonType, no art),
-		// unless the scene has them; the actions' icons and colours are art (none, the default).
-		if (oRoot.GetComponentInChildren<ActionIconManager>(true) == null)
-		{
-			ActionIconManager oActionIconManager = NewChild<ActionIconManager>("ActionIconManager", oGUI);
-			oActionIconManager.m_oPrefabList = new GameObject[]
-			{
-				NewWidgets(NewUIPrefab<ActionIconButtonCharacterAction>("CharacterActionButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonQueue>("QueueButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonObjectOnMap>("ObjectOnMapButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonContextual>("ContextualButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonCharacterUpgrade>("UpgradeButton")).gameObject,
-			};
-			oActionIconManager.m_oObjectOnMapIconIcon = new Sprite[Enum.GetValues(typeof(ActionIconButtonObjectOnMap.ObjectOnMapActionIconType)).Length];
-			int iNbActionIcon = (int)ActionIconButtonCharacterAction.ActionIconType.SUCCUBUS_SUCK_LIFE + 1;
-			oActionIconManager.m_oCharacterIcon = new Sprite[iNbActionIcon];
-			oActionIconManager.m_oColor = new Color[iNbActionIcon];
-		}
-		// The upgrade buttons are also the fight points' unlock items (FightXPPointPanel), with
-		// the tooltips of the power and of its upgrade.
-		GameObject oUpgradeButton = oRoot.GetComponentInChildren<ActionIconManager>(true).m_oPrefabList[(int)ActionIconManager.PrefabButtonType.UPGRADE_ACTION];
-		if (oUpgradeButton.GetComponent<FightXPPointUnlock>() == null)
-		{
-			FightXPPointUnlock oUnlock = NewWidgets(oUpgradeButton.AddComponent<FightXPPointUnlock>());
-			ActionIconButtonCharacterUpgrade oUpgrade = oUpgradeButton.GetComponent<ActionIconButtonCharacterUpgrade>();
-			oUnlock.oActionIconButtonUpgrade = oUpgrade;
-			oUpgrade.m_oActionItemOverlay = NewWidgets(NewChild<OverlayTargetActionItem>("ActionOverlay", oUpgradeButton));
-			oUpgrade.m_oUpgradeInfoOverlay = NewWidgets(NewChild<OverlayTargetInfo>("UpgradeOverlay", oUpgradeButton));
-			oUpgrade.m_oUpgradeInfoOverlay.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oUpgradeButton));
-		}
 		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PHONE] == null)
 		{
 			NewBuildPrefab<ObjectOnMapPhone>(oRoot, ObjectOnMapType.PHONE);

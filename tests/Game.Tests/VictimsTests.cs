@@ -4,7 +4,6 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>
 /// The victims' jobs: lure victims (J28), suspicion and hunters (J29), merchant, phone and shop
@@ -15,11 +14,9 @@ public class VictimsTests : IDisposable
 {
 	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "victims-" + Guid.NewGuid().ToString("N"));
 	readonly StartChain m_oChain = new StartChain(null);
-	readonly ITestOutputHelper m_oOut;
 
-	public VictimsTests(ITestOutputHelper oOut)
+	public VictimsTests()
 	{
-		m_oOut = oOut;
 		Scenes.Reset();
 		EngineHost.DataPath = m_sDataPath;
 		Directory.CreateDirectory(m_sDataPath);
