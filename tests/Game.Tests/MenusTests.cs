@@ -89,13 +89,21 @@ public class MenusTests : IDisposable
 		Assert.Equal(0.5f, oMapManager.m_fTreeMultiplier, 3);
 		Assert.False(oMapManager.m_bFogOfWar);
 		Assert.Equal(5, ObjectOnMap.m_oObjectOnMapList.Count(o => o.GetObjectOnMapType() == ObjectOnMapType.SPIDER_NEST));
+		// The generator seeds 90 gold cells at 1x (its random walk may pass the count by up to 4)
+		// and 800 trees per 80x80 cells at 1x (900 on 60x120): half of it at most here.
+		int iGoldCells = 0;
+		for (int x = 0; x < 60; ++x)
+			for (int y = 0; y < 120; ++y)
+				if ((GridMap.m_sGridMap.m_iRockType[x, y] & (int)RockManager.RockType.ROCK_GOLD) != 0) ++iGoldCells;
+		Assert.InRange(iGoldCells, 180, 184);
+		Assert.InRange(ObjectOnMap.m_oObjectOnMapList.Count(o => o.GetObjectOnMapType() == ObjectOnMapType.TREE), 1, 450);
 		Assert.False(Singleton<AchievementManager>.m_sInstance.AchievementsAreEnabled());
 		Assert.Empty(EngineHost.Errors);
 	}
 
 	// J4: the menu's demo map 1 is not in Resources MapInBuild/, so the game starts on a generated
-	// map, as an existing game (no new-game panels), time running; in game, F12 (DemoShortcut)
-	// loads demo map 2 the same way. In the main menu the demo keys are off.
+	// map, as an existing game (no new-game panels), time running; in game, F12 and F11
+	// (DemoShortcut) load demo maps 2 and 1 the same way. In the main menu the demo keys are off.
 	[Fact]
 	public void DemoMapsMissingFromResourcesFallBackToAGeneratedMap()
 	{
@@ -124,8 +132,17 @@ public class MenusTests : IDisposable
 		Assert.IsType<LoadingLevelState>(StartChain.Current);
 		Assert.True(m_oChain.RunUntil(InGameOnLoadedMap));
 		Assert.Equal(Scenes.S_DEMO_MAP_2, MapManager.m_sMapFileName);
-		Assert.NotEqual(sDemo1MapID, GridMap.m_sGridMap.m_sMapUniqueID);
+		string sDemo2MapID = GridMap.m_sGridMap.m_sMapUniqueID;
+		Assert.NotEqual(sDemo1MapID, sDemo2MapID);
 		Assert.Equal(1f, Time.timeScale);
+
+		EngineHost.PressKey(KeyCode.F11);
+		m_oChain.RunFrames(2);
+		EngineHost.ReleaseKey(KeyCode.F11);
+		Assert.True(m_oChain.RunUntil(InGameOnLoadedMap));
+		Assert.Equal(Scenes.S_DEMO_MAP_1, MapManager.m_sMapFileName);
+		Assert.NotEqual(sDemo2MapID, GridMap.m_sGridMap.m_sMapUniqueID);
+		Assert.False(StartChain.Find<StartGamePanel>().IsShown());
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -188,9 +205,9 @@ public class MenusTests : IDisposable
 		return sFile;
 	}
 
-	// J7: with 2 autosave slots, the autosave timer writes this map's autosave and deletes this
-	// map's older autosaves beyond the 2 newest; another map's autosave and a save of the player's
-	// stay. The game over's "load last save" then loads that newest autosave.
+	// J7: with 2 autosave slots, each interval of the autosave timer writes this map's autosave and
+	// deletes this map's older autosaves beyond the 2 newest; another map's autosave and a save of
+	// the player's stay. The game over's "load last save" (J6) then loads the newest autosave.
 	[Fact]
 	public void AutosaveKeepsTheNewestSlotsOfThisMapAndLoadsAsLastSave()
 	{
@@ -225,9 +242,16 @@ public class MenusTests : IDisposable
 		Assert.True(File.Exists(sPlayerSave));
 		Assert.Equal(sMapID, (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(sNewAutoSave))["m_sMapUniqueID"]);
 
+		// The next interval writes another one (named to the clock's second: a second later) and
+		// deletes the oldest beyond the 2 slots.
+		System.Threading.Thread.Sleep(1000);
+		Assert.True(m_oChain.RunUntil(() => !File.Exists(sOld)));
+		string sNewestAutoSave = Assert.Single(oAutoSaves(), f => f != sNewAutoSave);
+		Assert.Equal(2, oAutoSaves().Length);
+
 		Click(StartChain.Find<GameOver>(), "LoadLastSave");
 		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded));
-		Assert.Equal(Path.GetFileNameWithoutExtension(sNewAutoSave), MapManager.m_sMapFileName);
+		Assert.Equal(Path.GetFileNameWithoutExtension(sNewestAutoSave), MapManager.m_sMapFileName);
 		Assert.Equal(sMapID, GridMap.m_sGridMap.m_sMapUniqueID);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Empty(EngineHost.Errors);
