@@ -166,8 +166,9 @@ public class BuildingTests : IDisposable
 	// J14: the build menu's button for a flower enters placement; a click on a free cell leaves a
 	// blueprint there with its build task; a worker given the build group walks to it and builds
 	// it: the flower stands on the grid, finished, and the task is gone. The stone fountain, which
-	// a research unlocks, is refused. (No price: the item table gives none, so every build is
-	// affordable and an unaffordable build cannot be shown.)
+	// a research (DECORATION_ADVANCE) unlocks, is refused until that research is done. (No price:
+	// the item table gives none, so every build is affordable and an unaffordable build cannot be
+	// shown.)
 	[Fact]
 	public void J14_TheBuildMenuPlacesABlueprintThatAWorkerBuilds()
 	{
@@ -176,6 +177,11 @@ public class BuildingTests : IDisposable
 
 		Assert.True(ResearchManager.m_sResearchManager.IsLock(ObjectOnMapType.FOUNTAIN_STONE));
 		Scenes.BuildButton(ObjectOnMapType.FOUNTAIN_STONE).OnClick();
+		Assert.Equal(MapBuilderInteraction.BuilderState.DEFAULT, Map.m_oState);
+		ResearchManager.SetResearchDone(ResearchType.DECORATION_ADVANCE);
+		Scenes.BuildButton(ObjectOnMapType.FOUNTAIN_STONE).OnClick();
+		Assert.Equal(MapBuilderInteraction.BuilderState.SETTING_OBJECT_ON_MAP, Map.m_oState);
+		RightClick();
 		Assert.Equal(MapBuilderInteraction.BuilderState.DEFAULT, Map.m_oState);
 
 		Scenes.BuildButton(ObjectOnMapType.FLOWER).OnClick();
@@ -403,9 +409,11 @@ public class BuildingTests : IDisposable
 
 	// J17's work zones: blood left on a cell outside any zone waits; a blood zone dragged over it
 	// gives it its cleaning task (ToDoCleanBlood) and removing the zone withdraws it. A fire
-	// lit on a cell (as HeatManager lights one) waits too until the fire tool's click marks it
+	// lit on a hot cell (as HeatManager lights one; heat 30, which a fire without fuel spreads
+	// and loses in about half a minute of play) waits too until the fire tool's click marks it
 	// (ToDoExtinguishFire); a fire zone dragged over another fire marks that one, and removing
-	// the zone unmarks it.
+	// the zone unmarks it. A worker given fire fighting puts the marked fire out while the
+	// unmarked one still burns; given maintenance too, it mops the blood once the zone is back.
 	[Fact]
 	public void J17_ZonesAndTheFireToolGiveCleaningAndExtinguishingTasks()
 	{
@@ -427,8 +435,10 @@ public class BuildingTests : IDisposable
 		ObjectOnMapFire[] oFires = new ObjectOnMapFire[2];
 		for (int i = 0; i < oFires.Length; i++)
 		{
+			IntVector2 oFireCell = Cell(o, 1 + 2 * i, 0);
+			GridMap.m_sGridMap.SetHeat(oFireCell.x, oFireCell.y, 30f);
 			oFires[i] = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)ObjectOnMapType.FIRE).GetComponent<ObjectOnMapFire>();
-			oFires[i].SetOnMap(GridMap.m_sGridMap.GetCenterCell(Cell(o, 1 + 2 * i, 0)));
+			oFires[i].SetOnMap(GridMap.m_sGridMap.GetCenterCell(oFireCell));
 		}
 		Assert.All(oFires, f => Assert.Equal(-1, ToDoExtinguishFire.m_sToDoExtinguishFire.GetTaskIDForFire(f)));
 		Map.StartExtinguishFire();
@@ -442,6 +452,20 @@ public class BuildingTests : IDisposable
 		Map.RemoveZoneFire();
 		Drag(Cell(o, 3, 0), Cell(o, 3, 0));
 		Assert.Equal(-1, ToDoExtinguishFire.m_sToDoExtinguishFire.GetTaskIDForFire(oFires[1]));
+
+		Monster oWorker = Worker(TaskManager.TaskGroupType.FIRE);
+		Fast();
+		Assert.True(EngineHost.RunUntil(() => !oFires[0].gameObject.activeSelf, 3000));
+		Assert.True(oWorker.m_oCharacterVital.m_iTask_XP[(int)TaskManager.TaskGroupType.FIRE] > 0f);
+		Assert.True(oFires[1].gameObject.activeSelf);
+		Assert.Empty(ToDoExtinguishFire.m_sToDoExtinguishFire.m_oTodoTaskList);
+		Map.AddZoneBlood();
+		Drag(oBlood, oBlood);
+		RightClick();
+		oWorker.m_oCharaterAI.SetTaskUserActive(TaskManager.TaskGroupType.MAINTENANCE, true);
+		Assert.True(EngineHost.RunUntil(() => ToDoCleanBlood.m_sToDoCleanBloods.GetTaskIDForBloodPos(oBlood) == -1, 3000));
+		Assert.Equal(0f, GridMap.m_sGridMap.m_oBloodQuantity[oBlood.x, oBlood.y]);
+		Assert.True(oWorker.m_oCharacterVital.m_iTask_XP[(int)TaskManager.TaskGroupType.MAINTENANCE] > 0f);
 		Assert.Empty(EngineHost.Errors);
 	}
 

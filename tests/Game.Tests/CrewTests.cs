@@ -309,7 +309,8 @@ public class CrewTests : IDisposable
 	// mace's power (weaponBase) replaces its default one and slows its holder (a modifier). Its
 	// button in the action bar (ActionIconButtonCharacterAction.OnClick), then a right click on a
 	// victim, has the monster strike with it (TaskOrderPower): the blow costs stamina and a use
-	// of the mace, and kills the victim, which KillManager counts.
+	// of the mace, and kills the victim, which KillManager counts. Set to attack, its AI then
+	// strikes a second victim near it with the mace without an order.
 	[Fact]
 	public void J22_OrdersMoveTheTeamAndAMonsterArmedWithAMaceKillsAVictim()
 	{
@@ -359,6 +360,14 @@ public class CrewTests : IDisposable
 		Assert.Equal(1, KillManager.m_sKillManager.m_iNbKillVictim);
 		Assert.Equal(fUses - 1f, oWeapon.m_fCurrentNbUse);
 		Assert.True(oFighter.m_oCharacterVital.m_fStamina < fStamina);
+
+		// Set to attack (what the stance panel's attack button, MonsterAttackBehaveInfo.SetAttack,
+		// does), the monster's AI finds a victim near it by itself and strikes it with the mace.
+		(oFighter.m_oCharaterAI as AttackerAI).SetBehave(AttackerAI.Behave.NICE_MONSTER_ATTACKING);
+		Victim oSecond = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, oFighter.transform.position + new Vector3(3f * Scenes.F_CELL_SIZE, 0f, 0f)).GetComponent<Victim>();
+		Assert.True(m_oChain.RunUntil(() => oSecond.GetSituation() != Character.CharacterSituation.ON_MAP || m_oChain.m_iFrame > 8000));
+		Assert.Equal(2, KillManager.m_sKillManager.m_iNbKillVictim);
+		Assert.Equal(fUses - 2f, oWeapon.m_fCurrentNbUse);
 		Assert.Empty(EngineHost.Errors);
 	}
 
