@@ -20,17 +20,12 @@ public static partial class Scenes
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The objects of the victims' jobs (J28-J31): the managers of the victim waves, the town's
-	/// suspicion and the Evil League, what victims and alerts show, the victims' and hunters'
-	/// prefabs, the advertising panel.
+	/// The objects of the victims' jobs (J28-J31): what victims and alerts show, the victims' and
+	/// hunters' prefabs, the advertising panel. (The managers of the victim waves, the town's
+	/// suspicion and the Evil League are the base scene's: Scenes.Managers.)
 	/// </summary>
 	static partial void BuildVictims(GameObject oRoot)
 	{
-		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
-		EnsureChild<SuspicionManager>(oRoot, oManagers);
-		EnsureChild<VictimWaveManager>(oRoot, oManagers);
-		EnsureChild<EvilLeagueManager>(oRoot, oManagers);
-
 		// What a victim feels, shown over its head; the heads an alert shows (the victims coming,
 		// the hunters...).
 		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
@@ -63,13 +58,7 @@ public static partial class Scenes
 		// where letters are written (an advert needing letters is locked until one is built),
 		// where the crafts have not set them.
 		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
-		foreach (ObjectOnMapType eType in new ObjectOnMapType[] { ObjectOnMapType.LETTER, ObjectOnMapType.NEWS_PAPER_ANYONE, ObjectOnMapType.SPAM })
-		{
-			if (oObjectOnMapManager.m_oPrefabList[(int)eType] == null)
-			{
-				NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eType);
-			}
-		}
+		EnsureQuantityPrefabs(oRoot, ObjectOnMapType.LETTER, ObjectOnMapType.NEWS_PAPER_ANYONE, ObjectOnMapType.SPAM);
 		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PRESS_DESK] == null)
 		{
 			NewBuildPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
@@ -80,11 +69,7 @@ public static partial class Scenes
 		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
 		{
 			ObjectOnMapType eWeapon = CharacterDataBase.Instance.Rows[eType]._DefaultWeapon;
-			if (eWeapon != ObjectOnMapType.NO_OBJECT && oObjectOnMapManager.m_oPrefabList[(int)eWeapon] == null)
-			{
-				ObjectOnMapQuantityType oWeapon = NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eWeapon);
-				oWeapon.gameObject.AddComponent<ObjectOnMapFuncEquipementWeapon>().m_oEquipementDisplay = NewChild("EquipementDisplay", oWeapon.gameObject);
-			}
+			if (eWeapon != ObjectOnMapType.NO_OBJECT) EnsureWeaponPrefab(oRoot, eWeapon);
 		}
 
 		// The head and the body a dead character leaves (BodyPartManager's pool indexes: the
@@ -113,7 +98,7 @@ public static partial class Scenes
 	/// scene data the scripts do not give, none) and its panel (InvocationPanel: the formulas,
 	/// the monsters offered, the invocation in progress, from one pool), the training dummy
 	/// (ObjectOnMapTrainingBasic), the fight points' panel (FightXPPointPanel: the attributes, the
-	/// stamina, the powers to unlock), the tombstone's panel a revived monster is paid at
+	/// stamina, the powers to unlock on the action buttons' upgrade buttons), the tombstone's panel a revived monster is paid at
 	/// (TombstonePanel) and DeathReviveManager.
 	/// </summary>
 	static void BuildMonsterCare(GameObject oRoot)
@@ -155,20 +140,22 @@ public static partial class Scenes
 		FightXPPointStamina oStamina = NewWidgets(NewChild<FightXPPointStamina>("Stamina", oFightPanel.m_oPanelDisplayRoot));
 		oStamina.m_oOverlayTargetInfo = NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oStamina.gameObject));
 		oStamina.m_oOverlayTargetInfo.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oStamina.gameObject));
+		// The upgrade buttons are also the fight points' unlock items (FightXPPointPanel), with
+		// the tooltips of the power and of its upgrade.
+		GameObject oUpgradeButton = oRoot.GetComponentInChildren<ActionIconManager>(true).m_oPrefabList[(int)ActionIconManager.PrefabButtonType.UPGRADE_ACTION];
+		if (oUpgradeButton.GetComponent<FightXPPointUnlock>() == null)
+		{
+			FightXPPointUnlock oUnlock = NewWidgets(oUpgradeButton.AddComponent<FightXPPointUnlock>());
+			ActionIconButtonCharacterUpgrade oUpgrade = oUpgradeButton.GetComponent<ActionIconButtonCharacterUpgrade>();
+			oUnlock.oActionIconButtonUpgrade = oUpgrade;
+			oUpgrade.m_oActionItemOverlay = NewWidgets(NewChild<OverlayTargetActionItem>("ActionOverlay", oUpgradeButton));
+			oUpgrade.m_oUpgradeInfoOverlay = NewWidgets(NewChild<OverlayTargetInfo>("UpgradeOverlay", oUpgradeButton));
+			oUpgrade.m_oUpgradeInfoOverlay.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oUpgradeButton));
+		}
 
 		TombstonePanel oTombstonePanel = NewWidgets(NewPanel<TombstonePanel>("TombstonePanel", oGUI));
 		oTombstonePanel.m_oEviliumCostUI = NewChild<CraftListGUI>("Cost", oTombstonePanel.m_oPanelDisplayRoot);
 		oTombstonePanel.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Follow", oTombstonePanel.m_oPanelDisplayRoot);
-	}
-
-	/// <summary>
-	/// Where a worker stands to use the object (a cell below it).
-	/// </summary>
-	static void NewWorkingPosition(GameObject oObject)
-	{
-		GameObject oWorkingPosition = NewChild("WorkingPosition", oObject);
-		oWorkingPosition.transform.localPosition = new Vector3(F_CELL_SIZE * 0.5f, -F_CELL_SIZE * 1.5f, 0f);
-		NewWidgets(oWorkingPosition.AddComponent<WorkingPosition>());
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -185,36 +172,6 @@ public static partial class Scenes
 	{
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
 		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
-		// The action buttons a selected object shows (one prefab a PrefabButtonType, no art),
-		// unless the scene has them; the actions' icons and colours are art (none, the default).
-		if (oRoot.GetComponentInChildren<ActionIconManager>(true) == null)
-		{
-			ActionIconManager oActionIconManager = NewChild<ActionIconManager>("ActionIconManager", oGUI);
-			oActionIconManager.m_oPrefabList = new GameObject[]
-			{
-				NewWidgets(NewUIPrefab<ActionIconButtonCharacterAction>("CharacterActionButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonQueue>("QueueButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonObjectOnMap>("ObjectOnMapButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonContextual>("ContextualButton")).gameObject,
-				NewWidgets(NewUIPrefab<ActionIconButtonCharacterUpgrade>("UpgradeButton")).gameObject,
-			};
-			oActionIconManager.m_oObjectOnMapIconIcon = new Sprite[Enum.GetValues(typeof(ActionIconButtonObjectOnMap.ObjectOnMapActionIconType)).Length];
-			int iNbActionIcon = (int)ActionIconButtonCharacterAction.ActionIconType.SUCCUBUS_SUCK_LIFE + 1;
-			oActionIconManager.m_oCharacterIcon = new Sprite[iNbActionIcon];
-			oActionIconManager.m_oColor = new Color[iNbActionIcon];
-		}
-		// The upgrade buttons are also the fight points' unlock items (FightXPPointPanel), with
-		// the tooltips of the power and of its upgrade.
-		GameObject oUpgradeButton = oRoot.GetComponentInChildren<ActionIconManager>(true).m_oPrefabList[(int)ActionIconManager.PrefabButtonType.UPGRADE_ACTION];
-		if (oUpgradeButton.GetComponent<FightXPPointUnlock>() == null)
-		{
-			FightXPPointUnlock oUnlock = NewWidgets(oUpgradeButton.AddComponent<FightXPPointUnlock>());
-			ActionIconButtonCharacterUpgrade oUpgrade = oUpgradeButton.GetComponent<ActionIconButtonCharacterUpgrade>();
-			oUnlock.oActionIconButtonUpgrade = oUpgrade;
-			oUpgrade.m_oActionItemOverlay = NewWidgets(NewChild<OverlayTargetActionItem>("ActionOverlay", oUpgradeButton));
-			oUpgrade.m_oUpgradeInfoOverlay = NewWidgets(NewChild<OverlayTargetInfo>("UpgradeOverlay", oUpgradeButton));
-			oUpgrade.m_oUpgradeInfoOverlay.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oUpgradeButton));
-		}
 		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PHONE] == null)
 		{
 			NewBuildPrefab<ObjectOnMapPhone>(oRoot, ObjectOnMapType.PHONE);
