@@ -83,9 +83,9 @@ public class SpawnGroupManager : Singleton<SpawnGroupManager>, ISaveLoad
 		// Show message ann
 		foreach(CharacterArriving oCharacterArriving in oGroup.m_oCharacterArriving)
 		{
-			// Depends on the enum order: the types from HUNTER up to but not including DOG count
+			// Depends on the enum order: the types from HUNTER up to the hunters' end count
 			// as attackers, and one alert is shown per group.
-			if(oCharacterArriving.m_oCharacterType >= CharacterType.HUNTER && oCharacterArriving.m_oCharacterType < CharacterType.DOG)
+			if(oCharacterArriving.m_oCharacterType >= CharacterType.HUNTER && oCharacterArriving.m_oCharacterType < CharacterType.____LAST_HUNTER_TYPE)
 			{
 				AlertTextManager.m_sInstance.AddAlertText(ScriptLocalization.ALERT_TEXT_ATTACK, AlertTextManager.AlertTextType.ALERT);
 				break;

@@ -149,12 +149,12 @@ public static partial class Scenes
 		FightXPPointPanel oFightPanel = NewWidgets(NewPanel<FightXPPointPanel>("FightXPPointPanel", oGUI));
 		FightAttributInfo oAttributes = NewChild<FightAttributInfo>("Attributes", oFightPanel.m_oPanelDisplayRoot);
 		AttributDisplay oAttribut = NewWidgets(NewUIPrefab<AttributDisplay>("Attribut"));
-		NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oAttribut.gameObject)).m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oAttribut.gameObject));
+		NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oAttribut.gameObject)).m_oOverlayBoxCustom = NewTooltipBox(oAttribut.gameObject, oGUI);
 		oAttributes.m_oPool = NewPool("AttributPool", oAttributes.gameObject, oAttribut.gameObject);
 		oFightPanel.m_oFightAttributInfo = oAttributes;
 		FightXPPointStamina oStamina = NewWidgets(NewChild<FightXPPointStamina>("Stamina", oFightPanel.m_oPanelDisplayRoot));
 		oStamina.m_oOverlayTargetInfo = NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oStamina.gameObject));
-		oStamina.m_oOverlayTargetInfo.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oStamina.gameObject));
+		oStamina.m_oOverlayTargetInfo.m_oOverlayBoxCustom = NewTooltipBox(oStamina.gameObject, oGUI);
 
 		TombstonePanel oTombstonePanel = NewWidgets(NewPanel<TombstonePanel>("TombstonePanel", oGUI));
 		oTombstonePanel.m_oEviliumCostUI = NewChild<CraftListGUI>("Cost", oTombstonePanel.m_oPanelDisplayRoot);
@@ -212,8 +212,16 @@ public static partial class Scenes
 			ActionIconButtonCharacterUpgrade oUpgrade = oUpgradeButton.GetComponent<ActionIconButtonCharacterUpgrade>();
 			oUnlock.oActionIconButtonUpgrade = oUpgrade;
 			oUpgrade.m_oActionItemOverlay = NewWidgets(NewChild<OverlayTargetActionItem>("ActionOverlay", oUpgradeButton));
+			oUpgrade.m_oActionItemOverlay.m_oActionIconButton = oUpgrade;
 			oUpgrade.m_oUpgradeInfoOverlay = NewWidgets(NewChild<OverlayTargetInfo>("UpgradeOverlay", oUpgradeButton));
-			oUpgrade.m_oUpgradeInfoOverlay.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oUpgradeButton));
+			oUpgrade.m_oUpgradeInfoOverlay.m_oOverlayBoxCustom = NewTooltipBox(oUpgradeButton, oGUI);
+		}
+		// The shared tooltip box of the actions (OverlayManager's), which the action overlays use.
+		if (oRoot.GetComponentInChildren<OverlayManager>(true) == null)
+		{
+			OverlayManager oOverlayManager = NewChild<OverlayManager>("OverlayManager", oGUI);
+			oOverlayManager.m_oOverlayBoxActionItem = NewWidgets(NewUI<OverlayBoxActionItem>("OverlayBoxActionItem", oOverlayManager.gameObject));
+			oOverlayManager.m_oOverlayBoxActionItem.m_oWindowsRectransform = TooltipWindow(oGUI);
 		}
 		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PHONE] == null)
 		{
@@ -313,13 +321,13 @@ public static partial class Scenes
 		oDetails.m_oSpam = NewWidgets(NewChild<CraftListGUI>("Spam", oDetails.gameObject));
 		oDetails.m_oBaseLoot = NewWidgets(NewChild<CraftListGUI>("BaseLoot", oDetails.gameObject));
 		oDetails.m_oPossibleLoot = NewWidgets(NewChild<CraftListGUI>("PossibleLoot", oDetails.gameObject));
-		NewVictimSlots(oDetails.gameObject, out oDetails.m_oVictimIcons, out oDetails.m_VictimNumberTexts, out _);
+		NewVictimSlots(oDetails.gameObject, oGUI, out oDetails.m_oVictimIcons, out oDetails.m_VictimNumberTexts, out _);
 
 		AdvertItem oItem = NewWidgets(NewUIPrefab<AdvertItem>("AdvertItem"));
 		oItem.m_oLetter = NewWidgets(NewChild<CraftListGUI>("Letter", oItem.gameObject));
 		oItem.m_oNewsPaper = NewWidgets(NewChild<CraftListGUI>("NewsPaper", oItem.gameObject));
 		oItem.m_oSpam = NewWidgets(NewChild<CraftListGUI>("Spam", oItem.gameObject));
-		NewVictimSlots(oItem.gameObject, out oItem.m_oVictimIcons, out oItem.m_VictimNumberTexts, out oItem.m_VictimTypeTexts);
+		NewVictimSlots(oItem.gameObject, oGUI, out oItem.m_oVictimIcons, out oItem.m_VictimNumberTexts, out oItem.m_VictimTypeTexts);
 		oPanel.m_oPoolManagerItem = NewPool("AdvertItemPool", oPanel.gameObject, oItem.gameObject);
 	}
 
@@ -327,7 +335,7 @@ public static partial class Scenes
 	/// The slots of victim categories of an advert: each an icon, a count and a name under a slot
 	/// object holding the category's tooltip (OverlayTargetInfo).
 	/// </summary>
-	static void NewVictimSlots(GameObject oParent, out UnityEngine.UI.Image[] oIcons, out TMPro.TextMeshProUGUI[] oNumbers, out TMPro.TextMeshProUGUI[] oNames)
+	static void NewVictimSlots(GameObject oParent, GameObject oGUI, out UnityEngine.UI.Image[] oIcons, out TMPro.TextMeshProUGUI[] oNumbers, out TMPro.TextMeshProUGUI[] oNames)
 	{
 		int iNbSlot = NbAdvertVictimSlots();
 		oIcons = new UnityEngine.UI.Image[iNbSlot];
@@ -336,10 +344,32 @@ public static partial class Scenes
 		for (int i = 0; i < iNbSlot; ++i)
 		{
 			OverlayTargetInfo oSlot = NewWidgets(NewUI<OverlayTargetInfo>("VictimSlot" + i, oParent));
-			oSlot.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("Overlay", oSlot.gameObject));
+			oSlot.m_oOverlayBoxCustom = NewTooltipBox(oSlot.gameObject, oGUI);
 			oIcons[i] = NewUI<UnityEngine.UI.Image>("Icon", oSlot.gameObject);
 			oNumbers[i] = NewUI<TMPro.TextMeshProUGUI>("Number", oSlot.gameObject);
 			oNames[i] = NewUI<TMPro.TextMeshProUGUI>("Name", oSlot.gameObject);
 		}
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// A tooltip's box (OverlayBoxSimpleText: a piece of interface with its text, hidden until
+	/// shown) under oParent, kept inside the interface's window.
+	/// </summary>
+	static OverlayBoxSimpleText NewTooltipBox(GameObject oParent, GameObject oGUI)
+	{
+		OverlayBoxSimpleText oBox = NewWidgets(NewUI<OverlayBoxSimpleText>("OverlayBox", oParent));
+		oBox.m_oWindowsRectransform = TooltipWindow(oGUI);
+		return oBox;
+	}
+
+	/// <summary>
+	/// The window of the interface the tooltips are kept inside (its size at the engine's
+	/// default: the layout is art).
+	/// </summary>
+	static RectTransform TooltipWindow(GameObject oGUI)
+	{
+		Transform oWindow = oGUI.transform.Find("TooltipWindow");
+		return oWindow != null ? (RectTransform)oWindow : NewChild("TooltipWindow", oGUI).AddComponent<RectTransform>();
 	}
 }

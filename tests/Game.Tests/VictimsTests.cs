@@ -67,7 +67,9 @@ public class VictimsTests : IDisposable
 	// J28: with a letter desk built and letters in stock, the advert the player confirms in the
 	// advertising panel is carried to the letter box by a monster of the communication job, which
 	// spends the letters; at the day's pickup hour the mail goes out and, two hours later, the
-	// advert's victims (two of the generic kind) arrive by the road and walk it.
+	// advert's victims (two of the generic kind) arrive by the road and walk it (no attack is
+	// announced for them). The pointer resting on an advert's victim slot shows the category's
+	// tooltip.
 	[Fact]
 	public void J28_TheConfirmedAdvertIsMailedAndItsVictimsArriveByTheRoad()
 	{
@@ -82,6 +84,12 @@ public class VictimsTests : IDisposable
 		Assert.Equal(13, oPanel.m_oAdvertList.m_oItemList.Count);
 		Assert.False(oItem.m_oLocked.activeSelf);
 		oPanel.ChangeViewedAd(AdvertisementType.EASY_1);
+		OverlayTargetInfo oSlot = oItem.m_oVictimIcons[0].transform.parent.GetComponent<OverlayTargetInfo>();
+		EngineHost.SetMouse(MapBuilderInteraction.m_sMapEditorInteraction.m_oGUICamera.WorldToScreenPoint(oSlot.m_o2DinpuEvent.transform.position));
+		m_oChain.RunFrames(10);
+		Assert.True(oSlot.m_oOverlayBoxCustom.gameObject.activeSelf);
+		Assert.NotEmpty(oSlot.GetDynamicText());
+		Assert.Equal(oSlot.GetDynamicText(), oSlot.m_oOverlayBoxCustom.m_oText.text);
 		m_oChain.Click(oPanel, "OnConfirmAd", "confirm the advert");
 		oPanel.gameObject.SetActive(false);
 		Assert.Equal(AdvertisementType.EASY_1, AdvertisingManager.m_sInstance.m_oCurrentAdvertisementType);
@@ -97,12 +105,25 @@ public class VictimsTests : IDisposable
 		Assert.Equal(1f, Time.timeScale);
 		Fast();
 		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == 2));
+		Victim[] oArrived = Victim.m_sVictimeActiveList.ToArray();
+		Vector3[] vArrived = oArrived.Select(o => o.transform.position).ToArray();
 		foreach (Victim oVictim in Victim.m_sVictimeActiveList)
 		{
 			Assert.Equal(VictimCategory.GENERIC, oVictim.m_eVictimCategorie);
 			Assert.IsType<TaskMissionWalkingRoad>(oVictim.m_oCharaterAI.m_oTaskPool.m_oCurrentMission);
 		}
+		m_oChain.RunFrames(30);
+		Assert.Contains(oArrived, o => o.transform.position != vArrived[Array.IndexOf(oArrived, o)]);
+		Assert.False(AttackAnnounced());
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>
+	/// Whether the alert texts announce an attack.
+	/// </summary>
+	static bool AttackAnnounced()
+	{
+		return AlertTextManager.m_sInstance.m_oAnchor.GetComponentsInChildren<AlertTextGUI>().Any(o => o.m_oText.text == ScriptLocalization.ALERT_TEXT_ATTACK);
 	}
 
 	/// <summary>
@@ -181,8 +202,8 @@ public class VictimsTests : IDisposable
 
 	// J29: suspicion raised past the attack threshold halves the victims an advert brings and,
 	// when the events' timer next fires, the villagers' attack happens: its two villagers arrive
-	// by the road armed with their forks on a mission to attack the mansion, the interface marks
-	// where the attack begins. Meanwhile suspicion decays (30 a day), and the save keeps it as
+	// by the road armed with their forks on a mission to attack the mansion, the alerts announce
+	// the attack and the interface marks where it begins. Meanwhile suspicion decays (30 a day), and the save keeps it as
 	// "SuspicionLevel".
 	[Fact]
 	public void J29_PastTheAttackThresholdTheVillagersComeToAttackTheMansion()
@@ -210,6 +231,7 @@ public class VictimsTests : IDisposable
 			Assert.IsType<TaskMissionAttackingMansionDurationOrKill>(oHunter.m_oCharaterAI.m_oTaskPool.m_oCurrentMission);
 			Assert.Equal(ObjectOnMapType.WEAPON_FORK, oHunter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT).GetObjectOnMapAttach().GetObjectOnMapType());
 		}
+		Assert.True(AttackAnnounced());
 		m_oChain.RunFrames(60);
 		Assert.True(AttackWarningPanel.m_sInstance.m_oGUIFollowIngame.gameObject.activeSelf);
 		float fLevel = oSuspicion.m_fSuspicionLevel;
