@@ -1,10 +1,8 @@
-// Stand-in of the engine's audio (UnityEngine.AudioSource, AudioClip, AudioListener): nothing is heard; a source plays for its clip's length in real time.
+// Stand-in of the engine's audio (UnityEngine.AudioSource, AudioClip): nothing is heard; a source plays for its clip's length in real time.
 using System;
 
 namespace UnityEngine
 {
-	public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
-	public enum AudioDataLoadState { Unloaded = 0, Loading = 1, Loaded = 2, Failed = 3 }
 
 	public class AudioClip : Object
 	{
@@ -12,7 +10,6 @@ namespace UnityEngine
 		public int samples { get; private set; }
 		public int frequency { get; private set; }
 		public int channels { get; private set; }
-		public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
 		public bool LoadAudioData() { return true; }
 		public bool UnloadAudioData() { return true; }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
@@ -41,7 +38,6 @@ namespace UnityEngine
 		public bool playOnAwake { get; set; } = true;
 		public bool ignoreListenerPause { get; set; }
 		public bool bypassEffects { get; set; }
-		public AudioRolloffMode rolloffMode { get; set; }
 
 		float Elapsed { get { return m_paused ? m_pausedAt : (float)(Time.s_realtime - m_startedAt) * Math.Abs(pitch); } }
 		public bool isPlaying
@@ -75,9 +71,4 @@ namespace UnityEngine
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
 	}
 
-	public class AudioListener : Behaviour
-	{
-		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
-	}
 }

@@ -101,7 +101,6 @@ namespace UnityEngine
 	}
 
 	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-	public enum TouchType { Direct = 0, Indirect = 1, Stylus = 2 }
 
 	public struct Touch
 	{
@@ -113,7 +112,6 @@ namespace UnityEngine
 		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 		public float pressure { get; set; }
-		public TouchType type { get; set; }
 	}
 
 	public enum KeyCode

@@ -104,14 +104,12 @@ namespace UnityEngine
 		public float alpha; public float time;
 		public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; }
 	}
-	public enum GradientMode { Blend = 0, Fixed = 1 }
 
 	[Serializable]
 	public class Gradient
 	{
 		GradientColorKey[] m_colorKeys = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
 		GradientAlphaKey[] m_alphaKeys = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
-		public GradientMode mode { get; set; }
 		public GradientColorKey[] colorKeys { get { return (GradientColorKey[])m_colorKeys.Clone(); } set { m_colorKeys = Sorted(value, k => k.time); } }
 		public GradientAlphaKey[] alphaKeys { get { return (GradientAlphaKey[])m_alphaKeys.Clone(); } set { m_alphaKeys = Sorted(value, k => k.time); } }
 		public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.colorKeys = colorKeys; this.alphaKeys = alphaKeys; }
@@ -130,7 +128,6 @@ namespace UnityEngine
 			for (int i = 1; i < keys.Length; i++)
 				if (t <= time(keys[i]))
 				{
-					if (mode == GradientMode.Fixed) return val(keys[i]);
 					float span = time(keys[i]) - time(keys[i - 1]);
 					return lerp(val(keys[i - 1]), val(keys[i]), span > 0f ? (t - time(keys[i - 1])) / span : 1f);
 				}

@@ -1,4 +1,4 @@
-// Stand-in of the engine's math helpers (UnityEngine.Mathf, Random, Rect, Bounds, LayerMask, Ray, Plane): real math.
+// Stand-in of the engine's math helpers (UnityEngine.Mathf, Random, Rect, Bounds, LayerMask, Ray): real math.
 using System;
 using System.Collections.Generic;
 
@@ -250,30 +250,4 @@ namespace UnityEngine
 		public override string ToString() { return "Origin: " + m_origin + ", Dir: " + m_direction; }
 	}
 
-	public struct Ray2D
-	{
-		Vector2 m_origin, m_direction;
-		public Ray2D(Vector2 origin, Vector2 direction) { m_origin = origin; m_direction = direction.normalized; }
-		public Vector2 origin { get { return m_origin; } set { m_origin = value; } }
-		public Vector2 direction { get { return m_direction; } set { m_direction = value.normalized; } }
-		public Vector2 GetPoint(float d) { return m_origin + m_direction * d; }
-	}
-
-	public struct Plane
-	{
-		Vector3 m_normal; float m_distance;
-		public Plane(Vector3 inNormal, Vector3 inPoint) { m_normal = inNormal.normalized; m_distance = -Vector3.Dot(m_normal, inPoint); }
-		public Plane(Vector3 inNormal, float d) { m_normal = inNormal.normalized; m_distance = d; }
-		public Vector3 normal { get { return m_normal; } set { m_normal = value; } }
-		public float distance { get { return m_distance; } set { m_distance = value; } }
-		public float GetDistanceToPoint(Vector3 p) { return Vector3.Dot(m_normal, p) + m_distance; }
-		public bool GetSide(Vector3 p) { return GetDistanceToPoint(p) > 0f; }
-		public bool Raycast(Ray ray, out float enter)
-		{
-			float vdot = Vector3.Dot(ray.direction, m_normal), ndot = -Vector3.Dot(ray.origin, m_normal) - m_distance;
-			if (Mathf.Approximately(vdot, 0f)) { enter = 0f; return false; }
-			enter = ndot / vdot;
-			return enter > 0f;
-		}
-	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 		string m_name = "";
 
 		public virtual string name { get { return m_name; } set { m_name = value ?? ""; } }
-		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() { return m_id; }
 		public override string ToString() { return m_destroyed ? "null" : name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return m_id; }
@@ -76,7 +75,6 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 
 	// Copies a GameObject hierarchy; fields of the copies that point inside the original are pointed at the copies.
 	static class Cloner

@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public enum ForceMode2D { Force = 0, Impulse = 1 }
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
 	public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
 	[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 	[Flags] public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
@@ -73,15 +72,12 @@ namespace UnityEngine
 			return d;
 		}
 	}
-	public class PolygonCollider2D : Collider2D { public Vector2[] points { get; set; } = new Vector2[0]; }
-	public class EdgeCollider2D : Collider2D { public Vector2[] points { get; set; } = new Vector2[0]; }
 
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity { get; set; }
 		public float angularVelocity { get; set; }
-		public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
-		public RigidbodyType2D bodyType { get; set; }
+		public bool isKinematic { get; set; }
 		public float mass { get; set; } = 1f;
 		public float gravityScale { get; set; } = 1f;
 		public float drag { get; set; }
@@ -193,17 +189,6 @@ namespace UnityEngine
 			}
 		}
 	}
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-		public override Bounds bounds
-		{
-			get { Vector3 s = transform.lossyScale; float r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); return new Bounds(transform.TransformPoint(center), Vector3.one * 2f * r); }
-		}
-	}
-	public class CapsuleCollider : Collider { public Vector3 center { get; set; } public float radius { get; set; } = 0.5f; public float height { get; set; } = 2f; }
-	public class MeshCollider : Collider { public Mesh sharedMesh { get; set; } public bool convex { get; set; } }
 
 	public class Rigidbody : Component
 	{

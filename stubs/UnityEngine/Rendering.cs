@@ -126,14 +126,12 @@ namespace UnityEngine
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
-	public enum SpriteDrawMode { Simple = 0, Sliced = 1, Tiled = 2 }
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
 		public bool flipX { get; set; }
 		public bool flipY { get; set; }
-		public SpriteDrawMode drawMode { get; set; }
 		public Vector2 size { get; set; }
 		public override Bounds bounds
 		{
@@ -146,7 +144,6 @@ namespace UnityEngine
 		}
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
 
 	public class MeshFilter : Component
 	{
@@ -267,8 +264,6 @@ namespace UnityEngine
 	}
 
 	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 	public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
 
 	public class Texture : Object
@@ -277,7 +272,6 @@ namespace UnityEngine
 		public virtual int width { get { return m_width; } set { m_width = value; } }
 		public virtual int height { get { return m_height; } set { m_height = value; } }
 		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode { get; set; }
 		public int anisoLevel { get; set; } = 1;
 		public float mipMapBias { get; set; }
 	}
@@ -286,13 +280,11 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		Color[] m_pixels;
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+		public Texture2D(int width, int height)
 		{
-			m_width = width; m_height = height; format = textureFormat;
+			m_width = width; m_height = height;
 			m_pixels = new Color[Math.Max(0, width * height)];
 		}
-		public TextureFormat format { get; private set; }
 		public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Fill(16, Color.white)); return t; } }
 		public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Fill(16, Color.black)); return t; } }
 		static Color[] Fill(int n, Color c) { var a = new Color[n]; for (int i = 0; i < n; i++) a[i] = c; return a; }
@@ -325,7 +317,6 @@ namespace UnityEngine
 		public static void ReleaseTemporary(RenderTexture temp) { }
 	}
 
-	public enum SpriteMeshType { FullRect = 0, Tight = 1 }
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
@@ -344,11 +335,9 @@ namespace UnityEngine
 			}
 		}
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero); }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude) { return Create(texture, rect, pivot, pixelsPerUnit, extrude, SpriteMeshType.Tight, Vector4.zero); }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType) { return Create(texture, rect, pivot, pixelsPerUnit, extrude, meshType, Vector4.zero); }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot, pixelsPerUnit, Vector4.zero); }
 		// pivot is given normalized (0..1 of rect) and kept in pixels, as the engine does.
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border)
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, Vector4 border)
 		{
 			return new Sprite { texture = texture, rect = rect, pivot = Vector2.Scale(pivot, rect.size), pixelsPerUnit = pixelsPerUnit > 0f ? pixelsPerUnit : 100f, border = border, name = texture != null ? texture.name : "" };
 		}
@@ -381,15 +370,6 @@ namespace UnityEngine
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 		[Obsolete("Use startColor, endColor or colorGradient instead.")]
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-	}
-
-	public class TrailRenderer : Renderer
-	{
-		public float time { get; set; } = 5f;
-		public float startWidth { get; set; } = 1f;
-		public float endWidth { get; set; } = 1f;
-		public bool emitting { get; set; } = true;
-		public void Clear() { }
 	}
 
 	// Emits nothing; keeps whether it is playing and its settings.

@@ -223,6 +223,5 @@ namespace UnityEngine
 			if (world) for (int i = 0; i < 4; i++) c[i] = TransformPoint(c[i]);
 		}
 		public enum Axis { Horizontal = 0, Vertical = 1 }
-		public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
 	}
 }
