@@ -15,21 +15,10 @@ using Xunit;
 /// zones call (MapBuilderInteraction's tap, press, click and release), as the build menu's
 /// buttons call theirs.
 /// </summary>
-public class BuildingTests : IDisposable
+public class BuildingTests : ChainTests
 {
-	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "building-" + Guid.NewGuid().ToString("N"));
-
-	public BuildingTests()
+	public BuildingTests() : base("building")
 	{
-		Scenes.Reset();
-		EngineHost.DataPath = m_sDataPath;
-		Directory.CreateDirectory(m_sDataPath);
-	}
-
-	public void Dispose()
-	{
-		Scenes.Reset();
-		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -74,13 +63,7 @@ public class BuildingTests : IDisposable
 		typeof(MapBuilderInteraction).GetMethod(sHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Map, new object[] { Map.m_oInputFullScreen });
 	}
 
-	// The mouse over vWorld, or over the centre of oCell; a frame lets InputManager read it.
-	static void MouseOn(Vector3 vWorld)
-	{
-		EngineHost.SetMouse(Map.m_oPlayerCamera.WorldToScreenPoint(vWorld));
-		EngineHost.Frame();
-	}
-
+	// The mouse over the centre of oCell (ChainTests.MouseOn).
 	internal static void MouseOn(IntVector2 oCell)
 	{
 		MouseOn(GridMap.m_sGridMap.GetCenterCell(oCell));
@@ -110,15 +93,6 @@ public class BuildingTests : IDisposable
 		MapInput("OnPressedEditorZone");
 		EngineHost.Frame();
 		MapInput("OnReleaseEditorZone");
-	}
-
-	// The right mouse button, which leaves a mode (InputManager's right click callback).
-	internal static void RightClick()
-	{
-		EngineHost.SetMouseButton(1, true);
-		EngineHost.Frame();
-		EngineHost.SetMouseButton(1, false);
-		EngineHost.Frame();
 	}
 
 	// The cell nearest the start cell whose iWidth x iHeight area (right and down from it) lets
@@ -155,11 +129,6 @@ public class BuildingTests : IDisposable
 	internal static IntVector2 Cell(IntVector2 oOrigin, int iRight, int iDown)
 	{
 		return new IntVector2(oOrigin.x + iRight, oOrigin.y - iDown);
-	}
-
-	static int InInventory(ObjectOnMapType eType)
-	{
-		return Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(eType);
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -326,12 +295,6 @@ public class BuildingTests : IDisposable
 	{
 		Vector3 vStart = GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition);
 		return ObjectOnMap.m_oObjectOnMapListByType[eType].OfType<T>().Where(bWhich).OrderBy(o => Vector3.Distance(o.transform.position, vStart)).First();
-	}
-
-	// The speed menu's fast button (SpeedMenu.AccelerateFast).
-	static void Fast()
-	{
-		typeof(SpeedMenu).GetMethod("AccelerateFast", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(SpeedMenu.m_sInstance, null);
 	}
 
 	// The centre of oObject's pick zone, where the cursor picks it before any other.

@@ -10,52 +10,10 @@ using Object = UnityEngine.Object;
 /// boot, the menu's "New game", the start team): hiring, job priorities, the workers' AI, orders
 /// and combat, food, sleep and mood.
 /// </summary>
-public class CrewTests : IDisposable
+public class CrewTests : ChainTests
 {
-	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "crew-" + Guid.NewGuid().ToString("N"));
-	readonly StartChain m_oChain = new StartChain(null);
-
-	public CrewTests()
+	public CrewTests() : base("crew", int.MaxValue)
 	{
-		Scenes.Reset();
-		EngineHost.DataPath = m_sDataPath;
-		Directory.CreateDirectory(m_sDataPath);
-	}
-
-	public void Dispose()
-	{
-		Scenes.Reset();
-		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
-	}
-
-	/// <summary>
-	/// A new story game with its start team on the map, time running.
-	/// </summary>
-	void StartGame()
-	{
-		m_oChain.m_iFrameLimit = int.MaxValue;
-		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu());
-		Assert.True(m_oChain.NewGame());
-	}
-
-	/// <summary>
-	/// The mouse put on a point of the map (the player's camera) and its right button pressed
-	/// then released, a frame each.
-	/// </summary>
-	void RightClick(Vector3 vWorld)
-	{
-		MoveMouse(vWorld);
-		EngineHost.SetMouseButton(1, true);
-		m_oChain.Frame();
-		EngineHost.SetMouseButton(1, false);
-		m_oChain.Frame();
-	}
-
-	void MoveMouse(Vector3 vWorld)
-	{
-		EngineHost.SetMouse(MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.WorldToScreenPoint(vWorld));
-		m_oChain.Frame();
 	}
 
 	/// <summary>
@@ -67,14 +25,6 @@ public class CrewTests : IDisposable
 		m_oChain.Click(oItem, "OnClick", sText);
 	}
 
-	/// <summary>
-	/// A component of the scene's interface, shown or not.
-	/// </summary>
-	static T InGUI<T>() where T : Component
-	{
-		return Object.FindObjectOfType<GlobalIngame>().GetComponentInChildren<T>(true);
-	}
-
 	// J19: with evilium (the cheat's), the crypt buys a team slot, then posts a job offer, paid in
 	// evilium; when the applicants arrive the player picks one up in ChooseCharacterPanel, who
 	// joins the team on the road's entrance with three days of its food. The Kickstarter monster
@@ -82,7 +32,7 @@ public class CrewTests : IDisposable
 	[Fact]
 	public void J19_AJobOfferBringsAnApplicantWhoJoinsTheTeamWithItsFood()
 	{
-		StartGame();
+		NewGame();
 		InGUI<CheatCode>().DoCheatCode(CheatCode.CheatCodeType.addevilium);
 		int iEvilium = RulesManager.m_sInstance.m_iNbEvilium;
 		int iSlotCost = CryptManager.m_sInstance.GetNewSlotCost().GetNbOnjectOnMap(ObjectOnMapType.EVILIUM);
@@ -145,7 +95,7 @@ public class CrewTests : IDisposable
 	[Fact]
 	public void J20_TheTaskPanelReordersTheJobsAndStopsAndRestartsTheWorkers()
 	{
-		StartGame();
+		NewGame();
 		TaskPanel oTaskPanel = InGUI<TaskPanel>();
 		oTaskPanel.gameObject.SetActive(true);
 		TaskItem[] oRows = oTaskPanel.m_oCharacterTask.GetComponentsInChildren<TaskItem>();
@@ -205,7 +155,7 @@ public class CrewTests : IDisposable
 	[Fact]
 	public void J23_AHungryMonsterEatsTheTeamsFoodAndASleepyOneSleeps()
 	{
-		StartGame();
+		NewGame();
 		Monster oEater = Monster.m_sMonsterActiveList.First();
 		Monster oSleeper = Monster.m_sMonsterActiveList.Last();
 		FoodManager oFoodManager = FoodManager.m_sInstance;
@@ -214,7 +164,7 @@ public class CrewTests : IDisposable
 			+ Monster.m_sMonsterActiveList.Sum(o => oFoodManager.GetCharacter(o, 3, false).GetNbOnjectOnMap(eFood));
 		Assert.Equal(iStartFood, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(eFood));
 
-		m_oChain.Click(InGUI<SpeedMenu>(), "AccelerateFast", "fast");
+		Fast();
 		Assert.True(m_oChain.RunFrames(60));
 		float fMood = oEater.m_oCharacterVital.m_fCurrentMood;
 		oEater.m_oCharacterVital.m_fTotalFoodDayLeft = 1f;
@@ -267,7 +217,7 @@ public class CrewTests : IDisposable
 	[Fact]
 	public void J21_AWorkerWalksToATreeMarkedToCutAndChopsItIntoWood()
 	{
-		StartGame();
+		NewGame();
 		Monster oWorker = Monster.m_sMonsterActiveList.First();
 		ObjectOnMapTree oTree = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.TREE].Cast<ObjectOnMapTree>()
 			.Where(o => o.m_oGridPosition.CityBlockDistance(oWorker.m_oCharacterMove.m_oGridPos) >= 8)
@@ -282,7 +232,7 @@ public class CrewTests : IDisposable
 		m_oChain.Click(oCell, "OnClick", "wood cutting");
 		Assert.Contains(TaskManager.TaskGroupType.CUTTING_WOOD, oWorker.m_oCharacterVital.m_oWatchedTaskEnable);
 		m_oChain.Click(oTaskPanel, "Hide", "close");
-		m_oChain.Click(InGUI<SpeedMenu>(), "AccelerateFast", "fast");
+		Fast();
 
 		TaskPool oPool = oWorker.m_oCharaterAI.m_oTaskPool;
 		Assert.True(m_oChain.RunUntil(() => oPool.m_oCurrentTask is TaskWatchChopWood && oWorker.m_oCharacterMove.m_oPath != null || m_oChain.m_iFrame > 3000));
@@ -313,7 +263,7 @@ public class CrewTests : IDisposable
 	[Fact]
 	public void J22_OrdersMoveTheTeamAndAMonsterArmedWithAMaceKillsAVictim()
 	{
-		StartGame();
+		NewGame();
 		MapBuilderInteraction oInteraction = MapBuilderInteraction.m_sMapEditorInteraction;
 		Monster oFighter = Monster.m_sMonsterActiveList.First();
 		Vector3 vTeam = oFighter.transform.position;

@@ -10,28 +10,14 @@ using Xunit.Abstractions;
 /// (J26), storage and hauling (J27), each played in a new game of the start program (StartChain)
 /// with its objects placed near the team's start cell, as a finished build places them.
 /// </summary>
-public class EconomyTests : IDisposable
+public class EconomyTests : ChainTests
 {
-	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "economy-" + Guid.NewGuid().ToString("N"));
-	readonly StartChain m_oChain = new StartChain(null);
 	readonly ITestOutputHelper m_oOut;
 
-	public EconomyTests(ITestOutputHelper oOut)
+	public EconomyTests(ITestOutputHelper oOut) : base("economy", 100000)
 	{
 		m_oOut = oOut;
-		Scenes.Reset();
-		EngineHost.DataPath = m_sDataPath;
-		Directory.CreateDirectory(m_sDataPath);
-		m_oChain.m_iFrameLimit = 100000;
-		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu());
-		Assert.True(m_oChain.NewGame());
-	}
-
-	public void Dispose()
-	{
-		Scenes.Reset();
-		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
+		NewGame();
 	}
 
 	// A free cell near the start cell whose iWidth x iHeight footprint (down from it) and the row
@@ -59,20 +45,6 @@ public class EconomyTests : IDisposable
 			}
 		}
 		throw new InvalidOperationException("no free cell near the start");
-	}
-
-	// A finished build of eType placed at oCell, as a build ends (ObjectOnMapBuild.ForceBuildFinished).
-	static T PlaceBuilt<T>(ObjectOnMapType eType, IntVector2 oCell) where T : ObjectOnMapBuild
-	{
-		T oBuild = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)eType).GetComponent<T>();
-		oBuild.SetOnMap(GridMap.m_sGridMap.GetCenterCell(oCell));
-		oBuild.ForceBuildFinished();
-		return oBuild;
-	}
-
-	static int InInventory(ObjectOnMapType eType)
-	{
-		return Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(eType);
 	}
 
 	// The first monster of the team, given the task group eGroup as the task panel's switch does.

@@ -9,29 +9,10 @@ using Xunit;
 /// and the end screens (J37), played on the scene "InGame" as the start program builds it, after a
 /// new game started from the main menu (StartChain).
 /// </summary>
-public class EventsTests : IDisposable
+public class EventsTests : ChainTests
 {
-	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "events-" + Guid.NewGuid().ToString("N"));
-	readonly StartChain m_oChain = new StartChain(null);
-
-	public EventsTests()
+	public EventsTests() : base("events")
 	{
-		Scenes.Reset();
-		EngineHost.DataPath = m_sDataPath;
-		Directory.CreateDirectory(m_sDataPath);
-	}
-
-	public void Dispose()
-	{
-		Scenes.Reset();
-		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
-	}
-
-	void NewGame()
-	{
-		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu(), string.Join("\n", EngineHost.Errors));
-		Assert.True(m_oChain.NewGame(), string.Join("\n", EngineHost.Errors));
 	}
 
 	/// <summary>
@@ -141,7 +122,7 @@ public class EventsTests : IDisposable
 		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
 		BuildingTests.Drag(BuildingTests.Cell(o, 1, 1), BuildingTests.Cell(o, 3, 3));
 		BuildingTests.Drag(BuildingTests.Cell(o, 5, 1), BuildingTests.Cell(o, 7, 3));
-		BuildingTests.RightClick();
+		RightClick();
 		Scenes.BuildButton(ObjectOnMapType.WALL_WOOD).OnClick();
 		BuildingTests.Drag(BuildingTests.Cell(o, 0, 0), BuildingTests.Cell(o, 8, 0));
 		BuildingTests.Drag(BuildingTests.Cell(o, 0, 4), BuildingTests.Cell(o, 8, 4));
@@ -149,7 +130,7 @@ public class EventsTests : IDisposable
 		{
 			BuildingTests.Drag(BuildingTests.Cell(o, iColumn, 1), BuildingTests.Cell(o, iColumn, 3));
 		}
-		BuildingTests.RightClick();
+		RightClick();
 		Assert.Equal(2, RoomManager.m_sRoomManager.m_oRoomList.Count(r => r.m_bIsClosed));
 		Assert.Equal(0, RankManager.m_sInstance.m_iNextRank);
 		Assert.Equal("1", StartChain.Find<RankDisplay>().m_oText.text);

@@ -10,17 +10,11 @@ using Xunit;
 /// start/Scenes.Menus.cs; StartChain boots, starts a new game and saves). Each test runs in its
 /// own data folder.
 /// </summary>
-public class MenusTests : IDisposable
+public class MenusTests : ChainTests
 {
-	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "menus-" + Guid.NewGuid().ToString("N"));
-	StartChain m_oChain = new StartChain(null);
-
-	public MenusTests()
+	public MenusTests() : base("menus")
 	{
-		Scenes.Reset();
-		EngineHost.DataPath = m_sDataPath;
 		EngineHost.PlayerPrefsFile = Path.Combine(m_sDataPath, "PlayerPrefs.json");
-		Directory.CreateDirectory(m_sDataPath);
 	}
 
 	/// <summary>
@@ -34,12 +28,6 @@ public class MenusTests : IDisposable
 		m_oChain = new StartChain(null);
 		m_oChain.Boot();
 		Assert.True(m_oChain.RunToMainMenu());
-	}
-
-	public void Dispose()
-	{
-		Scenes.Reset();
-		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
 	}
 
 	void Click(Component oTarget, string sHandler)
@@ -134,9 +122,7 @@ public class MenusTests : IDisposable
 	/// </summary>
 	void NewGamePlayed(int iFrames)
 	{
-		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu());
-		Assert.True(m_oChain.NewGame());
+		NewGame();
 		Assert.True(m_oChain.RunFrames(iFrames));
 	}
 
@@ -356,17 +342,6 @@ public class MenusTests : IDisposable
 		Assert.True(m_oChain.Save("J11"));
 		Assert.Equal((int)DifficultyLevel.VERY_HARD, (int)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile))["m_eDifficultyLevel"]);
 		Assert.Empty(EngineHost.Errors);
-	}
-
-	/// <summary>
-	/// The player presses and releases the input button sButton (an axis of the input settings).
-	/// </summary>
-	void PressButton(string sButton)
-	{
-		EngineHost.SetButton(sButton, true);
-		m_oChain.RunFrames(1);
-		EngineHost.SetButton(sButton, false);
-		m_oChain.RunFrames(1);
 	}
 
 	// J12: the speed keys and buttons cycle pause, 1x, 2x and 5x (the pause with its effect and

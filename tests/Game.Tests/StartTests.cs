@@ -20,18 +20,25 @@ static class StartModule
 }
 
 /// <summary>
-/// The start chain, through the start program's own code (start/: Scenes, StartChain): boot to the
-/// main menu (J1), a new story game (J2), a save (J5), and the whole chain for fewer frames (issue
-/// 16). Each runs in its own data folder. (The level switch through LoadingLevelState's stages is
-/// StateChainTests', on this boot scene.)
+/// A test class whose tests play the game through the start program (start/: Scenes, StartChain),
+/// each in its own data folder (the temp folder's sArea-guid), with a fresh engine world and the
+/// game's statics back to their start before and after; and the player's steps the areas' tests
+/// share.
 /// </summary>
-public class StartTests : IDisposable
+public abstract class ChainTests : IDisposable
 {
-	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"));
-	readonly StartChain m_oChain = new StartChain(null);
+	protected readonly string m_sDataPath;
+	protected StartChain m_oChain = new StartChain(null);
 
-	public StartTests()
+	/// <summary>
+	/// The frames NewGame gives the chain in all (StartChain.m_iFrameLimit).
+	/// </summary>
+	readonly int m_iGameFrameLimit;
+
+	protected ChainTests(string sArea, int iGameFrameLimit = StartChain.I_DEFAULT_FRAME_LIMIT)
 	{
+		m_iGameFrameLimit = iGameFrameLimit;
+		m_sDataPath = Path.Combine(Path.GetTempPath(), sArea + "-" + Guid.NewGuid().ToString("N"));
 		Scenes.Reset();
 		EngineHost.DataPath = m_sDataPath;
 		Directory.CreateDirectory(m_sDataPath);
@@ -41,6 +48,100 @@ public class StartTests : IDisposable
 	{
 		Scenes.Reset();
 		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
+	}
+
+	/// <summary>
+	/// A new story game from the main menu: its start team on the map, time running.
+	/// </summary>
+	protected void NewGame()
+	{
+		m_oChain.m_iFrameLimit = m_iGameFrameLimit;
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu(), string.Join("\n", EngineHost.Errors));
+		Assert.True(m_oChain.NewGame(), string.Join("\n", EngineHost.Errors));
+	}
+
+	/// <summary>
+	/// A component of the scene's interface, shown or not.
+	/// </summary>
+	protected static T InGUI<T>() where T : Component
+	{
+		return UnityEngine.Object.FindObjectOfType<GlobalIngame>().GetComponentInChildren<T>(true);
+	}
+
+	protected static int InInventory(ObjectOnMapType eType)
+	{
+		return Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(eType);
+	}
+
+	/// <summary>
+	/// A finished build of eType placed at oCell, as a build ends (ObjectOnMapBuild.ForceBuildFinished).
+	/// </summary>
+	protected static T PlaceBuilt<T>(ObjectOnMapType eType, IntVector2 oCell) where T : ObjectOnMapBuild
+	{
+		T oBuild = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)eType).GetComponent<T>();
+		oBuild.SetOnMap(GridMap.m_sGridMap.GetCenterCell(oCell));
+		oBuild.ForceBuildFinished();
+		return oBuild;
+	}
+
+	/// <summary>
+	/// The speed menu's fast button (SpeedMenu.AccelerateFast).
+	/// </summary>
+	protected void Fast()
+	{
+		m_oChain.Click(StartChain.Find<SpeedMenu>(), "AccelerateFast", "fast");
+	}
+
+	/// <summary>
+	/// The player presses and releases the input button sButton (an axis of the input settings).
+	/// </summary>
+	protected void PressButton(string sButton)
+	{
+		EngineHost.SetButton(sButton, true);
+		m_oChain.RunFrames(1);
+		EngineHost.SetButton(sButton, false);
+		m_oChain.RunFrames(1);
+	}
+
+	/// <summary>
+	/// The mouse over vWorld (seen by the player's camera); a frame lets InputManager read it.
+	/// </summary>
+	internal static void MouseOn(Vector3 vWorld)
+	{
+		EngineHost.SetMouse(MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.WorldToScreenPoint(vWorld));
+		EngineHost.Frame();
+	}
+
+	/// <summary>
+	/// The right mouse button pressed then released, a frame each (InputManager's right click
+	/// callback: it leaves a mode, or orders the selection); at vWorld, the mouse put there first.
+	/// </summary>
+	internal static void RightClick()
+	{
+		EngineHost.SetMouseButton(1, true);
+		EngineHost.Frame();
+		EngineHost.SetMouseButton(1, false);
+		EngineHost.Frame();
+	}
+
+	internal static void RightClick(Vector3 vWorld)
+	{
+		MouseOn(vWorld);
+		RightClick();
+	}
+}
+
+/// <summary>
+/// The start chain, through the start program's own code (start/: Scenes, StartChain): boot to the
+/// main menu (J1), a new story game (J2), a save (J5), and the whole chain for fewer frames (issue
+/// 16). Each runs in its own data folder. (The level switch through LoadingLevelState's stages is
+/// StateChainTests', on this boot scene.)
+/// </summary>
+public class StartTests : ChainTests
+{
+	public StartTests() : base("start")
+	{
 	}
 
 	// Issue 16: the start program's chain, from the boot scene to the quit, with a short game: the
@@ -82,9 +183,7 @@ public class StartTests : IDisposable
 	[Fact]
 	public void NewGamePutsTheChosenTeamOnAGeneratedMap()
 	{
-		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu());
-		Assert.True(m_oChain.NewGame());
+		NewGame();
 
 		Assert.IsType<InGameState>(StartChain.Current);
 		Assert.Equal(Scenes.S_IN_GAME, SceneManager.GetActiveScene().name);
@@ -99,7 +198,7 @@ public class StartTests : IDisposable
 			Assert.True(Vector3.Distance(vStart, oMonster.transform.position) < 3f * Scenes.F_CELL_SIZE);
 		}
 		ObjectOnMapType eFood = FoodManager.m_sInstance.GetNotPerichable(Monster.m_sMonsterActiveList.First().m_oCharacterCarac.m_oFoodEatPrefer[0]);
-		Assert.True(Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(eFood) > 0);
+		Assert.True(InInventory(eFood) > 0);
 		Assert.False(GlobalIngame.m_sMainMenu.IsShown());
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(EngineHost.Errors);
@@ -110,9 +209,7 @@ public class StartTests : IDisposable
 	[Fact]
 	public void SaveWritesTheGameUnderTheSavesFolder()
 	{
-		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu());
-		Assert.True(m_oChain.NewGame());
+		NewGame();
 		Assert.True(m_oChain.Save("J5"));
 
 		string sFile = Path.Combine(m_sDataPath, "Saves", "J5vers4.json");

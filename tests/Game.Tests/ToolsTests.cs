@@ -12,38 +12,10 @@ using Object = UnityEngine.Object;
 /// the panels' Escape and Return (J43), each in a new game of the start program (StartChain), the
 /// keys pressed through the engine's input device.
 /// </summary>
-public class ToolsTests : IDisposable
+public class ToolsTests : ChainTests
 {
-	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
-	readonly StartChain m_oChain = new StartChain(null);
-
-	public ToolsTests()
+	public ToolsTests() : base("tools", int.MaxValue)
 	{
-		Scenes.Reset();
-		EngineHost.DataPath = m_sDataPath;
-		Directory.CreateDirectory(m_sDataPath);
-	}
-
-	public void Dispose()
-	{
-		Scenes.Reset();
-		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
-	}
-
-	/// <summary>
-	/// A new story game with its start team on the map, time running.
-	/// </summary>
-	void StartGame()
-	{
-		m_oChain.m_iFrameLimit = int.MaxValue;
-		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu());
-		Assert.True(m_oChain.NewGame());
-	}
-
-	static T InGUI<T>() where T : Component
-	{
-		return Object.FindObjectOfType<GlobalIngame>().GetComponentInChildren<T>(true);
 	}
 
 	/// <summary>
@@ -54,14 +26,6 @@ public class ToolsTests : IDisposable
 		foreach (KeyCode eKey in oKeys) EngineHost.PressKey(eKey);
 		EngineHost.Frame();
 		foreach (KeyCode eKey in oKeys) EngineHost.ReleaseKey(eKey);
-		EngineHost.Frame();
-	}
-
-	static void PressButton(string sButton)
-	{
-		EngineHost.SetButton(sButton, true);
-		EngineHost.Frame();
-		EngineHost.SetButton(sButton, false);
 		EngineHost.Frame();
 	}
 
@@ -89,7 +53,7 @@ public class ToolsTests : IDisposable
 	[Fact]
 	public void J40_ScreenshotKeyWritesTheNextFreeFileWithoutTheInterface()
 	{
-		StartGame();
+		NewGame();
 		File.WriteAllBytes(m_sDataPath + Scenes.S_SCREENSHOT_PREFIX + "0.png", new byte[0]);
 		GameObject oInterface = InGUI<UserAlertManager>().gameObject;
 		VignetteAndChromaticAberration oVignette = GlobalIngame.m_sFollowCamera.GetComponent<VignetteAndChromaticAberration>();
@@ -159,7 +123,7 @@ public class ToolsTests : IDisposable
 	[Fact]
 	public void J41_TypedCheatCodesDropMoneyAtTheCameraCellAndToggleFlags()
 	{
-		StartGame();
+		NewGame();
 		CheatCode oCheatCode = InGUI<CheatCode>();
 		IntVector2 oCameraCell = GridMap.m_sGridMap.GetGridPositionFromWorldPos(GlobalIngame.m_sFollowCamera.transform.position);
 		int iGold = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD);
@@ -188,7 +152,7 @@ public class ToolsTests : IDisposable
 	[Fact]
 	public void J41_CodesAreIgnoredWhileTheFeedbackPanelIsShown()
 	{
-		StartGame();
+		NewGame();
 		InGUI<CheatCode>().m_oSendFeedbackPanel.Show();
 
 		Type("build");
@@ -208,7 +172,7 @@ public class ToolsTests : IDisposable
 	[Fact]
 	public void J42_DebugButtonsSpawnAMonsterMakeAnEventHappenAndStopTime()
 	{
-		StartGame();
+		NewGame();
 		DebugPanel oDebugPanel = InGUI<DebugPanel>();
 		GameObject oDebugInterface = InGUI<DeactivateInBuild>().m_oGameObjectList[0];
 		CharacterType eType = Monster.m_sMonsterActiveList.First().m_eCharacterType;
@@ -251,7 +215,7 @@ public class ToolsTests : IDisposable
 	[Fact]
 	public void J43_ShortcutsCommandTheTeamAndEscapeAndReturnReachTheTopPanel()
 	{
-		StartGame();
+		NewGame();
 		MapBuilderInteraction oInteraction = MapBuilderInteraction.m_sMapEditorInteraction;
 
 		Press(KeyCode.LeftShift, KeyCode.A);

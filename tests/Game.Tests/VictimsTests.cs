@@ -10,30 +10,10 @@ using Xunit;
 /// (J30), invocation, training and revive (J31), played on the scene "InGame" as the start program
 /// builds it, after a new game started from the main menu (StartChain).
 /// </summary>
-public class VictimsTests : IDisposable
+public class VictimsTests : ChainTests
 {
-	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "victims-" + Guid.NewGuid().ToString("N"));
-	readonly StartChain m_oChain = new StartChain(null);
-
-	public VictimsTests()
+	public VictimsTests() : base("victims", 8000)
 	{
-		Scenes.Reset();
-		EngineHost.DataPath = m_sDataPath;
-		Directory.CreateDirectory(m_sDataPath);
-	}
-
-	public void Dispose()
-	{
-		Scenes.Reset();
-		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
-	}
-
-	void NewGame()
-	{
-		m_oChain.m_iFrameLimit = 8000;
-		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu(), string.Join("\n", EngineHost.Errors));
-		Assert.True(m_oChain.NewGame(), string.Join("\n", EngineHost.Errors));
 	}
 
 	/// <summary>
@@ -42,10 +22,7 @@ public class VictimsTests : IDisposable
 	static ObjectOnMap Build(ObjectOnMapType eType, int iX, int iY)
 	{
 		IntVector2 vStart = GridMap.m_sGridMap.m_oCharacterStartPosition;
-		ObjectOnMap oObject = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)eType).GetComponent<ObjectOnMap>();
-		oObject.SetOnMap(GridMap.m_sGridMap.GetCenterCell(new IntVector2(vStart.x + iX, vStart.y + iY)));
-		oObject.GetComponent<ObjectOnMapBuild>().ForceBuildFinished();
-		return oObject;
+		return PlaceBuilt<ObjectOnMapBuild>(eType, new IntVector2(vStart.x + iX, vStart.y + iY));
 	}
 
 	/// <summary>
@@ -54,11 +31,6 @@ public class VictimsTests : IDisposable
 	static void SetClockBefore(int iHour, float fSeconds)
 	{
 		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.FIRST_DAY_TIME + DayNight.HourToInGameSecond(iHour) - fSeconds;
-	}
-
-	void Fast()
-	{
-		m_oChain.Click(StartChain.Find<SpeedMenu>(), "AccelerateFast", "fast");
 	}
 
 	// J28: with a letter desk built and letters in stock, the advert the player confirms in the
