@@ -107,11 +107,6 @@ public static partial class Scenes
 		oSwitchFunc.m_oRotationAxis = NewChild("Lever", oSwitch.gameObject);
 	}
 
-	static void SetGUIPrefab(GUIProvider oGUIProvider, GUIProvider.GUIType eType, GameObject oPrefab)
-	{
-		if (oGUIProvider.m_oPrefabList[(int)eType] == null) oGUIProvider.m_oPrefabList[(int)eType] = oPrefab;
-	}
-
 	/// <summary>
 	/// The plug of an energy object: a child at the centre of the object's first cell that shows
 	/// the plug (GUIProviderSpawnEnergyPlug) and gives the cell the object joins the grid at.

@@ -114,6 +114,14 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// Sets oPrefab as GUIProvider's prefab of eType unless one is set.
+	/// </summary>
+	public static void SetGUIPrefab(GUIProvider oGUIProvider, GUIProvider.GUIType eType, GameObject oPrefab)
+	{
+		if (oGUIProvider.m_oPrefabList[(int)eType] == null) oGUIProvider.m_oPrefabList[(int)eType] = oPrefab;
+	}
+
+	/// <summary>
 	/// A panel (InGamePanel) with its display root, hidden until shown.
 	/// </summary>
 	public static T NewPanel<T>(string sName, GameObject oParent) where T : InGamePanel

@@ -30,15 +30,9 @@ public static partial class Scenes
 		// the hunters...).
 		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
 		oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.VICTIM_FEEL] = NewWidgets(NewUIPrefab<FeedbackIcon>("VictimFeel")).gameObject;
-		if (oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] == null)
-		{
-			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] = NewUIPrefab<UnityEngine.UI.Image>("UserAlertSprite").gameObject;
-		}
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.USER_ALERT_SPRITE, NewUIPrefab<UnityEngine.UI.Image>("UserAlertSprite").gameObject);
 		// A character's head in the interface (the shop's victims).
-		if (oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.MONSTER_HEAD] == null)
-		{
-			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.MONSTER_HEAD] = NewUIPrefab<UnityEngine.UI.Image>("CharacterHead").gameObject;
-		}
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.MONSTER_HEAD, NewUIPrefab<UnityEngine.UI.Image>("CharacterHead").gameObject);
 
 		// The victims (one prefab a victim type) and the hunters (one a hunter type), each with
 		// one skin of blank sprites (no art) for its display to pick.
@@ -57,9 +51,8 @@ public static partial class Scenes
 		// What an advert costs (letters, newspapers, spam), as stacks of things, and the desk
 		// where letters are written (an advert needing letters is locked until one is built),
 		// where the crafts have not set them.
-		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
 		EnsureQuantityPrefabs(oRoot, ObjectOnMapType.LETTER, ObjectOnMapType.NEWS_PAPER_ANYONE, ObjectOnMapType.SPAM);
-		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PRESS_DESK] == null)
+		if (ObjectOnMapPrefab(oRoot, ObjectOnMapType.PRESS_DESK) == null)
 		{
 			NewBuildPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
 		}
@@ -76,7 +69,7 @@ public static partial class Scenes
 		// victims', the others', the spiders').
 		foreach (ObjectOnMapManager.ObjectOnMapIndex eIndex in Enum.GetValues(typeof(ObjectOnMapManager.ObjectOnMapIndex)))
 		{
-			if (oObjectOnMapManager.m_oPrefabList[(int)eIndex] == null)
+			if (ObjectOnMapPrefab(oRoot, (ObjectOnMapType)eIndex) == null)
 			{
 				ObjectOnMapBodyPart oBodyPart = NewQuantityPrefab<ObjectOnMapBodyPart>(oRoot, (ObjectOnMapType)eIndex);
 				oBodyPart.m_oFXPerishing = NewHidden("FXPerishing", oBodyPart.gameObject);
@@ -171,8 +164,7 @@ public static partial class Scenes
 	static void BuildMerchants(GameObject oRoot)
 	{
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
-		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
-		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PHONE] == null)
+		if (ObjectOnMapPrefab(oRoot, ObjectOnMapType.PHONE) == null)
 		{
 			NewBuildPrefab<ObjectOnMapPhone>(oRoot, ObjectOnMapType.PHONE);
 		}
