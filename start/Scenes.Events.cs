@@ -150,6 +150,28 @@ public static partial class Scenes
 		BuildEvilLeague(oRoot, oManagers, oGUI);
 		BuildDemoEnd(oRoot, oGUI);
 		BuildRank(oRoot, oGUI);
+		BuildTwitch(oManagers, oGUI);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The Twitch chat vote (J34): TwitchManager beside the other managers (its vote timer reads
+	/// GameEventManager, DayNight and the game state; its join reports to the settings menu, its
+	/// vote goes to the vote panel); the settings menu (the channel name, the minutes between
+	/// votes, the voting switch and the box that tells whether the channel was joined) and the
+	/// vote panel (the three events, their vote names and bars, the count). The chat client is
+	/// the boot scene's. The menu's bounds and default of the minutes are scene data the scripts
+	/// do not give: they stay at 0.
+	/// </summary>
+	static void BuildTwitch(GameObject oManagers, GameObject oGUI)
+	{
+		NewChild<TwitchManager>("TwitchManager", oManagers);
+
+		TwitchSettingsMenu oSettingsMenu = NewWidgets(NewPanel<TwitchSettingsMenu>("TwitchSettingsMenu", oGUI));
+		oSettingsMenu.m_oMessageBoxPanel = NewPanel<InGamePanel>("MessageBoxPanel", oSettingsMenu.gameObject);
+		oSettingsMenu.m_oMessageBox = NewWidgets(NewUI<MessageBox>("MessageBox", oSettingsMenu.m_oMessageBoxPanel.m_oPanelDisplayRoot));
+
+		NewWidgets(NewPanel<TwitchEventVotePanel>("TwitchEventVotePanel", oGUI));
 	}
 
 	// ---------------------------------------------------------------------------------------------

@@ -25,6 +25,7 @@ public class HostTests : IDisposable
 		MapManager.m_bIsMapLoaded = false;
 		MapManager.m_bNewGame = false;
 		GameOver.bActivate = true;
+		SandboxManager.m_bIsActive = false;
 	}
 
 	/// <summary>Runs frames until cond holds, letting real time pass for the network (at most 10 s).</summary>
@@ -115,79 +116,81 @@ public class HostTests : IDisposable
 		return panel;
 	}
 
-	// J34: TwitchManager joins the channel set in the options (lower case) through the boot
-	// scene's chat client; a minute into the game a vote between three available events opens, each viewer's
-	// first chat line naming a vote counts once, and the event with most votes happens.
+	// J34: in a new game, the Twitch settings menu (opened as its button does) saves the channel
+	// typed and the minutes between votes and connects: TwitchManager joins the channel (lower
+	// case) through the boot scene's chat client and the menu tells it joined; voting switched
+	// off and on again follows the menu's cross. A minute later, the game past its seventh hour,
+	// a vote between three available events opens on the vote panel; each viewer's first chat
+	// line naming a vote (any case) counts once, other lines not; the panel's end of vote makes
+	// the event with most votes happen.
 	[Fact]
 	public void J34_ChatVotesPickTheEventThatHappens()
 	{
-		BootScene.Reset();
-		BootScene.BuildBoot(typeof(LevelMenuState));
-		EngineHost.Frame();
-		Managers.m_oConfigManager.m_oChannelName = "nightstream";
-		Managers.m_oConfigManager.m_bIsVotingEnabled = true;
-		Managers.m_oConfigManager.m_iMinutesBetweenVotes = 0;
-		Managers.m_oGameStateManager.CurrentState = Managers.m_oGameStateManager.GetState(typeof(InGameState));
+		Scenes.Reset();
+		string sDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "twitch-" + Guid.NewGuid().ToString("N"));
+		EngineHost.DataPath = sDataPath;
+		System.IO.Directory.CreateDirectory(sDataPath);
+		try
+		{
+			var chain = new StartChain(null) { m_iFrameLimit = 20000 };
+			chain.Boot();
+			Assert.True(chain.RunToMainMenu());
+			Assert.True(chain.NewGame());
+			var client = TwitchChatClient.singleton;
+			var settings = StartChain.Find<TwitchSettingsMenu>();
+			var votePanel = StartChain.Find<TwitchEventVotePanel>();
 
-		var dayNight = NewObject("DayNight").AddComponent<DayNight>();
-		dayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(20f) + DayNight.FIRST_DAY_TIME;
-		var events = NewObject("GameEventManager");
-		events.SetActive(false);
-		var offered = new[] { "EventMarchandFood", "EventMarchandMonster", "EventMarchandItem" }
-			.Select(n => NewObject(n, events).AddComponent<GameEvent>()).ToArray();
-		events.AddComponent<GameEventManager>();
-		events.SetActive(true);
+			chain.Click(settings, "SetTwitchMenu", "Twitch");
+			Assert.True(settings.IsShown());
+			settings.m_oChannelNameInput.text = "nightstream";
+			chain.Click(settings, "MinutesDecrease", "minutes -");
+			chain.Click(settings, "OnConnectButtonPressed", "Connect");
+			Assert.Equal("nightstream", client.Channel);
+			Assert.Equal("nightstream", SaveManager.Getstring("TwitchChannelName", ""));
+			Assert.Equal(0, SaveManager.GetInt("TwitchMinutesBetweenVotes", -1));
+			Assert.True(chain.RunUntil(() => settings.m_oMessageBoxPanel.IsShown()));
+			Assert.Equal(ScriptLocalization.TWITCH_CONNECTION_SUCCESS, settings.m_oMessageBox.m_oTextDescription.text);
+			chain.Click(settings, "SwitchVotingEnabled", "enable voting");
+			Assert.False(settings.m_oEnableVotingCross.activeSelf);
+			Assert.False(Managers.m_oConfigManager.m_bIsVotingEnabled);
+			chain.Click(settings, "SwitchVotingEnabled", "enable voting");
+			Assert.True(settings.m_oEnableVotingCross.activeSelf);
+			settings.Hide();
 
-		var client = TwitchChatClient.singleton;
-		var settings = BuildInactivePanel<TwitchSettingsMenu>("TwitchSettingsMenu");
-		settings.m_oEnableVotingCross = NewObject("Cross", settings.gameObject);
-		settings.gameObject.SetActive(true);
-		var votePanel = BuildInactivePanel<TwitchEventVotePanel>("TwitchEventVotePanel");
-		var texts = typeof(TwitchEventVotePanel).GetFields().Where(f => f.FieldType == typeof(TextMeshProUGUI));
-		foreach (var field in texts) field.SetValue(votePanel, NewObject(field.Name, votePanel.gameObject).AddComponent<TextMeshProUGUI>());
-		votePanel.m_oEvent1BarImage = NewObject("Bar1", votePanel.gameObject).AddComponent<UnityEngine.UI.Image>();
-		votePanel.m_oEvent2BarImage = NewObject("Bar2", votePanel.gameObject).AddComponent<UnityEngine.UI.Image>();
-		votePanel.m_oEvent3BarImage = NewObject("Bar3", votePanel.gameObject).AddComponent<UnityEngine.UI.Image>();
-		votePanel.gameObject.SetActive(true);
-		NewObject("TwitchManager").AddComponent<TwitchManager>();
+			// On the first days no event is available yet: the vote waits for day 20.
+			DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(20f) + DayNight.FIRST_DAY_TIME;
+			Assert.True(chain.RunUntil(() => votePanel.IsShown()));
+			GameEvent[] happenedBefore = GameEventManager.m_sInstance.m_oGameEventConfig.Keys.Where(e => e.m_bHasHappen).ToArray();
 
-		EngineHost.Frames(2);
-		Assert.Equal("nightstream", client.Channel);
-		Assert.True(EngineHost.RunUntil(() => votePanel.IsShown(), 60 * 70));
+			client.ReceiveChatLine("ann", "event2");
+			client.ReceiveChatLine("bob", "EVENT2");
+			client.ReceiveChatLine("ann", "Event1");
+			client.ReceiveChatLine("cid", "hello");
+			client.ReceiveChatLine("dan", "event3");
+			Assert.StartsWith("3 ", votePanel.m_oNumberOfVotesText.text);
 
-		client.ReceiveChatLine("ann", "event2");
-		client.ReceiveChatLine("bob", "EVENT2");
-		client.ReceiveChatLine("ann", "Event1");
-		client.ReceiveChatLine("cid", "hello");
-		client.ReceiveChatLine("dan", "event3");
-		Assert.StartsWith("3 ", votePanel.m_oNumberOfVotesText.text);
+			chain.Click(votePanel, "EndVoteAndStartWinnerEvent", "end of vote");
 
-		votePanel.EndVoteAndStartWinnerEvent();
-
-		Assert.False(votePanel.IsShown());
-		// The second of the three events shown (by name: they have no title) is the one voted for.
-		var happened = Assert.Single(offered, e => e.m_bHasHappen);
-		Assert.Equal(happened.name, votePanel.m_oEvent2NameText.text);
-		Assert.Empty(EngineHost.Errors);
-	}
-
-	static T BuildInactivePanel<T>(string name) where T : InGamePanel
-	{
-		var go = NewObject(name);
-		go.SetActive(false);
-		var panel = go.AddComponent<T>();
-		panel.m_oPanelDisplayRoot = NewObject("Display", go);
-		panel.m_oPanelDisplayRoot.SetActive(false);
-		return panel;
+			Assert.False(votePanel.IsShown());
+			GameEvent happened = Assert.Single(GameEventManager.m_sInstance.m_oGameEventConfig.Keys.Except(happenedBefore), e => e.m_bHasHappen);
+			Assert.Equal(votePanel.GetTitle(happened), votePanel.m_oEvent2NameText.text);
+			Assert.Empty(EngineHost.Errors);
+		}
+		finally
+		{
+			Scenes.Reset();
+			System.IO.Directory.Delete(sDataPath, true);
+		}
 	}
 
 	// J35: with the Steam client started by SteamManager (as the boot scene holds it), the 50th
-	// victim killed unlocks the first kill achievement on Steam, set and stored once.
+	// victim killed unlocks the first kill achievement on Steam, set and stored once; killed in
+	// sandbox mode or in the main menu, none.
 	[Fact]
 	public void J35_FiftiethKillUnlocksTheSteamAchievementOnce()
 	{
 		BootScene.Reset();
-		BootScene.BuildManagers(typeof(LevelMenuState));
+		BootScene.BuildManagers(typeof(LevelMenuState), typeof(MainMenuState), typeof(InGameState));
 		NewObject("SteamManager").AddComponent<SteamManager>();
 		var achievements = NewObject("AchievementManager").AddComponent<AchievementManager>();
 		var kills = NewObject("KillManager").AddComponent<KillManager>();
@@ -197,6 +200,15 @@ public class HostTests : IDisposable
 		EngineHost.Frame();
 		Assert.True(SteamManager.Initialized);
 		kills.m_iNbKillVictim = 49;
+
+		SandboxManager.m_bIsActive = true;
+		kills.CharacterKilled(victim);
+		SandboxManager.m_bIsActive = false;
+		Managers.m_oGameStateManager.CurrentState = Managers.m_oGameStateManager.GetState(typeof(MainMenuState));
+		kills.CharacterKilled(victim);
+		Managers.m_oGameStateManager.CurrentState = Managers.m_oGameStateManager.GetState(typeof(InGameState));
+		Assert.True(SteamUserStats.GetAchievement("ACHIEVEMENT_KILL_VICTIMS_LEVEL1", out bool none) && !none);
+		Assert.Equal(0, SteamUserStats.StoreCount);
 
 		kills.CharacterKilled(victim);
 		kills.CharacterKilled(victim);

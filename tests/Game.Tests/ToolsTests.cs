@@ -155,7 +155,7 @@ public class ToolsTests : IDisposable
 	}
 
 	// J41: letters typed in game: "addmoney" drops the cheat's money at the camera's cell,
-	// "norecycle" and "build" toggle their flags, a word that is no code does nothing.
+	// "addwood" its wood, "norecycle" and "build" toggle their flags, a word that is no code does nothing.
 	[Fact]
 	public void J41_TypedCheatCodesDropMoneyAtTheCameraCellAndToggleFlags()
 	{
@@ -163,6 +163,7 @@ public class ToolsTests : IDisposable
 		CheatCode oCheatCode = InGUI<CheatCode>();
 		IntVector2 oCameraCell = GridMap.m_sGridMap.GetGridPositionFromWorldPos(GlobalIngame.m_sFollowCamera.transform.position);
 		int iGold = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD);
+		int iWood = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.WOOD_NORMAL);
 		bool bRecycling = ObjectOnMapBuild.m_bRecycling;
 
 		Type("addmoney");
@@ -171,6 +172,9 @@ public class ToolsTests : IDisposable
 		Assert.Equal(iGold + oCheatCode.m_iCheatCodeMoneyEarned, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
 		Vector3 vCameraCell = GridMap.m_sGridMap.GetCenterCell(oCameraCell);
 		Assert.All(ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.GOLD], o => Assert.True(Vector3.Distance(vCameraCell, o.transform.position) < 6f * Scenes.F_CELL_SIZE));
+		Type("addwood");
+		EngineHost.Frame();
+		Assert.Equal(iWood + oCheatCode.m_iCheatCodeResourceEarned, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.WOOD_NORMAL));
 
 		Type("norecycle");
 		Type("build");
@@ -179,7 +183,9 @@ public class ToolsTests : IDisposable
 
 		Type("addmonkey");
 		Type("bulid");
+		Type("addwod");
 		Assert.Equal(iGold + oCheatCode.m_iCheatCodeMoneyEarned, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		Assert.Equal(iWood + oCheatCode.m_iCheatCodeResourceEarned, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.WOOD_NORMAL));
 		Assert.True(DebugManager.m_sDebugManager.m_sDebugInstantBuild);
 		Assert.Empty(EngineHost.Errors);
 	}
@@ -200,32 +206,47 @@ public class ToolsTests : IDisposable
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// J42: a spawn button of the debug panel's pool, set to a monster type as Show sets it, spawns
-	// that monster on the map; an event button makes its event happen; the time buttons stop and
-	// restart time (the label names the next action) and put it back to the first day;
-	// DeactivateInBuild hides the debug interface at start, its key shows it, the other stops the
-	// victim waves.
+	// J42: the cheat "dbg" shows the debug panel: its time label names the next action and its
+	// spawn buttons are set from the first monster type on, up to VAMPIRE_DRACULA (1002), which has
+	// no MonsterDataBase row (nor prefab): Show throws there and builds no more buttons (nor the
+	// event buttons). The WEREWOLF button spawns a werewolf on the map; an event button (the
+	// pool's, set as Show would set it) makes its event happen, the messages' reset clears the
+	// player's alerts; the time buttons stop and restart
+	// time and put it back to the first day; DeactivateInBuild hides the debug interface at start,
+	// its key shows it, the other stops the victim waves.
 	[Fact]
 	public void J42_DebugButtonsSpawnAMonsterMakeAnEventHappenAndStopTime()
 	{
 		StartGame();
 		DebugPanel oDebugPanel = InGUI<DebugPanel>();
 		GameObject oDebugInterface = InGUI<DeactivateInBuild>().m_oGameObjectList[0];
-		CharacterType eType = Monster.m_sMonsterActiveList.First().m_eCharacterType;
-		int iNbMonster = Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == eType);
+		int iNbWerewolf = Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == CharacterType.WEREWOLF);
 
-		ButtonSpawnCharacter oButton = oDebugPanel.m_oButtonPool.GetFreeGameObject(0).GetComponent<ButtonSpawnCharacter>();
-		oButton.SetCharaterType(eType);
-		oButton.OnClick();
+		Type("dbg");
 		EngineHost.Frame();
 
-		Assert.Equal(iNbMonster + 1, Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == eType));
+		Assert.True(oDebugPanel.IsShown());
+		Assert.Equal("Stop Time", oDebugPanel.m_oTimeStopped.text);
+		ButtonSpawnCharacter[] oButtons = oDebugPanel.m_oPanelDisplayRoot.GetComponentsInChildren<ButtonSpawnCharacter>();
+		Assert.Equal(new[] { CharacterType.FIRST_MONSTER_ID, CharacterType.WEREWOLF, CharacterType.VAMPIRE_DRACULA }, oButtons.Select(o => o.m_eCharacterType));
+		Assert.Empty(oDebugPanel.m_oPanelDisplayRoot.GetComponentsInChildren<ButtonEventHappen>());
+		Exception oError = Assert.Single(EngineHost.Errors);
+		Assert.Contains("ButtonSpawnCharacter.SetCharaterType", oError.StackTrace);
+		EngineHost.Errors.Clear();
+
+		oButtons[1].OnClick();
+		EngineHost.Frame();
+
+		Assert.Equal(iNbWerewolf + 1, Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == CharacterType.WEREWOLF));
 
 		GameEvent oEvent = GameEventManager.m_sInstance.transform.Find("EventColonelSkeletonEasy").GetComponent<GameEvent>();
 		ButtonEventHappen oEventButton = oDebugPanel.m_oButtonPool.GetFreeGameObject(1).GetComponent<ButtonEventHappen>();
 		oEventButton.m_oGameEvent = oEvent;
 		m_oChain.Click(oEventButton, "OnClick", "event");
 		Assert.True(oEvent.m_bHasHappen);
+		Assert.NotEmpty(UserAlertManager.m_sUserAlertManager.m_oAlertMessage);
+		m_oChain.Click(oDebugPanel, "ResetUserMessage", "Reset messages");
+		Assert.Empty(UserAlertManager.m_sUserAlertManager.m_oAlertMessage);
 
 		m_oChain.Click(oDebugPanel, "OnClickStopTime", "Stop Time");
 		Assert.True(DayNight.m_sDayNight.IsTimeStopped());
