@@ -20,30 +20,19 @@ public static partial class Scenes
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The objects of the victims' jobs (J28-J31): the managers of the victim waves, the town's
-	/// suspicion and the Evil League, what victims and alerts show, the victims' and hunters'
-	/// prefabs, the advertising panel.
+	/// The objects of the victims' jobs (J28-J31): what victims and alerts show, the victims' and
+	/// hunters' prefabs, the advertising panel. (The managers of the victim waves, the town's
+	/// suspicion and the Evil League are the base scene's: Scenes.Managers.)
 	/// </summary>
 	static partial void BuildVictims(GameObject oRoot)
 	{
-		GameObject oManagers = oRoot.transform.Find("Managers").gameObject;
-		EnsureChild<SuspicionManager>(oRoot, oManagers);
-		EnsureChild<VictimWaveManager>(oRoot, oManagers);
-		EnsureChild<EvilLeagueManager>(oRoot, oManagers);
-
 		// What a victim feels, shown over its head; the heads an alert shows (the victims coming,
 		// the hunters...).
 		GUIProvider oGUIProvider = oRoot.GetComponentInChildren<GUIProvider>(true);
 		oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.VICTIM_FEEL] = NewWidgets(NewUIPrefab<FeedbackIcon>("VictimFeel")).gameObject;
-		if (oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] == null)
-		{
-			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.USER_ALERT_SPRITE] = NewUIPrefab<UnityEngine.UI.Image>("UserAlertSprite").gameObject;
-		}
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.USER_ALERT_SPRITE, NewUIPrefab<UnityEngine.UI.Image>("UserAlertSprite").gameObject);
 		// A character's head in the interface (the shop's victims).
-		if (oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.MONSTER_HEAD] == null)
-		{
-			oGUIProvider.m_oPrefabList[(int)GUIProvider.GUIType.MONSTER_HEAD] = NewUIPrefab<UnityEngine.UI.Image>("CharacterHead").gameObject;
-		}
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.MONSTER_HEAD, NewUIPrefab<UnityEngine.UI.Image>("CharacterHead").gameObject);
 
 		// The victims (one prefab a victim type) and the hunters (one a hunter type), each with
 		// one skin of blank sprites (no art) for its display to pick.
@@ -62,15 +51,8 @@ public static partial class Scenes
 		// What an advert costs (letters, newspapers, spam), as stacks of things, and the desk
 		// where letters are written (an advert needing letters is locked until one is built),
 		// where the crafts have not set them.
-		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
-		foreach (ObjectOnMapType eType in new ObjectOnMapType[] { ObjectOnMapType.LETTER, ObjectOnMapType.NEWS_PAPER_ANYONE, ObjectOnMapType.SPAM })
-		{
-			if (oObjectOnMapManager.m_oPrefabList[(int)eType] == null)
-			{
-				NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eType);
-			}
-		}
-		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PRESS_DESK] == null)
+		EnsureQuantityPrefabs(oRoot, ObjectOnMapType.LETTER, ObjectOnMapType.NEWS_PAPER_ANYONE, ObjectOnMapType.SPAM);
+		if (ObjectOnMapPrefab(oRoot, ObjectOnMapType.PRESS_DESK) == null)
 		{
 			NewBuildPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
 		}
@@ -80,18 +62,14 @@ public static partial class Scenes
 		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
 		{
 			ObjectOnMapType eWeapon = CharacterDataBase.Instance.Rows[eType]._DefaultWeapon;
-			if (eWeapon != ObjectOnMapType.NO_OBJECT && oObjectOnMapManager.m_oPrefabList[(int)eWeapon] == null)
-			{
-				ObjectOnMapQuantityType oWeapon = NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eWeapon);
-				oWeapon.gameObject.AddComponent<ObjectOnMapFuncEquipementWeapon>().m_oEquipementDisplay = NewChild("EquipementDisplay", oWeapon.gameObject);
-			}
+			if (eWeapon != ObjectOnMapType.NO_OBJECT) EnsureWeaponPrefab(oRoot, eWeapon);
 		}
 
 		// The head and the body a dead character leaves (BodyPartManager's pool indexes: the
 		// victims', the others', the spiders').
 		foreach (ObjectOnMapManager.ObjectOnMapIndex eIndex in Enum.GetValues(typeof(ObjectOnMapManager.ObjectOnMapIndex)))
 		{
-			if (oObjectOnMapManager.m_oPrefabList[(int)eIndex] == null)
+			if (ObjectOnMapPrefab(oRoot, (ObjectOnMapType)eIndex) == null)
 			{
 				ObjectOnMapBodyPart oBodyPart = NewQuantityPrefab<ObjectOnMapBodyPart>(oRoot, (ObjectOnMapType)eIndex);
 				oBodyPart.m_oFXPerishing = NewHidden("FXPerishing", oBodyPart.gameObject);
@@ -149,12 +127,12 @@ public static partial class Scenes
 		FightXPPointPanel oFightPanel = NewWidgets(NewPanel<FightXPPointPanel>("FightXPPointPanel", oGUI));
 		FightAttributInfo oAttributes = NewChild<FightAttributInfo>("Attributes", oFightPanel.m_oPanelDisplayRoot);
 		AttributDisplay oAttribut = NewWidgets(NewUIPrefab<AttributDisplay>("Attribut"));
-		NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oAttribut.gameObject)).m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oAttribut.gameObject));
+		NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oAttribut.gameObject)).m_oOverlayBoxCustom = NewTooltipBox(oAttribut.gameObject, oGUI);
 		oAttributes.m_oPool = NewPool("AttributPool", oAttributes.gameObject, oAttribut.gameObject);
 		oFightPanel.m_oFightAttributInfo = oAttributes;
 		FightXPPointStamina oStamina = NewWidgets(NewChild<FightXPPointStamina>("Stamina", oFightPanel.m_oPanelDisplayRoot));
 		oStamina.m_oOverlayTargetInfo = NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oStamina.gameObject));
-		oStamina.m_oOverlayTargetInfo.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oStamina.gameObject));
+		oStamina.m_oOverlayTargetInfo.m_oOverlayBoxCustom = NewTooltipBox(oStamina.gameObject, oGUI);
 		// The upgrade buttons are also the fight points' unlock items (FightXPPointPanel), with
 		// the tooltips of the power and of its upgrade.
 		GameObject oUpgradeButton = oRoot.GetComponentInChildren<ActionIconManager>(true).m_oPrefabList[(int)ActionIconManager.PrefabButtonType.UPGRADE_ACTION];
@@ -164,23 +142,21 @@ public static partial class Scenes
 			ActionIconButtonCharacterUpgrade oUpgrade = oUpgradeButton.GetComponent<ActionIconButtonCharacterUpgrade>();
 			oUnlock.oActionIconButtonUpgrade = oUpgrade;
 			oUpgrade.m_oActionItemOverlay = NewWidgets(NewChild<OverlayTargetActionItem>("ActionOverlay", oUpgradeButton));
+			oUpgrade.m_oActionItemOverlay.m_oActionIconButton = oUpgrade;
 			oUpgrade.m_oUpgradeInfoOverlay = NewWidgets(NewChild<OverlayTargetInfo>("UpgradeOverlay", oUpgradeButton));
-			oUpgrade.m_oUpgradeInfoOverlay.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("OverlayBox", oUpgradeButton));
+			oUpgrade.m_oUpgradeInfoOverlay.m_oOverlayBoxCustom = NewTooltipBox(oUpgradeButton, oGUI);
+		}
+		// The shared tooltip box of the actions (OverlayManager's), which the action overlays use.
+		if (oRoot.GetComponentInChildren<OverlayManager>(true) == null)
+		{
+			OverlayManager oOverlayManager = NewChild<OverlayManager>("OverlayManager", oGUI);
+			oOverlayManager.m_oOverlayBoxActionItem = NewWidgets(NewUI<OverlayBoxActionItem>("OverlayBoxActionItem", oOverlayManager.gameObject));
+			oOverlayManager.m_oOverlayBoxActionItem.m_oWindowsRectransform = TooltipWindow(oGUI);
 		}
 
 		TombstonePanel oTombstonePanel = NewWidgets(NewPanel<TombstonePanel>("TombstonePanel", oGUI));
 		oTombstonePanel.m_oEviliumCostUI = NewChild<CraftListGUI>("Cost", oTombstonePanel.m_oPanelDisplayRoot);
 		oTombstonePanel.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Follow", oTombstonePanel.m_oPanelDisplayRoot);
-	}
-
-	/// <summary>
-	/// Where a worker stands to use the object (a cell below it).
-	/// </summary>
-	static void NewWorkingPosition(GameObject oObject)
-	{
-		GameObject oWorkingPosition = NewChild("WorkingPosition", oObject);
-		oWorkingPosition.transform.localPosition = new Vector3(F_CELL_SIZE * 0.5f, -F_CELL_SIZE * 1.5f, 0f);
-		NewWidgets(oWorkingPosition.AddComponent<WorkingPosition>());
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -196,8 +172,7 @@ public static partial class Scenes
 	static void BuildMerchants(GameObject oRoot)
 	{
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
-		ObjectOnMapManager oObjectOnMapManager = oRoot.GetComponentInChildren<ObjectOnMapManager>(true);
-		if (oObjectOnMapManager.m_oPrefabList[(int)ObjectOnMapType.PHONE] == null)
+		if (ObjectOnMapPrefab(oRoot, ObjectOnMapType.PHONE) == null)
 		{
 			NewBuildPrefab<ObjectOnMapPhone>(oRoot, ObjectOnMapType.PHONE);
 		}
@@ -295,13 +270,13 @@ public static partial class Scenes
 		oDetails.m_oSpam = NewWidgets(NewChild<CraftListGUI>("Spam", oDetails.gameObject));
 		oDetails.m_oBaseLoot = NewWidgets(NewChild<CraftListGUI>("BaseLoot", oDetails.gameObject));
 		oDetails.m_oPossibleLoot = NewWidgets(NewChild<CraftListGUI>("PossibleLoot", oDetails.gameObject));
-		NewVictimSlots(oDetails.gameObject, out oDetails.m_oVictimIcons, out oDetails.m_VictimNumberTexts, out _);
+		NewVictimSlots(oDetails.gameObject, oGUI, out oDetails.m_oVictimIcons, out oDetails.m_VictimNumberTexts, out _);
 
 		AdvertItem oItem = NewWidgets(NewUIPrefab<AdvertItem>("AdvertItem"));
 		oItem.m_oLetter = NewWidgets(NewChild<CraftListGUI>("Letter", oItem.gameObject));
 		oItem.m_oNewsPaper = NewWidgets(NewChild<CraftListGUI>("NewsPaper", oItem.gameObject));
 		oItem.m_oSpam = NewWidgets(NewChild<CraftListGUI>("Spam", oItem.gameObject));
-		NewVictimSlots(oItem.gameObject, out oItem.m_oVictimIcons, out oItem.m_VictimNumberTexts, out oItem.m_VictimTypeTexts);
+		NewVictimSlots(oItem.gameObject, oGUI, out oItem.m_oVictimIcons, out oItem.m_VictimNumberTexts, out oItem.m_VictimTypeTexts);
 		oPanel.m_oPoolManagerItem = NewPool("AdvertItemPool", oPanel.gameObject, oItem.gameObject);
 	}
 
@@ -309,7 +284,7 @@ public static partial class Scenes
 	/// The slots of victim categories of an advert: each an icon, a count and a name under a slot
 	/// object holding the category's tooltip (OverlayTargetInfo).
 	/// </summary>
-	static void NewVictimSlots(GameObject oParent, out UnityEngine.UI.Image[] oIcons, out TMPro.TextMeshProUGUI[] oNumbers, out TMPro.TextMeshProUGUI[] oNames)
+	static void NewVictimSlots(GameObject oParent, GameObject oGUI, out UnityEngine.UI.Image[] oIcons, out TMPro.TextMeshProUGUI[] oNumbers, out TMPro.TextMeshProUGUI[] oNames)
 	{
 		int iNbSlot = NbAdvertVictimSlots();
 		oIcons = new UnityEngine.UI.Image[iNbSlot];
@@ -318,10 +293,32 @@ public static partial class Scenes
 		for (int i = 0; i < iNbSlot; ++i)
 		{
 			OverlayTargetInfo oSlot = NewWidgets(NewUI<OverlayTargetInfo>("VictimSlot" + i, oParent));
-			oSlot.m_oOverlayBoxCustom = NewWidgets(NewChild<OverlayBoxSimpleText>("Overlay", oSlot.gameObject));
+			oSlot.m_oOverlayBoxCustom = NewTooltipBox(oSlot.gameObject, oGUI);
 			oIcons[i] = NewUI<UnityEngine.UI.Image>("Icon", oSlot.gameObject);
 			oNumbers[i] = NewUI<TMPro.TextMeshProUGUI>("Number", oSlot.gameObject);
 			oNames[i] = NewUI<TMPro.TextMeshProUGUI>("Name", oSlot.gameObject);
 		}
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// A tooltip's box (OverlayBoxSimpleText: a piece of interface with its text, hidden until
+	/// shown) under oParent, kept inside the interface's window.
+	/// </summary>
+	static OverlayBoxSimpleText NewTooltipBox(GameObject oParent, GameObject oGUI)
+	{
+		OverlayBoxSimpleText oBox = NewWidgets(NewUI<OverlayBoxSimpleText>("OverlayBox", oParent));
+		oBox.m_oWindowsRectransform = TooltipWindow(oGUI);
+		return oBox;
+	}
+
+	/// <summary>
+	/// The window of the interface the tooltips are kept inside (its size at the engine's
+	/// default: the layout is art).
+	/// </summary>
+	static RectTransform TooltipWindow(GameObject oGUI)
+	{
+		Transform oWindow = oGUI.transform.Find("TooltipWindow");
+		return oWindow != null ? (RectTransform)oWindow : NewChild("TooltipWindow", oGUI).AddComponent<RectTransform>();
 	}
 }

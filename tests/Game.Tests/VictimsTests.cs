@@ -10,30 +10,10 @@ using Xunit;
 /// (J30), invocation, training and revive (J31), played on the scene "InGame" as the start program
 /// builds it, after a new game started from the main menu (StartChain).
 /// </summary>
-public class VictimsTests : IDisposable
+public class VictimsTests : ChainTests
 {
-	readonly string m_sDataPath = Path.Combine(Path.GetTempPath(), "victims-" + Guid.NewGuid().ToString("N"));
-	readonly StartChain m_oChain = new StartChain(null);
-
-	public VictimsTests()
+	public VictimsTests() : base("victims", 8000)
 	{
-		Scenes.Reset();
-		EngineHost.DataPath = m_sDataPath;
-		Directory.CreateDirectory(m_sDataPath);
-	}
-
-	public void Dispose()
-	{
-		Scenes.Reset();
-		if (Directory.Exists(m_sDataPath)) Directory.Delete(m_sDataPath, true);
-	}
-
-	void NewGame()
-	{
-		m_oChain.m_iFrameLimit = 8000;
-		m_oChain.Boot();
-		Assert.True(m_oChain.RunToMainMenu(), string.Join("\n", EngineHost.Errors));
-		Assert.True(m_oChain.NewGame(), string.Join("\n", EngineHost.Errors));
 	}
 
 	/// <summary>
@@ -42,10 +22,7 @@ public class VictimsTests : IDisposable
 	static ObjectOnMap Build(ObjectOnMapType eType, int iX, int iY)
 	{
 		IntVector2 vStart = GridMap.m_sGridMap.m_oCharacterStartPosition;
-		ObjectOnMap oObject = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)eType).GetComponent<ObjectOnMap>();
-		oObject.SetOnMap(GridMap.m_sGridMap.GetCenterCell(new IntVector2(vStart.x + iX, vStart.y + iY)));
-		oObject.GetComponent<ObjectOnMapBuild>().ForceBuildFinished();
-		return oObject;
+		return PlaceBuilt<ObjectOnMapBuild>(eType, new IntVector2(vStart.x + iX, vStart.y + iY));
 	}
 
 	/// <summary>
@@ -56,15 +33,12 @@ public class VictimsTests : IDisposable
 		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.FIRST_DAY_TIME + DayNight.HourToInGameSecond(iHour) - fSeconds;
 	}
 
-	void Fast()
-	{
-		m_oChain.Click(StartChain.Find<SpeedMenu>(), "AccelerateFast", "fast");
-	}
-
 	// J28: with a letter desk built and letters in stock, the advert the player confirms in the
 	// advertising panel is carried to the letter box by a monster of the communication job, which
 	// spends the letters; at the day's pickup hour the mail goes out and, two hours later, the
-	// advert's victims (two of the generic kind) arrive by the road and walk it.
+	// advert's victims (two of the generic kind) arrive by the road and walk it (no attack is
+	// announced for them). The pointer resting on an advert's victim slot shows the category's
+	// tooltip.
 	[Fact]
 	public void J28_TheConfirmedAdvertIsMailedAndItsVictimsArriveByTheRoad()
 	{
@@ -79,6 +53,12 @@ public class VictimsTests : IDisposable
 		Assert.Equal(13, oPanel.m_oAdvertList.m_oItemList.Count);
 		Assert.False(oItem.m_oLocked.activeSelf);
 		oPanel.ChangeViewedAd(AdvertisementType.EASY_1);
+		OverlayTargetInfo oSlot = oItem.m_oVictimIcons[0].transform.parent.GetComponent<OverlayTargetInfo>();
+		EngineHost.SetMouse(MapBuilderInteraction.m_sMapEditorInteraction.m_oGUICamera.WorldToScreenPoint(oSlot.m_o2DinpuEvent.transform.position));
+		m_oChain.RunFrames(10);
+		Assert.True(oSlot.m_oOverlayBoxCustom.gameObject.activeSelf);
+		Assert.NotEmpty(oSlot.GetDynamicText());
+		Assert.Equal(oSlot.GetDynamicText(), oSlot.m_oOverlayBoxCustom.m_oText.text);
 		m_oChain.Click(oPanel, "OnConfirmAd", "confirm the advert");
 		oPanel.gameObject.SetActive(false);
 		Assert.Equal(AdvertisementType.EASY_1, AdvertisingManager.m_sInstance.m_oCurrentAdvertisementType);
@@ -94,12 +74,25 @@ public class VictimsTests : IDisposable
 		Assert.Equal(1f, Time.timeScale);
 		Fast();
 		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == 2));
+		Victim[] oArrived = Victim.m_sVictimeActiveList.ToArray();
+		Vector3[] vArrived = oArrived.Select(o => o.transform.position).ToArray();
 		foreach (Victim oVictim in Victim.m_sVictimeActiveList)
 		{
 			Assert.Equal(VictimCategory.GENERIC, oVictim.m_eVictimCategorie);
 			Assert.IsType<TaskMissionWalkingRoad>(oVictim.m_oCharaterAI.m_oTaskPool.m_oCurrentMission);
 		}
+		m_oChain.RunFrames(30);
+		Assert.Contains(oArrived, o => o.transform.position != vArrived[Array.IndexOf(oArrived, o)]);
+		Assert.False(AttackAnnounced());
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>
+	/// Whether the alert texts announce an attack.
+	/// </summary>
+	static bool AttackAnnounced()
+	{
+		return AlertTextManager.m_sInstance.m_oAnchor.GetComponentsInChildren<AlertTextGUI>().Any(o => o.m_oText.text == ScriptLocalization.ALERT_TEXT_ATTACK);
 	}
 
 	/// <summary>
@@ -178,8 +171,8 @@ public class VictimsTests : IDisposable
 
 	// J29: suspicion raised past the attack threshold halves the victims an advert brings and,
 	// when the events' timer next fires, the villagers' attack happens: its two villagers arrive
-	// by the road armed with their forks on a mission to attack the mansion, the interface marks
-	// where the attack begins. Meanwhile suspicion decays (30 a day), and the save keeps it as
+	// by the road armed with their forks on a mission to attack the mansion, the alerts announce
+	// the attack and the interface marks where it begins. Meanwhile suspicion decays (30 a day), and the save keeps it as
 	// "SuspicionLevel".
 	[Fact]
 	public void J29_PastTheAttackThresholdTheVillagersComeToAttackTheMansion()
@@ -207,6 +200,7 @@ public class VictimsTests : IDisposable
 			Assert.IsType<TaskMissionAttackingMansionDurationOrKill>(oHunter.m_oCharaterAI.m_oTaskPool.m_oCurrentMission);
 			Assert.Equal(ObjectOnMapType.WEAPON_FORK, oHunter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT).GetObjectOnMapAttach().GetObjectOnMapType());
 		}
+		Assert.True(AttackAnnounced());
 		m_oChain.RunFrames(60);
 		Assert.True(AttackWarningPanel.m_sInstance.m_oGUIFollowIngame.gameObject.activeSelf);
 		float fLevel = oSuspicion.m_fSuspicionLevel;
