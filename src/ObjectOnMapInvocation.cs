@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System;
 
 /// <summary>
-/// Summoning building: the player picks an invocation, progression is driven elsewhere, and on
+/// Summoning building: the player picks an invocation, a worker's craft task drives its progression, and on
 /// finish three random monsters are offered and the circle waits for one to be chosen.
 /// </summary>
 public class ObjectOnMapInvocation : ObjectOnMapFurniture

@@ -62,11 +62,24 @@ public class TaskWatchCraftInvocation : TaskWatchCraft
     }
 
     /// <summary>
-    /// Yields one frame and sets no state.
+    /// Advances the invocation over its needs' time, as the machines' crafting does; at the end the
+    /// task is done and the circle offers its monsters.
     /// </summary>
     private System.Collections.IEnumerator Invocating()
     {
-        yield return null;
+        ObjectOnMapInvocation oObjectOnMapInvocation = (m_oToDoTask as ToDoTaskCraftInvocation).m_oObjectOnMapInvocation;
+        oObjectOnMapInvocation.BeginInvocation();
+        while (oObjectOnMapInvocation.m_fInvocationProgression < 1 && m_eState == State.CRAFTING && oObjectOnMapInvocation.gameObject.activeInHierarchy)
+        {
+            oObjectOnMapInvocation.m_fInvocationProgression += Time.deltaTime / DayNight.HourToInGameSecond(m_oInvocation.m_oNeeds.m_fTimeInHour);
+            yield return null;
+        }
+        if (m_eState == State.CRAFTING)
+        {
+            oObjectOnMapInvocation.EndInvocation();
+            SetState(State.CRAFT_DONE);
+            oObjectOnMapInvocation.OnInvocationFinished();
+        }
     }
 
     public override bool IsCraftAlreadyStarted()

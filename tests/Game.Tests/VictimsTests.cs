@@ -360,16 +360,16 @@ public class VictimsTests : ChainTests
 	}
 
 	// J31: the invocation circle's formulas are scene data (here one that invokes zombies, for
-	// nothing). Selected, the circle shows its formulas; the one chosen starts (the panel shows it
-	// in progress). Nothing in the scripts drives the invocation to its end (the craft's
-	// Invocating coroutine is empty): its end is called as the craft would; the circle, selected
-	// again, offers three monsters; the one chosen appears at the circle five seconds later.
+	// nothing, in an hour). Selected, the circle shows its formulas; the one chosen starts (the
+	// panel shows it in progress); a monster of the team goes to the circle and invokes until the
+	// hour is over; the circle, selected again, offers three monsters; the one chosen appears at
+	// the circle five seconds later.
 	[Fact]
 	public void J31_TheInvocationCircleOffersMonstersTheChosenOneAppears()
 	{
 		NewGame();
 		ObjectOnMapInvocation oCircle = (ObjectOnMapInvocation)Build(ObjectOnMapType.INVOCATION, 3, 3);
-		oCircle.m_iInvocationList = new[] { new Invocation { m_oNeeds = new CraftList(), m_oCharacterTypeInvoc = new[] { CharacterType.ZOMBIE }, m_oTitle = LocalizeEnum.NO_TEXT } };
+		oCircle.m_iInvocationList = new[] { new Invocation { m_oNeeds = new CraftList { m_fTimeInHour = 1f }, m_oCharacterTypeInvoc = new[] { CharacterType.ZOMBIE }, m_oTitle = LocalizeEnum.NO_TEXT } };
 		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oCircle.gameObject);
 		InvocationPanel oPanel = InvocationPanel.m_sInvocationPanel;
 		Assert.True(oPanel.IsShown());
@@ -378,7 +378,9 @@ public class VictimsTests : ChainTests
 		Assert.Same(oCircle.m_iInvocationList[0], oCircle.GetCurrentInvocation());
 		Assert.True(oPanel.m_oInvoquingInProgress.activeSelf);
 
-		oCircle.OnInvocationFinished();
+		Assert.True(m_oChain.RunUntil(() => oCircle.m_fInvocationProgression > 0f));
+		Assert.False(oCircle.m_bInvocationDoneWaitingChoosingMonster);
+		Assert.True(m_oChain.RunUntil(() => oCircle.m_bInvocationDoneWaitingChoosingMonster));
 		MapBuilderInteraction.m_sMapEditorInteraction.UnselectGameObject(oCircle.gameObject);
 		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oCircle.gameObject);
 		CharacterCV[] oOffers = oPanel.m_oMonsterCVListRoot.GetComponentsInChildren<CharacterCV>();
