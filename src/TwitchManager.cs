@@ -146,7 +146,7 @@ public class TwitchManager : Singleton<TwitchManager>
 		float fMaxTime = 10.0f;
 
 		// Monitor when the last channel joined equals the channel we want to join.
-		while (m_oLastChannelJoined != m_oChannelName && fMaxTime > 0.0f)
+		while (m_oLastChannelJoined != m_oChannelName.ToLower() && fMaxTime > 0.0f)
 		{
 			// Decrement the max time.
 			fMaxTime -= 1.0f;
@@ -156,7 +156,7 @@ public class TwitchManager : Singleton<TwitchManager>
 		}
 
 		// Check if we actually joined successfully.
-		if (m_oLastChannelJoined != m_oChannelName)
+		if (m_oLastChannelJoined != m_oChannelName.ToLower())
 		{
 			TwitchSettingsMenu.m_sTwitchSettingsMenu.ShowConnectionStatusMessage(false);
 		}

@@ -117,8 +117,8 @@ public class HostTests : IDisposable
 	}
 
 	// J34: in a new game, the Twitch settings menu (opened as its button does) saves the channel
-	// typed and the minutes between votes and connects: TwitchManager joins the channel (lower
-	// case) through the boot scene's chat client and the menu tells it joined; voting switched
+	// typed and the minutes between votes and connects: TwitchManager joins the channel (in lower
+	// case, whatever the case typed) through the boot scene's chat client and the menu tells it joined; voting switched
 	// off and on again follows the menu's cross. A minute later, the game past its seventh hour,
 	// a vote between three available events opens on the vote panel; each viewer's first chat
 	// line naming a vote (any case) counts once, other lines not; the panel's end of vote makes
@@ -142,11 +142,11 @@ public class HostTests : IDisposable
 
 			chain.Click(settings, "SetTwitchMenu", "Twitch");
 			Assert.True(settings.IsShown());
-			settings.m_oChannelNameInput.text = "nightstream";
+			settings.m_oChannelNameInput.text = "NightStream";
 			chain.Click(settings, "MinutesDecrease", "minutes -");
 			chain.Click(settings, "OnConnectButtonPressed", "Connect");
 			Assert.Equal("nightstream", client.Channel);
-			Assert.Equal("nightstream", SaveManager.Getstring("TwitchChannelName", ""));
+			Assert.Equal("NightStream", SaveManager.Getstring("TwitchChannelName", ""));
 			Assert.Equal(0, SaveManager.GetInt("TwitchMinutesBetweenVotes", -1));
 			Assert.True(chain.RunUntil(() => settings.m_oMessageBoxPanel.IsShown()));
 			Assert.Equal(ScriptLocalization.TWITCH_CONNECTION_SUCCESS, settings.m_oMessageBox.m_oTextDescription.text);
