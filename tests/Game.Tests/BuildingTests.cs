@@ -153,17 +153,44 @@ public class BuildingTests : ChainTests
 		RightClick();
 		Assert.Equal(MapBuilderInteraction.BuilderState.DEFAULT, Map.m_oState);
 
+		// The flower's recipe (CraftManager's, from the item table's row, which the sources leave
+		// empty) is given a price of 2 stones here, test data only.
+		CraftManager.m_sInstance.Init();
+		CraftManager.m_sInstance.m_oObjectReceipe[ObjectOnMapType.FLOWER].m_fCraftNeed.Add(ObjectOnMapType.STONE, 2);
+		Assert.Equal(0, InInventory(ObjectOnMapType.STONE));
 		Scenes.BuildButton(ObjectOnMapType.FLOWER).OnClick();
 		Assert.Equal(MapBuilderInteraction.BuilderState.SETTING_OBJECT_ON_MAP, Map.m_oState);
 		IntVector2 oCell = FreeArea(1, 1, ObjectOnMapType.FLOWER);
 		ClickOn(oCell);
+		RightClick();
 		ObjectOnMapBuildGround oFlower = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oCell);
 		Assert.NotNull(oFlower);
 		Assert.Equal(ObjectOnMapType.FLOWER, oFlower.GetObjectOnMapType());
 		Assert.False(oFlower.IsBuildFinish());
-		Assert.NotEqual(-1, ToDoCraftBuild.m_sToDoCraftBuild.GetTaskIDForBluild(oFlower));
+		int iTask = ToDoCraftBuild.m_sToDoCraftBuild.GetTaskIDForBluild(oFlower);
+		Assert.NotEqual(-1, iTask);
 
-		Assert.True(EngineHost.RunUntil(() => oFlower.IsBuildFinish(), 1200));
+		// Unaffordable: the worker leaves the task (ToDoTaskCraftBuild.CanBeDone), and an order on
+		// the blueprint is refused with the "can't afford" text (ON_BUILD).
+		EngineHost.Frames(300);
+		Assert.Equal(0f, oFlower.m_fPercentageBuild);
+		Assert.False(ToDoCraftBuild.m_sToDoCraftBuild.GetTaskFromId(iTask).CanBeDone(oWorker));
+		Map.AddSelectMonster(oWorker);
+		RightClick(oFlower.GetCenterWorldPos());
+		if (ActionsMenu.m_sActionMenu.isActiveAndEnabled)
+		{
+			// Something else lies there too: the menu offers the build.
+			string sBuild = Map.GetActionTypeTargetName(ActionTargetType.ON_BUILD);
+			m_oChain.Click(ActionsMenu.m_sActionMenu.m_oActionMenuItemList.First(o => o.isActiveAndEnabled && o.m_oActionText == sBuild), "OnClick", sBuild);
+		}
+		Assert.False(oWorker.m_oCharaterAI.m_oTaskPool.m_oCurrentOrder is TaskWatchCraftBuild);
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<TMPro.TextMeshProUGUI>(), t => t.text == ScriptLocalization.GUI_FEEDBACK_CAN_T_AFFORD);
+		Map.ClearSelection();
+
+		// With 3 stones the worker fetches 2 and builds: the price is spent.
+		Inventory.m_sInventory.Drop(3, ObjectOnMapType.STONE, Cell(oCell, 2, 0), 0f);
+		Assert.True(EngineHost.RunUntil(() => oFlower.IsBuildFinish(), 1800));
+		Assert.Equal(1, InInventory(ObjectOnMapType.STONE));
 		Assert.Equal(ObjectOnMapDisplayType.ON_MAP, oFlower.m_oTypeDisplay);
 		Assert.Same(oFlower, GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oCell));
 		Assert.Empty(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
@@ -240,25 +267,34 @@ public class BuildingTests : ChainTests
 	// J16: the demolish tool takes a finished flower off the map (DemolishProgressive, a frame
 	// later) and frees its cell; the cancel tool stops a blueprint nobody has started, its build
 	// task going with it, and the tree and harvest cancel tools take back a tree's and a
-	// mushroom's marks. (The refund of ObjectOnMapBuild.m_bRecycling drops the item's price,
-	// which the item table leaves empty: there is nothing to see dropped.)
+	// mushroom's marks. With a price of 2 stones given to the flower's recipe (test data: the
+	// item table's rows are empty), the demolished flower's price is dropped back (recycling,
+	// ObjectOnMapBuild.m_bRecycling, is on), a cancelled blueprint's only once work has begun.
 	[Fact]
 	public void J16_DemolishTakesABuildingOffTheMapAndCancelStopsABlueprint()
 	{
 		InGame();
+		CraftManager.m_sInstance.Init();
+		CraftManager.m_sInstance.m_oObjectReceipe[ObjectOnMapType.FLOWER].m_fCraftNeed.Add(ObjectOnMapType.STONE, 2);
+		Assert.True(ObjectOnMapBuild.m_bRecycling);
 		IntVector2 oBuiltCell = FreeArea(3, 1, ObjectOnMapType.FLOWER);
+		IntVector2 oStartedCell = Cell(oBuiltCell, 1, 0);
 		IntVector2 oBlueprintCell = Cell(oBuiltCell, 2, 0);
 		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
 		Scenes.BuildButton(ObjectOnMapType.FLOWER).OnClick();
 		ClickOn(oBuiltCell);
 		DebugManager.m_sDebugManager.m_sDebugInstantBuild = false;
+		ClickOn(oStartedCell);
 		ClickOn(oBlueprintCell);
 		RightClick();
 		ObjectOnMapBuild oBuilt = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oBuiltCell);
+		ObjectOnMapBuild oStarted = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oStartedCell);
 		ObjectOnMapBuild oBlueprint = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oBlueprintCell);
 		Assert.True(oBuilt.IsBuildFinish());
 		Assert.False(oBlueprint.IsBuildFinish());
-		Assert.Single(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
+		Assert.Equal(2, ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList.Count);
+		// Half built, as a worker's interrupted build leaves it (its stones were spent).
+		oStarted.m_fPercentageBuild = 0.5f;
 
 		Map.CancelBuild();
 		Assert.Equal(MapBuilderInteraction.BuilderState.CANCEL_ACTION, Map.m_oState);
@@ -267,6 +303,10 @@ public class BuildingTests : ChainTests
 		ClickOn(oBlueprintCell);
 		Assert.False(oBlueprint.gameObject.activeSelf);
 		Assert.Null(GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oBlueprintCell));
+		Assert.Equal(0, InInventory(ObjectOnMapType.STONE));
+		ClickOn(oStartedCell);
+		Assert.False(oStarted.gameObject.activeSelf);
+		Assert.Equal(2, InInventory(ObjectOnMapType.STONE));
 		Assert.Empty(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
 
 		ObjectOnMapTree oTree = NearestToStart<ObjectOnMapTree>(ObjectOnMapType.TREE, t => true);
@@ -290,6 +330,7 @@ public class BuildingTests : ChainTests
 		ClickOn(oBuiltCell);
 		EngineHost.Frame();
 		Assert.False(oBuilt.gameObject.activeSelf);
+		Assert.Equal(4, InInventory(ObjectOnMapType.STONE));
 		Assert.Null(GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oBuiltCell));
 		Assert.False(ObjectOnMap.m_oObjectOnMapListByType.ContainsKey(ObjectOnMapType.FLOWER));
 		Assert.True(ObjectOnMapManager.m_sObjectOnMapManager.AccessNextFreeGameObject((int)ObjectOnMapType.FLOWER).GetComponent<ObjectOnMapGrid>().CanSet(oBuiltCell.x, oBuiltCell.y));
