@@ -31,6 +31,20 @@ public static partial class Scenes
 		EnsureWeaponPrefab(oRoot, ObjectOnMapType.WEAPON_FORK);
 		EnsureWeaponPrefab(oRoot, ObjectOnMapType.MACE);
 
+		// The ranged weapons and what they throw (weaponBase's first parameter names the
+		// projectile's type): the nailer's nail flies until it hits a character's hit box
+		// (Projectile), the dynamite lies where it was thrown until its countdown ends, then blasts
+		// all in its range (ProjectileExplodeCountDown, the range shown by its circle). Their
+		// sprites and sounds are art. The project's 2D physics does not report the collider a ray
+		// starts in: a nail leaves its shooter's own hit box (Projectile skips only its sender's
+		// root object, while it finds characters through their child hit box).
+		Physics2D.queriesStartInColliders = false;
+		EnsureWeaponPrefab(oRoot, ObjectOnMapType.NAILER);
+		EnsureWeaponPrefab(oRoot, ObjectOnMapType.DYNAMITE);
+		NewProjectilePrefab<Projectile>(oRoot, ObjectOnMapType.PROJECTILE_NAIL);
+		ProjectileExplodeCountDown oDynamite = NewProjectilePrefab<ProjectileExplodeCountDown>(oRoot, ObjectOnMapType.PROJECTILE_DYNAMIT);
+		oDynamite.m_oRangeEffectArea = NewChild<DrawCircle>("RangeEffectArea", oDynamite.gameObject);
+
 		// The action bars of the selection (one monster, several, one other character): the
 		// actions' buttons (ActionIconManager) and the stamina gauge.
 		MapBuilderInteraction oMapBuilderInteraction = oRoot.GetComponentInChildren<MapBuilderInteraction>(true);
@@ -47,6 +61,21 @@ public static partial class Scenes
 
 		BuildCryptPanel(oGUI);
 		BuildTaskPanel(oRoot, oGUI);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// A projectile's prefab of type eType (T): its flight's ray stops on the characters' hit
+	/// boxes (I_LAYER_CHARACTER_HIT); it has no display objects to turn or lift (art).
+	/// </summary>
+	static T NewProjectilePrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : Projectile
+	{
+		if (ObjectOnMapPrefab(oRoot, eType) != null) return ObjectOnMapPrefab(oRoot, eType).GetComponent<T>();
+		T oProjectile = NewObjectOnMapPrefab<T>(oRoot, eType);
+		oProjectile.oLayerMaskSolid = 1 << I_LAYER_CHARACTER_HIT;
+		oProjectile.m_oRotatingDisplayObject = new GameObject[0];
+		oProjectile.m_oCurvedDisplayObject = new GameObject[0];
+		return oProjectile;
 	}
 
 	// ---------------------------------------------------------------------------------------------

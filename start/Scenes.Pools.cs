@@ -282,6 +282,11 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// The layer of the characters' hit boxes, which projectiles' rays look for.
+	/// </summary>
+	public const int I_LAYER_CHARACTER_HIT = 8;
+
+	/// <summary>
 	/// The monsters that can join the start team (CryptBase's default monsters).
 	/// </summary>
 	static void BuildCharacterPrefabs(GameObject oRoot)
@@ -338,6 +343,11 @@ public static partial class Scenes
 		oDisplay.m_oBody.GetComponent<CharacterBalancing>().m_oCharacterMove = oMove;
 		oDisplay.m_oGUISmoothGaugeList = NewChild<GUISmoothList>("Gauges", oDisplay.m_oRoot);
 		oCharacter.m_oBetweenCharacterCollision = oObject.AddComponent<CircleCollider2D>();
+		// The box projectiles hit (Projectile looks for the character on its collider's parent),
+		// half a cell round, on its own layer.
+		GameObject oHitBox = NewChild("HitBox", oObject);
+		oHitBox.layer = I_LAYER_CHARACTER_HIT;
+		oHitBox.AddComponent<CircleCollider2D>().radius = 0.5f * F_CELL_SIZE;
 		NewMapInput(oObject, 1f, 2f);
 
 		SetCharacterPrefab(oRoot, eType, oObject);

@@ -281,29 +281,17 @@ public class CrewTests : ChainTests
 		Assert.True(m_oChain.RunFrames(240));
 		Assert.All(Monster.m_sMonsterActiveList, o => Assert.True(Vector3.Distance(vGoal, o.transform.position) < 3f * Scenes.F_CELL_SIZE));
 
-		Inventory.m_sInventory.Drop(new CraftList(ObjectOnMapType.MACE, 1), GridMap.m_sGridMap.GetGridPositionFromWorldPos(oFighter.transform.position + new Vector3(-3f * Scenes.F_CELL_SIZE, 0f, 0f)));
-		ObjectOnMap oMace = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.MACE].Single();
-		oInteraction.ClearSelection();
-		oInteraction.AddSelectMonster(oFighter);
 		float fSpeed = oFighter.m_oCharacterCarac.m_fWalkingSpeed.GetFloatValue();
-		RightClick(oMace.transform.position);
-		ChooseInMenu(ScriptLocalization.CONTEXTUAL_ACTION_TARGET_EQUIPE);
-		Assert.True(m_oChain.RunUntil(() => oFighter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT) != null || m_oChain.m_iFrame > 5000));
-		ObjectOnMapFuncEquipementWeapon oWeapon = oMace.GetComponent<ObjectOnMapFuncEquipementWeapon>();
-		Assert.Same(oWeapon, oFighter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT));
+		ObjectOnMapFuncEquipementWeapon oWeapon = Equip(oFighter, ObjectOnMapType.MACE);
 		CharacterAI.PowerItem oMacePower = oFighter.m_oCharaterAI.m_oPowerItemList[0];
 		Assert.IsType<TaskOrderPowerAttackCloseCombat>(oMacePower.m_oTask);
 		Assert.Equal(fSpeed * 0.8f, oFighter.m_oCharacterCarac.m_fWalkingSpeed.GetFloatValue(), 3);
 
 		Victim oVictim = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, oFighter.transform.position + new Vector3(3f * Scenes.F_CELL_SIZE, 0f, 0f)).GetComponent<Victim>();
 		Assert.True(m_oChain.RunFrames(2));
-		ActionIconButtonCharacterAction oMaceButton = oInteraction.m_oCharacterActionMenu.GetComponentsInChildren<ActionIconButtonCharacterAction>()
-			.Single(o => o.GetActionItemForDescription() == oMacePower);
 		float fStamina = oFighter.m_oCharacterVital.m_fStamina;
 		float fUses = oWeapon.m_fCurrentNbUse;
-		m_oChain.Click(oMaceButton, "OnClick", "the mace");
-		Assert.Equal(MapBuilderInteraction.BuilderState.ACTION_TARGET, oInteraction.m_oState);
-		RightClick(oVictim.transform.position + new Vector3(0f, 0.5f * Scenes.F_CELL_SIZE, 0f));
+		UsePowerOn(oMacePower, oVictim.transform.position + new Vector3(0f, 0.5f * Scenes.F_CELL_SIZE, 0f));
 		Assert.Same(oMacePower.m_oTask, oFighter.m_oCharaterAI.m_oTaskPool.m_oCurrentOrder);
 		Assert.True(m_oChain.RunUntil(() => oVictim.GetSituation() != Character.CharacterSituation.ON_MAP || m_oChain.m_iFrame > 5000));
 		Assert.Equal(0f, oVictim.m_oCharacterVital.m_fLife);
@@ -318,6 +306,75 @@ public class CrewTests : ChainTests
 		Assert.True(m_oChain.RunUntil(() => oSecond.GetSituation() != Character.CharacterSituation.ON_MAP || m_oChain.m_iFrame > 8000));
 		Assert.Equal(2, KillManager.m_sKillManager.m_iNbKillVictim);
 		Assert.Equal(fUses - 2f, oWeapon.m_fCurrentNbUse);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// oMonster, alone selected, takes up a weapon of eWeapon dropped three cells off (left, or
+	// up): a right click on it, "equip" in the menu (TaskOrderEquipe), until it is in the
+	// weapon slot.
+	ObjectOnMapFuncEquipementWeapon Equip(Monster oMonster, ObjectOnMapType eWeapon, bool bUp = false)
+	{
+		MapBuilderInteraction oInteraction = MapBuilderInteraction.m_sMapEditorInteraction;
+		Vector3 vOffset = bUp ? new Vector3(0f, 3f * Scenes.F_CELL_SIZE, 0f) : new Vector3(-3f * Scenes.F_CELL_SIZE, 0f, 0f);
+		Inventory.m_sInventory.Drop(new CraftList(eWeapon, 1), GridMap.m_sGridMap.GetGridPositionFromWorldPos(oMonster.transform.position + vOffset));
+		ObjectOnMap oWeapon = ObjectOnMap.m_oObjectOnMapListByType[eWeapon].Single();
+		oInteraction.ClearSelection();
+		oInteraction.AddSelectMonster(oMonster);
+		RightClick(oWeapon.transform.position);
+		ChooseInMenu(ScriptLocalization.CONTEXTUAL_ACTION_TARGET_EQUIPE);
+		int iFrom = m_oChain.m_iFrame;
+		Assert.True(m_oChain.RunUntil(() => oMonster.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT) != null || m_oChain.m_iFrame > iFrom + 3000));
+		Assert.Same(oWeapon.GetComponent<ObjectOnMapFuncEquipementWeapon>(), oMonster.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT));
+		return oWeapon.GetComponent<ObjectOnMapFuncEquipementWeapon>();
+	}
+
+	// The selection's action bar button of oPower clicked, then a right click at vTarget.
+	void UsePowerOn(CharacterAI.PowerItem oPower, Vector3 vTarget)
+	{
+		MapBuilderInteraction oInteraction = MapBuilderInteraction.m_sMapEditorInteraction;
+		ActionIconButtonCharacterAction oButton = oInteraction.m_oCharacterActionMenu.GetComponentsInChildren<ActionIconButtonCharacterAction>()
+			.Single(o => o.GetActionItemForDescription() == oPower);
+		m_oChain.Click(oButton, "OnClick", oPower.m_oTask.GetTaskTitle());
+		Assert.Equal(MapBuilderInteraction.BuilderState.ACTION_TARGET, oInteraction.m_oState);
+		RightClick(vTarget);
+	}
+
+	// J22, ranged weapons: a monster with a nailer (weaponBase: PROJECTILE, aimed at a character)
+	// shoots a victim three cells off; the nail flies from its pool (Projectile) and hits the
+	// victim's hit box: its life drops. Another with dynamite (PROJECTILE_EXPLOD_COUNT_DOWN, aimed
+	// at a square) throws it at a victim six cells off, away from the team (the stick stops at the
+	// first character in its way); it lies there through its countdown, then the blast
+	// (ProjectileExplodeCountDown) kills the victim, the thrower out of its range untouched.
+	[Fact]
+	public void J22_ANailerShootsAVictimAndThrownDynamiteBlastsAnother()
+	{
+		NewGame();
+		Monster oShooter = Monster.m_sMonsterActiveList.First();
+		Monster oBomber = Monster.m_sMonsterActiveList.Skip(1).First();
+
+		Equip(oShooter, ObjectOnMapType.NAILER);
+		CharacterAI.PowerItem oNailer = oShooter.m_oCharaterAI.m_oPowerItemList[0];
+		Assert.IsType<TaskOrderPowerAttackThrowProjectile>(oNailer.m_oTask);
+		Victim oTarget = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, oShooter.transform.position + new Vector3(3f * Scenes.F_CELL_SIZE, 0f, 0f)).GetComponent<Victim>();
+		Assert.True(m_oChain.RunFrames(2));
+		float fLife = oTarget.m_oCharacterVital.m_fLife;
+		UsePowerOn(oNailer, oTarget.transform.position + new Vector3(0f, 0.5f * Scenes.F_CELL_SIZE, 0f));
+		int iFrom = m_oChain.m_iFrame;
+		Assert.True(m_oChain.RunUntil(() => oTarget.m_oCharacterVital.m_fLife < fLife || m_oChain.m_iFrame > iFrom + 3000));
+		Assert.True(oTarget.m_oCharacterVital.m_fLife < fLife);
+
+		Equip(oBomber, ObjectOnMapType.DYNAMITE, true);
+		CharacterAI.PowerItem oDynamite = oBomber.m_oCharaterAI.m_oPowerItemList[0];
+		Assert.IsType<TaskOrderPowerAttackThrowProjectile>(oDynamite.m_oTask);
+		Victim oBlasted = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, oBomber.transform.position + new Vector3(0f, 6f * Scenes.F_CELL_SIZE, 0f)).GetComponent<Victim>();
+		Assert.True(m_oChain.RunFrames(2));
+		float fBomberLife = oBomber.m_oCharacterVital.m_fLife;
+		UsePowerOn(oDynamite, oBlasted.transform.position);
+		iFrom = m_oChain.m_iFrame;
+		Assert.True(m_oChain.RunUntil(() => ObjectOnMap.m_oObjectOnMapListByType.ContainsKey(ObjectOnMapType.PROJECTILE_DYNAMIT) || m_oChain.m_iFrame > iFrom + 3000));
+		Assert.True(oBlasted.m_oCharacterVital.m_fLife > 0f);
+		Assert.True(m_oChain.RunUntil(() => oBlasted.m_oCharacterVital.m_fLife <= 0f || m_oChain.m_iFrame > iFrom + 3000));
+		Assert.Equal(fBomberLife, oBomber.m_oCharacterVital.m_fLife);
 		Assert.Empty(EngineHost.Errors);
 	}
 
