@@ -49,6 +49,7 @@ public class ObjectivesManager : MonoBehaviour
 
     void Start()
     {
+        StartCoroutine(ActivateObjectivesAfterTutorialAndIntroScreen());
     }
 
     IEnumerator ActivateObjectivesAfterTutorialAndIntroScreen()

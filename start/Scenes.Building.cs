@@ -8,7 +8,7 @@ public static partial class Scenes
 	/// </summary>
 	public static readonly ObjectOnMapType[] s_oBuildMenuTypes = new ObjectOnMapType[]
 	{
-		ObjectOnMapType.FLOOR_WOOD, ObjectOnMapType.WALL_WOOD, ObjectOnMapType.DOOR_BASIC, ObjectOnMapType.FLOWER, ObjectOnMapType.FOUNTAIN_STONE,
+		ObjectOnMapType.FLOOR_WOOD, ObjectOnMapType.WALL_WOOD, ObjectOnMapType.DOOR_BASIC, ObjectOnMapType.DOOR_VICTIM, ObjectOnMapType.FLOWER, ObjectOnMapType.FOUNTAIN_STONE,
 	};
 
 	// ---------------------------------------------------------------------------------------------
@@ -48,8 +48,9 @@ public static partial class Scenes
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The buildings of the build menu: a wooden floor, a wooden wall, a door, and two decorations
-	/// set on the ground (a flower, and a stone fountain that a research unlocks).
+	/// The buildings of the build menu: a wooden floor, a wooden wall, a door, the victims' door,
+	/// and two decorations set on the ground (a flower, and a stone fountain that a research
+	/// unlocks).
 	/// </summary>
 	static void BuildBuildingPrefabs(GameObject oRoot)
 	{
@@ -60,6 +61,15 @@ public static partial class Scenes
 		oWall.m_eWallType = WallType.WOOD;
 
 		NewBuildPrefab<ObjectOnMapDoor>(oRoot, ObjectOnMapType.DOOR_BASIC);
+
+		// The victims' door (the tutorial's objective of a room with one, J36): its closed and open
+		// drawings in both directions and its lock, blank sprites (no art).
+		ObjectOnMapDoorVictim oVictimDoor = NewBuildPrefab<ObjectOnMapDoorVictim>(oRoot, ObjectOnMapType.DOOR_VICTIM);
+		oVictimDoor.m_oDoorVertical = NewSprite(oVictimDoor.gameObject).gameObject;
+		oVictimDoor.m_oDoorHorizontal = NewSprite(oVictimDoor.gameObject).gameObject;
+		oVictimDoor.m_oDoorVerticalOpen = NewSprite(oVictimDoor.gameObject).gameObject;
+		oVictimDoor.m_oDoorHorizontalOpen = NewSprite(oVictimDoor.gameObject).gameObject;
+		oVictimDoor.m_oDoorLock = NewChild("Lock", oVictimDoor.gameObject);
 
 		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FLOWER);
 		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FOUNTAIN_STONE);

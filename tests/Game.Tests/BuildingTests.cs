@@ -70,7 +70,7 @@ public class BuildingTests : ChainTests
 	}
 
 	// A click on oCell (or on vWorld): tap, then click and release at the same place.
-	static void ClickOn(IntVector2 oCell)
+	internal static void ClickOn(IntVector2 oCell)
 	{
 		ClickOn(GridMap.m_sGridMap.GetCenterCell(oCell));
 	}

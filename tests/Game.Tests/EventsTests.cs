@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -112,7 +113,9 @@ public class EventsTests : ChainTests
 	// as the cheat "build" does) the rank waits for the third day, then is done: its alert's OK
 	// gives the reward (a team slot more and three monsters to choose from, the one hired joins
 	// the team); the rank panel then shows the second rank's objectives, the interface names it
-	// as the next, and the hint about the ranks comes.
+	// as the next, and the hint about the ranks comes. The tutorial's objectives (ObjectivesManager)
+	// came as alerts at the start; a victims' door in a room's wall does one of them, whose done
+	// state is saved and read back with the player's data.
 	[Fact]
 	public void J36_TwoClosedRoomsAndThreeDaysMakeTheFirstRankWhoseAlertGivesTheReward()
 	{
@@ -156,6 +159,28 @@ public class EventsTests : ChainTests
 		Assert.Equal(RankManager.m_sInstance.GetTextObjectivesRank(1), oRankPanel.m_oTextObjectives.text);
 		Assert.Equal("2", StartChain.Find<RankDisplay>().m_oText.text);
 		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Exists(a => a.m_eMessageTitle == LocalizeEnum.USER_MESSAGE_RANK)));
+
+		// (Done after the reward: the monsters offered are drawn with a seed of the frame count,
+		// and one type offered, VAMPIRE_DRACULA, has no prefab in the scene.) The red door room's
+		// objective done, its alert is archived and hidden (it keeps its place in the list of
+		// objectives, which nothing empties).
+		Assert.Equal(new[] { LocalizeEnum.OBJECTIVE_BUILD_MONSTER_BED, LocalizeEnum.OBJECTIVE_BUILD_RED_DOOR_ROOM, LocalizeEnum.OBJECTIVE_PUBLISH_ADVERT },
+			UserAlertManager.m_sUserAlertManager.m_oAlertMessageObjectif.Select(a => a.m_eMessageTitle));
+		UserAlertManager.AlertMessage oRedDoorAlert = UserAlertManager.m_sUserAlertManager.m_oAlertMessageObjectif[1];
+		Assert.True(oRedDoorAlert.m_oGUI.activeSelf);
+		Scenes.BuildButton(ObjectOnMapType.DOOR_VICTIM).OnClick();
+		BuildingTests.ClickOn(BuildingTests.Cell(o, 2, 0));
+		RightClick();
+		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessageArchive.Contains(oRedDoorAlert)));
+		Assert.False(oRedDoorAlert.m_oGUI.activeSelf);
+		Assert.True(UserAlertManager.m_sUserAlertManager.m_oAlertMessageObjectif[0].m_oGUI.activeSelf);
+		Assert.True(m_oChain.Save("J36"));
+		JObject oSave = JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile));
+		ObjectiveBuildRedDoorRoom oRedDoorRoom = StartChain.Find<ObjectiveBuildRedDoorRoom>();
+		Assert.False(oRedDoorRoom.m_bIsDoneSaved);
+		PlayerData.m_sPlayerData.GetData(oSave);
+		Assert.True(oRedDoorRoom.m_bIsDoneSaved);
+		Assert.False(StartChain.Find<ObjectiveBuildBedForMonster>().m_bIsDoneSaved);
 		Assert.Empty(EngineHost.Errors);
 	}
 
