@@ -287,13 +287,31 @@ public static partial class Scenes
 	public const int I_LAYER_CHARACTER_HIT = 8;
 
 	/// <summary>
-	/// The monsters that can join the start team (CryptBase's default monsters).
+	/// One prefab a character type of CharacterSpawn's four pools (the types GetTempCharacter and
+	/// the debug panel spawn): the monsters, the forest creatures, the hunters and the victims.
+	/// Victims and hunters have one skin of blank sprites (no art) for their display to pick;
+	/// victims talk.
 	/// </summary>
 	static void BuildCharacterPrefabs(GameObject oRoot)
 	{
-		foreach (CharacterType eType in CryptBase.Instance.GRYPT_CONFIG._DefaultMonster)
+		for (CharacterType eType = CharacterType.FIRST_MONSTER_ID; eType < CharacterType.____LAST_MONSTER_TYPE; ++eType)
 		{
 			NewCharacterPrefab<Monster, MonsterAI>(oRoot, eType, CharacterFamily.MONSTER);
+		}
+		for (CharacterType eType = CharacterType.FIRST_FOREST_CREATURE_ID; eType < CharacterType.____LAST_FOREST_CREATUR_TYPE; ++eType)
+		{
+			NewCharacterPrefab<ForestCreature, ForestCreatureAI>(oRoot, eType, CharacterFamily.FOREST_CREATURE);
+		}
+		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
+		{
+			Hunter oHunter = NewCharacterPrefab<Hunter, HunterAI>(oRoot, eType, CharacterFamily.HUNTER);
+			oHunter.m_oCharacterDisplay.m_oAlternateBody_Head = new CharacterDisplay.Head_Body[] { new CharacterDisplay.Head_Body() };
+		}
+		for (CharacterType eType = CharacterType.FIRST_VICTIM; eType < CharacterType.____LAST_VICTIM_TYPE; ++eType)
+		{
+			Victim oVictim = NewCharacterPrefab<Victim, VictimAI>(oRoot, eType, CharacterFamily.VICTIM);
+			oVictim.m_oCharacterTalk = NewWidgets(NewChild<CharacterTalk>("Talk", oVictim.gameObject));
+			oVictim.m_oCharacterDisplay.m_oAlternateBody_Head = new CharacterDisplay.Head_Body[] { new CharacterDisplay.Head_Body() };
 		}
 	}
 

@@ -20,9 +20,9 @@ public static partial class Scenes
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The objects of the victims' jobs (J28-J31): what victims and alerts show, the victims' and
-	/// hunters' prefabs, the advertising panel. (The managers of the victim waves, the town's
-	/// suspicion and the Evil League are the base scene's: Scenes.Managers.)
+	/// The objects of the victims' jobs (J28-J31): what victims and alerts show, the advertising
+	/// panel. (The victims' and hunters' prefabs are the pools': Scenes.Pools; the managers of the
+	/// victim waves, the town's suspicion and the Evil League are the base scene's: Scenes.Managers.)
 	/// </summary>
 	static partial void BuildVictims(GameObject oRoot)
 	{
@@ -33,20 +33,6 @@ public static partial class Scenes
 		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.USER_ALERT_SPRITE, NewUIPrefab<UnityEngine.UI.Image>("UserAlertSprite").gameObject);
 		// A character's head in the interface (the shop's victims).
 		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.MONSTER_HEAD, NewUIPrefab<UnityEngine.UI.Image>("CharacterHead").gameObject);
-
-		// The victims (one prefab a victim type) and the hunters (one a hunter type), each with
-		// one skin of blank sprites (no art) for its display to pick.
-		foreach (CharacterType eType in VictimDataBase.Instance.Rows.Keys)
-		{
-			Victim oVictim = NewCharacterPrefab<Victim, VictimAI>(oRoot, eType, CharacterFamily.VICTIM);
-			oVictim.m_oCharacterTalk = NewWidgets(NewChild<CharacterTalk>("Talk", oVictim.gameObject));
-			oVictim.m_oCharacterDisplay.m_oAlternateBody_Head = new CharacterDisplay.Head_Body[] { new CharacterDisplay.Head_Body() };
-		}
-		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
-		{
-			Hunter oHunter = NewCharacterPrefab<Hunter, HunterAI>(oRoot, eType, CharacterFamily.HUNTER);
-			oHunter.m_oCharacterDisplay.m_oAlternateBody_Head = new CharacterDisplay.Head_Body[] { new CharacterDisplay.Head_Body() };
-		}
 
 		// What an advert costs (letters, newspapers, spam), as stacks of things, and the desk
 		// where letters are written (an advert needing letters is locked until one is built),
@@ -179,16 +165,6 @@ public static partial class Scenes
 		NewMerchantPrefab(oRoot, ObjectOnMapType.MARCHAND_ITEM, MarchandType.ITEM_MARCHAND);
 		NewMerchantPrefab(oRoot, ObjectOnMapType.MARCHAND_MONSTER, MarchandType.MONSTER_MARCHAND);
 		NewMerchantPrefab(oRoot, ObjectOnMapType.MARCHAND_FOOD, MarchandType.MARCHAND_FOOD);
-		// The monsters the monsters' merchant sells, where the crypt has not set them.
-		CharacterSpawn oCharacterSpawn = oRoot.GetComponentInChildren<CharacterSpawn>(true);
-		foreach (CharacterType eType in MarchandDataBase.Instance.Rows[MarchandType.MONSTER_MARCHAND]._Monster)
-		{
-			if (oCharacterSpawn.m_oMonsterPool.m_oPrefabList[eType - CharacterType.FIRST_MONSTER_ID] == null)
-			{
-				NewCharacterPrefab<Monster, MonsterAI>(oRoot, eType, CharacterFamily.MONSTER);
-			}
-		}
-
 		PhonePanel oPhonePanel = NewWidgets(NewPanel<PhonePanel>("PhonePanel", oGUI));
 		oPhonePanel.m_oAlreadyOnRoad = NewChild<Object2DAnimate>("AlreadyOnRoad", oPhonePanel.m_oPanelDisplayRoot);
 		oPhonePanel.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Follow", oPhonePanel.m_oPanelDisplayRoot);

@@ -161,7 +161,7 @@ public class EventsTests : ChainTests
 		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Exists(a => a.m_eMessageTitle == LocalizeEnum.USER_MESSAGE_RANK)));
 
 		// (Done after the reward: the monsters offered are drawn with a seed of the frame count,
-		// and one type offered, VAMPIRE_DRACULA, has no prefab in the scene.) The red door room's
+		// and one type offered, VAMPIRE_DRACULA, has no MonsterDataBase row.) The red door room's
 		// objective done, its alert is archived and hidden (it keeps its place in the list of
 		// objectives, which nothing empties).
 		Assert.Equal(new[] { LocalizeEnum.OBJECTIVE_BUILD_MONSTER_BED, LocalizeEnum.OBJECTIVE_BUILD_RED_DOOR_ROOM, LocalizeEnum.OBJECTIVE_PUBLISH_ADVERT },

@@ -171,13 +171,15 @@ public class ToolsTests : ChainTests
 	}
 
 	// J42: the cheat "dbg" shows the debug panel: its time label names the next action and its
-	// spawn buttons are set from the first monster type on, up to VAMPIRE_DRACULA (1002), which has
-	// no MonsterDataBase row (nor prefab): Show throws there and builds no more buttons (nor the
-	// event buttons). The WEREWOLF button spawns a werewolf on the map; an event button (the
-	// pool's, set as Show would set it) makes its event happen, the messages' reset clears the
-	// player's alerts; the time buttons stop and restart
-	// time and put it back to the first day; DeactivateInBuild hides the debug interface at start,
-	// its key shows it, the other stops the victim waves.
+	// spawn buttons are set from the first monster type on, up to VAMPIRE_DRACULA (1002): the
+	// scenes hold a prefab for every type, but it has no MonsterDataBase row, so Show throws there
+	// and builds no more buttons (nor the event buttons). Set as Show sets them, the other types'
+	// buttons throw only where their data row is missing (CLOWN and SUCCUBUS in MonsterDataBase,
+	// the forest creatures in CreatureDataBase). The WEREWOLF, a hunter's and a victim's buttons
+	// spawn their character on the map; an event button (the pool's, set as Show would set it)
+	// makes its event happen, the messages' reset clears the player's alerts; the time buttons stop
+	// and restart time and put it back to the first day; DeactivateInBuild hides the debug
+	// interface at start, its key shows it, the other stops the victim waves.
 	[Fact]
 	public void J42_DebugButtonsSpawnAMonsterMakeAnEventHappenAndStopTime()
 	{
@@ -198,10 +200,34 @@ public class ToolsTests : ChainTests
 		Assert.Contains("ButtonSpawnCharacter.SetCharaterType", oError.StackTrace);
 		EngineHost.Errors.Clear();
 
+		ButtonSpawnCharacter SpawnButton(CharacterType eType)
+		{
+			ButtonSpawnCharacter oButton = oDebugPanel.m_oButtonPool.GetFreeGameObject(0).GetComponent<ButtonSpawnCharacter>();
+			oButton.SetCharaterType(eType);
+			return oButton;
+		}
+		CharacterType[] aRowless = new[] { CharacterType.VAMPIRE_DRACULA, CharacterType.CLOWN, CharacterType.SUCCUBUS, CharacterType.SPIDER_BIG, CharacterType.SPIDER_SMALL, CharacterType.RAT_COMMON, CharacterType.TREE_MONSTER };
+		foreach (int[] aRange in new[] { new[] { 1000, 1015 }, new[] { 3000, 3004 }, new[] { 2000, 2016 }, new[] { 0, 19 } })
+		{
+			for (CharacterType eType = (CharacterType)aRange[0]; eType < (CharacterType)aRange[1]; ++eType)
+			{
+				Exception oThrown = Record.Exception(() => SpawnButton(eType));
+				Assert.True(aRowless.Contains(eType) == (oThrown is System.Collections.Generic.KeyNotFoundException), eType + ": " + oThrown);
+				if (oThrown != null) Assert.Contains("CharacterConfigurator.Configure", oThrown.StackTrace);
+			}
+		}
+		oDebugPanel.m_oButtonPool.FreeAll();
+		int iNbHunter = Hunter.m_sHunter.Count;
+		int iNbGeek = Object.FindObjectsOfType<Victim>().Count(v => v.m_eCharacterType == CharacterType.GEEK);
+
 		oButtons[1].OnClick();
+		SpawnButton(CharacterType.VILLAGER_FORK).OnClick();
+		SpawnButton(CharacterType.GEEK).OnClick();
 		EngineHost.Frame();
 
 		Assert.Equal(iNbWerewolf + 1, Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == CharacterType.WEREWOLF));
+		Assert.Equal(iNbHunter + 1, Hunter.m_sHunter.Count);
+		Assert.Equal(iNbGeek + 1, Object.FindObjectsOfType<Victim>().Count(v => v.m_eCharacterType == CharacterType.GEEK));
 
 		GameEvent oEvent = GameEventManager.m_sInstance.transform.Find("EventColonelSkeletonEasy").GetComponent<GameEvent>();
 		ButtonEventHappen oEventButton = oDebugPanel.m_oButtonPool.GetFreeGameObject(1).GetComponent<ButtonEventHappen>();
