@@ -17,6 +17,11 @@ public class CreatureDataBase
         // ANIMAL_DOG uses NO_OBJECT with quantity 0 instead of an empty list, so code reading this
         // row sees one entry.
         Rows.Add(CharacterType.ANIMAL_DOG, new CreatureDataRow( new List<ObjectOnMapType>() { ObjectOnMapType.NO_OBJECT }, 0));
+        // The sources give no diet for the forest creatures, so they take ANIMAL_DOG's eat-nothing form.
+        Rows.Add(CharacterType.SPIDER_BIG, new CreatureDataRow( new List<ObjectOnMapType>() { ObjectOnMapType.NO_OBJECT }, 0));
+        Rows.Add(CharacterType.SPIDER_SMALL, new CreatureDataRow( new List<ObjectOnMapType>() { ObjectOnMapType.NO_OBJECT }, 0));
+        Rows.Add(CharacterType.RAT_COMMON, new CreatureDataRow( new List<ObjectOnMapType>() { ObjectOnMapType.NO_OBJECT }, 0));
+        Rows.Add(CharacterType.TREE_MONSTER, new CreatureDataRow( new List<ObjectOnMapType>() { ObjectOnMapType.NO_OBJECT }, 0));
     }
     #endregion
 }

@@ -300,7 +300,8 @@ public static partial class Scenes
 		}
 		for (CharacterType eType = CharacterType.FIRST_FOREST_CREATURE_ID; eType < CharacterType.____LAST_FOREST_CREATUR_TYPE; ++eType)
 		{
-			NewCharacterPrefab<ForestCreature, ForestCreatureAI>(oRoot, eType, CharacterFamily.FOREST_CREATURE);
+			// The nests, the border spawn and the tree monsters' event play its appear animation.
+			NewCharacterPrefab<ForestCreature, ForestCreatureAI>(oRoot, eType, CharacterFamily.FOREST_CREATURE).gameObject.AddComponent<AnimateScale>();
 		}
 		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
 		{

@@ -28,7 +28,7 @@ public class EventsTests : ChainTests
 	// (a good event from day 10, no bad or hunter event yet): when the manager's countdown ends it
 	// happens, its button waits in the row of event buttons; opened, the box offers to choose a
 	// monster; the monster picked in the chooser and confirmed goes on mission and comes back a
-	// day later.
+	// day later. Then the forest creatures' attack: a nest's spiders come at the mansion.
 	[Fact]
 	public void J32_TheTimerFiresTheEventItsRowAllowsAndItsChoiceSendsAMonsterOnMission()
 	{
@@ -66,6 +66,33 @@ public class EventsTests : ChainTests
 		Time.timeScale = 240f;
 		Assert.True(m_oChain.RunUntil(() => oMonster.GetSituation() == Character.CharacterSituation.ON_MAP));
 		Assert.False(oColonel.m_bEvenActive);
+
+		// The spiders' attack: a spider nest, enabled with SpanwConfig's default settings (small
+		// spiders) and two owed at start, spawns them and the first of its timed ones. EventTwoSpiders
+		// (what FireEvent calls, Happen) sends two of them at the mansion (a floor by the team),
+		// raises the attack alert and brings the time back to normal: they come and bite a monster.
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
+		IntVector2 oFloor = BuildingTests.FreeArea(3, 3, ObjectOnMapType.FLOOR_WOOD);
+		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
+		BuildingTests.Drag(oFloor, BuildingTests.Cell(oFloor, 2, 2));
+		RightClick();
+		ObjectOnMapNest oNest = UnityEngine.Object.FindObjectsOfType<ObjectOnMapNest>().First(n => n.GetObjectOnMapType() == ObjectOnMapType.SPIDER_NEST);
+		oNest.m_oForestCreatureSpawnConfig = new[] { new SpanwConfig { m_iSpawnAtStart = 2 } };
+		oNest.gameObject.SetActive(false);
+		oNest.gameObject.SetActive(true);
+		Assert.True(m_oChain.RunUntil(() => ForestCreature.m_sForestCreatureList.Count == 3));
+		Assert.All(ForestCreature.m_sForestCreatureList, c => Assert.Equal(CharacterType.SPIDER_SMALL, c.m_eCharacterType));
+		oManager.transform.Find("EventTwoSpiders").GetComponent<GameEvent>().Happen();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Contains(UserAlertManager.m_sUserAlertManager.m_oAlertMessage, o => o.eAlertMessageType == AlertMessageType.ENNEMIE_ATTACK);
+		ForestCreature[] oSpiders = ForestCreature.m_sForestCreatureList.Where(c => ((AttackerAI)c.m_oCharaterAI).m_eBehave == AttackerAI.Behave.ATTACKING_CONTROLLED_MONSTER).ToArray();
+		Assert.Equal(2, oSpiders.Length);
+		Assert.True(m_oChain.RunUntil(() => oSpiders.All(c => c.m_oCharaterAI.m_oTaskPool.m_oCurrentTask is TaskMissionAttackingSearch)));
+		Time.timeScale = 30f;
+		Assert.True(m_oChain.RunUntil(() => oSpiders.Any(c => c.m_oCharaterAI.GetCharacterAttackTarget() is Monster)));
+		Monster oBitten = (Monster)oSpiders.First(c => c.m_oCharaterAI.GetCharacterAttackTarget() is Monster).m_oCharaterAI.GetCharacterAttackTarget();
+		float fLife = oBitten.m_oCharacterVital.m_fLife;
+		Assert.True(m_oChain.RunUntil(() => oBitten.m_oCharacterVital.m_fLife < fLife));
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -174,9 +174,9 @@ public class ToolsTests : ChainTests
 	// spawn buttons are set from the first monster type on, up to VAMPIRE_DRACULA (1002): the
 	// scenes hold a prefab for every type, but it has no MonsterDataBase row, so Show throws there
 	// and builds no more buttons (nor the event buttons). Set as Show sets them, the other types'
-	// buttons throw only where their data row is missing (CLOWN and SUCCUBUS in MonsterDataBase,
-	// the forest creatures in CreatureDataBase). The WEREWOLF, a hunter's and a victim's buttons
-	// spawn their character on the map; an event button (the pool's, set as Show would set it)
+	// buttons throw only where their MonsterDataBase row is missing (CLOWN and SUCCUBUS). The
+	// WEREWOLF, a forest creature's, a hunter's and a victim's buttons spawn their character on
+	// the map; an event button (the pool's, set as Show would set it)
 	// makes its event happen, the messages' reset clears the player's alerts; the time buttons stop
 	// and restart time and put it back to the first day; DeactivateInBuild hides the debug
 	// interface at start, its key shows it, the other stops the victim waves.
@@ -206,7 +206,7 @@ public class ToolsTests : ChainTests
 			oButton.SetCharaterType(eType);
 			return oButton;
 		}
-		CharacterType[] aRowless = new[] { CharacterType.VAMPIRE_DRACULA, CharacterType.CLOWN, CharacterType.SUCCUBUS, CharacterType.SPIDER_BIG, CharacterType.SPIDER_SMALL, CharacterType.RAT_COMMON, CharacterType.TREE_MONSTER };
+		CharacterType[] aRowless = new[] { CharacterType.VAMPIRE_DRACULA, CharacterType.CLOWN, CharacterType.SUCCUBUS };
 		foreach (int[] aRange in new[] { new[] { 1000, 1015 }, new[] { 3000, 3004 }, new[] { 2000, 2016 }, new[] { 0, 19 } })
 		{
 			for (CharacterType eType = (CharacterType)aRange[0]; eType < (CharacterType)aRange[1]; ++eType)
@@ -221,11 +221,13 @@ public class ToolsTests : ChainTests
 		int iNbGeek = Object.FindObjectsOfType<Victim>().Count(v => v.m_eCharacterType == CharacterType.GEEK);
 
 		oButtons[1].OnClick();
+		SpawnButton(CharacterType.RAT_COMMON).OnClick();
 		SpawnButton(CharacterType.VILLAGER_FORK).OnClick();
 		SpawnButton(CharacterType.GEEK).OnClick();
 		EngineHost.Frame();
 
 		Assert.Equal(iNbWerewolf + 1, Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == CharacterType.WEREWOLF));
+		Assert.Equal(CharacterType.RAT_COMMON, Assert.Single(ForestCreature.m_sForestCreatureList).m_eCharacterType);
 		Assert.Equal(iNbHunter + 1, Hunter.m_sHunter.Count);
 		Assert.Equal(iNbGeek + 1, Object.FindObjectsOfType<Victim>().Count(v => v.m_eCharacterType == CharacterType.GEEK));
 
