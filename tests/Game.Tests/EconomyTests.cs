@@ -20,6 +20,23 @@ public class EconomyTests : ChainTests
 		NewGame();
 	}
 
+	// A line of iNbWire wires on free ground near the start (from the cell returned first), the
+	// wood generator on its first cell, the small battery iBattery cells and the advanced bench
+	// iBench cells along it, all built.
+	static (IntVector2, ObjectOnMapBuild[], ObjectOnMapBuild, ObjectOnMapFuncEnergyBattery, ObjectOnMapBenchAdvanced) EnergyLine(int iNbWire, int iBattery, int iBench)
+	{
+		IntVector2 oCell = FreeCellNearStart(iNbWire, 1, 3);
+		ObjectOnMapBuild[] oWires = new ObjectOnMapBuild[iNbWire];
+		for (int i = 0; i < iNbWire; ++i)
+		{
+			oWires[i] = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WIRE, new IntVector2(oCell.x + i, oCell.y));
+		}
+		ObjectOnMapBuild oGenerator = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WOOD_GENERATOR, oCell);
+		ObjectOnMapFuncEnergyBattery oBattery = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_BATTERY_SMALL, new IntVector2(oCell.x + iBattery, oCell.y)).GetComponent<ObjectOnMapFuncEnergyBattery>();
+		ObjectOnMapBenchAdvanced oBench = PlaceBuilt<ObjectOnMapBenchAdvanced>(ObjectOnMapType.BENCH_ADVANCED, new IntVector2(oCell.x + iBench, oCell.y));
+		return (oCell, oWires, oGenerator, oBattery, oBench);
+	}
+
 	// A free cell near the start cell whose iWidth x iHeight footprint (down from it) and the row
 	// below are empty ground.
 	static IntVector2 FreeCellNearStart(int iWidth, int iHeight, int iMinDistance)
@@ -140,15 +157,7 @@ public class EconomyTests : ChainTests
 	public void J26_GeneratorFedWithWoodPowersTheBenchThroughWiresAndTheSwitch()
 	{
 		Worker(TaskManager.TaskGroupType.REFILL);
-		IntVector2 oCell = FreeCellNearStart(6, 1, 3);
-		ObjectOnMapBuild[] oWires = new ObjectOnMapBuild[6];
-		for (int i = 0; i < 6; ++i)
-		{
-			oWires[i] = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WIRE, new IntVector2(oCell.x + i, oCell.y));
-		}
-		ObjectOnMapBuild oGenerator = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WOOD_GENERATOR, oCell);
-		ObjectOnMapFuncEnergyBattery oBattery = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_BATTERY_SMALL, new IntVector2(oCell.x + 1, oCell.y)).GetComponent<ObjectOnMapFuncEnergyBattery>();
-		ObjectOnMapBenchAdvanced oBench = PlaceBuilt<ObjectOnMapBenchAdvanced>(ObjectOnMapType.BENCH_ADVANCED, new IntVector2(oCell.x + 5, oCell.y));
+		var (oCell, oWires, oGenerator, oBattery, oBench) = EnergyLine(6, 1, 5);
 		ObjectOnMapFuncEnergy oBenchEnergy = oBench.GetComponent<ObjectOnMapFuncEnergy>();
 		Assert.Same(oBenchEnergy.GetGrid(), oGenerator.GetComponent<ObjectOnMapFuncEnergy>().GetGrid());
 		Assert.Same(oBenchEnergy.GetGrid(), oBattery.GetGrid());
@@ -324,15 +333,7 @@ public class EconomyTests : ChainTests
 	[Fact]
 	public void CutFromTheGeneratorTheBatteryRunsTheBenchUntilItIsEmpty()
 	{
-		IntVector2 oCell = FreeCellNearStart(4, 1, 3);
-		ObjectOnMapBuild[] oWires = new ObjectOnMapBuild[4];
-		for (int i = 0; i < 4; ++i)
-		{
-			oWires[i] = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WIRE, new IntVector2(oCell.x + i, oCell.y));
-		}
-		ObjectOnMapBuild oGenerator = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WOOD_GENERATOR, oCell);
-		ObjectOnMapFuncEnergyBattery oBattery = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_BATTERY_SMALL, new IntVector2(oCell.x + 2, oCell.y)).GetComponent<ObjectOnMapFuncEnergyBattery>();
-		ObjectOnMapBenchAdvanced oBench = PlaceBuilt<ObjectOnMapBenchAdvanced>(ObjectOnMapType.BENCH_ADVANCED, new IntVector2(oCell.x + 3, oCell.y));
+		var (_, oWires, oGenerator, oBattery, oBench) = EnergyLine(4, 2, 3);
 		CraftList oWood = new CraftList(ObjectOnMapType.WOOD_NORMAL, 12);
 		oGenerator.GetComponent<ObjectOnMapFuncRefill>().RefillResource(ref oWood, 12);
 
