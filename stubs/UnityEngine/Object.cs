@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -150,7 +151,8 @@ namespace UnityEngine
 		// --- the fields of a copy, as the engine's serialization would give them:
 		// references to objects inside the original point at their copies; arrays and lists are new ones;
 		// [Serializable] classes of this assembly are copied deeply when the field is serialized;
-		// other reference values (dictionaries, sets, delegates, plain classes) are those of a new instance.
+		// other reference values (dictionaries, sets, delegates, plain classes), in a component or in such
+		// a copied class, are those of a new instance of the component or class.
 		static readonly Dictionary<Type, FieldInfo[]> s_fields = new Dictionary<Type, FieldInfo[]>();
 		static readonly MethodInfo s_memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
@@ -232,17 +234,18 @@ namespace UnityEngine
 			{
 				if (!serialized) return UseFresh;
 				if (depth > 7) return Keep;
-				object d = s_memberwiseClone.Invoke(v, null);
+				object d = s_memberwiseClone.Invoke(v, null), fresh = null;
 				foreach (FieldInfo f in FieldsOf(vt))
 				{
 					object fv = f.GetValue(d);
 					if (fv == null) continue;
 					object n = Copy(fv, map, depth + 1, Serialized(f));
-					if (n != Keep && n != UseFresh) f.SetValue(d, n);
+					if (n == UseFresh) n = f.GetValue(fresh ?? (fresh = NewInstance(vt, null) ?? RuntimeHelpers.GetUninitializedObject(vt)));
+					if (n != Keep) f.SetValue(d, n);
 				}
 				return d;
 			}
-			return depth == 0 ? UseFresh : Keep;
+			return UseFresh;
 		}
 	}
 }

@@ -259,8 +259,9 @@ public class CrewTests : ChainTests
 	// mace's power (weaponBase) replaces its default one and slows its holder (a modifier). Its
 	// button in the action bar (ActionIconButtonCharacterAction.OnClick), then a right click on a
 	// victim, has the monster strike with it (TaskOrderPower): the blow costs stamina and a use
-	// of the mace, and kills the victim, which KillManager counts. Set to attack, its AI then
-	// strikes a second victim near it with the mace without an order.
+	// of the mace, and kills the victim, which KillManager counts once: another victim of its type
+	// keeps its life. Set to attack, its AI then strikes a second victim near it with the mace
+	// without an order.
 	[Fact]
 	public void J22_OrdersMoveTheTeamAndAMonsterArmedWithAMaceKillsAVictim()
 	{
@@ -288,7 +289,9 @@ public class CrewTests : ChainTests
 		Assert.Equal(fSpeed * 0.8f, oFighter.m_oCharacterCarac.m_fWalkingSpeed.GetFloatValue(), 3);
 
 		Victim oVictim = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, oFighter.transform.position + new Vector3(3f * Scenes.F_CELL_SIZE, 0f, 0f)).GetComponent<Victim>();
+		Victim oOther = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, oFighter.transform.position + new Vector3(0f, 3f * Scenes.F_CELL_SIZE, 0f)).GetComponent<Victim>();
 		Assert.True(m_oChain.RunFrames(2));
+		float fOtherLife = oOther.m_oCharacterVital.m_fLife;
 		float fStamina = oFighter.m_oCharacterVital.m_fStamina;
 		float fUses = oWeapon.m_fCurrentNbUse;
 		UsePowerOn(oMacePower, oVictim.transform.position + new Vector3(0f, 0.5f * Scenes.F_CELL_SIZE, 0f));
@@ -296,6 +299,8 @@ public class CrewTests : ChainTests
 		Assert.True(m_oChain.RunUntil(() => oVictim.GetSituation() != Character.CharacterSituation.ON_MAP || m_oChain.m_iFrame > 5000));
 		Assert.Equal(0f, oVictim.m_oCharacterVital.m_fLife);
 		Assert.Equal(1, KillManager.m_sKillManager.m_iNbKillVictim);
+		Assert.Equal(Character.CharacterSituation.ON_MAP, oOther.GetSituation());
+		Assert.Equal(fOtherLife, oOther.m_oCharacterVital.m_fLife);
 		Assert.Equal(fUses - 1f, oWeapon.m_fCurrentNbUse);
 		Assert.True(oFighter.m_oCharacterVital.m_fStamina < fStamina);
 
