@@ -18,8 +18,6 @@ public class MonsterDataBase
 
     /// <summary>
     /// Add throws on a duplicate CharacterType, so each monster may be listed only once.
-    /// FIRST_MONSTER_ID is offered by MONSTER_HUNTER but has no row here, so a plain indexer lookup
-    /// on it would throw.
     /// </summary>
     public Dictionary<CharacterType, MonsterDataRow> Rows = new Dictionary<CharacterType, MonsterDataRow>(comparerCharacterType);
 
@@ -182,9 +180,11 @@ public class MonsterDataBase
                 /*List<ObjectOnMapType> EatFood = */ new List<ObjectOnMapType> { ObjectOnMapType.FOOD_FLESH },
                 /*ingFoodQuantity = */ 7));
 
-        // The crypt offers these two from the start (CryptBase) and the merchants sell the first,
-        // but they had no row: they take the mummy's values, the crypt's other undead.
-        foreach (CharacterType eUndead in new CharacterType[] { CharacterType.FIRST_MONSTER_ID, CharacterType.SKELETON })
+        // None of these had a row and no table gives their values: they all take the mummy's (the
+        // crypt's other undead). The crypt offers the first two from the start (CryptBase), the
+        // merchants sell the first; the rank reward, the graves, the coffin event and the debug
+        // panel name the other three.
+        foreach (CharacterType eUndead in new CharacterType[] { CharacterType.FIRST_MONSTER_ID, CharacterType.SKELETON, CharacterType.VAMPIRE_DRACULA, CharacterType.CLOWN, CharacterType.SUCCUBUS })
         {
             Rows.Add(eUndead,
                 new MonsterDataRow(

@@ -285,6 +285,7 @@ public static partial class Scenes
 				if (oOther != oEvent) UnityEngine.Object.DestroyImmediate(oOther);
 			}
 			oEvent.m_sTitleDisplayed = oEntry.m_eTitle;
+			oEvent.m_bInDebugMenu = true; // chosen: the debug panel (J42) offers every event
 			FieldInfo oDescription = oEntry.m_oType.GetField("m_sDescriptionDisplayed") ?? oEntry.m_oType.GetField("m_eDescriptionDisplayed");
 			if (oDescription != null) oDescription.SetValue(oEvent, oEntry.m_eDescription);
 

@@ -187,10 +187,8 @@ public class EventsTests : ChainTests
 		Assert.Equal("2", StartChain.Find<RankDisplay>().m_oText.text);
 		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Exists(a => a.m_eMessageTitle == LocalizeEnum.USER_MESSAGE_RANK)));
 
-		// (Done after the reward: the monsters offered are drawn with a seed of the frame count,
-		// and one type offered, VAMPIRE_DRACULA, has no MonsterDataBase row.) The red door room's
-		// objective done, its alert is archived and hidden (it keeps its place in the list of
-		// objectives, which nothing empties).
+		// The red door room's objective done, its alert is archived and hidden (it keeps its place
+		// in the list of objectives, which nothing empties).
 		Assert.Equal(new[] { LocalizeEnum.OBJECTIVE_BUILD_MONSTER_BED, LocalizeEnum.OBJECTIVE_BUILD_RED_DOOR_ROOM, LocalizeEnum.OBJECTIVE_PUBLISH_ADVERT },
 			UserAlertManager.m_sUserAlertManager.m_oAlertMessageObjectif.Select(a => a.m_eMessageTitle));
 		UserAlertManager.AlertMessage oRedDoorAlert = UserAlertManager.m_sUserAlertManager.m_oAlertMessageObjectif[1];

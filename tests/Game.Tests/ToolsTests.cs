@@ -170,14 +170,12 @@ public class ToolsTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// J42: the cheat "dbg" shows the debug panel: its time label names the next action and its
-	// spawn buttons are set from the first monster type on, up to VAMPIRE_DRACULA (1002): the
-	// scenes hold a prefab for every type, but it has no MonsterDataBase row, so Show throws there
-	// and builds no more buttons (nor the event buttons). Set as Show sets them, the other types'
-	// buttons throw only where their MonsterDataBase row is missing (CLOWN and SUCCUBUS). The
-	// WEREWOLF, a forest creature's, a hunter's and a victim's buttons spawn their character on
-	// the map; an event button (the pool's, set as Show would set it)
-	// makes its event happen, the messages' reset clears the player's alerts; the time buttons stop
+	// J42: the cheat "dbg" shows the debug panel: its time label names the next action, a spawn
+	// button for every character type of Show's four ranges (monsters, forest creatures, hunters,
+	// visitors) and a button for every event. The spawn buttons of the WEREWOLF, the three
+	// monsters last given a MonsterDataBase row (VAMPIRE_DRACULA, CLOWN, SUCCUBUS), a forest
+	// creature, a hunter and a victim spawn their character on the map; an event button makes its
+	// event happen, the messages' reset clears the player's alerts; the time buttons stop
 	// and restart time and put it back to the first day; DeactivateInBuild hides the debug
 	// interface at start, its key shows it, the other stops the victim waves.
 	[Fact]
@@ -186,7 +184,8 @@ public class ToolsTests : ChainTests
 		NewGame();
 		DebugPanel oDebugPanel = InGUI<DebugPanel>();
 		GameObject oDebugInterface = InGUI<DeactivateInBuild>().m_oGameObjectList[0];
-		int iNbWerewolf = Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == CharacterType.WEREWOLF);
+		CharacterType[] aMonsters = new[] { CharacterType.WEREWOLF, CharacterType.VAMPIRE_DRACULA, CharacterType.CLOWN, CharacterType.SUCCUBUS };
+		int[] aNbMonsters = aMonsters.Select(e => Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == e)).ToArray();
 
 		Type("dbg");
 		EngineHost.Frame();
@@ -194,46 +193,28 @@ public class ToolsTests : ChainTests
 		Assert.True(oDebugPanel.IsShown());
 		Assert.Equal("Stop Time", oDebugPanel.m_oTimeStopped.text);
 		ButtonSpawnCharacter[] oButtons = oDebugPanel.m_oPanelDisplayRoot.GetComponentsInChildren<ButtonSpawnCharacter>();
-		Assert.Equal(new[] { CharacterType.FIRST_MONSTER_ID, CharacterType.WEREWOLF, CharacterType.VAMPIRE_DRACULA }, oButtons.Select(o => o.m_eCharacterType));
-		Assert.Empty(oDebugPanel.m_oPanelDisplayRoot.GetComponentsInChildren<ButtonEventHappen>());
-		Exception oError = Assert.Single(EngineHost.Errors);
-		Assert.Contains("ButtonSpawnCharacter.SetCharaterType", oError.StackTrace);
-		EngineHost.Errors.Clear();
-
-		ButtonSpawnCharacter SpawnButton(CharacterType eType)
-		{
-			ButtonSpawnCharacter oButton = oDebugPanel.m_oButtonPool.GetFreeGameObject(0).GetComponent<ButtonSpawnCharacter>();
-			oButton.SetCharaterType(eType);
-			return oButton;
-		}
-		CharacterType[] aRowless = new[] { CharacterType.VAMPIRE_DRACULA, CharacterType.CLOWN, CharacterType.SUCCUBUS };
-		foreach (int[] aRange in new[] { new[] { 1000, 1015 }, new[] { 3000, 3004 }, new[] { 2000, 2016 }, new[] { 0, 19 } })
-		{
-			for (CharacterType eType = (CharacterType)aRange[0]; eType < (CharacterType)aRange[1]; ++eType)
-			{
-				Exception oThrown = Record.Exception(() => SpawnButton(eType));
-				Assert.True(aRowless.Contains(eType) == (oThrown is System.Collections.Generic.KeyNotFoundException), eType + ": " + oThrown);
-				if (oThrown != null) Assert.Contains("CharacterConfigurator.Configure", oThrown.StackTrace);
-			}
-		}
-		oDebugPanel.m_oButtonPool.FreeAll();
+		Assert.Equal(Enumerable.Range(1000, 15).Concat(Enumerable.Range(3000, 4)).Concat(Enumerable.Range(2000, 16)).Concat(Enumerable.Range(0, 19)),
+			oButtons.Select(o => (int)o.m_eCharacterType));
+		ButtonEventHappen[] oEventButtons = oDebugPanel.m_oPanelDisplayRoot.GetComponentsInChildren<ButtonEventHappen>();
+		Assert.Equal(GameEventManager.m_sInstance.GetComponentsInChildren<GameEvent>(), oEventButtons.Select(o => o.m_oGameEvent));
+		Assert.Empty(EngineHost.Errors);
 		int iNbHunter = Hunter.m_sHunter.Count;
 		int iNbGeek = Object.FindObjectsOfType<Victim>().Count(v => v.m_eCharacterType == CharacterType.GEEK);
 
-		oButtons[1].OnClick();
-		SpawnButton(CharacterType.RAT_COMMON).OnClick();
-		SpawnButton(CharacterType.VILLAGER_FORK).OnClick();
-		SpawnButton(CharacterType.GEEK).OnClick();
+		foreach (CharacterType eType in aMonsters.Concat(new[] { CharacterType.RAT_COMMON, CharacterType.VILLAGER_FORK, CharacterType.GEEK }))
+		{
+			oButtons.Single(o => o.m_eCharacterType == eType).OnClick();
+		}
 		EngineHost.Frame();
 
-		Assert.Equal(iNbWerewolf + 1, Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == CharacterType.WEREWOLF));
+		Assert.Equal(aNbMonsters.Select(i => i + 1), aMonsters.Select(e => Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == e)));
 		Assert.Equal(CharacterType.RAT_COMMON, Assert.Single(ForestCreature.m_sForestCreatureList).m_eCharacterType);
 		Assert.Equal(iNbHunter + 1, Hunter.m_sHunter.Count);
 		Assert.Equal(iNbGeek + 1, Object.FindObjectsOfType<Victim>().Count(v => v.m_eCharacterType == CharacterType.GEEK));
 
-		GameEvent oEvent = GameEventManager.m_sInstance.transform.Find("EventColonelSkeletonEasy").GetComponent<GameEvent>();
-		ButtonEventHappen oEventButton = oDebugPanel.m_oButtonPool.GetFreeGameObject(1).GetComponent<ButtonEventHappen>();
-		oEventButton.m_oGameEvent = oEvent;
+		ButtonEventHappen oEventButton = oEventButtons.Single(o => o.m_oGameEvent.name == "EventColonelSkeletonEasy");
+		GameEvent oEvent = oEventButton.m_oGameEvent;
+		Assert.Equal("Event Colonel Skeleton Easy", oEventButton.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 		m_oChain.Click(oEventButton, "OnClick", "event");
 		Assert.True(oEvent.m_bHasHappen);
 		Assert.NotEmpty(UserAlertManager.m_sUserAlertManager.m_oAlertMessage);
