@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The game paused under the pause menu. It opens over InGameState (a substate of it), so
 /// resuming goes back to the game without starting the map again. Activation stops time, dims the
-/// game behind the menu and blocks the buttons that were active; deactivation undoes all three.
+/// game behind the menu, blocks the buttons that were active and holds the speed keys (as a
+/// full-screen panel does); deactivation undoes all four.
 /// </summary>
 public class PauseState : GameState
 {
@@ -33,6 +34,7 @@ public class PauseState : GameState
 
 		m_fTimeScaleBeforePause = Time.timeScale;
 		Time.timeScale = 0f;
+		SpeedMenu.m_sInstance.SetPauseInPanelScreen();
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -47,6 +49,7 @@ public class PauseState : GameState
 		m_oAllButtonActivation.ReactivateButtons();
 
 		Time.timeScale = m_fTimeScaleBeforePause;
+		SpeedMenu.m_sInstance.RemovePauseInPanelScreen();
 	}
 
 	// ---------------------------------------------------------------------------------------------

@@ -11,12 +11,19 @@ public static partial class Scenes
 	public const string S_DEMO_MAP_1 = "DemoMap1";
 	public const string S_DEMO_MAP_2 = "DemoMap2";
 
+	/// <summary>
+	/// The setting (an environment variable) that gives the URL of the main menu's text
+	/// (TextFromUrl), and the URL when it is unset.
+	/// </summary>
+	public const string S_TEXT_FROM_URL_SETTING = "TEXT_FROM_URL";
+	public const string S_TEXT_FROM_URL_DEFAULT = "http://localhost/text";
+
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The menus' objects: the sandbox set-up panel, the options menu (with the button of the main
-	/// menu that opens it), the game over panel, the in-game menu's buttons (GameUIActions), the
-	/// screen options' listeners (vsync, the vignette on the player's camera, the camera's shake),
-	/// the demo maps' names.
+	/// The menus' objects: the main menu's text from a URL, the sandbox set-up panel, the options
+	/// menu (with the button of the main menu that opens it), the game over panel, the in-game
+	/// menu's buttons (GameUIActions), the screen options' listeners (vsync, the vignette on the
+	/// player's camera, the camera's shake), the demo maps' names.
 	/// </summary>
 	static partial void BuildMenus(GameObject oRoot)
 	{
@@ -28,6 +35,11 @@ public static partial class Scenes
 		DemoShortcut oDemoShortcut = oRoot.GetComponentInChildren<DemoShortcut>(true);
 		oDemoShortcut.m_oFirstMapLoad = S_DEMO_MAP_1;
 		oDemoShortcut.m_oSecondMapLoad = S_DEMO_MAP_2;
+
+		// The main menu's text read from a URL (once the menu first shows), with its text widget.
+		TextFromUrl oTextFromUrl = NewWidgets(NewUI<TextFromUrl>("TextFromUrl", oMainMenuPanel.m_oPanelDisplayRoot));
+		string sUrl = System.Environment.GetEnvironmentVariable(S_TEXT_FROM_URL_SETTING);
+		oTextFromUrl.m_oUrl = string.IsNullOrEmpty(sUrl) ? S_TEXT_FROM_URL_DEFAULT : sUrl;
 
 		// The sandbox set-up: its labels and ticks, and the list of start items (a pool of steppers).
 		SandboxPanel oSandboxPanel = NewWidgets(NewPanel<SandboxPanel>("SandboxPanel", oGUI));
@@ -66,5 +78,22 @@ public static partial class Scenes
 		{
 			oPlayerCamera.gameObject.AddComponent<CameraTremble>();
 		}
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The scene "EndScreen" (GameUIActions.OnGoToRobotBoss loads it with EndScreenState): the
+	/// credits (a CinematicClick of one blank page, which EndScreenState listens to), the button
+	/// back to the main menu (EndScreenAction) and the quit button (QuitApplication).
+	/// </summary>
+	public static void BuildEndScreen()
+	{
+		GameObject oRoot = NewRoot("EndScreen");
+		CinematicClick oCredits = NewChild<CinematicClick>("Credits", oRoot);
+		oCredits.m_oCinematicStage = new CinematicStage[] { new CinematicStage { m_oPageObjects = new GameObject[] { NewChild("Page", oCredits.gameObject) } } };
+		NewChild<EndScreenAction>("BackMainMenuButton", oRoot);
+		NewChild<QuitApplication>("QuitButton", oRoot);
+		ApplySerializedDefaults(oRoot);
+		oRoot.SetActive(true);
 	}
 }

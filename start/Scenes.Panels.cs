@@ -15,7 +15,9 @@ public static partial class Scenes
 		oGlobalIngame.m_oPauseMenu = NewHidden("PauseMenu", oGUI);
 		oGlobalIngame.m_oScoreScreen = NewHidden("ScoreScreen", oGUI);
 		oGlobalIngame.m_oTextBox = NewHidden("TextBox", oGUI);
-		oGlobalIngame.m_oConfirmBox = NewHidden("ConfirmBox", oGUI);
+		// The box the pause menu's Restart asks in (ConfirmBox, with its text), hidden until asked.
+		oGlobalIngame.m_oConfirmBox = NewWidgets(NewUI<ConfirmBox>("ConfirmBox", oGUI)).gameObject;
+		oGlobalIngame.m_oConfirmBox.SetActive(false);
 		oGlobalIngame.m_oCountDown = NewHidden("CountDown", oGUI);
 		oGlobalIngame.m_oFollowCamera = PlayerCamera(oRoot);
 		oGlobalIngame.m_oCameraGUI = GUICamera(oRoot);
@@ -132,12 +134,16 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A message box (MessageBox) on its own panel (oPanel) under oParent, hidden until shown.
+	/// A message box (MessageBox) on its own panel (oPanel) under oParent, hidden until shown: the
+	/// box is the panel's display root, since closing hides the box and showing shows the root.
 	/// </summary>
 	public static MessageBox NewMessageBox(GameObject oParent, out InGamePanel oPanel)
 	{
-		oPanel = NewPanel<InGamePanel>("MessageBoxPanel", oParent);
-		return NewWidgets(NewUI<MessageBox>("MessageBox", oPanel.m_oPanelDisplayRoot));
+		oPanel = NewChild<InGamePanel>("MessageBoxPanel", oParent);
+		MessageBox oMessageBox = NewWidgets(NewUI<MessageBox>("MessageBox", oPanel.gameObject));
+		oPanel.m_oPanelDisplayRoot = oMessageBox.gameObject;
+		oMessageBox.gameObject.SetActive(false);
+		return oMessageBox;
 	}
 
 	/// <summary>

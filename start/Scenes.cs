@@ -6,14 +6,16 @@ using UnityEngine;
 
 /// <summary>
 /// The scenes the engine would load, built in code with the game's own classes and the fields the
-/// scenes would set (no art): the boot scene (Scenes.Boot.cs) and the scenes "MainMenu" and
-/// "InGame" (Scenes.World.cs and the files it calls). Other areas add the objects their jobs need
-/// in their own files by implementing the partial hooks below (start/Scenes.Building.cs, ...).
+/// scenes would set (no art): the boot scene (Scenes.Boot.cs), the scenes "MainMenu" and
+/// "InGame" (Scenes.World.cs and the files it calls) and "EndScreen" (Scenes.Menus.cs). Other
+/// areas add the objects their jobs need in their own files by implementing the partial hooks
+/// below (start/Scenes.Building.cs, ...).
 /// </summary>
 public static partial class Scenes
 {
 	public const string S_MAIN_MENU = "MainMenu";
 	public const string S_IN_GAME = "InGame";
+	public const string S_END_SCREEN = "EndScreen";
 
 	// --- hooks other areas implement in their own file, each called with the scene's root "World"
 	// (inactive while the scene is built; Find/GetComponentInChildren(true) reach what is built),
@@ -40,6 +42,7 @@ public static partial class Scenes
 	{
 		EngineHost.RegisterScene(S_MAIN_MENU, BuildMainMenu);
 		EngineHost.RegisterScene(S_IN_GAME, BuildInGame);
+		EngineHost.RegisterScene(S_END_SCREEN, BuildEndScreen);
 	}
 
 	// ---------------------------------------------------------------------------------------------

@@ -17,7 +17,7 @@ public class HostTests : IDisposable
 
 	public void Dispose()
 	{
-		EngineHost.Reset();
+		Scenes.Reset();
 		// The game's and the stand-ins' statics outlive the objects of a test.
 		FirstUpdate.m_oOnFirstUpdate = null;
 		SteamAPI.Shutdown();
@@ -254,12 +254,12 @@ public class HostTests : IDisposable
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// J39: TextFromUrl shows the text the URL serves.
+	// J39: the main menu's TextFromUrl shows the text its URL (the setting TEXT_FROM_URL) serves.
 	[Fact]
 	public void J39_TextFromUrlShowsTheServedText()
 	{
 		using var http = new MiniHttpServer("News of the night: the moon is full.");
-		var text = BuildTextFromUrl(http.Url);
+		var text = MainMenuTextFromUrl(http.Url);
 
 		Assert.True(RunUntilReal(() => text.text == "News of the night: the moon is full."));
 	}
@@ -269,20 +269,27 @@ public class HostTests : IDisposable
 	public void J39_UnreachableUrlIsLogged()
 	{
 		string url = "http://127.0.0.1:" + MiniHttpServer.FreePort() + "/text/";
-		var text = BuildTextFromUrl(url);
-		text.text = "before";
+		var text = MainMenuTextFromUrl(url);
 
 		Assert.True(RunUntilReal(() => EngineHost.Logs.Any(l => l.Contains("Can't retreive text from " + url))));
-		Assert.Equal("before", text.text);
+		Assert.Equal(string.Empty, text.text);
 	}
 
-	static TextMeshProUGUI BuildTextFromUrl(string url)
+	/// <summary>The start program up to its main menu, the setting TEXT_FROM_URL set to url: the text of the menu's TextFromUrl.</summary>
+	static TextMeshProUGUI MainMenuTextFromUrl(string url)
 	{
-		var go = NewObject("TextFromUrl");
-		var text = NewObject("Text", go).AddComponent<TextMeshProUGUI>();
-		var fromUrl = go.AddComponent<TextFromUrl>();
-		fromUrl.m_oUrl = url;
-		fromUrl.m_oTextUI = text;
-		return text;
+		Scenes.Reset();
+		Environment.SetEnvironmentVariable(Scenes.S_TEXT_FROM_URL_SETTING, url);
+		try
+		{
+			var chain = new StartChain(null);
+			chain.Boot();
+			Assert.True(chain.RunToMainMenu());
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable(Scenes.S_TEXT_FROM_URL_SETTING, null);
+		}
+		return StartChain.Find<TextFromUrl>().m_oTextUI;
 	}
 }

@@ -369,8 +369,8 @@ public class MenusTests : ChainTests
 	}
 
 	// J12: the speed keys and buttons cycle pause, 1x, 2x and 5x (the pause with its effect and
-	// its sign), a full-screen panel pauses the game and ignores the keys until it closes, and the
-	// game clock can be stopped while time runs.
+	// its sign), a full-screen panel pauses the game and ignores the keys until it closes, so does
+	// the pause menu, and the game clock can be stopped while time runs.
 	[Fact]
 	public void SpeedKeysButtonsAndFullScreenPanelsSetTheTimeScale()
 	{
@@ -404,6 +404,25 @@ public class MenusTests : ChainTests
 		Click(oMapFileMenu, "Hide");
 		Assert.Equal(2f, Time.timeScale);
 
+		// The pause menu stops time, blocks the game's buttons, dims the game and holds the speed
+		// keys; "Resume" gives back the former speed.
+		GameUIActions oGameUIActions = StartChain.Find<GameUIActions>();
+		Object2DInputEvent oSettingButton = InGUI<OptionMenu>().m_oSettingInputEvent;
+		Click(oGameUIActions, "OnPauseClick");
+		Assert.IsType<PauseState>(StartChain.Current);
+		Assert.True(GlobalIngame.m_sPauseMenu.activeSelf);
+		Assert.False(oSettingButton.m_nInputActivate);
+		PressButton("Pause");
+		PressButton("TimeSpeedAccelerate");
+		Assert.Equal(0f, Time.timeScale);
+		m_oChain.RunFrames(40);
+		Assert.Equal(GlobalTools.m_oFadeAnim.m_fBehindMenuAlphaMax, GlobalTools.m_oFadeAnim.m_fBehindMenuAlpha);
+		Click(oGameUIActions, "OnResumeClick");
+		Assert.IsType<InGameState>(StartChain.Current);
+		Assert.Equal(2f, Time.timeScale);
+		Assert.False(GlobalIngame.m_sPauseMenu.activeSelf);
+		Assert.True(oSettingButton.m_nInputActivate);
+
 		DayNight oDayNight = DayNight.m_sDayNight;
 		oDayNight.SwitchStopTime();
 		float fClock = oDayNight.m_fTimeSinceGameStart;
@@ -415,13 +434,30 @@ public class MenusTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// J13: the options' "Restart" asks first, then starts a new game on a new map; the game
-	// menu's "Quit" goes back to the scene "MainMenu" and its menu; the menu's "Exit" quits.
+	// J13: the pause menu's "Restart" asks in the confirm box ("Cancel" keeps the game paused),
+	// and so do the options' (in their message box); each "Yes" starts a new game on a new map.
+	// The game menu's "Quit" goes back to the scene "MainMenu" and its menu; the menu's "Exit" quits.
 	[Fact]
 	public void RestartStartsANewGameAndQuitGoesBackToTheMenuThenExits()
 	{
 		NewGamePlayed(10);
 		string sMapID = GridMap.m_sGridMap.m_sMapUniqueID;
+		GameUIActions oGameUIActions = StartChain.Find<GameUIActions>();
+		ConfirmBox oConfirmBox = InGUI<ConfirmBox>();
+		Click(oGameUIActions, "OnPauseClick");
+		Click(oGameUIActions, "OnRestartClick");
+		Assert.True(oConfirmBox.gameObject.activeInHierarchy);
+		Assert.Equal("Any progress will be lost. Continue?", oConfirmBox.m_oText.text);
+		Click(oConfirmBox, "OnCancelClick");
+		Assert.False(oConfirmBox.gameObject.activeInHierarchy);
+		Assert.IsType<PauseState>(StartChain.Current);
+		Click(oGameUIActions, "OnRestartClick");
+		Assert.True(oConfirmBox.gameObject.activeInHierarchy);
+		Click(oConfirmBox, "OnOkClick");
+		Assert.True(m_oChain.RunUntil(InGameOnLoadedMap));
+		Assert.NotEqual(sMapID, GridMap.m_sGridMap.m_sMapUniqueID);
+
+		sMapID = GridMap.m_sGridMap.m_sMapUniqueID;
 		Click(StartChain.Find<MainMenuUIAction>(), "OnOption");
 		OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
 		Click(oOptionMenu, "OnRestart");
@@ -447,8 +483,8 @@ public class MenusTests : ChainTests
 	}
 
 	// J13: the options' "Quit" asks first: "No" keeps the game, "Yes" quits; their "Main menu"
-	// (after "Yes") shows the menu over the scene "InGame"; the end screen's "Back" loads the
-	// scene "MainMenu".
+	// asks in the same box, shown again, and after "Yes" shows the menu over the scene "InGame";
+	// the scene "EndScreen" (its state listening to the credits) goes back to the scene "MainMenu".
 	[Fact]
 	public void OptionsQuitAsksFirstAndMainMenuAndEndScreenGoBackToTheMenu()
 	{
@@ -462,6 +498,7 @@ public class MenusTests : ChainTests
 		Assert.False(EngineHost.QuitRequested);
 
 		Click(oOptionMenu, "OnMainMenuClick");
+		Assert.True(oOptionMenu.m_oMessageBox.gameObject.activeInHierarchy);
 		Click(oOptionMenu.m_oMessageBox, "OnOkNextClose");
 		Assert.True(m_oChain.RunToMainMenu());
 		Assert.Equal(Scenes.S_IN_GAME, SceneManager.GetActiveScene().name);
@@ -469,8 +506,12 @@ public class MenusTests : ChainTests
 		Assert.False(MapManager.m_bNewGame);
 		Assert.False(GlobalIngame.m_sAutoSave.gameObject.activeSelf);
 
-		EndScreenAction oEndScreenAction = new GameObject("EndScreenAction").AddComponent<EndScreenAction>();
-		Click(oEndScreenAction, "BackMainMenu");
+		Click(StartChain.Find<GameUIActions>(), "OnGoToRobotBoss");
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is EndScreenState));
+		Assert.Equal(Scenes.S_END_SCREEN, SceneManager.GetActiveScene().name);
+		Assert.NotNull(CinematicClick.m_oCinemtaicList[0].m_oOnCinematicClickEnd);
+		Assert.NotNull(StartChain.Find<QuitApplication>());
+		Click(StartChain.Find<EndScreenAction>(), "BackMainMenu");
 		Assert.IsType<LoadingLevelState>(StartChain.Current);
 		Assert.True(m_oChain.RunUntil(() => StartChain.Current is MainMenuState && SceneManager.GetActiveScene().name == Scenes.S_MAIN_MENU));
 
