@@ -4,10 +4,9 @@ using UnityEngine;
 using UT.System.Net.Mail;
 
 /// <summary>
-/// Sends the player's feedback as a mail through SMTP. The server, port and addresses are set in
-/// the inspector and can be overridden by the environment (FEEDBACK_SMTP_HOST, FEEDBACK_SMTP_PORT,
-/// FEEDBACK_SMTP_SSL, FEEDBACK_SMTP_USER, FEEDBACK_SMTP_PASSWORD, FEEDBACK_MAIL_TO,
-/// FEEDBACK_MAIL_FROM). Sending runs in the background; its end is reported on the main thread,
+/// Sends the player's feedback as a mail through SMTP to the feedback address. The server's host and
+/// port are set in the inspector and can be overridden by the environment (FEEDBACK_SMTP_HOST,
+/// FEEDBACK_SMTP_PORT). Sending runs in the background; its end is reported on the main thread,
 /// in Update: m_oErrorCallback first when the mail could not be sent, then the send's callback.
 /// </summary>
 public class SendFeedback : MonoBehaviour
@@ -19,13 +18,10 @@ public class SendFeedback : MonoBehaviour
 
 	public OnSendError m_oErrorCallback;
 
+	private const string S_FEEDBACK_ADDRESS = "feedback@localhost";
+
 	public string m_sSmtpHost = "localhost";
 	public int m_iSmtpPort = 25;
-	public bool m_bSmtpEnableSsl = false;
-	public string m_sSmtpUser = string.Empty;
-	public string m_sSmtpPassword = string.Empty;
-	public string m_sMailTo = "feedback@localhost";
-	public string m_sMailFrom = "feedback@localhost";
 
 	/// <summary>
 	/// Ends of sends (callback and error, null on success), filled by the mail thread and emptied
@@ -46,15 +42,6 @@ public class SendFeedback : MonoBehaviour
 		{
 			m_iSmtpPort = iPort;
 		}
-		bool bSsl;
-		if (bool.TryParse(ReadSetting("FEEDBACK_SMTP_SSL", string.Empty), out bSsl))
-		{
-			m_bSmtpEnableSsl = bSsl;
-		}
-		m_sSmtpUser = ReadSetting("FEEDBACK_SMTP_USER", m_sSmtpUser);
-		m_sSmtpPassword = ReadSetting("FEEDBACK_SMTP_PASSWORD", m_sSmtpPassword);
-		m_sMailTo = ReadSetting("FEEDBACK_MAIL_TO", m_sMailTo);
-		m_sMailFrom = ReadSetting("FEEDBACK_MAIL_FROM", m_sMailFrom);
 	}
 
 	private void OnDestroy()
@@ -112,8 +99,8 @@ public class SendFeedback : MonoBehaviour
 		try
 		{
 			MailMessage oMessage = new MailMessage();
-			oMessage.From = new MailAddress(m_sMailFrom, "Feedback");
-			oMessage.To.Add(new MailAddress(m_sMailTo));
+			oMessage.From = new MailAddress(S_FEEDBACK_ADDRESS, "Feedback");
+			oMessage.To.Add(new MailAddress(S_FEEDBACK_ADDRESS));
 			if (IsValidAddress(sEmail))
 			{
 				oMessage.ReplyToList.Add(new MailAddress(sEmail, sName));
@@ -124,15 +111,8 @@ public class SendFeedback : MonoBehaviour
 				+ "Title: " + sTitle + "\n"
 				+ "\n"
 				+ sComment + "\n";
-			oMessage.IsBodyHtml = false;
 
 			SmtpClient oClient = new SmtpClient(m_sSmtpHost, m_iSmtpPort);
-			oClient.EnableSsl = m_bSmtpEnableSsl;
-			if (!string.IsNullOrEmpty(m_sSmtpUser))
-			{
-				oClient.Credentials = new System.Net.NetworkCredential(m_sSmtpUser, m_sSmtpPassword);
-			}
-			oClient.DeliveryMethod = SmtpDeliveryMethod.Network;
 			oClient.SendCompleted += OnSendCompleted;
 			oClient.SendAsync(oMessage, oCallback);
 		}

@@ -63,7 +63,7 @@ public class HostTests : IDisposable
 		panel.OnSend();
 
 		Assert.True(smtp.Messages.TryTake(out string mail, TimeSpan.FromSeconds(10)));
-		Assert.Contains("To: feedback@test.invalid", mail);
+		Assert.Contains("To: feedback@localhost", mail);
 		Assert.Contains("Crash in crypt", mail);
 		Assert.Contains("Vlad", mail);
 		Assert.Contains("vlad@example.org", mail);
@@ -97,7 +97,6 @@ public class HostTests : IDisposable
 		var sender = SendFeedback.m_sInstance;
 		sender.m_sSmtpHost = "127.0.0.1";
 		sender.m_iSmtpPort = port;
-		sender.m_sMailTo = "feedback@test.invalid";
 
 		var root = NewObject("SendFeedbackPanel");
 		root.SetActive(false);
