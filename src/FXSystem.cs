@@ -36,13 +36,6 @@ public class FXSystem : MonoBehaviour
 
 	public GameObject[] m_oFXPrefabList;
 
-	/// <summary>
-	/// An id with no prefab gets an empty effect (a GameObject with a ParticleSystem) that turns
-	/// itself off after this many seconds, as a one-shot effect would; 0 or less keeps it until the
-	/// caller turns it off.
-	/// </summary>
-	public float m_fPlaceholderDuration = 1.0f;
-
 	private Dictionary<int, List<GameObject>> m_oFXPool = new Dictionary<int, List<GameObject>>();
 
 	// ----------------------------------------
@@ -138,46 +131,11 @@ public class FXSystem : MonoBehaviour
 		GameObject oFX = oInstances.Find(oInstance => !oInstance.activeSelf);
 		if (oFX == null)
 		{
-			if (m_oFXPrefabList != null && iFXid < m_oFXPrefabList.Length && m_oFXPrefabList[iFXid] != null)
-			{
-				oFX = Instantiate(m_oFXPrefabList[iFXid]);
-				oFX.SetActive(false);
-			}
-			else
-			{
-				oFX = new GameObject("FX " + iFXid);
-				oFX.SetActive(false);
-				oFX.AddComponent<ParticleSystem>();
-				oFX.AddComponent<FXPlaceholder>();
-			}
+			oFX = Instantiate(m_oFXPrefabList[iFXid]);
+			oFX.SetActive(false);
 			oInstances.Add(oFX);
-		}
-
-		FXPlaceholder oPlaceholder = oFX.GetComponent<FXPlaceholder>();
-		if (oPlaceholder != null)
-		{
-			oPlaceholder.m_fTimeLeft = m_fPlaceholderDuration;
 		}
 		return oFX;
 	}
-
-	/// <summary>
-	/// The effect of an id that has no prefab: it turns itself off when its time is over.
-	/// </summary>
-	private class FXPlaceholder : MonoBehaviour
-	{
-		public float m_fTimeLeft;
-
-		void Update()
-		{
-			if (m_fTimeLeft > 0)
-			{
-				m_fTimeLeft -= Time.deltaTime;
-				if (m_fTimeLeft <= 0)
-				{
-					gameObject.SetActive(false);
-				}
-			}
-		}
-	}
 }
+

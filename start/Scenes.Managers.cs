@@ -48,6 +48,14 @@ public static partial class Scenes
 			NewChild(oType.Name, oManagers).AddComponent(oType);
 		}
 
+		// The effects, a blank particle system an id: the data's ids 0-57, then FXSystem's named ones.
+		FXSystem oFXSystem = oManagers.GetComponentInChildren<FXSystem>(true);
+		oFXSystem.m_oFXPrefabList = new GameObject[(int)FXSystem.FX_TYPE.e_FX_ATTACK_JUMP_TAKE_OFF + 1];
+		for (int i = 0; i < oFXSystem.m_oFXPrefabList.Length; ++i)
+		{
+			oFXSystem.m_oFXPrefabList[i] = NewPrefab<ParticleSystem>("FX " + i).gameObject;
+		}
+
 		// One icon a research, in the table's order (no art: empty).
 		oManagers.GetComponentInChildren<ResearchManager>(true).m_oIconList = new Sprite[ResearchDataBase.Instance.Rows.Count];
 
