@@ -75,9 +75,6 @@ public class RoomTypeGUI : MonoBehaviour
 
     private void DisplayRoomInfo()
     {
-        // A typed room needs no type choice: the warning and the type buttons are put away.
-        GetComponentInChildren<SelectRoomType>().ClearRoomTypButtonList();
-        GetComponentInChildren<SelectRoomType>().m_oWarningNoRoomType.SetActive(false);
         m_oRoomTitle.gameObject.SetActive(true);
         // Title of the room
         m_oRoomTitle.text = RoomManager.GetRoomTypeName(m_oRoom.m_oRoomType);
@@ -127,8 +124,6 @@ public class RoomTypeGUI : MonoBehaviour
         // Title of the room
         m_oRoomTitle.gameObject.SetActive(false);
         m_oRoomError.gameObject.SetActive(false);
-        // An untyped room shows the warning that opens its type buttons.
-        GetComponentInChildren<SelectRoomType>().SetRoomTypeGUI(this);
     }
 
     public void OnClickSelectTypeButton(Object2DInputEvent oButtonClicked)

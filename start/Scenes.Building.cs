@@ -112,15 +112,8 @@ public static partial class Scenes
 		oPrefabs[(int)GUIProvider.GUIType.WALL_PREVIEW] = NewConnectPreviewPrefab(GUIProvider.GUIType.WALL_PREVIEW).gameObject;
 		oPrefabs[(int)GUIProvider.GUIType.WIRE_PREVIEW] = NewConnectPreviewPrefab(GUIProvider.GUIType.WIRE_PREVIEW).gameObject;
 
-		// A room's label, with the warning of a room without a type that opens the type buttons.
-		RoomTypeGUI oRoomTypeGUI = NewWidgets(NewPrefab<RoomTypeGUI>(GUIProvider.GUIType.ROOM_TYPE.ToString()));
-		SelectRoomType oSelectRoomType = NewChild<SelectRoomType>("SelectRoomType", oRoomTypeGUI.gameObject);
-		oSelectRoomType.m_oWarningNoRoomType = NewHidden("WarningNoRoomType", oSelectRoomType.gameObject);
-		Object2DInputEvent oWarningInput = oSelectRoomType.m_oWarningNoRoomType.AddComponent<Object2DInputEvent>();
-		oWarningInput.scriptWithMethodToInvokeOnTap = oSelectRoomType;
-		oWarningInput.methodToInvokeOnTap = "OnClickNoRoomType";
-		oPrefabs[(int)GUIProvider.GUIType.ROOM_TYPE] = oRoomTypeGUI.gameObject;
-
+		// A room's label, and a room type button (RoomTypeGUI.OnClickSelectTypeButton takes its type).
+		oPrefabs[(int)GUIProvider.GUIType.ROOM_TYPE] = NewWidgets(NewPrefab<RoomTypeGUI>(GUIProvider.GUIType.ROOM_TYPE.ToString())).gameObject;
 		RoomTypeSelectionButton oRoomTypeButton = NewPrefab<RoomTypeSelectionButton>(GUIProvider.GUIType.ROOM_TYPE_BUTTON.ToString());
 		oRoomTypeButton.gameObject.AddComponent<Object2DInputEvent>();
 		NewChild<TMPro.TextMeshProUGUI>("Text", oRoomTypeButton.gameObject);

@@ -205,8 +205,8 @@ public class BuildingTests : ChainTests
 	}
 
 	// J15: a floor dragged over 3 x 3 cells forms a room, open and not small; a floor dragged
-	// apart forms a second one; the first is typed through its label (the warning of a room
-	// without type opens the type buttons, the bedroom's is tapped); the floor between joins them
+	// apart forms a second one; the first is typed through its label (a bedroom type button
+	// tapped: RoomTypeGUI.OnClickSelectTypeButton), which shows the type; the floor between joins them
 	// into one room keeping the type; walls dragged around it close it, and a door set in a wall
 	// takes the wall's place and links the room. (Built at once, as the cheat "build" does.)
 	[Fact]
@@ -228,14 +228,14 @@ public class BuildingTests : ChainTests
 		Assert.Equal(2, oRooms.m_oRoomList.Count);
 
 		EngineHost.Frame();
-		SelectRoomType oSelectRoomType = Label(oRoom).GetComponentInChildren<SelectRoomType>();
-		Assert.True(oSelectRoomType.m_oWarningNoRoomType.activeSelf);
-		oSelectRoomType.OnClickNoRoomType();
-		RoomTypeSelectionButton oBedroom = UnityEngine.Object.FindObjectsOfType<RoomTypeSelectionButton>().First(b => b.m_eRoomType == RoomType.ROOM_BEDROOM);
+		RoomTypeGUI oLabel = Label(oRoom);
+		Assert.False(oLabel.m_oRoomTitle.gameObject.activeSelf);
+		RoomTypeSelectionButton oBedroom = GUIProvider.m_sGUIProvider.GetGUIIngame(GUIProvider.GUIType.ROOM_TYPE_BUTTON).GetComponent<RoomTypeSelectionButton>();
+		oBedroom.SetRoomTypeGUI(oLabel, RoomType.ROOM_BEDROOM);
 		Object2DInputEvent oBedroomInput = oBedroom.GetComponent<Object2DInputEvent>();
 		oBedroomInput.CallbackTap(oBedroomInput);
 		Assert.Equal(RoomType.ROOM_BEDROOM, oRoom.m_oRoomType);
-		Assert.False(oSelectRoomType.m_oWarningNoRoomType.activeSelf);
+		Assert.Equal(RoomManager.GetRoomTypeName(RoomType.ROOM_BEDROOM), oLabel.m_oRoomTitle.text);
 
 		Drag(Cell(o, 4, 1), Cell(o, 4, 3));
 		oRoom = Assert.Single(oRooms.m_oRoomList);
