@@ -34,7 +34,7 @@ public class ConsumableBase
         Rows.Add(ObjectOnMapType.POTION_STRENGH, new ConsumableRow(typeof(EffectOn_Attribut), new List<Param>() { new Param("m_fFactorStrength", "1.5"), new Param("m_fDuration", "20.0") }, null,new List<Param>()));
         Rows.Add(ObjectOnMapType.POTION_MIND, new ConsumableRow(typeof(EffectOn_Attribut), new List<Param>() { new Param("m_oFactorMind", "1.5"), new Param("m_fDuration", "20.0") }, null,new List<Param>()));
         Rows.Add(ObjectOnMapType.POTION_DEXTERITY, new ConsumableRow(typeof(EffectOn_Attribut), new List<Param>() { new Param("m_oFactorDexterity", "1.5"), new Param("m_fDuration", "20.0") }, null,new List<Param>()));
-        // BONG is the only row using EffectOn_Speed. It has m_fSpeedPercentage 1.0 for 120.0.
+        // POTION_WALKING_SPEED is the only row using EffectOn_Speed. It has m_fSpeedPercentage 1.0 for 120.0.
         Rows.Add(ObjectOnMapType.POTION_WALKING_SPEED, new ConsumableRow(typeof(EffectOn_Speed), new List<Param>() { new Param("m_fSpeedPercentage", "1.0"), new Param("m_fDuration", "120.0") }, null,new List<Param>()));
     }
     #endregion

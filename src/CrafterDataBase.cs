@@ -14,7 +14,7 @@ public class CrafterDataBase
     private CrafterDataBase()
     {
         // Each station maps to the products it offers. An item may appear under only some
-        // stations, and consumables crafted at LABORATORY need a matching ConsumableBase row to
+        // stations, and consumables crafted at CHEMISTRY need a matching ConsumableBase row to
         // have an effect.
         Rows.Add(ObjectOnMapType.KITCHEN, new CrafterDataRow(
             new List<ObjectOnMapType>()
@@ -69,8 +69,8 @@ public class CrafterDataBase
                 ObjectOnMapType.SPAM,
             }));
 
-        // These nine potions match the potion keys in ConsumableBase. BONG has a consumable row
-        // but no station here.
+        // These nine potions match the potion keys in ConsumableBase.
+        // POTION_WALKING_SPEED has a consumable row but no station here.
         Rows.Add(ObjectOnMapType.CHEMISTRY, new CrafterDataRow(
             new List<ObjectOnMapType>()
             {

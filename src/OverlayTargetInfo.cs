@@ -14,14 +14,14 @@ public class OverlayTargetInfo : OverlayTarget
 	public bool m_bTextConstruct = false;
 	private string m_sText;
 
-	/// <summary>
-	/// When null the manager's simple text box is used.
-	/// </summary>
 	public static class RichTextSize
 	{
 		public const int Title = 160;
 	}
 
+	/// <summary>
+	/// When null the manager's simple text box is used.
+	/// </summary>
 	public OverlayBoxSimpleText m_oOverlayBoxCustom;//Si null alors :m_oOverlayManager.m_oOverlayBoxSimpleText
 
 	public override void Awake()

@@ -604,8 +604,8 @@ public class Victim : Character {
 		foreach (VictimCategory iValue in Enum.GetValues(typeof(VictimCategory))) {
 			if (iValue == VictimCategory.NO_TYPE)
 				continue;
-			// Values at or above ALL_VICTIM are combined masks and are left out of the count, as
-			// is NONE.
+			// Values at or above LAST_TYPE (it and the mask ANY_TYPE) are left out of the count, as
+			// is NO_TYPE.
 			if (iValue >= VictimCategory.LAST_TYPE)
 				continue;
 			if ((eCategory & iValue) != 0)

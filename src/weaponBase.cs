@@ -60,9 +60,10 @@ public class weaponBase
 		 	}
 		)
 		);
-		// WOOD_NORMAL, WOOD_EVIL, PLANK_NORMAL, PLANK_EVIL, CLUB and STONE_3 use EffectOn_Stunned
-		// as their main effect instead of EffectOn_Hit, so they carry no m_fHit value. They differ
-		// only in durability and use sound, so a shared change has to be made in each row.
+		// WOOD_NORMAL, WOOD_EVIL, PLANK_WOOD_NORMAL, PLANK_WOOD_EVIL, CLUB and STONE_3 use
+		// EffectOn_Stunned as their main effect instead of EffectOn_Hit, so they carry no m_fHit
+		// value. They differ only in durability and use sound, so a shared change has to be made
+		// in each row.
 		Rows.Add(
 			ObjectOnMapType.WOOD_NORMAL, new weaponRow(3,
 			AttackPowerOrderType.CLOSE_COMBAT,
@@ -179,7 +180,8 @@ public class weaponBase
 		 	}
 		)
 		);
-		// CLUB and AXE both use the sound name NO_SOUND on use instead of a weapon-specific name.
+		// CLUB and DYNAMITE both use the sound name NO_SOUND on use instead of a weapon-specific
+		// name.
 		Rows.Add(
 			ObjectOnMapType.CLUB, new weaponRow(3,
 			AttackPowerOrderType.CLOSE_COMBAT,
@@ -210,9 +212,9 @@ public class weaponBase
 		)
 		);
 
-		// METAL_BARREL pairs a small hit with EffectOn_Bleed. The bleed block (duration, damage
-		// per hit, chance) is repeated in MACHETE, KNIFE, CHAINSAW, GUN, ASSAULT_RIFLE, SHOTGUN
-		// and KNIFE_DROP, and only m_fChanceSuccess varies between 0.1, 0.2 and 0.3.
+		// METAL_PLATE pairs a small hit with EffectOn_Bleed. The bleed block (duration, damage
+		// per hit, chance) is repeated in MACHETE, KNIFE, CHAINSAW, GUN, RIFLE, SHOTGUN
+		// and KNIFE_HAND, and only m_fChanceSuccess varies between 0.1, 0.2 and 0.3.
 		Rows.Add(
 			ObjectOnMapType.METAL_PLATE, new weaponRow(3,
 			AttackPowerOrderType.CLOSE_COMBAT,
@@ -247,7 +249,7 @@ public class weaponBase
 		);
 
 		// STONE is the only row where EffectOn_Stunned is the secondary effect with no chance
-		// value. BATON and BASEBAL_BAT give it one, 0.3 and 0.1.
+		// value. BATON and BASEBALL_BAT give it one, 0.3 and 0.1.
 		Rows.Add(
 			ObjectOnMapType.STONE, new weaponRow(7,
 			AttackPowerOrderType.CLOSE_COMBAT,
@@ -341,8 +343,8 @@ public class weaponBase
 		)
 		);
 
-		// Every WEAK row has a two-value timing list. The first value is always 0.3 and the second
-		// varies: 0.7 for KNIFE, 1.7 for most rows, 2.7 here, up to 4.7 for MACE and BATON.
+		// Every CLOSE_COMBAT row has a two-value timing list. The first value is always 0.3 and the
+		// second varies: 0.7 for KNIFE, 1.7 for most rows, 2.7 here, up to 4.7 for MACE and BATON.
 		Rows.Add(
 			ObjectOnMapType.HAMMER, new weaponRow(80,
 			AttackPowerOrderType.CLOSE_COMBAT,
@@ -505,10 +507,10 @@ public class weaponBase
 		)
 		);
 
-		// NORMAL rows carry a five-value timing list instead of two. The list length depends on
-		// the attack kind (WEAK 2, NORMAL 5, SPECIAL 7, DEBUFF 3), so adding a value to one row
-		// without the others of its kind breaks that pattern. NAILER_GUN has the highest
-		// durability in the table (400) and the lowest hit (1.0).
+		// PROJECTILE rows carry a five-value timing list instead of two. The list length depends
+		// on the attack kind (CLOSE_COMBAT 2, PROJECTILE 5, PROJECTILE_EXPLOD_COUNT_DOWN 7,
+		// POWER_RANGE 3), so adding a value to one row without the others of its kind breaks that
+		// pattern. NAILER has the highest durability in the table (400) and the lowest hit (1.0).
 		Rows.Add(
 			ObjectOnMapType.NAILER, new weaponRow(400,
 			AttackPowerOrderType.PROJECTILE,
@@ -539,7 +541,7 @@ public class weaponBase
 		)
 		);
 
-		// GUN and ASSAULT_RIFLE share every timing value except the third (5.5 against 2.5). The
+		// GUN and RIFLE share every timing value except the third (5.5 against 2.5). The
 		// rest of their lists are identical, as is SHOTGUN's except for its fourth value, 80.
 		Rows.Add(
 			ObjectOnMapType.GUN, new weaponRow(36,
@@ -607,7 +609,7 @@ public class weaponBase
 		)
 		);
 
-		// WOOD_STAKE and DISCUS add two params to EffectOn_Hit: a factor of 2.0 and a
+		// WOOD_STAKE and DISK add two params to EffectOn_Hit: a factor of 2.0 and a
 		// comma-separated list of character type names it applies to. The names are plain strings,
 		// so a renamed type does not fail to compile here.
 		Rows.Add(
@@ -674,7 +676,7 @@ public class weaponBase
 		)
 		);
 
-		// TORCH and AXE use EffectOn_Fire with a chance, a burning duration and an integer
+		// TORCH and DYNAMITE use EffectOn_Fire with a chance, a burning duration and an integer
 		// m_iBurningHit, given without a decimal point unlike the float params.
 		Rows.Add(
 			ObjectOnMapType.TORCH, new weaponRow(70,
@@ -740,8 +742,8 @@ public class weaponBase
 		)
 		);
 
-		// AXE is the only SPECIAL row and the only one with a seven-value timing list. Its
-		// durability is 4 while its hit, 200, is the largest in the table.
+		// DYNAMITE is the only PROJECTILE_EXPLOD_COUNT_DOWN row and the only one with a seven-value
+		// timing list. Its durability is 4 while its hit, 200, is the largest in the table.
 		Rows.Add(
 			ObjectOnMapType.DYNAMITE, new weaponRow(4,
 			AttackPowerOrderType.PROJECTILE_EXPLOD_COUNT_DOWN,
@@ -870,8 +872,8 @@ public class weaponBase
 		)
 		);
 
-		// DISCUS is a NORMAL row whose first timing value, 207, differs from the 98 used by the
-		// firearm rows and the 139 used by NAILER_GUN.
+		// DISK is a PROJECTILE row whose first timing value, 207, differs from the 98 used by the
+		// firearm rows and the 139 used by NAILER.
 		Rows.Add(
 			ObjectOnMapType.DISK, new weaponRow(60,
 			AttackPowerOrderType.PROJECTILE,
@@ -967,7 +969,7 @@ public class weaponBase
 		)
 		);
 
-		// OBJECT_SMELLING_SALTS is the only DEBUFF row. It has a three-value timing list,
+		// POLAROID is the only POWER_RANGE row. It has a three-value timing list,
 		// EffectOn_Curse as its main effect with no hit value, and the only use FX param other
 		// than -1.
 		Rows.Add(
