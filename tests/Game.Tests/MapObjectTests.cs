@@ -1,8 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-public class MapObjectTests
+public class MapObjectTests : ChainTests
 {
+	public MapObjectTests() : base("mapobjects") { }
+
 	// A stack of iQuantity units of eType, counted in the inventory as the pool would make it:
 	// enabled first, then given its type.
 	static ObjectOnMapQuantityType NewStack(ObjectOnMapType eType, int iQuantity)
@@ -94,26 +96,15 @@ public class MapObjectTests
 		}
 	}
 
-	// A wood club's hit, as weaponBase configures it, stuns the character it lands on for the
-	// row's duration, keeping a longer stun that is already running (Issue 12).
+	// A wood club's hit, as weaponBase configures it, stuns the victim it lands on for the row's
+	// duration, keeping a longer stun that is already running (Issue 12).
 	[Fact]
 	public void AWoodClubFromTheWeaponTableStunsTheCharacterItHits()
 	{
-		EngineHost.Reset();
-		new GameObject("FXSystem").AddComponent<FXSystem>();
-		EquipementManager oEquipementManager = new GameObject("EquipementManager").AddComponent<EquipementManager>();
+		NewGame();
+		Victim oVictim = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition)).GetComponent<Victim>();
 
-		GameObject oVictimObject = new GameObject("Victim");
-		oVictimObject.SetActive(false);
-		Character oVictim = oVictimObject.AddComponent<Character>();
-		oVictim.m_oCharacterCarac = new Character.CharacterCarac();
-		oVictim.m_oCharacterCarac.Init();
-		oVictim.m_oCharacterVital.m_oCharacterCarac = oVictim.m_oCharacterCarac;
-		oVictim.m_oCharaterAI = oVictimObject.AddComponent<VictimAI>();
-		oVictim.m_oCharacterDisplay = oVictimObject.AddComponent<CharacterDisplay>();
-		oVictim.m_oCharacterDisplay.m_oHead = new GameObject("Head").AddComponent<tk2dSprite>();
-
-		EffectOn oClubHit = oEquipementManager.GetWeaponEffectType(ObjectOnMapType.WOOD_NORMAL);
+		EffectOn oClubHit = UnityEngine.Object.FindObjectOfType<EquipementManager>().GetWeaponEffectType(ObjectOnMapType.WOOD_NORMAL);
 		Assert.IsType<EffectOn_Stunned>(oClubHit);
 		oClubHit.EffectOnCharacter(null, oVictim);
 		Assert.Equal(1f, oVictim.m_oCharacterVital.m_fStunnedTimeLeft);

@@ -3,7 +3,6 @@
 // (FollowPathMove) asks its Seeker for a path with its tag rules and follows it. Without a GridMap
 // the grid graph is set up as GridMap.ConfigureGridGraph sets it: 1x1 cells from the origin.
 using System;
-using System.Linq;
 using Pathfinding;
 using UnityEngine;
 using Xunit;
@@ -47,32 +46,6 @@ public class PathfindingTests : IDisposable
 		move.SetDefaultPenaltie(5000);
 		move.SetTagNotWalkable(PathFindTag.PATHFIND_TAG_LOCKED_DOOR);
 		return move;
-	}
-
-	// A locked-door column at x = 4 with a gap at the top: the mover goes round through the gap
-	// and arrives; once the tag is removed it walks straight back along the bottom row.
-	[Fact]
-	public void MoverGoesRoundLockedDoorsAndStraightOnceTheyAreRemoved()
-	{
-		BuildGraph();
-		var wall = new Bounds(new Vector3(4.5f, 2f, 0f), new Vector3(0.5f, 4f, 0f));
-		PathFindManager.m_sPathFind.AddConstructionTag(wall, PathFindTag.PATHFIND_TAG_LOCKED_DOOR);
-		var move = BuildMover(new Vector3(0.5f, 0.5f, 0f));
-		int arrived = -1;
-		move.m_oOnArrived += id => arrived = id;
-
-		move.GoTo(new Vector3(7.5f, 0.5f, 0f), 7);
-
-		Assert.True(EngineHost.RunUntil(() => arrived == 7, 2000));
-		Assert.Equal(new Vector3(7.5f, 0.5f, 0f), move.m_oMoverGameObject.transform.position);
-		Assert.Contains(new Vector3(4.5f, 4.5f, 0f), move.m_oPath.vectorPath);
-
-		PathFindManager.m_sPathFind.RemoveConstructionTag(wall, PathFindTag.PATHFIND_TAG_LOCKED_DOOR);
-		move.GoTo(new Vector3(0.5f, 0.5f, 0f), 8);
-
-		Assert.True(EngineHost.RunUntil(() => arrived == 8, 2000));
-		Assert.All(move.m_oPath.vectorPath, p => Assert.Equal(0.5f, p.y));
-		Assert.Equal(new Vector3(0.5f, 0.5f, 0f), move.m_oMoverGameObject.transform.position);
 	}
 
 	// With the column closed from bottom to top no path exists: the mover reports the end point

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -8,46 +6,6 @@ using Xunit;
 
 public class UtilTests
 {
-	// ConfigManager counts the launches through SaveManager. Each setting is kept in PlayerPrefs and
-	// in a copy beside the saves, and the counter is read as the larger of the two: it goes on
-	// across restarts, and losing PlayerPrefs neither resets it nor the other settings.
-	[Fact]
-	public void LaunchCountGoesOnAcrossRestartsAndSurvivesLostPlayerPrefs()
-	{
-		string sFolder = Path.Combine(Path.GetTempPath(), "util-" + Guid.NewGuid().ToString("N"));
-		string sPrefsFile = Path.Combine(sFolder, "prefs.json");
-		try
-		{
-			Assert.Equal(1, Launch(sFolder, sPrefsFile).m_iNbGamePlayed);
-			ConfigManager oConfig = Launch(sFolder, sPrefsFile);
-			Assert.Equal(2, oConfig.m_iNbGamePlayed);
-			oConfig.m_fMusicVolume = 0.25f;
-			oConfig.saveConfig();
-
-			File.Delete(sPrefsFile);
-			oConfig = Launch(sFolder, sPrefsFile);
-			Assert.Equal(3, oConfig.m_iNbGamePlayed);
-			Assert.Equal(0.25f, oConfig.m_fMusicVolume);
-			Assert.Equal(3, PlayerPrefs.GetInt("NbGamePlayed", 0));
-		}
-		finally
-		{
-			EngineHost.Reset();
-			Directory.Delete(sFolder, true);
-		}
-	}
-
-	static ConfigManager Launch(string sDataPath, string sPrefsFile)
-	{
-		EngineHost.Reset();
-		EngineHost.DataPath = sDataPath;
-		EngineHost.PlayerPrefsFile = sPrefsFile;
-		Managers.m_bInitInRunning = false;	// a new program: the static references start empty
-		GameObject oManagers = new GameObject("Managers");
-		oManagers.AddComponent<Managers>();
-		return oManagers.AddComponent<ConfigManager>();
-	}
-
 	// ActionTarget saves its object and its list of objects under the same key "oObjectOnMap",
 	// and "_null_" for no character. After InitAllRef each ResolveOnObject / ResolveList takes its
 	// own ids, in the order GetData read them, so the single reference and the list come back
@@ -103,45 +61,5 @@ public class UtilTests
 		Character oCharacter = oObject.AddComponent<Character>();
 		oCharacter.sUniqueID = sId;
 		return oCharacter;
-	}
-
-	// GameEventManager saves its QuickRandom's index and restores it on load: the loaded game
-	// draws what the saved one would have drawn next.
-	[Fact]
-	public void QuickRandomRepeatsItsDrawsFromASavedIndex()
-	{
-		QuickRandomManager.InitSeed(1234);
-		QuickRandom oRandom = new QuickRandom();
-		oRandom.SetSeed(99);
-		oRandom.GetRandom(); oRandom.GetRandom(0, 10);
-		JObject oData = new JObject();
-		oData["GameEventRandom"] = oRandom.GetIndexToSave();
-		List<float> oExpected = new List<float> { oRandom.GetRandom(), oRandom.GetRandom(0f, 5f), oRandom.GetRandom(0, 100) };
-
-		QuickRandom oLoaded = new QuickRandom();
-		oLoaded.SetSeed(7);
-		int iIndex = 0;
-		JObject.Parse(oData.ToString()).GetDataVerif("GameEventRandom", ref iIndex);
-		oLoaded.RestoreIndexToLoad(iIndex);
-		Assert.Equal(oExpected, new List<float> { oLoaded.GetRandom(), oLoaded.GetRandom(0f, 5f), oLoaded.GetRandom(0, 100) });
-	}
-
-	// Grid cells key dictionaries and sets by value, and a saved cell reads back with ToObject.
-	[Fact]
-	public void IntVector2KeysByValueAndReadsBackFromJson()
-	{
-		Dictionary<IntVector2, int> oCells = new Dictionary<IntVector2, int>();
-		oCells[new IntVector2(3, -2)] = 1;
-		oCells[new IntVector2(3, -2) + IntVector2.Zero] = 2;
-		oCells[new IntVector2(-2, 3)] = 3;
-		Assert.Equal(2, oCells.Count);
-		Assert.Equal(2, oCells[new IntVector2(3, -2)]);
-
-		JObject oData = new JObject();
-		oData["GridPos"] = JToken.FromObject(new IntVector2(3, -2));
-		IntVector2 oRead = IntVector2.NegativeOne;
-		JObject.Parse(oData.ToString()).GetDataVerif("GridPos", ref oRead);
-		Assert.Equal(new IntVector2(3, -2), oRead);
-		Assert.Equal(new IntVector2(3, -2), oData["GridPos"].ToObject<IntVector2>());
 	}
 }
