@@ -6,7 +6,7 @@
 //   SteamAPI.Available      false makes Init fail as it does when Steam is not running; its
 //                           start value is false when the environment variable STEAM_AVAILABLE is "0".
 //   SteamFriends.PersonaName the name GetPersonaName returns; its start value is the environment
-//                           variable STEAM_PERSONA_NAME, or the OS user name when that is unset.
+//                           variable STEAM_PERSONA_NAME, or empty when that is unset.
 using System;
 using System.Collections.Generic;
 
@@ -94,7 +94,7 @@ namespace Steamworks
 	public static class SteamFriends
 	{
 		/// <summary>The name GetPersonaName returns (see the settings above).</summary>
-		public static string PersonaName = Environment.GetEnvironmentVariable("STEAM_PERSONA_NAME") ?? Environment.UserName;
+		public static string PersonaName = Environment.GetEnvironmentVariable("STEAM_PERSONA_NAME") ?? string.Empty;
 
 		public static string GetPersonaName()
 		{
