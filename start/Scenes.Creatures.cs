@@ -31,19 +31,12 @@ public static partial class Scenes
 		EnsureWeaponPrefab(oRoot, ObjectOnMapType.WEAPON_FORK);
 		EnsureWeaponPrefab(oRoot, ObjectOnMapType.MACE);
 
-		// The ranged weapons and what they throw (weaponBase's first parameter names the
-		// projectile's type): the nailer's nail flies until it hits a character's hit box
-		// (Projectile), the dynamite lies where it was thrown until its countdown ends, then blasts
-		// all in its range (ProjectileExplodeCountDown, the range shown by its circle). Their
-		// sprites and sounds are art. The project's 2D physics does not report the collider a ray
-		// starts in: a nail leaves its shooter's own hit box (Projectile skips only its sender's
-		// root object, while it finds characters through their child hit box).
+		// What the ranged weapons and the powers throw (BuildProjectilePrefabs). Their sprites and
+		// sounds are art. The project's 2D physics does not report the collider a ray starts in: a
+		// shot leaves its shooter's own hit box (Projectile skips only its sender's root object,
+		// while it finds characters through their child hit box).
 		Physics2D.queriesStartInColliders = false;
-		EnsureWeaponPrefab(oRoot, ObjectOnMapType.NAILER);
-		EnsureWeaponPrefab(oRoot, ObjectOnMapType.DYNAMITE);
-		NewProjectilePrefab<Projectile>(oRoot, ObjectOnMapType.PROJECTILE_NAIL);
-		ProjectileExplodeCountDown oDynamite = NewProjectilePrefab<ProjectileExplodeCountDown>(oRoot, ObjectOnMapType.PROJECTILE_DYNAMIT);
-		oDynamite.m_oRangeEffectArea = NewChild<DrawCircle>("RangeEffectArea", oDynamite.gameObject);
+		BuildProjectilePrefabs(oRoot);
 
 		// The action bars of the selection (one monster, several, one other character): the
 		// actions' buttons (ActionIconManager) and the stamina gauge.
@@ -61,6 +54,61 @@ public static partial class Scenes
 
 		BuildCryptPanel(oGUI);
 		BuildTaskPanel(oRoot, oGUI);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The powers' grenades (CharacterConfigurator names them in code: the gas and neuro grenades,
+	/// the pumpkin), whose powers set an explosion range, and their other projectiles (the bone,
+	/// the syringe, the machete, the holy bomb, whose power sets no range, the web).
+	/// </summary>
+	static readonly ObjectOnMapType[] S_POWER_GRENADES = { ObjectOnMapType.PROJECTILE_BOMB, ObjectOnMapType.PROJECTILE_PUMPKIN };
+	static readonly ObjectOnMapType[] S_POWER_PROJECTILES =
+	{
+		ObjectOnMapType.PROJECTILE_BONE, ObjectOnMapType.PROJECTILE_SYRINGE, ObjectOnMapType.PROJECTILE_MACHETE, ObjectOnMapType.PROJECTILE_HOLY_BOMB, ObjectOnMapType.PROJECTILE_SPIDER_WEB,
+	};
+
+	/// <summary>
+	/// A prefab for every projectile the weapons (weaponBase: a ranged row's first parameter names
+	/// its projectile) and the powers throw, of the class the attack asks: a shot flies until it
+	/// hits a character's hit box (Projectile); a grenade blasts all in its range where it lands
+	/// (ProjectileExplodeOncontact, its display bouncing on the way); the dynamite lies where it
+	/// was thrown until its countdown ends, then blasts (ProjectileExplodeCountDown). A blast's
+	/// range is shown by its circle.
+	/// </summary>
+	static void BuildProjectilePrefabs(GameObject oRoot)
+	{
+		foreach (weaponRow oRow in weaponBase.Instance.Rows.Values)
+		{
+			ObjectOnMapType eProjectile = (ObjectOnMapType)(int)oRow._AttackParam[0];
+			switch (oRow._AttackPowerOrderType)
+			{
+				case AttackPowerOrderType.PROJECTILE: NewProjectilePrefab<Projectile>(oRoot, eProjectile); break;
+				case AttackPowerOrderType.PROJECTILE_EXPLOD: NewGrenadePrefab(oRoot, eProjectile); break;
+				case AttackPowerOrderType.PROJECTILE_EXPLOD_COUNT_DOWN: NewExplodePrefab<ProjectileExplodeCountDown>(oRoot, eProjectile); break;
+			}
+		}
+		foreach (ObjectOnMapType eProjectile in S_POWER_GRENADES) NewGrenadePrefab(oRoot, eProjectile);
+		foreach (ObjectOnMapType eProjectile in S_POWER_PROJECTILES) NewProjectilePrefab<Projectile>(oRoot, eProjectile);
+	}
+
+	/// <summary>
+	/// A projectile that blasts (T) with the circle its range is shown by.
+	/// </summary>
+	static T NewExplodePrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ProjectileExplode
+	{
+		T oExplode = NewProjectilePrefab<T>(oRoot, eType);
+		if (oExplode.m_oRangeEffectArea == null) oExplode.m_oRangeEffectArea = NewChild<DrawCircle>("RangeEffectArea", oExplode.gameObject);
+		return oExplode;
+	}
+
+	/// <summary>
+	/// A grenade: it blasts where it lands, its display bouncing on the way (AnimateMove).
+	/// </summary>
+	static void NewGrenadePrefab(GameObject oRoot, ObjectOnMapType eType)
+	{
+		ProjectileExplodeOncontact oGrenade = NewExplodePrefab<ProjectileExplodeOncontact>(oRoot, eType);
+		if (oGrenade.m_oAnimateBounce == null) oGrenade.m_oAnimateBounce = NewChild<AnimateMove>("Display", oGrenade.gameObject);
 	}
 
 	// ---------------------------------------------------------------------------------------------

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
@@ -188,14 +190,24 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A weapon of eType unless it has a prefab: a stack with its equipment function and what it
-	/// shows in the hand.
+	/// A weapon of eType unless it has a prefab (EnsureEquipementPrefab).
 	/// </summary>
 	public static void EnsureWeaponPrefab(GameObject oRoot, ObjectOnMapType eType)
 	{
+		EnsureEquipementPrefab<ObjectOnMapFuncEquipementWeapon>(oRoot, eType);
+	}
+
+	/// <summary>
+	/// A thing a character equips (T: a weapon, a wearable, a consumable) of eType unless it has a
+	/// prefab: a stack of one (the game equips one: EquipementManager.GiveEquipement) with its
+	/// equipment function and what it shows on its holder.
+	/// </summary>
+	public static void EnsureEquipementPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapFuncEquipement
+	{
 		if (ObjectOnMapPrefab(oRoot, eType) != null) return;
-		ObjectOnMapQuantityType oWeapon = NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eType);
-		oWeapon.gameObject.AddComponent<ObjectOnMapFuncEquipementWeapon>().m_oEquipementDisplay = NewChild("EquipementDisplay", oWeapon.gameObject);
+		ObjectOnMapQuantityType oEquipement = NewQuantityPrefab<ObjectOnMapQuantityType>(oRoot, eType);
+		oEquipement.m_iMaxQuantity = 1;
+		oEquipement.gameObject.AddComponent<T>().m_oEquipementDisplay = NewChild("EquipementDisplay", oEquipement.gameObject);
 	}
 
 	/// <summary>
@@ -211,7 +223,7 @@ public static partial class Scenes
 	/// The map objects that map generation places: trees, mushrooms, grass, the cemetery and its
 	/// door, the road, the nests and the border spawn (with no creature to spawn: the creatures'
 	/// area sets their spawn settings and the creatures' prefabs), the food, the shared materials,
-	/// the letter box.
+	/// the letter box, and every item the game's tables drop, sell or make (BuildItemPrefabs).
 	/// </summary>
 	static void BuildMapObjectPrefabs(GameObject oRoot)
 	{
@@ -246,12 +258,21 @@ public static partial class Scenes
 		ObjectOnMapSpawnBorder oSpawnBorder = NewObjectOnMapPrefab<ObjectOnMapSpawnBorder>(oRoot, ObjectOnMapType.SPAWN_BORDER);
 		oSpawnBorder.m_oForestCreatureSpawnConfig = new SpanwConfig[0];
 
-		// The monsters' food (FoodManager drops the team's), fresh and smoked.
+		// The food: the monsters' (FoodManager drops the team's), fresh and smoked, the kitchen's
+		// meals (ObjectOnMapFoodCooked) and the mushrooms' (ObjectOnMapMushroomFood). Each rots or
+		// keeps as FoodManager says of its kind.
+		FoodManager oFoodManager = oRoot.GetComponentInChildren<FoodManager>(true);
 		foreach (ObjectOnMapType eFood in new ObjectOnMapType[] { ObjectOnMapType.FOOD_FLESH, ObjectOnMapType.FOOD_BONE, ObjectOnMapType.FOOD_BLOOD, ObjectOnMapType.FOOD_BRAIN,
-			ObjectOnMapType.FLESH_FOOD_SMOKED, ObjectOnMapType.BLOOD_FOOD_SMOKED, ObjectOnMapType.BRAIN_FOOD_SMOKED })
+			ObjectOnMapType.FLESH_FOOD_SMOKED, ObjectOnMapType.BLOOD_FOOD_SMOKED, ObjectOnMapType.BRAIN_FOOD_SMOKED,
+			ObjectOnMapType.FOOD_COOKED_FLESH, ObjectOnMapType.FOOD_COOKED_BLOOD, ObjectOnMapType.FOOD_COOKED_BRAIN, ObjectOnMapType.FOOD_MEATBALL,
+			ObjectOnMapType.MUSH_ROOM_VIOLET_FOOD, ObjectOnMapType.MUSH_ROOM_DOTTIE_FOOD, ObjectOnMapType.MUSH_ROOM_TESTIBOULE_FOOD })
 		{
-			ObjectOnMapFood oFood = NewQuantityPrefab<ObjectOnMapFood>(oRoot, eFood);
+			ObjectOnMapFood oFood;
+			if (CrafterDataBase.Instance.Rows[ObjectOnMapType.KITCHEN]._ItemsCraft.Contains(eFood)) oFood = NewQuantityPrefab<ObjectOnMapFoodCooked>(oRoot, eFood);
+			else if (eFood >= ObjectOnMapType.MUSH_ROOM_VIOLET_FOOD && eFood <= ObjectOnMapType.MUSH_ROOM_TESTIBOULE_FOOD) oFood = NewQuantityPrefab<ObjectOnMapMushroomFood>(oRoot, eFood);
+			else oFood = NewQuantityPrefab<ObjectOnMapFood>(oRoot, eFood);
 			oFood.m_oFXPerishing = NewHidden("FXPerishing", oFood.gameObject);
+			oFood.m_bPerichable = oFoodManager.IsPerichable(eFood);
 		}
 
 		// The materials the map gives and several areas take, make or drop (the workers' harvest,
@@ -265,6 +286,41 @@ public static partial class Scenes
 		oMailBox.m_oMailBoxMailEmpty = NewChild("MailEmpty", oMailBox.gameObject);
 		oMailBox.m_oMailBoxMailFilled = NewHidden("MailFilled", oMailBox.gameObject);
 		oMailBox.m_oMailBoxMailClosed = NewHidden("MailClosed", oMailBox.gameObject);
+
+		BuildItemPrefabs(oRoot);
+	}
+
+	/// <summary>
+	/// A prefab for every object the game's tables drop, sell or make: the items the item table
+	/// gives a category (the sandbox's starting items), the weapons (weaponBase), the victims' and
+	/// the bodies' loot (CharacterDataBase, BodyDataBase, as CharacterConfigurator and
+	/// ObjectOnMapBodyPart read them), the merchants' goods (MarchandDataBase) and the crafters'
+	/// products (CrafterDataBase). Each is a stack on the ground; a weapon, a wearable or a
+	/// consumable (the item table's category) is equipped.
+	/// </summary>
+	static void BuildItemPrefabs(GameObject oRoot)
+	{
+		HashSet<ObjectOnMapType> oTypes = new HashSet<ObjectOnMapType>(weaponBase.Instance.Rows.Keys);
+		oTypes.UnionWith(ItemsDataBase.Instance.Rows.Where(o => o.Value._ITEM_CATEGORY != ItemCategory.NONE).Select(o => o.Key));
+		foreach (CharacterDataRow oRow in CharacterDataBase.Instance.Rows.Values)
+		{
+			oTypes.UnionWith(oRow._LootPossible.SelectMany(o => o.m_oCraftLoot.m_oObjectOnMapTypeValueList.Keys));
+			oTypes.UnionWith(oRow._LootAlways.Select(o => (ObjectOnMapType)o[1]));
+		}
+		oTypes.UnionWith(BodyDataBase.Instance.Rows.Values.SelectMany(o => o._Loot).Select(o => (ObjectOnMapType)o[1]));
+		oTypes.UnionWith(MarchandDataBase.Instance.Rows.Values.SelectMany(o => o._ItemSelling.Concat(o._RareItemSelling)).Where(o => o != null).Select(o => o.Second));
+		oTypes.UnionWith(CrafterDataBase.Instance.Rows.Values.SelectMany(o => o._ItemsCraft));
+
+		foreach (ObjectOnMapType eType in oTypes)
+		{
+			switch (ItemsDataBase.Instance.Rows[eType]._ITEM_CATEGORY)
+			{
+				case ItemCategory.WEAPON: EnsureEquipementPrefab<ObjectOnMapFuncEquipementWeapon>(oRoot, eType); break;
+				case ItemCategory.WEARABLE: EnsureEquipementPrefab<ObjectOnMapFuncEquipementWearable>(oRoot, eType); break;
+				case ItemCategory.CONSUMABLE: EnsureEquipementPrefab<ObjectOnMapFuncEquipementConsumable>(oRoot, eType); break;
+				default: EnsureQuantityPrefabs(oRoot, eType); break;
+			}
+		}
 	}
 
 	/// <summary>

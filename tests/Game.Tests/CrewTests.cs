@@ -151,7 +151,7 @@ public class CrewTests : ChainTests
 	// ration by ration; its mood carries the hunger (-20) until it has eaten, and the meal without
 	// a table (-2) after. A sleepy monster (no bed) sleeps on the ground and gets its sleep back.
 	// With the scene's mood levels, a monster at the happy level works with the happy bonus and
-	// one under the angry level is angry.
+	// one under the angry level is angry. The team's food keeps.
 	[Fact]
 	public void J23_AHungryMonsterEatsTheTeamsFoodAndASleepyOneSleeps()
 	{
@@ -206,6 +206,14 @@ public class CrewTests : ChainTests
 		Assert.True(oEater.IsAngry());
 		Assert.False(oEater.IsHappy());
 		Assert.Equal(0f, oEater.m_oCharacterVital.m_fTaskMoodBonus);
+
+		// The team's food keeps (FoodManager: smoked food and bones do not rot): two days on,
+		// what is left has not begun to go bad.
+		float fTime = DayNight.m_sDayNight.m_fTimeSinceGameStart;
+		Time.timeScale = 40f;
+		Assert.True(m_oChain.RunUntil(() => DayNight.m_sDayNight.m_fTimeSinceGameStart > fTime + DayNight.DayToInGameSecond(2f)));
+		Assert.True(InInventory(eFood) > 0);
+		Assert.All(ObjectOnMap.m_oObjectOnMapListByType[eFood], o => Assert.Equal(0f, ((ObjectOnMapFood)o).m_fPerichingProgress));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -339,26 +347,26 @@ public class CrewTests : ChainTests
 		RightClick(vTarget);
 	}
 
-	// J22, ranged weapons: a monster with a nailer (weaponBase: PROJECTILE, aimed at a character)
-	// shoots a victim three cells off; the nail flies from its pool (Projectile) and hits the
+	// J22, ranged weapons: a monster with a gun (weaponBase: PROJECTILE, aimed at a character)
+	// shoots a victim three cells off; the bullet flies from its pool (Projectile) and hits the
 	// victim's hit box: its life drops. Another with dynamite (PROJECTILE_EXPLOD_COUNT_DOWN, aimed
 	// at a square) throws it at a victim six cells off, away from the team (the stick stops at the
 	// first character in its way); it lies there through its countdown, then the blast
 	// (ProjectileExplodeCountDown) kills the victim, the thrower out of its range untouched.
 	[Fact]
-	public void J22_ANailerShootsAVictimAndThrownDynamiteBlastsAnother()
+	public void J22_AGunShootsAVictimAndThrownDynamiteBlastsAnother()
 	{
 		NewGame();
 		Monster oShooter = Monster.m_sMonsterActiveList.First();
 		Monster oBomber = Monster.m_sMonsterActiveList.Skip(1).First();
 
-		Equip(oShooter, ObjectOnMapType.NAILER);
-		CharacterAI.PowerItem oNailer = oShooter.m_oCharaterAI.m_oPowerItemList[0];
-		Assert.IsType<TaskOrderPowerAttackThrowProjectile>(oNailer.m_oTask);
+		Equip(oShooter, ObjectOnMapType.GUN);
+		CharacterAI.PowerItem oGun = oShooter.m_oCharaterAI.m_oPowerItemList[0];
+		Assert.IsType<TaskOrderPowerAttackThrowProjectile>(oGun.m_oTask);
 		Victim oTarget = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, oShooter.transform.position + new Vector3(3f * Scenes.F_CELL_SIZE, 0f, 0f)).GetComponent<Victim>();
 		Assert.True(m_oChain.RunFrames(2));
 		float fLife = oTarget.m_oCharacterVital.m_fLife;
-		UsePowerOn(oNailer, oTarget.transform.position + new Vector3(0f, 0.5f * Scenes.F_CELL_SIZE, 0f));
+		UsePowerOn(oGun, oTarget.transform.position + new Vector3(0f, 0.5f * Scenes.F_CELL_SIZE, 0f));
 		int iFrom = m_oChain.m_iFrame;
 		Assert.True(m_oChain.RunUntil(() => oTarget.m_oCharacterVital.m_fLife < fLife || m_oChain.m_iFrame > iFrom + 3000));
 		Assert.True(oTarget.m_oCharacterVital.m_fLife < fLife);
@@ -375,6 +383,25 @@ public class CrewTests : ChainTests
 		Assert.True(oBlasted.m_oCharacterVital.m_fLife > 0f);
 		Assert.True(m_oChain.RunUntil(() => oBlasted.m_oCharacterVital.m_fLife <= 0f || m_oChain.m_iFrame > iFrom + 3000));
 		Assert.Equal(fBomberLife, oBomber.m_oCharacterVital.m_fLife);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// J22, an innate grenade (AUTO_TARGET, CharacterConfigurator): a pumpkin head's, unlocked (as
+	// the fight points' panel does), thrown at a victim three cells off, flies from its pool and
+	// bursts where it lands (ProjectileExplodeOncontact): the victim is set on fire.
+	[Fact]
+	public void J22_APumpkinHeadsGrenadeSetsAVictimOnFire()
+	{
+		NewGame();
+		Monster oPumpkin = CharacterSpawn.m_sCharacterSpawn.SpawnCharacter(CharacterType.PUMPKIN_HEAD, Monster.m_sMonsterActiveList.First().transform.position, true).GetComponent<Monster>();
+		CharacterAI.PowerItemLockableUpgradable oGrenade = (CharacterAI.PowerItemLockableUpgradable)oPumpkin.m_oCharaterAI.m_oPowerItemList[1];
+		oGrenade.UnLock();
+		Victim oBurnt = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, oPumpkin.transform.position + new Vector3(0f, -3f * Scenes.F_CELL_SIZE, 0f)).GetComponent<Victim>();
+		Assert.True(m_oChain.RunFrames(2));
+		MapBuilderInteraction.m_sMapEditorInteraction.AddSelectMonster(oPumpkin);
+		UsePowerOn(oGrenade, oBurnt.transform.position);
+		Assert.True(m_oChain.RunUntil(() => oBurnt.m_oCharacterTempModifierList.OfType<CharacterModifierBurningTemporary>().Any() || m_oChain.m_iFrame > 3000));
+		Assert.True(m_oChain.m_iFrame <= 3000);
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -46,7 +46,7 @@ public class MenusTests : ChainTests
 	}
 
 	// J3: the sandbox panel's settings, then "start": a new sandbox game on a map of the chosen
-	// size, with the chosen resources, nests and fog, and no achievements.
+	// size, with the chosen resources, starting items, nests and fog, and no achievements.
 	[Fact]
 	public void SandboxGameStartsWithTheChosenMapSettings()
 	{
@@ -60,6 +60,8 @@ public class MenusTests : ChainTests
 		Click(oSandboxPanel, "OnTreeDecrease", 5);
 		Click(oSandboxPanel, "OnSpiderNestIncrease", 3);
 		Click(oSandboxPanel, "OnFogOfWarCheckbox");
+		ButtonStartEquipment oHelmets = oSandboxPanel.GetComponentsInChildren<ButtonStartEquipment>().Single(o => o.m_eObjectOnMapType == ObjectOnMapType.FOOTBALL_HELMET);
+		Click(oHelmets, "OnValueIncrease", 2);
 		Assert.Equal("60", oSandboxPanel.m_oMapWidth.text);
 		Assert.Equal("120", oSandboxPanel.m_oMapHeight.text);
 		Assert.Equal("200%", oSandboxPanel.m_oGoldAmount.text);
@@ -77,6 +79,7 @@ public class MenusTests : ChainTests
 		Assert.Equal(0.5f, oMapManager.m_fTreeMultiplier, 3);
 		Assert.False(oMapManager.m_bFogOfWar);
 		Assert.Equal(5, ObjectOnMap.m_oObjectOnMapList.Count(o => o.GetObjectOnMapType() == ObjectOnMapType.SPIDER_NEST));
+		Assert.Equal(20, InInventory(ObjectOnMapType.FOOTBALL_HELMET));
 		// The generator seeds 90 gold cells at 1x (its random walk may pass the count by up to 4)
 		// and 800 trees per 80x80 cells at 1x (900 on 60x120): half of it at most here.
 		int iGoldCells = 0;

@@ -107,19 +107,23 @@ public class VictimsTests : ChainTests
 	}
 
 	// J28: a victim killed (here by the cheat code that kills every victim) leaves its head and
-	// body on the map, counts for the kills, raises the town's suspicion by the kill outside the
-	// mansion, and the Evil League calls the villain to sign its contract at the next dawn.
+	// body on the map and its loot (a geek: its gold, and, on a roll of 50%, processors), counts
+	// for the kills, raises the town's suspicion by the kill outside the mansion, and the Evil
+	// League calls the villain to sign its contract at the next dawn.
 	[Fact]
 	public void J28_AKilledVictimCountsForTheKillsTheTownAndTheEvilLeague()
 	{
 		NewGame();
-		Victim oDog = SendWave(0, CharacterType.DOG).Single();
-		Assert.Equal(CharacterType.DOG, oDog.m_eCharacterType);
+		Victim oGeek = SendWave(0, CharacterType.GEEK).Single();
+		Assert.Equal(CharacterType.GEEK, oGeek.m_eCharacterType);
 
+		// A seed whose loot roll drops the processors.
+		UnityEngine.Random.InitState(9);
 		StartChain.Find<CheatCode>().DoCheatCode(CheatCode.CheatCodeType.killeveryvictim);
 		EngineHost.Frame();
-		Assert.False(oDog.isActiveAndEnabled);
+		Assert.False(oGeek.isActiveAndEnabled);
 		Assert.Equal(1, KillManager.m_sKillManager.m_iNbKillVictim);
+		Assert.Equal(10, InInventory(ObjectOnMapType.PROCESSOR));
 		Assert.Equal(2, ObjectOnMap.m_oObjectOnMapList.Count(o => o is ObjectOnMapBodyPart && o.isActiveAndEnabled));
 		Assert.InRange(SuspicionManager.m_sSuspicionManager.m_fSuspicionLevel, 29f, SuspicionManager.m_sSuspicionManager.m_fSuspicionIncreadOnKillOutside);
 
