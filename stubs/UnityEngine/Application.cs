@@ -12,19 +12,10 @@ namespace UnityEngine
 	{
 		internal static string s_dataPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Data");
 		public static string dataPath { get { return s_dataPath; } }
-		public static string persistentDataPath { get { return s_dataPath; } }
-		public static string streamingAssetsPath { get { return System.IO.Path.Combine(s_dataPath, "StreamingAssets"); } }
-		public static string temporaryCachePath { get { return System.IO.Path.GetTempPath(); } }
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isFocused { get { return true; } }
-		public static bool isMobilePlatform { get { return false; } }
-		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
 		public static string version { get; set; } = "1.0";
-		public static string productName { get; set; } = "Game";
-		public static string companyName { get; set; } = "";
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 		public static void Quit() { Quit(0); }
 		public static void Quit(int exitCode) { EngineHost.RequestQuit(); }
 	}
@@ -62,15 +53,10 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Set(key, "i", value); }
 		public static void SetFloat(string key, float value) { Set(key, "f", value); }
 		public static void SetString(string key, string value) { Set(key, "s", value); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { JToken v = Get(key, "i"); return v != null ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { JToken v = Get(key, "f"); return v != null ? (float)v : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { JToken v = Get(key, "s"); return v != null ? (string)v : defaultValue; }
 		public static bool HasKey(string key) { return Data[key] != null; }
-		public static void DeleteKey(string key) { Data.Remove(key); Save(); }
-		public static void DeleteAll() { Data.RemoveAll(); Save(); }
 		public static void Save()
 		{
 			string file = EngineHost.PlayerPrefsFile;
@@ -87,22 +73,11 @@ namespace UnityEngine
 		internal static int s_width = 1920, s_height = 1080;
 		public static int width { get { return s_width; } }
 		public static int height { get { return s_height; } }
-		public static float dpi { get { return 96f; } }
-		public static bool fullScreen { get; set; } = true;
-		public static int sleepTimeout { get; set; }
-		public static void SetResolution(int w, int h, bool full) { s_width = w; s_height = h; fullScreen = full; }
-		public static void SetResolution(int w, int h, bool full, int refreshRate) { SetResolution(w, h, full); }
 	}
 
 	public static class QualitySettings
 	{
 		public static int vSyncCount { get; set; } = 1;
-		public static int antiAliasing { get; set; }
-		public static string[] names { get { return new[] { "Low", "Medium", "High" }; } }
-		static int s_level = 2;
-		public static int GetQualityLevel() { return s_level; }
-		public static void SetQualityLevel(int index) { s_level = index; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_level = index; }
 	}
 
 	public static class Cursor
@@ -124,7 +99,6 @@ namespace UnityEngine
 				return System.Text.Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
 			}
 		}
-		public byte[] bytes { get { return m_bytes; } }
 		public override string ToString() { return text; }
 	}
 
@@ -142,7 +116,6 @@ namespace UnityEngine
 				if (System.IO.Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")) return f;
 			return null;
 		}
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
@@ -151,29 +124,14 @@ namespace UnityEngine
 			if (f == null) return null;
 			return new TextAsset(File.ReadAllBytes(f)) { name = System.IO.Path.GetFileNameWithoutExtension(f) };
 		}
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-		public static T[] LoadAll<T>(string path) where T : Object { return (T[])LoadAll(path, typeof(T)); }
-		public static Object[] LoadAll(string path, Type type)
-		{
-			string dir = System.IO.Path.Combine(Folder, path);
-			var list = new List<Object>();
-			if (Directory.Exists(dir) && type.IsAssignableFrom(typeof(TextAsset)))
-				foreach (string f in Directory.GetFiles(dir))
-					if (!f.EndsWith(".meta")) list.Add(new TextAsset(File.ReadAllBytes(f)) { name = System.IO.Path.GetFileNameWithoutExtension(f) });
-			Array a = Array.CreateInstance(type, list.Count);
-			for (int i = 0; i < list.Count; i++) a.SetValue(list[i], i);
-			return (Object[])a;
-		}
 		public static Object[] FindObjectsOfTypeAll(Type type) { return EngineHost.FindAll(type, true); }
 		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return (T[])EngineHost.FindAll(typeof(T), true); }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 
 	public static class ScreenCapture
 	{
 		// Writes a blank (black, opaque) PNG of the screen's size times superSize.
-		public static void CaptureScreenshot(string filename) { CaptureScreenshot(filename, 1); }
 		public static void CaptureScreenshot(string filename, int superSize)
 		{
 			int s = Math.Max(1, superSize), w = Screen.width * s, h = Screen.height * s;

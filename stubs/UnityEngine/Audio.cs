@@ -9,12 +9,9 @@ namespace UnityEngine
 		public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
 		public int samples { get; private set; }
 		public int frequency { get; private set; }
-		public int channels { get; private set; }
-		public bool LoadAudioData() { return true; }
-		public bool UnloadAudioData() { return true; }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+			return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
 		}
 	}
 
@@ -27,17 +24,9 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public int priority { get; set; } = 128;
 		public float spatialBlend { get; set; }
-		public float panStereo { get; set; }
-		public float minDistance { get; set; } = 1f;
 		public float maxDistance { get; set; } = 500f;
-		public float dopplerLevel { get; set; } = 1f;
-		public float spread { get; set; }
-		public bool playOnAwake { get; set; } = true;
-		public bool ignoreListenerPause { get; set; }
-		public bool bypassEffects { get; set; }
 
 		float Elapsed { get { return m_paused ? m_pausedAt : (float)(Time.s_realtime - m_startedAt) * Math.Abs(pitch); } }
 		public bool isPlaying
@@ -60,15 +49,8 @@ namespace UnityEngine
 			set { if (clip != null && clip.frequency > 0) time = (float)value / clip.frequency; }
 		}
 		public void Play() { if (clip == null) return; m_playing = true; m_paused = false; m_startedAt = Time.s_realtime; }
-		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float delay) { Play(); m_startedAt += delay; }
-		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
 		public void Stop() { m_playing = false; m_paused = false; }
 		public void Pause() { if (!isPlaying) return; m_pausedAt = Elapsed; m_playing = false; m_paused = true; }
-		public void UnPause() { if (!m_paused) return; m_paused = false; m_playing = true; m_startedAt = Time.s_realtime - m_pausedAt / Math.Max(1e-6f, Math.Abs(pitch)); }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
 	}
 
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour m_owner;
 		internal IEnumerator m_routine;
-		internal string m_methodName;
 		internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		internal Coroutines.Wait m_wait;
 		internal object m_waitOn;
@@ -64,9 +63,6 @@ namespace UnityEngine
 		public AsyncOperation() { m_frame = Time.frameCount; Coroutines.s_pendingOps.Add(this); }
 		internal AsyncOperation(Action work) : this() { m_work = work; }
 		public bool isDone { get { return m_isDone; } }
-		public float progress { get { return m_isDone ? 1f : 0f; } }
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
 		public event Action<AsyncOperation> completed;
 		internal void Complete()
 		{

@@ -9,12 +9,12 @@
 //                                Update, coroutines, Invokes due, LateUpdate, WaitForEndOfFrame, destroys due,
 //                                then time advances: realtime by exactly 1/60 s, Time.time by 1/60 * timeScale.
 //   RunUntil(cond, maxFrames)    run frames until cond() is true (checked before each frame); false if it never was.
-//   DataPath                     Application.dataPath (and persistentDataPath); default <program folder>/Data.
+//   DataPath                     Application.dataPath; default <program folder>/Data.
 //   PlayerPrefsFile              the JSON file PlayerPrefs reads and writes through on each change; null = memory only.
 //   RegisterScene(name, build)   SceneManager.LoadScene(name) calls build() with the new scene active.
-//   Errors / Logs / EchoLogs     exceptions thrown by messages and coroutines (also logged); every Debug line; echo to console.
+//   Errors / Logs                exceptions thrown by messages and coroutines (also logged); every Debug line.
 //   QuitRequested                set by Application.Quit() (which also sends OnApplicationQuit).
-//   PressKey/ReleaseKey, SetButton, SetAxis, SetMouse, SetMouseButton, TypeText, SetTouches: the input device.
+//   PressKey/ReleaseKey, SetButton, SetMouse, SetMouseButton, TypeText: the input device.
 //     A press is seen at the next frame: "down" for that frame only, held until released.
 using System;
 using System.Collections.Generic;
@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		public static List<Exception> Errors { get; } = new List<Exception>();
 		public static List<string> Logs { get; } = new List<string>();
-		public static bool EchoLogs { get; set; }
 		public static bool QuitRequested { get; set; }
 		public static string DataPath { get { return Application.s_dataPath; } set { Application.s_dataPath = value; } }
 		public static string PlayerPrefsFile { get; set; }
@@ -329,11 +328,8 @@ namespace UnityEngine
 			if (pressed) { Input.s_pendingButtonsUp.Remove(name); Input.s_pendingButtonsDown.Add(name); }
 			else { Input.s_pendingButtonsDown.Remove(name); Input.s_pendingButtonsUp.Add(name); }
 		}
-		public static void SetAxis(string name, float value) { Input.s_axes[name] = value; }
 		public static void SetMouse(Vector3 position) { Input.SetMousePosition(position); }
 		public static void SetMouseButton(int button, bool pressed) { Input.s_pendingMouse[button] = pressed; }
 		public static void TypeText(string text) { Input.s_pendingString += text; }
-		public static void SetTouches(params Touch[] touches) { Input.s_touches = new List<Touch>(touches); }
-		public static void SetScreenSize(int width, int height) { Screen.s_width = width; Screen.s_height = height; }
 	}
 }

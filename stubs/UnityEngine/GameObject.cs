@@ -28,8 +28,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
-		public bool CompareTag(string t) { return tag == t; }
-		public bool isStatic { get; set; }
 		public Scene scene
 		{
 			get { Transform r = transform.root; return r == transform ? m_scene : r.gameObject.m_scene; }
@@ -80,19 +78,10 @@ namespace UnityEngine
 			foreach (Component c in m_components) if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components) if (!c.m_destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 		public T[] GetComponents<T>() { var l = new List<T>(); Collect(this, typeof(T), l, false, false); return l.ToArray(); }
-		public Component[] GetComponents(Type type) { var l = new List<Component>(); Collect(this, type, l, false, false); return l.ToArray(); }
-		public void GetComponents<T>(List<T> results) { results.Clear(); Collect(this, typeof(T), results, false, false); }
 
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			var l = new List<Component>(); Collect(this, type, l, true, includeInactive, true);
@@ -100,13 +89,7 @@ namespace UnityEngine
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); Collect(this, typeof(T), l, true, includeInactive); return l.ToArray(); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); Collect(this, typeof(T), results, true, includeInactive); }
-		public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { var l = new List<Component>(); Collect(this, type, l, true, includeInactive); return l.ToArray(); }
-
-		public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
 		public T GetComponentInParent<T>(bool includeInactive) { return (T)(object)GetComponentInParent(typeof(T), includeInactive); }
-		public Component GetComponentInParent(Type type) { return GetComponentInParent(type, false); }
 		public Component GetComponentInParent(Type type, bool includeInactive)
 		{
 			for (Transform t = transform; t != null; t = t.m_parent)
@@ -116,13 +99,6 @@ namespace UnityEngine
 					if (c != null) return c;
 				}
 			return null;
-		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var l = new List<T>();
-			for (Transform t = transform; t != null; t = t.m_parent)
-				if (includeInactive || t.gameObject.activeInHierarchy) Collect(t.gameObject, typeof(T), l, false, true);
-			return l.ToArray();
 		}
 
 		static void Collect<T>(GameObject go, Type type, List<T> into, bool deep, bool includeInactive, bool firstOnly = false)
@@ -139,33 +115,7 @@ namespace UnityEngine
 		}
 
 		// --- messages by name
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			foreach (Component c in m_components.ToArray())
-				if (c is MonoBehaviour) Messages.CallByName((MonoBehaviour)c, methodName, value);
-		}
 
 		// --- find
-		public static GameObject Find(string name)
-		{
-			foreach (Object o in EngineHost.FindAll(typeof(GameObject), false)) if (o.name == name) return (GameObject)o;
-			return null;
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (Object o in EngineHost.FindAll(typeof(GameObject), false)) if (((GameObject)o).tag == tag) return (GameObject)o;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			var l = new List<GameObject>();
-			foreach (Object o in EngineHost.FindAll(typeof(GameObject), false)) if (((GameObject)o).tag == tag) l.Add((GameObject)o);
-			return l.ToArray();
-		}
 	}
-
-	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 }

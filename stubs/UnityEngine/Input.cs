@@ -6,37 +6,35 @@ namespace UnityEngine
 {
 	public static class Input
 	{
-		// held: pressed now; down/up: changed this frame; pending*: set by the host, applied at the next frame.
-		internal static HashSet<KeyCode> s_held = new HashSet<KeyCode>(), s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
+		// held: pressed now; down: pressed this frame; pending*: set by the host, applied at the next frame.
+		internal static HashSet<KeyCode> s_held = new HashSet<KeyCode>(), s_down = new HashSet<KeyCode>();
 		internal static HashSet<KeyCode> s_pendingDown = new HashSet<KeyCode>(), s_pendingUp = new HashSet<KeyCode>();
-		internal static HashSet<string> s_buttons = new HashSet<string>(), s_buttonsDown = new HashSet<string>(), s_buttonsUp = new HashSet<string>();
+		internal static HashSet<string> s_buttons = new HashSet<string>(), s_buttonsDown = new HashSet<string>();
 		internal static HashSet<string> s_pendingButtonsDown = new HashSet<string>(), s_pendingButtonsUp = new HashSet<string>();
-		internal static Dictionary<string, float> s_axes = new Dictionary<string, float>();
 		internal static bool[] s_mouse = new bool[7], s_mouseDown = new bool[7], s_mouseUp = new bool[7], s_pendingMouse = new bool[7];
 		internal static string s_inputString = "", s_pendingString = "";
 		internal static HashSet<KeyCode> s_typed = new HashSet<KeyCode>();
-		internal static List<Touch> s_touches = new List<Touch>();
 		static Vector3 s_mousePosition;
 
 		internal static void Reset()
 		{
-			s_held.Clear(); s_down.Clear(); s_up.Clear(); s_pendingDown.Clear(); s_pendingUp.Clear();
-			s_buttons.Clear(); s_buttonsDown.Clear(); s_buttonsUp.Clear(); s_pendingButtonsDown.Clear(); s_pendingButtonsUp.Clear();
-			s_axes.Clear(); s_mouse = new bool[7]; s_mouseDown = new bool[7]; s_mouseUp = new bool[7]; s_pendingMouse = new bool[7];
-			s_inputString = ""; s_pendingString = ""; s_typed.Clear(); s_touches.Clear(); s_mousePosition = Vector3.zero;
+			s_held.Clear(); s_down.Clear(); s_pendingDown.Clear(); s_pendingUp.Clear();
+			s_buttons.Clear(); s_buttonsDown.Clear(); s_pendingButtonsDown.Clear(); s_pendingButtonsUp.Clear();
+			s_mouse = new bool[7]; s_mouseDown = new bool[7]; s_mouseUp = new bool[7]; s_pendingMouse = new bool[7];
+			s_inputString = ""; s_pendingString = ""; s_typed.Clear(); s_mousePosition = Vector3.zero;
 		}
 
 		// Applies what the host set since the last frame.
 		internal static void BeginFrame()
 		{
-			s_down.Clear(); s_up.Clear(); s_buttonsDown.Clear(); s_buttonsUp.Clear();
-			foreach (KeyCode k in s_typed) if (s_held.Remove(k)) s_up.Add(k);
+			s_down.Clear(); s_buttonsDown.Clear();
+			foreach (KeyCode k in s_typed) s_held.Remove(k);
 			s_typed.Clear();
 			foreach (KeyCode k in s_pendingDown) if (s_held.Add(k)) s_down.Add(k);
-			foreach (KeyCode k in s_pendingUp) if (s_held.Remove(k)) s_up.Add(k);
+			foreach (KeyCode k in s_pendingUp) s_held.Remove(k);
 			s_pendingDown.Clear(); s_pendingUp.Clear();
 			foreach (string b in s_pendingButtonsDown) if (s_buttons.Add(b)) s_buttonsDown.Add(b);
-			foreach (string b in s_pendingButtonsUp) if (s_buttons.Remove(b)) s_buttonsUp.Add(b);
+			foreach (string b in s_pendingButtonsUp) s_buttons.Remove(b);
 			s_pendingButtonsDown.Clear(); s_pendingButtonsUp.Clear();
 			for (int i = 0; i < s_mouse.Length; i++)
 			{
@@ -62,42 +60,24 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return s_held.Contains(key) || MouseKey(key, s_mouse); }
 		public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key) || MouseKey(key, s_mouseDown); }
-		public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key) || MouseKey(key, s_mouseUp); }
-		public static bool GetKey(string name) { return GetKey(KeyByName(name)); }
-		public static bool GetKeyDown(string name) { return GetKeyDown(KeyByName(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(KeyByName(name)); }
 		static bool MouseKey(KeyCode key, bool[] state) { int i = key - KeyCode.Mouse0; return i >= 0 && i < state.Length && state[i]; }
-		static KeyCode KeyByName(string name)
-		{
-			if (name.Length == 1) return KeyFor(name[0]);
-			KeyCode k;
-			return Enum.TryParse(name.Replace(" ", ""), true, out k) ? k : KeyCode.None;
-		}
 
 		public static bool GetButton(string name) { return s_buttons.Contains(name); }
 		public static bool GetButtonDown(string name) { return s_buttonsDown.Contains(name); }
-		public static bool GetButtonUp(string name) { return s_buttonsUp.Contains(name); }
-		public static float GetAxis(string name) { float v; return s_axes.TryGetValue(name, out v) ? v : 0f; }
-		public static float GetAxisRaw(string name) { float v = GetAxis(name); return v > 0f ? 1f : v < 0f ? -1f : 0f; }
+		// The host moves no axis.
+		public static float GetAxis(string name) { return 0f; }
+		public static float GetAxisRaw(string name) { return 0f; }
 
 		public static bool GetMouseButton(int button) { return button >= 0 && button < s_mouse.Length && s_mouse[button]; }
 		public static bool GetMouseButtonDown(int button) { return button >= 0 && button < s_mouse.Length && s_mouseDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return button >= 0 && button < s_mouse.Length && s_mouseUp[button]; }
 		public static Vector3 mousePosition { get { return s_mousePosition; } }
-		public static Vector2 mouseScrollDelta { get { return new Vector2(0f, GetAxis("Mouse ScrollWheel")); } }
-		public static bool mousePresent { get { return true; } }
-
-		public static bool anyKey { get { return s_held.Count > 0 || s_buttons.Count > 0 || Array.IndexOf(s_mouse, true) >= 0; } }
 		public static bool anyKeyDown { get { return s_down.Count > 0 || s_buttonsDown.Count > 0 || Array.IndexOf(s_mouseDown, true) >= 0; } }
 		public static string inputString { get { return s_inputString; } }
 
-		public static int touchCount { get { return s_touches.Count; } }
-		public static Touch GetTouch(int index) { return s_touches[index]; }
-		public static Touch[] touches { get { return s_touches.ToArray(); } }
-		public static bool touchSupported { get { return false; } }
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool simulateMouseWithTouches { get; set; } = true;
-		public static void ResetInputAxes() { s_axes.Clear(); s_held.Clear(); s_buttons.Clear(); }
+		// The host makes no touch.
+		public static int touchCount { get { return 0; } }
+		public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException("index"); }
 	}
 
 	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
@@ -106,12 +86,8 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 rawPosition { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
-		public float pressure { get; set; }
 	}
 
 	public enum KeyCode

@@ -18,9 +18,6 @@ namespace UnityEngine
 			m_coroutines = new List<Coroutine>();
 		}
 
-		public bool useGUILayout { get; set; }
-		public static void print(object message) { Debug.Log(message); }
-
 		// --- coroutines
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -32,36 +29,21 @@ namespace UnityEngine
 			}
 			return Coroutines.Start(this, routine);
 		}
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			object r = Messages.CallByName(this, methodName, value);
-			return r is IEnumerator ? StartCoroutine((IEnumerator)r) : null;
-		}
 		public void StopCoroutine(Coroutine routine) { if (routine != null) Coroutines.Stop(routine); }
 		public void StopCoroutine(IEnumerator routine)
 		{
 			foreach (Coroutine c in m_coroutines.ToArray()) if (c.m_routine == routine) Coroutines.Stop(c);
 		}
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in m_coroutines.ToArray()) if (c.m_methodName == methodName) Coroutines.Stop(c);
-		}
 		public void StopAllCoroutines() { foreach (Coroutine c in m_coroutines.ToArray()) Coroutines.Stop(c); }
 
 		// --- invoke by name after a delay (scaled time)
 		public void Invoke(string methodName, float time) { Invokes.Add(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Invokes.Add(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Invokes.Cancel(this, null); }
-		public void CancelInvoke(string methodName) { Invokes.Cancel(this, methodName); }
-		public bool IsInvoking() { return Invokes.Has(this, null); }
-		public bool IsInvoking(string methodName) { return Invokes.Has(this, methodName); }
 	}
 
 	// The messages of a class, looked up once per type (private ones and those declared in base classes too).
 	internal sealed class Messages
 	{
-		public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationQuit, OnApplicationPause;
+		public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationQuit;
 		static readonly Dictionary<Type, Messages> s_cache = new Dictionary<Type, Messages>();
 
 		public static Messages Of(Type type)
@@ -70,16 +52,16 @@ namespace UnityEngine
 			if (s_cache.TryGetValue(type, out m)) return m;
 			m = new Messages();
 			foreach (FieldInfo f in typeof(Messages).GetFields())
-				if (f.FieldType == typeof(MethodInfo)) f.SetValue(m, Find(type, f.Name, f.Name == "OnApplicationPause" ? 1 : 0));
+				if (f.FieldType == typeof(MethodInfo)) f.SetValue(m, Find(type, f.Name));
 			s_cache[type] = m;
 			return m;
 		}
 
-		static MethodInfo Find(Type type, string name, int argc)
+		static MethodInfo Find(Type type, string name)
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (mi.Name == name && mi.GetParameters().Length == argc && !mi.IsGenericMethodDefinition) return mi;
+					if (mi.Name == name && mi.GetParameters().Length == 0 && !mi.IsGenericMethodDefinition) return mi;
 			return null;
 		}
 
@@ -130,7 +112,6 @@ namespace UnityEngine
 			s_entries.Add(new Entry { Target = target, Method = method, Due = Time.s_time + Math.Max(0f, delay), Repeat = repeat });
 		}
 		public static void Cancel(MonoBehaviour target, string method) { s_entries.RemoveAll(e => e.Target == (object)target && (method == null || e.Method == method)); }
-		public static bool Has(MonoBehaviour target, string method) { return s_entries.Exists(e => e.Target == (object)target && (method == null || e.Method == method)); }
 		public static void Run()
 		{
 			foreach (Entry e in s_entries.ToArray())

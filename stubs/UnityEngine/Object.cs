@@ -14,7 +14,6 @@ namespace UnityEngine
 		string m_name = "";
 
 		public virtual string name { get { return m_name; } set { m_name = value ?? ""; } }
-		public int GetInstanceID() { return m_id; }
 		public override string ToString() { return m_destroyed ? "null" : name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return m_id; }
 		public override bool Equals(object other)
@@ -56,17 +55,11 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Instantiate(original, null, false); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
 		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
 		{
 			return Cloner.Clone(original, parent, instantiateInWorldSpace, null, default(Quaternion));
 		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, true, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, true, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
 		// --- find (objects on active GameObjects, in creation order)
 		public static Object[] FindObjectsOfType(Type type) { return EngineHost.FindAll(type, false); }

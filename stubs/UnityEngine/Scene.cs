@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode { Single = 0, Additive = 1 }
-	public enum UnloadSceneOptions { None = 0, UnloadAllEmbeddedSceneObjects = 1 }
 
 	public struct Scene : IEquatable<Scene>
 	{
@@ -13,14 +12,7 @@ namespace UnityEngine.SceneManagement
 		internal Scene(int handle) { m_Handle = handle; }
 		internal SceneManager.Data data { get { return SceneManager.Get(m_Handle); } }
 
-		public int handle { get { return m_Handle; } }
 		public string name { get { var d = data; return d != null ? d.name : null; } set { var d = data; if (d != null) d.name = value; } }
-		public string path { get { var d = data; return d != null ? "Assets/Scenes/" + d.name + ".unity" : ""; } }
-		public int buildIndex { get { var d = data; return d != null ? d.buildIndex : -1; } }
-		public bool isLoaded { get { var d = data; return d != null && d.loaded; } }
-		public bool isDirty { get { return false; } }
-		public bool IsValid() { return data != null; }
-		public int rootCount { get { return GetRootGameObjects().Length; } }
 		public GameObject[] GetRootGameObjects() { var l = new List<GameObject>(); GetRootGameObjects(l); return l.ToArray(); }
 		public void GetRootGameObjects(List<GameObject> rootGameObjects)
 		{
@@ -37,12 +29,11 @@ namespace UnityEngine.SceneManagement
 
 	public static class SceneManager
 	{
-		internal sealed class Data { public int handle, buildIndex = -1; public string name; public bool loaded = true; }
+		internal sealed class Data { public int handle; public string name; public bool loaded = true; }
 
 		static readonly Dictionary<int, Data> s_all = new Dictionary<int, Data>();
 		static readonly List<Data> s_loaded = new List<Data>();
 		static readonly Dictionary<string, Action> s_builders = new Dictionary<string, Action>();
-		static readonly List<string> s_buildOrder = new List<string>();
 		static Data s_active, s_dontDestroy;
 		static int s_nextHandle = 1;
 		static SceneManager() { Reset(EngineHost.BootSceneName); }
@@ -55,7 +46,7 @@ namespace UnityEngine.SceneManagement
 		static Scene S(Data d) { return new Scene(d != null ? d.handle : 0); }
 		static Data New(string name)
 		{
-			var d = new Data { handle = s_nextHandle++, name = name, buildIndex = s_buildOrder.IndexOf(name) };
+			var d = new Data { handle = s_nextHandle++, name = name };
 			s_all[d.handle] = d;
 			return d;
 		}
@@ -63,22 +54,15 @@ namespace UnityEngine.SceneManagement
 		// Forgets every scene and builder and makes a fresh boot scene the active one (EngineHost.Reset).
 		internal static void Reset(string bootName)
 		{
-			s_all.Clear(); s_loaded.Clear(); s_builders.Clear(); s_buildOrder.Clear();
+			s_all.Clear(); s_loaded.Clear(); s_builders.Clear();
 			sceneLoaded = null; sceneUnloaded = null; activeSceneChanged = null;
 			s_dontDestroy = New("DontDestroyOnLoad");
 			s_active = New(bootName);
-			s_active.buildIndex = 0;
 			s_loaded.Add(s_active);
 		}
-		internal static void Register(string name, Action build)
-		{
-			s_builders[name] = build;
-			if (!s_buildOrder.Contains(name)) s_buildOrder.Add(name);
-		}
+		internal static void Register(string name, Action build) { s_builders[name] = build; }
 		internal static void MoveToDontDestroy(GameObject root) { root.m_scene = S(s_dontDestroy); }
 
-		public static int sceneCount { get { return s_loaded.Count; } }
-		public static int sceneCountInBuildSettings { get { return s_buildOrder.Count; } }
 		public static Scene GetActiveScene() { return S(s_active); }
 		public static bool SetActiveScene(Scene scene)
 		{
@@ -90,34 +74,18 @@ namespace UnityEngine.SceneManagement
 			return true;
 		}
 		public static Scene GetSceneAt(int index) { return S(s_loaded[index]); }
-		public static Scene GetSceneByName(string name) { foreach (Data d in s_loaded) if (d.name == name) return S(d); return default(Scene); }
-		public static Scene GetSceneByBuildIndex(int index) { foreach (Data d in s_loaded) if (d.buildIndex == index) return S(d); return default(Scene); }
 		public static Scene CreateScene(string sceneName)
 		{
 			Data d = New(sceneName);
 			s_loaded.Add(d);
 			return S(d);
 		}
-		public static void MoveGameObjectToScene(GameObject go, Scene scene) { if (go.transform.parent == null) go.m_scene = scene; }
-		public static void MergeScenes(Scene source, Scene destination)
-		{
-			foreach (GameObject go in source.GetRootGameObjects()) go.m_scene = destination;
-			Unload(source.data);
-		}
 
 		// --- loading: the work is done at the start of the next frame
-		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-		public static void LoadScene(int buildIndex) { LoadScene(s_buildOrder[buildIndex], LoadSceneMode.Single); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadSceneAsync(sceneName, mode); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(int buildIndex) { return LoadSceneAsync(s_buildOrder[buildIndex], LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(int buildIndex, LoadSceneMode mode) { return LoadSceneAsync(s_buildOrder[buildIndex], mode); }
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return new AsyncOperation(() => Load(sceneName, mode)); }
 
 		public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadAsync(scene.data); }
-		public static AsyncOperation UnloadSceneAsync(Scene scene, UnloadSceneOptions options) { return UnloadAsync(scene.data); }
-		public static AsyncOperation UnloadSceneAsync(string sceneName) { return UnloadAsync(GetSceneByName(sceneName).data); }
-		public static AsyncOperation UnloadSceneAsync(int buildIndex) { return UnloadAsync(GetSceneByBuildIndex(buildIndex).data); }
 		static AsyncOperation UnloadAsync(Data d)
 		{
 			if (d == null || !d.loaded) throw new ArgumentException("Scene to unload is invalid");

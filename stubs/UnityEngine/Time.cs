@@ -4,27 +4,24 @@ namespace UnityEngine
 	public static class Time
 	{
 		public const double FrameSeconds = 1.0 / 60.0;
-		internal static double s_time, s_realtime, s_levelLoadTime, s_unscaledTime;
+		internal static double s_time, s_realtime, s_levelLoadTime;
 		internal static int s_frameCount;
 		internal static float s_deltaTime = (float)FrameSeconds;
 		static float s_timeScale = 1f;
 
 		internal static void Reset()
 		{
-			s_time = s_realtime = s_levelLoadTime = s_unscaledTime = 0;
+			s_time = s_realtime = s_levelLoadTime = 0;
 			s_frameCount = 0; s_timeScale = 1f; s_deltaTime = (float)FrameSeconds;
-			fixedDeltaTime = 0.02f; maximumDeltaTime = 0.3333333f;
+			fixedDeltaTime = 0.02f;
 		}
 		internal static void BeginFrame() { s_frameCount++; s_deltaTime = (float)(FrameSeconds * s_timeScale); }
-		internal static void EndFrame() { s_time += s_deltaTime; s_unscaledTime += FrameSeconds; s_realtime += FrameSeconds; }
+		internal static void EndFrame() { s_time += s_deltaTime; s_realtime += FrameSeconds; }
 
 		public static float time { get { return (float)s_time; } }
 		public static float deltaTime { get { return s_deltaTime; } }
-		public static float unscaledTime { get { return (float)s_unscaledTime; } }
 		public static float unscaledDeltaTime { get { return (float)FrameSeconds; } }
-		public static float smoothDeltaTime { get { return s_deltaTime; } }
 		public static float realtimeSinceStartup { get { return (float)s_realtime; } }
-		public static double realtimeSinceStartupAsDouble { get { return s_realtime; } }
 		public static float timeSinceLevelLoad { get { return (float)(s_time - s_levelLoadTime); } }
 		public static int frameCount { get { return s_frameCount; } }
 		public static float timeScale
@@ -33,9 +30,5 @@ namespace UnityEngine
 			set { if (value < 0f) throw new System.ArgumentException("Time.timeScale is out of range."); s_timeScale = value; }
 		}
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return (float)s_time; } }
-		public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
-		public static int captureFramerate { get; set; }
 	}
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public int childCount { get { return m_children.Count; } }
 		public Transform GetChild(int index) { return m_children[index]; }
 		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
-		public bool hasChanged { get; set; }
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
@@ -50,8 +49,6 @@ namespace UnityEngine
 			m_parent.m_children.Insert(Mathf.Clamp(index, 0, m_parent.m_children.Count), this);
 		}
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
 		public Transform Find(string n)
 		{
 			string[] parts = n.Split('/');
@@ -65,7 +62,6 @@ namespace UnityEngine
 			}
 			return cur;
 		}
-		public void DetachChildren() { foreach (Transform c in m_children.ToArray()) c.SetParent(null, true); }
 
 		// --- local values
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
@@ -93,11 +89,7 @@ namespace UnityEngine
 			get { return m_parent != null ? m_parent.rotation * m_localRotation : m_localRotation; }
 			set { m_localRotation = (m_parent != null ? Quaternion.Inverse(m_parent.rotation) * value : value).Normalized(); }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return m_parent != null ? Vector3.Scale(m_parent.lossyScale, m_localScale) : m_localScale; } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
 		// The TRS of each level applied in turn (what localToWorldMatrix gives, without building the matrices).
 		public Vector3 TransformPoint(Vector3 p)
@@ -105,18 +97,9 @@ namespace UnityEngine
 			Vector3 q = m_localPosition + m_localRotation * Vector3.Scale(m_localScale, p);
 			return m_parent != null ? m_parent.TransformPoint(q) : q;
 		}
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
-		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 TransformVector(Vector3 v) { return localToWorldMatrix.MultiplyVector(v); }
-		public Vector3 InverseTransformVector(Vector3 v) { return worldToLocalMatrix.MultiplyVector(v); }
 
 		// --- moves
-		public void Translate(Vector3 t) { Translate(t, Space.Self); }
-		public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(t) : t; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
@@ -124,23 +107,12 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRotation = m_localRotation * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
 		public void Rotate(Vector3 axis, float angle, Space relativeTo)
 		{
 			if (relativeTo == Space.Self) localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
 			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp) { Vector3 d = worldPosition - position; if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp); }
-		public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 	}
 
 	public enum Space { World = 0, Self = 1 }
@@ -170,11 +142,6 @@ namespace UnityEngine
 		{
 			get { return (Vector2)m_localPosition - AnchorReference; }
 			set { Vector2 p = AnchorReference + value; m_localPosition = new Vector3(p.x, p.y, m_localPosition.z); }
-		}
-		public Vector3 anchoredPosition3D
-		{
-			get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, m_localPosition.z); }
-			set { anchoredPosition = value; m_localPosition.z = value.z; }
 		}
 		public Rect rect
 		{
@@ -206,22 +173,12 @@ namespace UnityEngine
 				anchoredPosition += Vector2.Scale(d, m_pivot);
 			}
 		}
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			Rect pr = ParentRect;
-			int i = (int)axis;
-			Vector2 s = m_sizeDelta;
-			s[i] = size - (i == 0 ? pr.width : pr.height) * (m_anchorMax[i] - m_anchorMin[i]);
-			m_sizeDelta = s;
-		}
 		public void GetWorldCorners(Vector3[] corners) { GetCorners(corners, true); }
-		public void GetLocalCorners(Vector3[] corners) { GetCorners(corners, false); }
 		void GetCorners(Vector3[] c, bool world)
 		{
 			Rect r = rect;
 			c[0] = new Vector3(r.xMin, r.yMin); c[1] = new Vector3(r.xMin, r.yMax); c[2] = new Vector3(r.xMax, r.yMax); c[3] = new Vector3(r.xMax, r.yMin);
 			if (world) for (int i = 0; i < 4; i++) c[i] = TransformPoint(c[i]);
 		}
-		public enum Axis { Horizontal = 0, Vertical = 1 }
 	}
 }

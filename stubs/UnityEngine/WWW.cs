@@ -53,22 +53,10 @@ namespace UnityEngine
 			m_bDone = true;
 		}
 
-		/// <summary>True once the request has finished, with or without error.</summary>
-		public bool isDone
-		{
-			get { return m_bDone; }
-		}
-
 		/// <summary>Null while loading or on success; the reason otherwise (e.g. "404 Not Found").</summary>
 		public string error
 		{
 			get { return m_bDone ? m_sError : null; }
-		}
-
-		/// <summary>The response body; empty until done.</summary>
-		public byte[] bytes
-		{
-			get { return m_bDone ? m_oBytes : new byte[0]; }
 		}
 
 		/// <summary>The response body as text, in the response's charset (UTF-8 when none is given); empty until done.</summary>

@@ -21,11 +21,6 @@ namespace UnityEngine.Events
 			m_oListeners.RemoveAll(oListener => oListener == call);
 		}
 
-		public void RemoveAllListeners()
-		{
-			m_oListeners.Clear();
-		}
-
 		// Calls the listeners registered when Invoke starts, in the order they were added.
 		public void Invoke()
 		{
@@ -34,14 +29,6 @@ namespace UnityEngine.Events
 			{
 				oCall();
 			}
-		}
-
-		// The event of a copy made by Instantiate: listeners added from code stay with the original.
-		internal UnityEvent CopyWithoutListeners()
-		{
-			UnityEvent oCopy = (UnityEvent)MemberwiseClone();
-			oCopy.m_oListeners = new List<UnityAction>();
-			return oCopy;
 		}
 	}
 }

@@ -46,8 +46,6 @@ namespace UnityEngine.Video
 		private bool m_bPlaying;
 		private double m_dTime;
 
-		public bool isLooping = false;
-
 		public VideoClip clip
 		{
 			get { return m_oClip; }
@@ -72,13 +70,6 @@ namespace UnityEngine.Video
 		public bool isPlaying
 		{
 			get { return m_bPlaying; }
-		}
-
-		// Seconds played in the clip.
-		public double time
-		{
-			get { return m_dTime; }
-			set { m_dTime = value; }
 		}
 
 		// The clip's frame rate, 0 without a clip.
@@ -117,19 +108,6 @@ namespace UnityEngine.Video
 			m_bPlaying = true;
 		}
 
-		public void Pause()
-		{
-			m_bPlaying = false;
-		}
-
-		public void Stop()
-		{
-			m_bPlaying = false;
-			m_bPrepared = false;
-			m_bPreparing = false;
-			m_dTime = 0;
-		}
-
 		private void Update()
 		{
 			if (m_bPreparing && Time.frameCount > m_iPrepareFrame)
@@ -142,22 +120,14 @@ namespace UnityEngine.Video
 				}
 			}
 
-			// The clock runs in real time; at the end of the clip loopPointReached is raised, and a
-			// player that does not loop stops there.
+			// The clock runs in real time; at the end of the clip the player stops and loopPointReached is raised.
 			if (m_bPlaying && m_oClip != null && m_oClip.length > 0)
 			{
 				m_dTime += Time.unscaledDeltaTime;
 				if (m_dTime >= m_oClip.length)
 				{
-					if (isLooping)
-					{
-						m_dTime -= m_oClip.length;
-					}
-					else
-					{
-						m_dTime = 0;
-						m_bPlaying = false;
-					}
+					m_dTime = 0;
+					m_bPlaying = false;
 					if (loopPointReached != null)
 					{
 						loopPointReached(this);
