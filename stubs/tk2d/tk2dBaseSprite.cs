@@ -50,12 +50,6 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 		set { _scale.x = value ? -Mathf.Abs(_scale.x) : Mathf.Abs(_scale.x); }
 	}
 
-	public bool FlipY
-	{
-		get { return _scale.y < 0f; }
-		set { _scale.y = value ? -Mathf.Abs(_scale.y) : Mathf.Abs(_scale.y); }
-	}
-
 	public void SetSprite(int newSpriteId)
 	{
 		SetSprite(collection, newSpriteId);
@@ -90,11 +84,6 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 	public Bounds GetBounds()
 	{
 		return ScaleBounds(GetCurrentSpriteDef().GetBounds());
-	}
-
-	public Bounds GetUntrimmedBounds()
-	{
-		return ScaleBounds(GetCurrentSpriteDef().GetUntrimmedBounds());
 	}
 
 	// Nothing is drawn: the values above are what a build would show. The build writes the sprite's

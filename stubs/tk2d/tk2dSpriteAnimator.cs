@@ -18,7 +18,6 @@ public class tk2dSpriteAnimationClip
 		Single,
 	}
 
-	public string name = string.Empty;
 	public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
 	public float fps = 30f;
 	public WrapMode wrapMode = WrapMode.Loop;
@@ -28,24 +27,6 @@ public class tk2dSpriteAnimationClip
 public class tk2dSpriteAnimation : MonoBehaviour
 {
 	public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
-
-	public int GetClipIdByName(string name)
-	{
-		for (int i = 0; i < clips.Length; ++i)
-		{
-			if (clips[i] != null && clips[i].name == name)
-			{
-				return i;
-			}
-		}
-		return -1;
-	}
-
-	public tk2dSpriteAnimationClip GetClipByName(string name)
-	{
-		int iId = GetClipIdByName(name);
-		return iId >= 0 ? clips[iId] : null;
-	}
 
 	public tk2dSpriteAnimationClip GetClipById(int id)
 	{
@@ -60,7 +41,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 
 	[SerializeField] private tk2dSpriteAnimation library;
 	[SerializeField] private int defaultClipId;
-	public bool playAutomatically = false;
 
 	// Raised when a clip that does not loop has played its last frame.
 	public System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
@@ -68,21 +48,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	private tk2dSpriteAnimationClip m_oCurrentClip;
 	private float m_fClipTime;
 	private float m_fClipFps;
-	private int m_iFrame;
 	private bool m_bPlaying;
 	private tk2dSpriteAnimationClip m_oBlankClip;
-
-	public tk2dSpriteAnimation Library
-	{
-		get { return library; }
-		set { library = value; }
-	}
-
-	public int DefaultClipId
-	{
-		get { return defaultClipId; }
-		set { defaultClipId = value; }
-	}
 
 	// The library's default clip; without one, art being blank, a clip of one frame that shows
 	// the sprite as it is and plays once.
@@ -106,31 +73,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		}
 	}
 
-	public tk2dSpriteAnimationClip CurrentClip
-	{
-		get { return m_oCurrentClip; }
-	}
-
-	public int CurrentFrame
-	{
-		get { return m_iFrame; }
-	}
-
-	public bool Playing
-	{
-		get { return m_bPlaying; }
-	}
-
-	public bool IsPlaying(string name)
-	{
-		return m_bPlaying && m_oCurrentClip != null && m_oCurrentClip.name == name;
-	}
-
-	public bool IsPlaying(tk2dSpriteAnimationClip clip)
-	{
-		return m_bPlaying && m_oCurrentClip == clip;
-	}
-
 	// The frame rate of the clip playing; a new clip starts at its own fps.
 	public float ClipFps
 	{
@@ -142,17 +84,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	public void Play()
 	{
 		Play(m_oCurrentClip != null ? m_oCurrentClip : DefaultClip);
-	}
-
-	public void Play(string name)
-	{
-		tk2dSpriteAnimationClip oClip = library != null ? library.GetClipByName(name) : null;
-		if (oClip == null)
-		{
-			Debug.LogError("tk2dSpriteAnimator: no clip named " + name);
-			return;
-		}
-		Play(oClip);
 	}
 
 	// A clip already playing goes on; any other starts at its first frame.
@@ -254,17 +185,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		m_oCurrentClip = null;
 		m_fClipTime = 0f;
 		m_fClipFps = 0f;
-		m_iFrame = 0;
 		m_bPlaying = false;
 		m_oBlankClip = null;
-	}
-
-	private void Start()
-	{
-		if (playAutomatically)
-		{
-			Play(DefaultClip);
-		}
 	}
 
 	private void Update()
@@ -276,7 +198,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	// frame names none); the blank clip leaves the sprite as it is.
 	private void ShowFrame(int iFrame)
 	{
-		m_iFrame = iFrame;
 		if (m_oCurrentClip == m_oBlankClip)
 		{
 			return;

@@ -1,4 +1,4 @@
-// Stand-in of 2D Toolkit's sprite collections (tk2dSpriteCollectionData, tk2dSpriteDefinition, tk2dSpriteCollection): names mapped to ids and back, blank art.
+// Stand-in of 2D Toolkit's sprite collections (tk2dSpriteCollectionData, tk2dSpriteDefinition, tk2dSpriteCollection): sprite definitions by id, blank art.
 using UnityEngine;
 
 [System.Serializable]
@@ -6,8 +6,6 @@ public class tk2dSpriteDefinition
 {
 	// The size of the blank texture that stands in for a sprite's source picture.
 	public const int I_BLANK_TEXTURE_SIZE = 32;
-
-	public string name = string.Empty;
 
 	// Centre and size, in local units, of the trimmed sprite and of the whole source picture.
 	public Vector3[] boundsData = new Vector3[] { Vector3.zero, new Vector3(1f, 1f, 0f) };
@@ -48,44 +46,9 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 	public tk2dSpriteDefinition[] spriteDefinitions = new tk2dSpriteDefinition[0];
 	public Material[] materials = new Material[0];
 
-	public int Count
-	{
-		get { return spriteDefinitions.Length; }
-	}
-
-	// The id of the first sprite with this name, -1 when there is none.
-	public int GetSpriteIdByName(string name)
-	{
-		return GetSpriteIdByName(name, -1);
-	}
-
-	public int GetSpriteIdByName(string name, int defaultValue)
-	{
-		for (int i = 0; i < spriteDefinitions.Length; ++i)
-		{
-			if (spriteDefinitions[i] != null && spriteDefinitions[i].name == name)
-			{
-				return i;
-			}
-		}
-		return defaultValue;
-	}
-
-	public tk2dSpriteDefinition GetSpriteDefinition(string name)
-	{
-		int iId = GetSpriteIdByName(name);
-		return iId >= 0 ? spriteDefinitions[iId] : null;
-	}
-
 	public bool IsValidSpriteId(int id)
 	{
 		return id >= 0 && id < spriteDefinitions.Length && spriteDefinitions[id] != null;
-	}
-
-	// The way back from an id to its name; null for an id the collection lacks.
-	public string GetSpriteName(int id)
-	{
-		return IsValidSpriteId(id) ? spriteDefinitions[id].name : null;
 	}
 
 	// The material a definition is drawn with.
@@ -106,5 +69,4 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 // The editor-side description of a collection; the game only holds a reference to it.
 public class tk2dSpriteCollection : MonoBehaviour
 {
-	public tk2dSpriteCollectionData spriteCollection;
 }

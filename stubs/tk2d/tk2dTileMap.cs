@@ -73,11 +73,6 @@ namespace tk2dRuntime.TileMap
 			}
 		}
 
-		public Color GetColor(int x, int y)
-		{
-			return m_oColors[Index(x, y)];
-		}
-
 		public void SetColor(int x, int y, Color color)
 		{
 			m_oColors[Index(x, y)] = color;
