@@ -28,11 +28,8 @@ namespace AdvancedInspector
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
 	public class TabAttribute : Attribute
 	{
-		public object Tab;
-
 		public TabAttribute(object tab)
 		{
-			Tab = tab;
 		}
 	}
 
@@ -40,17 +37,12 @@ namespace AdvancedInspector
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true, Inherited = true)]
 	public class HelpAttribute : Attribute
 	{
-		public HelpType Type;
-		public string Message;
-
-		public HelpAttribute(string message) : this(HelpType.Info, message)
+		public HelpAttribute(string message)
 		{
 		}
 
 		public HelpAttribute(HelpType type, string message)
 		{
-			Type = type;
-			Message = message;
 		}
 	}
 
@@ -58,11 +50,8 @@ namespace AdvancedInspector
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
 	public class DescriptorAttribute : Attribute
 	{
-		public string MethodName;
-
 		public DescriptorAttribute(string methodName)
 		{
-			MethodName = methodName;
 		}
 	}
 
@@ -70,11 +59,8 @@ namespace AdvancedInspector
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
 	public class RestrictAttribute : Attribute
 	{
-		public string MethodName;
-
 		public RestrictAttribute(string methodName)
 		{
-			MethodName = methodName;
 		}
 	}
 
@@ -82,11 +68,8 @@ namespace AdvancedInspector
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
 	public class EnumAttribute : Attribute
 	{
-		public bool Masked;
-
 		public EnumAttribute(bool masked)
 		{
-			Masked = masked;
 		}
 	}
 

@@ -21,11 +21,8 @@ namespace MAPIWrapper
 	/// <summary>A Simple MAPI call returned errorCode, one of the MAPI_E_* codes (above 1: 0 is success and 1 is MAPI_USER_ABORT).</summary>
 	public class MAPIException : Exception
 	{
-		public uint ErrorCode { get; private set; }
-
 		public MAPIException(uint errorCode) : base("MAPI call failed with error code " + errorCode)
 		{
-			ErrorCode = errorCode;
 		}
 	}
 

@@ -18,9 +18,6 @@ public class AstarPath : MonoBehaviour
 	/// <summary>The graphs, as the scene holds them: one grid graph, configured by GridMap before its scan.</summary>
 	public NavGraph[] graphs = new NavGraph[] { new GridGraph() };
 
-	/// <summary>Scan the graphs when the object awakes.</summary>
-	public bool scanOnStartup = true;
-
 	/// <summary>The farthest a start or end node may be from its point when the path's constraint limits distance.</summary>
 	public float maxNearestNodeDistance = 100f;
 
@@ -30,10 +27,7 @@ public class AstarPath : MonoBehaviour
 	private void Awake()
 	{
 		active = this;
-		if (scanOnStartup)
-		{
-			Scan();
-		}
+		Scan();
 	}
 
 	private void OnDestroy()

@@ -23,13 +23,6 @@ namespace Pathfinding
 		public int y;
 		public int z;
 
-		public Int3(int _x, int _y, int _z)
-		{
-			x = _x;
-			y = _y;
-			z = _z;
-		}
-
 		public Int3(Vector3 position)
 		{
 			x = (int)System.Math.Round((double)position.x * Precision);
@@ -66,8 +59,7 @@ namespace Pathfinding
 		private bool m_bWalkable = true;
 		private uint m_uArea;
 
-		/// <summary>The graph this node belongs to and its index in it.</summary>
-		internal NavGraph m_oGraph;
+		/// <summary>The node's index in its graph.</summary>
 		internal int m_iIndex;
 
 		public uint Tag
@@ -94,13 +86,9 @@ namespace Pathfinding
 	{
 		public GraphNode node;
 
-		/// <summary>The position on the node closest to the query point (the node's centre here).</summary>
-		public Vector3 position;
-
 		public NNInfo(GraphNode oNode)
 		{
 			node = oNode;
-			position = oNode != null ? (Vector3)oNode.position : Vector3.zero;
 		}
 	}
 

@@ -13,9 +13,8 @@ namespace Pathfinding
 		/// <summary>The nodes of the path, first to last.</summary>
 		public List<GraphNode> path = new List<GraphNode>();
 
-		/// <summary>True when no path was found; errorLog tells why.</summary>
+		/// <summary>True when no path was found (sLog of Fail says why).</summary>
 		public bool error;
-		public string errorLog = string.Empty;
 
 		/// <summary>Decides which nodes may be the start and end nodes (the nearest suitable ones).</summary>
 		public NNConstraint nnConstraint = NNConstraint.Default;
@@ -55,7 +54,6 @@ namespace Pathfinding
 		internal void Fail(string sLog)
 		{
 			error = true;
-			errorLog = sLog;
 			path.Clear();
 			vectorPath.Clear();
 		}

@@ -17,12 +17,6 @@ namespace TMPro
 			set { m_sText = value ?? string.Empty; }
 		}
 
-		public float fontSize
-		{
-			get { return m_fFontSize; }
-			set { m_fFontSize = value; }
-		}
-
 		// Left, top, right, bottom.
 		public virtual Vector4 margin
 		{

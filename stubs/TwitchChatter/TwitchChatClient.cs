@@ -1,7 +1,6 @@
 // Stands in for the TwitchChatter asset's chat client (TwitchChatClient and its message types).
 // It connects to no server: JoinChannel joins the named channel at once, and the host feeds the
-// chat lines of that channel through ReceiveChatLine (and server lines through
-// ReceiveServerLine); the client hands them on to its listeners.
+// chat lines of that channel through ReceiveChatLine; the client hands them on to its listeners.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -24,7 +23,6 @@ namespace TwitchChatter
 	/// <summary>A line from the chat server itself.</summary>
 	public struct TwitchServerMessage
 	{
-		public string rawText;
 	}
 
 	public delegate void ChatMessageNotificationDelegate(ref TwitchChatMessage msg);
@@ -122,22 +120,6 @@ namespace TwitchChatter
 			oMessage.userName = userName;
 			oMessage.chatMessagePlainText = text;
 			foreach (ChatMessageNotificationDelegate oListener in m_oChatListeners.ToArray())
-			{
-				oListener(ref oMessage);
-			}
-			return true;
-		}
-
-		/// <summary>Host side: a line from the server, handed on to the server listeners while connected.</summary>
-		public bool ReceiveServerLine(string text)
-		{
-			if (m_eStatus != TwitchChatConnectionStatus.Connected)
-			{
-				return false;
-			}
-			TwitchServerMessage oMessage = new TwitchServerMessage();
-			oMessage.rawText = text;
-			foreach (ServerMessageNotificationDelegate oListener in m_oServerListeners.ToArray())
 			{
 				oListener(ref oMessage);
 			}

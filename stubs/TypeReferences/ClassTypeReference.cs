@@ -8,18 +8,14 @@ namespace TypeReferences
 	[Serializable]
 	public sealed class ClassTypeReference
 	{
-		public Type Type;
 	}
 
 	/// <summary>Limits the inspector's choice of a ClassTypeReference to classes implementing or deriving from a type.</summary>
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false, Inherited = true)]
 	public sealed class ClassImplementsAttribute : Attribute
 	{
-		public Type InterfaceType;
-
 		public ClassImplementsAttribute(Type interfaceType)
 		{
-			InterfaceType = interfaceType;
 		}
 	}
 }

@@ -47,11 +47,6 @@ namespace UT.System.Net.Mail
 	/// <summary>A file sent with the message.</summary>
 	public class Attachment
 	{
-		public Attachment(string fileName)
-		{
-			FileName = fileName;
-		}
-
 		/// <summary>Path of the attached file.</summary>
 		public string FileName { get; private set; }
 	}
@@ -68,12 +63,6 @@ namespace UT.System.Net.Mail
 		private readonly MailAddressCollection m_oReplyToList = new MailAddressCollection();
 		private readonly AttachmentCollection m_oAttachments = new AttachmentCollection();
 
-		public MailMessage()
-		{
-			Priority = MailPriority.Normal;
-			DeliveryNotificationOptions = DeliveryNotificationOptions.None;
-		}
-
 		public MailAddress From { get; set; }
 		public MailAddressCollection To { get { return m_oTo; } }
 		public MailAddressCollection CC { get { return m_oCC; } }
@@ -83,8 +72,6 @@ namespace UT.System.Net.Mail
 		public string Body { get; set; }
 		public bool IsBodyHtml { get; set; }
 		public AttachmentCollection Attachments { get { return m_oAttachments; } }
-		public MailPriority Priority { get; set; }
-		public DeliveryNotificationOptions DeliveryNotificationOptions { get; set; }
 	}
 }
 

@@ -12,7 +12,6 @@ namespace UT.System.Net.Mail
 		public SmtpClient()
 		{
 			Port = 25;
-			Timeout = 100000;
 		}
 
 		public SmtpClient(string host) : this()
@@ -30,25 +29,10 @@ namespace UT.System.Net.Mail
 		public bool EnableSsl { get; set; }
 		/// <summary>User name and password for the server; none when null.</summary>
 		public ICredentialsByHost Credentials { get; set; }
-		/// <summary>Milliseconds a synchronous Send waits.</summary>
-		public int Timeout { get; set; }
 		public SmtpDeliveryMethod DeliveryMethod { get; set; }
-		/// <summary>The folder SpecifiedPickupDirectory writes the message files to.</summary>
-		public string PickupDirectoryLocation { get; set; }
-		public SmtpDeliveryFormat DeliveryFormat { get; set; }
 
 		/// <summary>Raised when a SendAsync ends: e.Error is null when the server took the message.</summary>
 		public event SendCompletedEventHandler SendCompleted;
-
-		/// <summary>Sends the message and returns when the server took it; throws (SmtpException...) when it did not.</summary>
-		public void Send(MailMessage message)
-		{
-			using (NetMail.SmtpClient oClient = CreateClient())
-			using (NetMail.MailMessage oMessage = ToNet(message))
-			{
-				oClient.Send(oMessage);
-			}
-		}
 
 		/// <summary>Starts sending and returns; SendCompleted tells how it ended, with userToken.</summary>
 		public void SendAsync(MailMessage message, object userToken)
@@ -90,14 +74,11 @@ namespace UT.System.Net.Mail
 				oClient.Port = Port;
 			}
 			oClient.EnableSsl = EnableSsl;
-			oClient.Timeout = Timeout;
 			if (Credentials != null)
 			{
 				oClient.Credentials = Credentials;
 			}
 			oClient.DeliveryMethod = (NetMail.SmtpDeliveryMethod)(int)DeliveryMethod;
-			oClient.PickupDirectoryLocation = PickupDirectoryLocation;
-			oClient.DeliveryFormat = (NetMail.SmtpDeliveryFormat)(int)DeliveryFormat;
 			return oClient;
 		}
 
@@ -129,8 +110,6 @@ namespace UT.System.Net.Mail
 				oMessage.Subject = message.Subject;
 				oMessage.Body = message.Body;
 				oMessage.IsBodyHtml = message.IsBodyHtml;
-				oMessage.Priority = (NetMail.MailPriority)(int)message.Priority;
-				oMessage.DeliveryNotificationOptions = (NetMail.DeliveryNotificationOptions)(int)message.DeliveryNotificationOptions;
 				foreach (string sPath in UT.MailUtil.AttachmentsToFilePaths(message.Attachments))
 				{
 					oMessage.Attachments.Add(new NetMail.Attachment(sPath));
