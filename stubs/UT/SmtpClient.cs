@@ -3,7 +3,6 @@
 // Inside namespace UT a name System.X means UT.System.X, hence the aliases and global::System.
 using NetMail = System.Net.Mail;
 using AsyncCompletedEventArgs = System.ComponentModel.AsyncCompletedEventArgs;
-using ICredentialsByHost = System.Net.ICredentialsByHost;
 
 namespace UT.System.Net.Mail
 {
@@ -26,10 +25,6 @@ namespace UT.System.Net.Mail
 
 		public string Host { get; set; }
 		public int Port { get; set; }
-		public bool EnableSsl { get; set; }
-		/// <summary>User name and password for the server; none when null.</summary>
-		public ICredentialsByHost Credentials { get; set; }
-		public SmtpDeliveryMethod DeliveryMethod { get; set; }
 
 		/// <summary>Raised when a SendAsync ends: e.Error is null when the server took the message.</summary>
 		public event SendCompletedEventHandler SendCompleted;
@@ -67,19 +62,7 @@ namespace UT.System.Net.Mail
 
 		private NetMail.SmtpClient CreateClient()
 		{
-			NetMail.SmtpClient oClient = new NetMail.SmtpClient();
-			if (DeliveryMethod == SmtpDeliveryMethod.Network)
-			{
-				oClient.Host = Host;
-				oClient.Port = Port;
-			}
-			oClient.EnableSsl = EnableSsl;
-			if (Credentials != null)
-			{
-				oClient.Credentials = Credentials;
-			}
-			oClient.DeliveryMethod = (NetMail.SmtpDeliveryMethod)(int)DeliveryMethod;
-			return oClient;
+			return new NetMail.SmtpClient(Host, Port);
 		}
 
 		private static NetMail.MailMessage ToNet(MailMessage message)

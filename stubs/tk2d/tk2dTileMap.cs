@@ -22,11 +22,6 @@ namespace tk2dRuntime.TileMap
 			}
 		}
 
-		public int GetTile(int x, int y)
-		{
-			return m_iTiles[Index(x, y)];
-		}
-
 		public void SetTile(int x, int y, int tile)
 		{
 			m_iTiles[Index(x, y)] = tile;

@@ -135,8 +135,7 @@ public abstract class ChainTests : IDisposable
 /// <summary>
 /// The start chain, through the start program's own code (start/: Scenes, StartChain): boot to the
 /// main menu (J1), a new story game (J2), a save (J5), and the whole chain for fewer frames (issue
-/// 16). Each runs in its own data folder. (The level switch through LoadingLevelState's stages is
-/// StateChainTests', on this boot scene.)
+/// 16). Each runs in its own data folder.
 /// </summary>
 public class StartTests : ChainTests
 {
