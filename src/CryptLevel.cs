@@ -97,8 +97,8 @@ public class CryptLevel : MonoBehaviour
             m_oButtonBuyNextLevel.SetActive(bAllTypeIsUnlocked && !CryptManager.m_sInstance.m_bNewTypeToUnlock);
             m_oButtonUnlockSelectedType.SetActive(CryptManager.m_sInstance.m_bNewTypeToUnlock);
 
-            UnityEngine.UI.Image     oImage = m_oButtonUnlockSelectedType.GetComponentInChildren<UnityEngine.UI.Image>();
-            TMPro.TextMeshProUGUI    oMeshPro = m_oButtonUnlockSelectedType.GetComponentInChildren<TMPro.TextMeshProUGUI>();
+            UnityEngine.UI.Image     oImage = m_oButtonUnlockSelectedType.GetComponentInChildren<UnityEngine.UI.Image>(true);
+            TMPro.TextMeshProUGUI    oMeshPro = m_oButtonUnlockSelectedType.GetComponentInChildren<TMPro.TextMeshProUGUI>(true);
 
             // An already unlocked selection dims the unlock button to 0.3 alpha; a locked one
             // shows it at full opacity.

@@ -6,8 +6,8 @@ public static partial class Scenes
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The objects of the monsters' jobs: the mood bands, the group formation, weapons, the
-	/// selection's action bars (their buttons are the base scene's, Scenes.Panels), the crypt (hiring, team slots), the task panel (job
-	/// priorities).
+	/// selection's action bars (their buttons are the base scene's, Scenes.Panels), the crypt (hiring, team slots, levels), the task panel (job
+	/// priorities), the selected monster's panel.
 	/// </summary>
 	static partial void BuildCreatures(GameObject oRoot)
 	{
@@ -61,6 +61,7 @@ public static partial class Scenes
 
 		BuildCryptPanel(oGUI);
 		BuildTaskPanel(oRoot, oGUI);
+		BuildMonsterPanel(oGUI);
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -83,7 +84,9 @@ public static partial class Scenes
 	/// The crypt (CryptPanel), opened by activating it (its button does): the job offer tab first
 	/// (CryptJobOffer: the three qualities and sizes of CryptBase's tiers with their prices, the
 	/// monster types, the sub-panels to configure, wait for and pick up the applicants, who are
-	/// chosen in ChooseCharacterPanel), then the team slots tab (CryptTeamSlot).
+	/// chosen in ChooseCharacterPanel), then the team slots tab (CryptTeamSlot) and the level tab
+	/// (CryptLevel: the next level's price, its buy button, then the button that unlocks the
+	/// monster type selected in the list of all types).
 	/// </summary>
 	static void BuildCryptPanel(GameObject oGUI)
 	{
@@ -119,8 +122,18 @@ public static partial class Scenes
 		oTeamSlot.m_oCraflistUI = NewChild<CraftListGUI>("Price", oTeamSlot.gameObject);
 		oTeamSlot.m_oMonsterGUIList = NewMonsterGUIList("Team", oTeamSlot.gameObject);
 
+		CryptLevel oLevel = NewChild<CryptLevel>("Level", oDisplay);
+		oLevel.m_oLevelPrice = NewChild<CraftListGUI>("Price", oLevel.gameObject);
+		oLevel.m_oListView = NewWidgets(NewChild<GameListView>("MonsterTypeList", oLevel.gameObject));
+		oLevel.m_oPoolItem = NewPool("MonsterTypePool", oLevel.gameObject, oTypeItem.gameObject);
+		NewWidgets(oLevel);
+		// The unlock button's image and label, dimmed while the selected type is unlocked already.
+		NewChild<UnityEngine.UI.Image>("Back", oLevel.m_oButtonUnlockSelectedType);
+		NewChild<TMPro.TextMeshProUGUI>("Label", oLevel.m_oButtonUnlockSelectedType);
+
 		oCryptPanel.m_oFirstTabButton = NewTab("TabJobOffer", oTabs, oJobOffer.gameObject);
 		NewTab("TabTeamSlot", oTabs, oTeamSlot.gameObject);
+		NewTab("TabLevel", oTabs, oLevel.gameObject);
 	}
 
 	/// <summary>
@@ -173,7 +186,8 @@ public static partial class Scenes
 		NewWidgets(NewChild<DragnDropMaster>("DragnDropMaster", oTaskPanel.gameObject));
 
 		// The pool's prefabs by index: 0 a row, 1 a cell, 2 a column title, 3 a start/stop button
-		// (the pool sits beside the panel: it is ready when the panel first shows).
+		// (the pool sits beside the panel: it is ready when the panel first shows; its copies go
+		// under the panel, where a column title's drag finds the panel's DragnDropMaster).
 		TaskItem oRow = NewWidgets(NewUIPrefab<TaskItem>("TaskItem"));
 		oRow.m_oTokenTotalAvailableGUI = NewWidgets(NewUI<TaskItemToken>("Tokens", oRow.gameObject));
 		oRow.m_oMoodInfo = NewWidgets(NewChild<MoodInfo>("Mood", oRow.gameObject));
@@ -189,7 +203,23 @@ public static partial class Scenes
 		NewWidgets(oTitle);
 		TaskItemStartStop oStartStop = NewWidgets(NewUIPrefab<TaskItemStartStop>("TaskItemStartStop"));
 		oTaskPanel.m_oPoolManagerTaskItem = NewPool("TaskItemPool", oGUI, oRow.gameObject, oCell.gameObject, oTitle.gameObject, oStartStop.gameObject);
+		oTaskPanel.m_oPoolManagerTaskItem.m_oGameObjectParent = oTaskPanel.gameObject;
 		NewWidgets(oTaskPanel);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The panel of the one monster selected (MonsterPanel, shown by the selection): its tab, the
+	/// hire and dismiss buttons, the team-full notice, the box that confirms a dismissal, and the
+	/// button that opens the fight points' panel (FightXPPointPanel, set where it is built:
+	/// Scenes.Victims). Its appear animation is art (a plain one).
+	/// </summary>
+	static void BuildMonsterPanel(GameObject oGUI)
+	{
+		MonsterPanel oMonsterPanel = NewWidgets(NewPanel<MonsterPanel>("MonsterPanel", oGUI));
+		oMonsterPanel.m_oObject2DAnimate = oMonsterPanel.m_oPanelDisplayRoot.AddComponent<Object2DAnimate>();
+		oMonsterPanel.m_oFirstTabButton = NewTab("TabMonster", NewChild("Tabs", oMonsterPanel.m_oPanelDisplayRoot), NewChild("Monster", oMonsterPanel.m_oPanelDisplayRoot));
+		oMonsterPanel.m_oMessageBox = NewMessageBox(oMonsterPanel.gameObject, out oMonsterPanel.m_oMessageBoxPanel);
 	}
 
 	/// <summary>

@@ -76,7 +76,7 @@ public static partial class Scenes
 	/// The monsters' care (J31): the invocation circle (ObjectOnMapInvocation: its formulas are
 	/// scene data the scripts do not give, none) and its panel (InvocationPanel: the formulas,
 	/// the monsters offered, the invocation in progress, from one pool), the training dummy
-	/// (ObjectOnMapTrainingBasic), the fight points' panel (FightXPPointPanel: the attributes, the
+	/// (ObjectOnMapTrainingBasic), the fight points' panel (FightXPPointPanel, opened by the monster panel's button: the attributes, the
 	/// stamina, the powers to unlock on the action buttons' upgrade buttons), the tombstone's panel a revived monster is paid at
 	/// (TombstonePanel) and DeathReviveManager.
 	/// </summary>
@@ -116,6 +116,7 @@ public static partial class Scenes
 		NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oAttribut.gameObject)).m_oOverlayBoxCustom = NewTooltipBox(oAttribut.gameObject, oGUI);
 		oAttributes.m_oPool = NewPool("AttributPool", oAttributes.gameObject, oAttribut.gameObject);
 		oFightPanel.m_oFightAttributInfo = oAttributes;
+		oGUI.GetComponentInChildren<MonsterPanel>(true).m_oFightXPPointPanel = oFightPanel;
 		FightXPPointStamina oStamina = NewWidgets(NewChild<FightXPPointStamina>("Stamina", oFightPanel.m_oPanelDisplayRoot));
 		oStamina.m_oOverlayTargetInfo = NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oStamina.gameObject));
 		oStamina.m_oOverlayTargetInfo.m_oOverlayBoxCustom = NewTooltipBox(oStamina.gameObject, oGUI);

@@ -87,10 +87,48 @@ public class CrewTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// J20: the task panel lists a row a monster and a column a task group; dropping the digging
-	// title on the wood cutting one (TaskTypeTitle.ChangeTaskGroupPriority, as TaskTypeDragnDrop's
-	// drop does) moves digging above wood cutting in TaskManager and in each monster's job
-	// priorities. A row's start/stop button stops that monster's tasks, needs included, and
+	// J19: the crypt's level tab lists the monster types, the default ones unlocked; with the
+	// cheat's evilium, buying the next level costs its price and offers to unlock a type: the
+	// werewolf, selected and unlocked, is then offered by the job offer tab. The types without a
+	// MonsterDataBase row (the first: VAMPIRE_DRACULA) throw when listed: the only errors allowed.
+	[Fact]
+	public void J19_ABoughtCryptLevelUnlocksTheSelectedMonsterType()
+	{
+		NewGame();
+		InGUI<CheatCode>().DoCheatCode(CheatCode.CheatCodeType.addevilium);
+		int iEvilium = RulesManager.m_sInstance.m_iNbEvilium;
+		int iLevelCost = CryptManager.m_sInstance.GetNextCrypLevelCost().GetNbOnjectOnMap(ObjectOnMapType.EVILIUM);
+
+		CryptPanel oCryptPanel = InGUI<CryptPanel>();
+		oCryptPanel.gameObject.SetActive(true);
+		m_oChain.Click(oCryptPanel.transform.Find("Display/Tabs/TabLevel").GetComponent<TabButton>(), "OnClick", "crypt level");
+		CryptLevel oLevel = oCryptPanel.GetComponentInChildren<CryptLevel>();
+		MonsterTypeGUIListItem oWerewolf = oLevel.m_oListView.m_oItemList.Select(o => o.GetComponent<MonsterTypeGUIListItem>()).Single(o => o.m_oMonsterType == CharacterType.WEREWOLF);
+		Assert.True(oWerewolf.m_oLocked.activeSelf);
+		Assert.True(oLevel.m_oButtonBuyNextLevel.activeSelf);
+
+		m_oChain.Click(oLevel, "BuyNextLevel", "buy the next level");
+		Assert.Equal(iEvilium - iLevelCost, RulesManager.m_sInstance.m_iNbEvilium);
+		Assert.False(oLevel.m_oButtonBuyNextLevel.activeSelf);
+		Assert.True(oLevel.m_oButtonUnlockSelectedType.activeSelf);
+		m_oChain.Click(oWerewolf, "OnClick", "werewolf");
+		Assert.True(oWerewolf.m_oSelected.activeSelf);
+		m_oChain.Click(oLevel, "UnlockCurrentSelectedMonsterType", "unlock");
+
+		Assert.False(oWerewolf.m_oLocked.activeSelf);
+		Assert.True(CryptManager.m_sInstance.IsUnlock(CharacterType.WEREWOLF));
+		Assert.True(oLevel.m_oButtonBuyNextLevel.activeSelf);
+		Assert.False(oLevel.m_oButtonUnlockSelectedType.activeSelf);
+		m_oChain.Click(oCryptPanel.m_oFirstTabButton, "OnClick", "job offer");
+		CryptJobOffer oJobOffer = oCryptPanel.GetComponentInChildren<CryptJobOffer>();
+		Assert.Contains(oJobOffer.m_oListView.m_oItemList, o => o.GetComponent<MonsterTypeGUIListItem>().m_oMonsterType == CharacterType.WEREWOLF);
+		Assert.All(EngineHost.Errors, e => Assert.Contains("VAMPIRE_DRACULA", e.Message));
+	}
+
+	// J20: the task panel lists a row a monster and a column a task group; the digging title,
+	// dragged (tapped) and dropped on the left half of the wood cutting one (pressed, released,
+	// as the input zones call them), moves digging above wood cutting in TaskManager and in each
+	// monster's job priorities. A row's start/stop button stops that monster's tasks, needs included, and
 	// restarts them; the panel's buttons stop and restart everyone.
 	[Fact]
 	public void J20_TheTaskPanelReordersTheJobsAndStopsAndRestartsTheWorkers()
@@ -111,8 +149,11 @@ public class CrewTests : ChainTests
 		Assert.True(oTaskManager.GetTaskGroupPriority(TaskManager.TaskGroupType.DIGGING) < iChopIndex);
 		Assert.True(oChop.GetTaskPriority() > oDig.GetTaskPriority());
 
-		TaskTypeTitle oDigTitle = oTitles.Single(o => o.m_oTaskGroupIndex == TaskManager.TaskGroupType.DIGGING);
-		oDigTitle.ChangeTaskGroupPriority(iChopIndex);
+		DragnDrop oDigDrag = oTitles.Single(o => o.m_oTaskGroupIndex == TaskManager.TaskGroupType.DIGGING).m_oTaskTypeDragnDrop;
+		Object2DInputEvent oDropLeft = oTitles.Single(o => o.m_oTaskGroupIndex == TaskManager.TaskGroupType.CUTTING_WOOD).m_oTaskTypeDragnDrop.m_oDropInput[0];
+		oDigDrag.m_oDragInput.CallbackTap(oDigDrag.m_oDragInput);
+		oDropLeft.CallbackPressed(oDropLeft);
+		oDropLeft.CallbackRelease(oDropLeft);
 		Assert.Equal(iChopIndex, oTaskManager.GetTaskGroupPriority(TaskManager.TaskGroupType.DIGGING));
 		Assert.Equal(iChopIndex - 1, oTaskManager.GetTaskGroupPriority(TaskManager.TaskGroupType.CUTTING_WOOD));
 		foreach (Monster oMonster in Monster.m_sMonsterActiveList)

@@ -321,9 +321,10 @@ public class VictimsTests : ChainTests
 	}
 
 	// J31: a monster given the training job trains at the dummy built for it until it gains a
-	// fight level (XP_FIGHT_NB_POINT_UNLOCKED_PER_LEVEL points to spend); in the fight points'
-	// panel, opened for it as the monster panel's button does, two points go to strength and one
-	// to stamina; OK adds them (strength +2, more stamina) and the level's points are assigned.
+	// fight level (XP_FIGHT_NB_POINT_UNLOCKED_PER_LEVEL points to spend); selected, it shows in
+	// the monster panel, whose button opens the fight points' panel for it: two points go to
+	// strength and one to stamina; OK adds them (strength +2, more stamina) and the level's points
+	// are assigned.
 	[Fact]
 	public void J31_TrainingGivesFightPointsTheFightPointsPanelSpends()
 	{
@@ -338,9 +339,11 @@ public class VictimsTests : ChainTests
 		Assert.Equal((int)GamePlayDataBase.Instance.XP_FIGHT_NB_POINT_UNLOCKED_PER_LEVEL._ValueF, iPoints);
 		Time.timeScale = 0f;
 
-		FightXPPointPanel oPanel = Resources.FindObjectsOfTypeAll<FightXPPointPanel>().Single();
-		oPanel.Show();
-		oPanel.SetCharacter(oMonster);
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oMonster.gameObject);
+		Assert.True(MonsterPanel.m_sMonsterPanel.IsShown());
+		m_oChain.Click(MonsterPanel.m_sMonsterPanel, "AssignProgressionPoint", "fight points");
+		FightXPPointPanel oPanel = MonsterPanel.m_sMonsterPanel.m_oFightXPPointPanel;
+		Assert.True(oPanel.IsShown());
 		AttributDisplay oStrength = oPanel.GetComponentsInChildren<AttributDisplay>().First();
 		int iStrength = oMonster.m_oCharacterCarac.m_oStrength.GetIntValue();
 		float fStamina = oMonster.m_oCharacterCarac.m_fMaxStamina.GetFloatValue();
