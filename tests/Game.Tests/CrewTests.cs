@@ -89,8 +89,7 @@ public class CrewTests : ChainTests
 
 	// J19: the crypt's level tab lists the monster types, the default ones unlocked; with the
 	// cheat's evilium, buying the next level costs its price and offers to unlock a type: the
-	// werewolf, selected and unlocked, is then offered by the job offer tab. The types without a
-	// MonsterDataBase row (the first: VAMPIRE_DRACULA) throw when listed: the only errors allowed.
+	// werewolf, selected and unlocked, is then offered by the job offer tab.
 	[Fact]
 	public void J19_ABoughtCryptLevelUnlocksTheSelectedMonsterType()
 	{
@@ -103,6 +102,7 @@ public class CrewTests : ChainTests
 		oCryptPanel.gameObject.SetActive(true);
 		m_oChain.Click(oCryptPanel.transform.Find("Display/Tabs/TabLevel").GetComponent<TabButton>(), "OnClick", "crypt level");
 		CryptLevel oLevel = oCryptPanel.GetComponentInChildren<CryptLevel>();
+		Assert.Equal(CryptManager.m_sInstance.GetAllMonsterType().Count, oLevel.m_oListView.m_oItemList.Count);
 		MonsterTypeGUIListItem oWerewolf = oLevel.m_oListView.m_oItemList.Select(o => o.GetComponent<MonsterTypeGUIListItem>()).Single(o => o.m_oMonsterType == CharacterType.WEREWOLF);
 		Assert.True(oWerewolf.m_oLocked.activeSelf);
 		Assert.True(oLevel.m_oButtonBuyNextLevel.activeSelf);
@@ -122,7 +122,7 @@ public class CrewTests : ChainTests
 		m_oChain.Click(oCryptPanel.m_oFirstTabButton, "OnClick", "job offer");
 		CryptJobOffer oJobOffer = oCryptPanel.GetComponentInChildren<CryptJobOffer>();
 		Assert.Contains(oJobOffer.m_oListView.m_oItemList, o => o.GetComponent<MonsterTypeGUIListItem>().m_oMonsterType == CharacterType.WEREWOLF);
-		Assert.All(EngineHost.Errors, e => Assert.Contains("VAMPIRE_DRACULA", e.Message));
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	// J20: the task panel lists a row a monster and a column a task group; the digging title,
