@@ -4,27 +4,26 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>
-	/// The objects of the build menu (ButtonBuild, one a type below), in the order of the menu.
+	/// The build menu's buttons (their input zones at the class's default size, 20 pixels) lie
+	/// in a row along the screen's bottom edge from its left corner, this many pixels apart
+	/// (chosen).
 	/// </summary>
-	public static readonly ObjectOnMapType[] s_oBuildMenuTypes = new ObjectOnMapType[]
-	{
-		ObjectOnMapType.FLOOR_WOOD, ObjectOnMapType.WALL_WOOD, ObjectOnMapType.DOOR_BASIC, ObjectOnMapType.DOOR_VICTIM, ObjectOnMapType.FLOWER, ObjectOnMapType.FOUNTAIN_STONE,
-	};
+	public const float F_BUILD_BUTTON_STEP = 24f;
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// Building on the map (jobs J14-J18): the build menu's buttons, the buildings they place
-	/// (a floor, a wall, a door, ground decorations), what the work on the map shows and gives
-	/// (the marks over the work, the resources brought in) and the markers the map interaction
-	/// shows (previews, progressions, room labels and their type buttons). The workers' costumes
-	/// and the floating texts are the base scene's (Scenes.Managers, Scenes.Panels).
+	/// Building on the map (jobs J14-J18): the buildings the build menu places (a floor, a wall,
+	/// a door, ground decorations; the menu itself is built last, BuildWorld), what the work on
+	/// the map shows and gives (the marks over the work, the resources brought in) and the
+	/// markers the map interaction shows (previews, progressions, room labels and their type
+	/// buttons). The workers' costumes and the floating texts are the base scene's
+	/// (Scenes.Managers, Scenes.Panels).
 	/// </summary>
 	static partial void BuildBuilding(GameObject oRoot)
 	{
 		BuildWorkIcons(oRoot);
 		BuildBuildingPrefabs(oRoot);
 		BuildBuildingGUI(oRoot);
-		BuildBuildMenu(oRoot);
 		BuildMapEditor(oRoot);
 	}
 
@@ -149,22 +148,32 @@ public static partial class Scenes
 
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
-	/// The build menu: one ButtonBuild a type of s_oBuildMenuTypes, its input zone masking the
-	/// map's, with the place of the type's icon and the MAX and stock labels.
+	/// The build menu: one ButtonBuild a type the player builds, that is each row of the item
+	/// table whose map object the scenes build as a building (ObjectOnMapBuild), bar the road
+	/// the map generator lays. (Built once every area's prefabs are, BuildWorld.) Each button
+	/// holds the place of the type's icon and the MAX and stock labels; its input zone masks the
+	/// map's and a press on it calls OnClick.
 	/// </summary>
 	static void BuildBuildMenu(GameObject oRoot)
 	{
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
 		MapBuilderInteraction oMapBuilderInteraction = oRoot.GetComponentInChildren<MapBuilderInteraction>(true);
 		GameObject oBuildMenu = NewChild("BuildMenu", oGUI);
-		foreach (ObjectOnMapType eType in s_oBuildMenuTypes)
+		int iButton = 0;
+		foreach (ObjectOnMapType eType in ItemsDataBase.Instance.Rows.Keys)
 		{
+			GameObject oPrefab = ObjectOnMapPrefab(oRoot, eType);
+			if (oPrefab == null || oPrefab.GetComponent<ObjectOnMapBuild>() == null || eType == ObjectOnMapType.ROAD) continue;
 			GameObject oButtonObject = NewChild("ButtonBuild" + eType, oBuildMenu);
-			oButtonObject.AddComponent<Object2DInputEvent>();
+			oButtonObject.transform.localPosition = new Vector3(-Screen.width / 2f + (iButton + 1) * F_BUILD_BUTTON_STEP, -Screen.height / 2f + F_BUILD_BUTTON_STEP, 0f);
+			Object2DInputEvent oInput = oButtonObject.AddComponent<Object2DInputEvent>();
 			ButtonBuild oButton = oButtonObject.AddComponent<ButtonBuild>();
+			oInput.scriptWithMethodToInvokeOnTap = oButton;
+			oInput.methodToInvokeOnTap = "OnClick";
 			oButton.m_eObjectOnMapType = eType;
 			oButton.m_oFullScreenMask = oMapBuilderInteraction.m_oInputFullScreen;
 			NewWidgets(oButton);
+			iButton++;
 		}
 	}
 
@@ -184,7 +193,9 @@ public static partial class Scenes
 	/// <summary>
 	/// The map editor and its switch (MapEditorActivate): the editor's tools
 	/// (MapEditionOperation, which has no member) hidden until switched on, the map camera whose
-	/// zoom (ZoomCameraMap) gives the editor room around the map, the switch's label.
+	/// zoom (ZoomCameraMap) gives the editor room around the map, the switch's label and its
+	/// input zone (the class's default size), at the screen's top right corner (chosen), whose
+	/// press calls ShowHideEditor.
 	/// </summary>
 	static void BuildMapEditor(GameObject oRoot)
 	{
@@ -200,5 +211,9 @@ public static partial class Scenes
 		oMapEditorActivate.m_oMapEditor = oEditor;
 		oMapEditorActivate.m_oZoomCameraMap = oZoomCameraMap;
 		oMapEditorActivate.m_oButtonLabel = NewChild<tk2dTextMesh>("Label", oMapEditorActivate.gameObject);
+		oMapEditorActivate.transform.localPosition = new Vector3(Screen.width / 2f - F_BUILD_BUTTON_STEP, Screen.height / 2f - F_BUILD_BUTTON_STEP, 0f);
+		Object2DInputEvent oSwitchInput = oMapEditorActivate.gameObject.AddComponent<Object2DInputEvent>();
+		oSwitchInput.scriptWithMethodToInvokeOnTap = oMapEditorActivate;
+		oSwitchInput.methodToInvokeOnTap = "ShowHideEditor";
 	}
 }

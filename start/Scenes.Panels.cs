@@ -122,12 +122,17 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A panel (InGamePanel) with its display root, hidden until shown.
+	/// A panel (InGamePanel) with its display root, hidden until shown, and the input zone of the
+	/// whole panel (which masks the map's while shown): a window of 800 x 600 pixels at the
+	/// screen's centre (chosen).
 	/// </summary>
 	public static T NewPanel<T>(string sName, GameObject oParent) where T : InGamePanel
 	{
 		T oPanel = NewChild<T>(sName, oParent);
 		oPanel.m_oPanelDisplayRoot = NewHidden("Display", oPanel.gameObject);
+		oPanel.m_oObject2DInputEventEntirePanel = NewChild<Object2DInputEvent>("InputEntirePanel", oPanel.m_oPanelDisplayRoot);
+		oPanel.m_oObject2DInputEventEntirePanel.m_fWidth = 800f;
+		oPanel.m_oObject2DInputEventEntirePanel.m_fHeight = 600f;
 		return oPanel;
 	}
 

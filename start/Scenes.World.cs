@@ -32,7 +32,8 @@ public static partial class Scenes
 	/// <summary>
 	/// Builds the objects of the scenes "MainMenu" and "InGame" under one root, "World", inactive
 	/// while it is built: cameras, map, managers, pools and their prefabs, input, panels; then the
-	/// hooks of the other areas; then wakes it all at once.
+	/// hooks of the other areas; then the build menu (a button for each building they gave a
+	/// prefab); then wakes it all at once.
 	/// </summary>
 	static GameObject BuildWorld()
 	{
@@ -53,6 +54,7 @@ public static partial class Scenes
 		BuildVictims(oRoot);
 		BuildTools(oRoot);
 		BuildMenus(oRoot);
+		BuildBuildMenu(oRoot);
 
 		ApplySerializedDefaults(m_oPrefabs);
 		ApplySerializedDefaults(oRoot);
@@ -63,7 +65,8 @@ public static partial class Scenes
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The player's camera, that follows and zooms (CameraPanning, ZoomCamera), with its vignette,
-	/// and the GUI camera.
+	/// and the GUI camera, one unit a pixel of the screen (the interface's sizes and spacings,
+	/// ActionsMenu's, UserAlertManager's, are in pixels).
 	/// </summary>
 	static void BuildCameras(GameObject oRoot)
 	{
@@ -80,6 +83,7 @@ public static partial class Scenes
 
 		Camera oGUICamera = NewChild<Camera>("GUICamera", oRoot);
 		oGUICamera.orthographic = true;
+		oGUICamera.orthographicSize = Screen.height / 2f;
 	}
 
 	public static Camera PlayerCamera(GameObject oRoot)
@@ -167,8 +171,8 @@ public static partial class Scenes
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The input zones' manager (Object2DInputEventManager), the map interaction
-	/// (MapBuilderInteraction) with its two full-screen input zones, the drag rectangle and the
-	/// corner selection pool.
+	/// (MapBuilderInteraction) with its two full-screen input zones (the screen as the GUI camera
+	/// sees it, over which the map is seen), the drag rectangle and the corner selection pool.
 	/// </summary>
 	static void BuildInteraction(GameObject oRoot)
 	{
@@ -181,6 +185,11 @@ public static partial class Scenes
 		MapBuilderInteraction oMapBuilderInteraction = oInteraction.AddComponent<MapBuilderInteraction>();
 		oMapBuilderInteraction.m_oInputFullScreen = NewChild<Object2DInputEvent>("InputFullScreen", oInteraction);
 		oMapBuilderInteraction.m_oInputFullScreenPRess = NewChild<Object2DInputEvent>("InputFullScreenPress", oInteraction);
+		foreach (Object2DInputEvent oInput in new Object2DInputEvent[] { oMapBuilderInteraction.m_oInputFullScreen, oMapBuilderInteraction.m_oInputFullScreenPRess })
+		{
+			oInput.m_fWidth = 2f * GUICamera(oRoot).orthographicSize * GUICamera(oRoot).aspect;
+			oInput.m_fHeight = 2f * GUICamera(oRoot).orthographicSize;
+		}
 		oMapBuilderInteraction.m_oPlayerCamera = PlayerCamera(oRoot);
 		oMapBuilderInteraction.m_oGUICamera = GUICamera(oRoot);
 		oMapBuilderInteraction.m_oDrawSquare = NewChild<DrawSquare>("DrawSquare", oInteraction);
