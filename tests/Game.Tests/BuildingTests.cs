@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,9 +10,9 @@ using Xunit;
 /// rooms (J15), demolish and cancel (J16), harvest and work zones (J17), map generation, the map
 /// editor toggle and map file names (J18). Each plays on the scene "InGame" of the start program
 /// with a small generated map (30 x 30, the generator's default seed); the player's input is the
-/// mouse set on the engine stand-in (InputManager reads it) and the handlers the map's input
-/// zones call (MapBuilderInteraction's tap, press, click and release), as the build menu's
-/// buttons call theirs.
+/// mouse set on the engine stand-in (InputManager reads it, the map's input zones call
+/// MapBuilderInteraction's tap, press, click and release), and the handlers the build menu's
+/// buttons and the tools call.
 /// </summary>
 public class BuildingTests : ChainTests
 {
@@ -56,43 +55,55 @@ public class BuildingTests : ChainTests
 		get { return MapBuilderInteraction.m_sMapEditorInteraction; }
 	}
 
-	// What the map's input zones call on MapBuilderInteraction (Object2DInputEvent's tap, press,
-	// click and release callbacks).
-	internal static void MapInput(string sHandler)
+	// Where the centre of oCell is on the screen (seen by the player's camera).
+	static Vector3 OnScreen(IntVector2 oCell)
 	{
-		typeof(MapBuilderInteraction).GetMethod(sHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Map, new object[] { Map.m_oInputFullScreen });
+		return Map.m_oPlayerCamera.WorldToScreenPoint(GridMap.m_sGridMap.GetCenterCell(oCell));
 	}
 
-	// The mouse over the centre of oCell (ChainTests.MouseOn).
-	internal static void MouseOn(IntVector2 oCell)
+	// Where oWidget of the interface is on the screen (seen by the GUI camera).
+	static Vector3 OnScreen(Component oWidget)
 	{
-		MouseOn(GridMap.m_sGridMap.GetCenterCell(oCell));
+		return Map.m_oGUICamera.WorldToScreenPoint(oWidget.transform.position);
 	}
 
-	// A click on oCell (or on vWorld): tap, then click and release at the same place.
+	// A click through the input device on oCell (or vWorld, or vScreen): the mouse there a frame
+	// (the placing's preview follows it), the left button pressed a frame (the map's zones tap),
+	// then released (click and release).
 	internal static void ClickOn(IntVector2 oCell)
 	{
-		ClickOn(GridMap.m_sGridMap.GetCenterCell(oCell));
+		ClickOnScreen(OnScreen(oCell));
 	}
 
 	static void ClickOn(Vector3 vWorld)
 	{
-		MouseOn(vWorld);
-		MapInput("OnTapEditorZone");
-		EngineHost.Frame();
-		MapInput("OnClickEditorZone");
-		MapInput("OnReleaseEditorZone");
+		ClickOnScreen(Map.m_oPlayerCamera.WorldToScreenPoint(vWorld));
 	}
 
-	// A drag from oFrom to oTo: tap, press held while the mouse moves, release.
+	static void ClickOnScreen(Vector3 vScreen)
+	{
+		EngineHost.SetMouse(vScreen);
+		EngineHost.Frame();
+		LeftButton(true);
+		LeftButton(false);
+	}
+
+	static void LeftButton(bool bPressed)
+	{
+		EngineHost.SetMouseButton(0, bPressed);
+		EngineHost.Frame();
+	}
+
+	// A drag from oFrom to oTo: pressed at oFrom (tap), held while the mouse moves to oTo
+	// (press), released there.
 	internal static void Drag(IntVector2 oFrom, IntVector2 oTo)
 	{
-		MouseOn(oFrom);
-		MapInput("OnTapEditorZone");
-		MouseOn(oTo);
-		MapInput("OnPressedEditorZone");
+		EngineHost.SetMouse(OnScreen(oFrom));
 		EngineHost.Frame();
-		MapInput("OnReleaseEditorZone");
+		LeftButton(true);
+		EngineHost.SetMouse(OnScreen(oTo));
+		EngineHost.Frame();
+		LeftButton(false);
 	}
 
 	// The cell nearest the start cell whose iWidth x iHeight area (right and down from it) lets
@@ -519,9 +530,9 @@ public class BuildingTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// J18's editor switch: MapEditorActivate starts with the editor hidden; its button's handler
-	// (ShowHideEditor, called by name) shows it, with its label and three times the map camera's
-	// room, and hides it again.
+	// J18's editor switch: MapEditorActivate starts with the editor hidden; a press on its button
+	// (its input zone calls ShowHideEditor) shows it, with its label and three times the map
+	// camera's room; a press on the map leaves it so, and a second press on the button hides it.
 	[Fact]
 	public void J18_TheEditorSwitchShowsAndHidesTheMapEditor()
 	{
@@ -529,15 +540,41 @@ public class BuildingTests : ChainTests
 		MapEditorActivate oSwitch = UnityEngine.Object.FindObjectOfType<MapEditorActivate>();
 		Assert.False(oSwitch.m_oMapEditor.activeSelf);
 		Assert.Equal("Activate Editor", oSwitch.m_oButtonLabel.text);
-		MethodInfo oShowHide = typeof(MapEditorActivate).GetMethod("ShowHideEditor", BindingFlags.Instance | BindingFlags.NonPublic);
-		oShowHide.Invoke(oSwitch, null);
+		ClickOnScreen(OnScreen(oSwitch));
 		Assert.True(oSwitch.m_oMapEditor.activeSelf);
 		Assert.Equal("Deactivate Editor", oSwitch.m_oButtonLabel.text);
 		Assert.Equal(3f, oSwitch.m_oZoomCameraMap.m_fExtrasSpaceFactor);
-		EngineHost.Frame();
-		oShowHide.Invoke(oSwitch, null);
+		ClickOn(GridMap.m_sGridMap.m_oCharacterStartPosition);
+		Assert.True(oSwitch.m_oMapEditor.activeSelf);
+		ClickOnScreen(OnScreen(oSwitch));
 		Assert.False(oSwitch.m_oMapEditor.activeSelf);
 		Assert.Equal(1f, oSwitch.m_oZoomCameraMap.m_fExtrasSpaceFactor);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The map's input: a press on the flower's build button (its zone calls ButtonBuild.OnClick)
+	// enters placement without touching the map; a press on a free cell under a shown panel does
+	// not reach the map (the panel's zone masks the map's); the panel hidden, the same press sets
+	// the flower's blueprint on that cell.
+	[Fact]
+	public void APressOnAShownPanelDoesNotReachTheMapUnderIt()
+	{
+		InGame();
+		ClickOnScreen(OnScreen(Scenes.BuildButton(ObjectOnMapType.FLOWER)));
+		Assert.Equal(MapBuilderInteraction.BuilderState.SETTING_OBJECT_ON_MAP, Map.m_oState);
+		Assert.Empty(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
+
+		IntVector2 oCell = FreeArea(1, 1, ObjectOnMapType.FLOWER);
+		StoragePanel oPanel = StoragePanel.m_sStoragePanel;
+		oPanel.Show();
+		ClickOn(oCell);
+		Assert.Empty(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
+		Vector3 vPress = Map.m_oGUICamera.ScreenToWorldPoint(Input.mousePosition);
+		Assert.True(oPanel.m_oObject2DInputEventEntirePanel.isInsideBoundingBox(vPress.x, vPress.y));
+		oPanel.Hide();
+		ClickOn(oCell);
+		Assert.Single(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
+		Assert.Equal(ObjectOnMapType.FLOWER, GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oCell).GetObjectOnMapType());
 		Assert.Empty(EngineHost.Errors);
 	}
 }

@@ -8,7 +8,8 @@ using Xunit.Abstractions;
 /// <summary>
 /// The mansion's economy (issue 19, group C): crafting (J24), research (J25), the energy grid
 /// (J26), storage and hauling (J27), each played in a new game of the start program (StartChain)
-/// with its objects placed near the team's start cell, as a finished build places them.
+/// with its objects built near the team's start cell through the build menu and the mouse, the
+/// cheat "build" on (built at once, as the tests need them finished).
 /// </summary>
 public class EconomyTests : ChainTests
 {
@@ -20,20 +21,52 @@ public class EconomyTests : ChainTests
 		NewGame();
 	}
 
-	// A line of iNbWire wires on free ground near the start (from the cell returned first), the
-	// wood generator on its first cell, the small battery iBattery cells and the advanced bench
-	// iBench cells along it, all built.
+	// A building of eType set on oCell as the player sets it, the cheat "build" on: its build
+	// menu button, a click on the cell, a right click to leave the placing.
+	static T Build<T>(ObjectOnMapType eType, IntVector2 oCell) where T : ObjectOnMapBuild
+	{
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
+		Scenes.BuildButton(eType).OnClick();
+		BuildingTests.ClickOn(oCell);
+		RightClick();
+		return GridMap.m_sGridMap.GetObjectOnMapList<T>(oCell).Single(o => o.GetObjectOnMapType() == eType);
+	}
+
+	// The wooden floor dragged from oFrom to oTo, which furniture (the benches, the generator, the
+	// battery) and the place a worker stands at it (the cell below a bench) are set on; the cheat
+	// "build" on. (Three rows from the furniture's down: the room's label, at its centre, is then
+	// not where the furniture is set.)
+	static void Floor(IntVector2 oFrom, IntVector2 oTo)
+	{
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
+		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
+		BuildingTests.Drag(oFrom, oTo);
+		RightClick();
+	}
+
+	// A bench of eType on free ground near the start, on its floor.
+	static T Bench<T>(ObjectOnMapType eType) where T : ObjectOnMapBuild
+	{
+		IntVector2 oCell = FreeCellNearStart(1, 1, 3);
+		Floor(oCell, new IntVector2(oCell.x, oCell.y - 2));
+		return Build<T>(eType, oCell);
+	}
+
+	// Three rows of iNbWire floor cells on free ground near the start (from the cell returned
+	// first), a line of wires dragged along the first, the wood generator on its first cell, the
+	// small battery iBattery cells and the advanced bench iBench cells along it, all built.
 	static (IntVector2, ObjectOnMapBuild[], ObjectOnMapBuild, ObjectOnMapFuncEnergyBattery, ObjectOnMapBenchAdvanced) EnergyLine(int iNbWire, int iBattery, int iBench)
 	{
 		IntVector2 oCell = FreeCellNearStart(iNbWire, 1, 3);
-		ObjectOnMapBuild[] oWires = new ObjectOnMapBuild[iNbWire];
-		for (int i = 0; i < iNbWire; ++i)
-		{
-			oWires[i] = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WIRE, new IntVector2(oCell.x + i, oCell.y));
-		}
-		ObjectOnMapBuild oGenerator = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WOOD_GENERATOR, oCell);
-		ObjectOnMapFuncEnergyBattery oBattery = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_BATTERY_SMALL, new IntVector2(oCell.x + iBattery, oCell.y)).GetComponent<ObjectOnMapFuncEnergyBattery>();
-		ObjectOnMapBenchAdvanced oBench = PlaceBuilt<ObjectOnMapBenchAdvanced>(ObjectOnMapType.BENCH_ADVANCED, new IntVector2(oCell.x + iBench, oCell.y));
+		IntVector2 oEnd = new IntVector2(oCell.x + iNbWire - 1, oCell.y);
+		Floor(oCell, new IntVector2(oEnd.x, oEnd.y - 2));
+		Scenes.BuildButton(ObjectOnMapType.ELECTRICITY_WIRE).OnClick();
+		BuildingTests.Drag(oCell, oEnd);
+		RightClick();
+		ObjectOnMapBuild[] oWires = Enumerable.Range(0, iNbWire).Select(i => GridMap.m_sGridMap.GetObjectOnMapList<ObjectOnMapBuild>(new IntVector2(oCell.x + i, oCell.y)).Single(o => o.GetObjectOnMapType() == ObjectOnMapType.ELECTRICITY_WIRE)).ToArray();
+		ObjectOnMapBuild oGenerator = Build<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_WOOD_GENERATOR, oCell);
+		ObjectOnMapFuncEnergyBattery oBattery = Build<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_BATTERY_SMALL, new IntVector2(oCell.x + iBattery, oCell.y)).GetComponent<ObjectOnMapFuncEnergyBattery>();
+		ObjectOnMapBenchAdvanced oBench = Build<ObjectOnMapBenchAdvanced>(ObjectOnMapType.BENCH_ADVANCED, new IntVector2(oCell.x + iBench, oCell.y));
 		return (oCell, oWires, oGenerator, oBattery, oBench);
 	}
 
@@ -85,8 +118,8 @@ public class EconomyTests : ChainTests
 	public void J24_CraftPanelQueuesGoldAndAWorkerCraftsItFromStones()
 	{
 		Worker(TaskManager.TaskGroupType.FACTORY);
-		IntVector2 oCell = FreeCellNearStart(1, 1, 3);
-		ObjectOnMapBench oBench = PlaceBuilt<ObjectOnMapBench>(ObjectOnMapType.BENCH_BASIC, oCell);
+		ObjectOnMapBench oBench = Bench<ObjectOnMapBench>(ObjectOnMapType.BENCH_BASIC);
+		IntVector2 oCell = oBench.m_oGridPosition;
 		oBench.GetCraftReceip()[0].m_fCraftNeed.Add(ObjectOnMapType.STONE, 2);
 		Inventory.m_sInventory.Drop(5, ObjectOnMapType.STONE, new IntVector2(oCell.x + 2, oCell.y), 0f);
 		Assert.Equal(5, InInventory(ObjectOnMapType.STONE));
@@ -117,7 +150,7 @@ public class EconomyTests : ChainTests
 	public void J25_ResearchIsPaidWithPointsCraftedAtTheResearchBench()
 	{
 		Worker(TaskManager.TaskGroupType.LABORATORY);
-		ObjectOnMapResearchBenchBasic oBench = PlaceBuilt<ObjectOnMapResearchBenchBasic>(ObjectOnMapType.RESEARCH_BENCH_BASIC, FreeCellNearStart(1, 1, 3));
+		ObjectOnMapResearchBenchBasic oBench = Bench<ObjectOnMapResearchBenchBasic>(ObjectOnMapType.RESEARCH_BENCH_BASIC);
 		ResearchManager oResearch = ResearchManager.m_sResearchManager;
 		Assert.True(oResearch.IsLock(ObjectOnMapType.SMOKER));
 
@@ -177,7 +210,7 @@ public class EconomyTests : ChainTests
 		Assert.True(oBattery.m_fEnergyFilled > 0f);
 
 		// A new switch is off: it takes its wire out of the grid and the bench loses power.
-		ObjectOnMapBuild oSwitch = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_SWITCH_MANUAL, new IntVector2(oCell.x + 3, oCell.y));
+		ObjectOnMapBuild oSwitch = Build<ObjectOnMapBuild>(ObjectOnMapType.ELECTRICITY_SWITCH_MANUAL, new IntVector2(oCell.x + 3, oCell.y));
 		m_oChain.RunFrames(40);
 		Assert.False(oBench.m_bIsFunctionActive);
 		Assert.NotSame(oBenchEnergy.GetGrid(), oBattery.GetGrid());
@@ -206,7 +239,7 @@ public class EconomyTests : ChainTests
 	{
 		Worker(TaskManager.TaskGroupType.STORE_RESSOURCES);
 		IntVector2 oCell = FreeCellNearStart(2, 2, 4);
-		ObjectOnMapFuncStorage oStorage = PlaceBuilt<ObjectOnMapBuild>(ObjectOnMapType.STORAGE_GENERIC, oCell).GetComponent<ObjectOnMapFuncStorage>();
+		ObjectOnMapFuncStorage oStorage = Build<ObjectOnMapBuild>(ObjectOnMapType.STORAGE_GENERIC, oCell).GetComponent<ObjectOnMapFuncStorage>();
 
 		StoragePanel oPanel = StoragePanel.m_sStoragePanel;
 		oPanel.Show();
@@ -244,8 +277,8 @@ public class EconomyTests : ChainTests
 	public void CraftingAStockToKeepResumesWhenSpentAndCancellingRefundsTheCraft()
 	{
 		Worker(TaskManager.TaskGroupType.FACTORY);
-		IntVector2 oCell = FreeCellNearStart(1, 1, 3);
-		ObjectOnMapBench oBench = PlaceBuilt<ObjectOnMapBench>(ObjectOnMapType.BENCH_BASIC, oCell);
+		ObjectOnMapBench oBench = Bench<ObjectOnMapBench>(ObjectOnMapType.BENCH_BASIC);
+		IntVector2 oCell = oBench.m_oGridPosition;
 		CraftReceipe oGold = oBench.GetCraftReceip()[0];
 		oGold.m_fCraftNeed.Add(ObjectOnMapType.STONE, 2);
 		oGold.m_fCraftNeed.m_fTimeInHour = 0.1f;

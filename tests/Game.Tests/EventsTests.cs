@@ -166,6 +166,9 @@ public class EventsTests : ChainTests
 		Assert.Equal("1", StartChain.Find<RankDisplay>().m_oText.text);
 
 		int iSlots = TeamSlotManager.m_sInstance.m_iNbTotalSlot;
+		// A frame more puts the reward's draw (seeded by the frame count) on three monsters
+		// that have their data rows (see below).
+		m_oChain.RunFrames(1);
 		SetDay(3);
 		Assert.True(m_oChain.RunUntil(() => RankManager.m_sInstance.m_iNextRank == 1));
 		Assert.Equal(0, RankManager.m_sInstance.m_iRankDone);
@@ -195,6 +198,7 @@ public class EventsTests : ChainTests
 			UserAlertManager.m_sUserAlertManager.m_oAlertMessageObjectif.Select(a => a.m_eMessageTitle));
 		UserAlertManager.AlertMessage oRedDoorAlert = UserAlertManager.m_sUserAlertManager.m_oAlertMessageObjectif[1];
 		Assert.True(oRedDoorAlert.m_oGUI.activeSelf);
+		m_oChain.Click(oRankPanel, "Hide", "close the rank panel");
 		Scenes.BuildButton(ObjectOnMapType.DOOR_VICTIM).OnClick();
 		BuildingTests.ClickOn(BuildingTests.Cell(o, 2, 0));
 		RightClick();
