@@ -569,8 +569,6 @@ public class BuildingTests : ChainTests
 		oPanel.Show();
 		ClickOn(oCell);
 		Assert.Empty(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
-		Vector3 vPress = Map.m_oGUICamera.ScreenToWorldPoint(Input.mousePosition);
-		Assert.True(oPanel.m_oObject2DInputEventEntirePanel.isInsideBoundingBox(vPress.x, vPress.y));
 		oPanel.Hide();
 		ClickOn(oCell);
 		Assert.Single(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);

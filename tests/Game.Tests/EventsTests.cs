@@ -166,9 +166,6 @@ public class EventsTests : ChainTests
 		Assert.Equal("1", StartChain.Find<RankDisplay>().m_oText.text);
 
 		int iSlots = TeamSlotManager.m_sInstance.m_iNbTotalSlot;
-		// A frame more puts the reward's draw (seeded by the frame count) on three monsters
-		// that have their data rows (see below).
-		m_oChain.RunFrames(1);
 		SetDay(3);
 		Assert.True(m_oChain.RunUntil(() => RankManager.m_sInstance.m_iNextRank == 1));
 		Assert.Equal(0, RankManager.m_sInstance.m_iRankDone);
