@@ -88,6 +88,12 @@ public class ObjectOnMapQuantityType : ObjectOnMapMoving
 		{
 			m_oQuantityChangeCallback(eType, iOldValue, iNewValue);
 		}
+
+		// A stack held in a storage tells its storage too, whose panel shows its quantities.
+		if (IsInStorage() && m_oStorage.m_oOnObjectStoreChangeCallback != null)
+		{
+			m_oStorage.m_oOnObjectStoreChangeCallback(eType);
+		}
 	}
 
 	public bool IsFull()

@@ -14,10 +14,18 @@ public static partial class Scenes
 		GameObject oGUI = oRoot.transform.Find("GUI").gameObject;
 
 		// The mood's four bands (angry, bored, neutral, happy): their sprites and colours are art
-		// (empty, left at their defaults).
+		// (empty, left at their defaults). Its levels (chosen) are spaced over the range the code
+		// uses: a monster turns angry below 0 (where Monster raises its angry alert), very angry
+		// below -50, unhappy below 25, happy (task bonus) from 50, on a gauge from -100 to 100.
 		MoodManager oMoodManager = oRoot.GetComponentInChildren<MoodManager>(true);
 		oMoodManager.m_oMoodLevelSprite = new Sprite[4];
 		oMoodManager.m_oMoodLevelColor = new Color[4];
+		oMoodManager.m_fLevelMin = -100f;
+		oMoodManager.m_fVeryAngryLevel = oMoodManager.m_fVeryAngryLevelAlert = -50f;
+		oMoodManager.m_fAngryLevel = oMoodManager.m_fAngryLevelAlert = 0f;
+		oMoodManager.m_fUnHappyLevelAlert = 25f;
+		oMoodManager.m_fHappyLevelBonus = 50f;
+		oMoodManager.m_MaxLevel = 100f;
 
 		// The group formation a move order places the selection in (its wall mask is scene data:
 		// left empty).

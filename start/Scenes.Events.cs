@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -7,7 +8,9 @@ public static partial class Scenes
 	/// <summary>
 	/// One random event of the scene: the child of GameEventManager named after its GameEventsBase
 	/// row, the GameEvent class that plays it, and the terms of its title and description where
-	/// the localization names one after the event (LocalizeEnum 0 otherwise).
+	/// the localization names one after the event (LocalizeEnum 0 otherwise); for a hunter group,
+	/// its members as its name tells them, each "TYPE [WEAPON [WEARABLE]]" (CharacterType,
+	/// ObjectOnMapType).
 	/// </summary>
 	sealed class EventEntry
 	{
@@ -15,24 +18,37 @@ public static partial class Scenes
 		public Type m_oType;
 		public LocalizeEnum m_eTitle;
 		public LocalizeEnum m_eDescription;
+		public string[] m_oMembers;
 
-		public EventEntry(string sName, Type oType, LocalizeEnum eTitle, LocalizeEnum eDescription)
+		public EventEntry(string sName, Type oType, LocalizeEnum eTitle, LocalizeEnum eDescription, string[] oMembers)
 		{
 			m_sName = sName;
 			m_oType = oType;
 			m_eTitle = eTitle;
 			m_eDescription = eDescription;
+			m_oMembers = oMembers;
 		}
 	}
 
 	static EventEntry Event(string sName, Type oType)
 	{
-		return new EventEntry(sName, oType, 0, 0);
+		return new EventEntry(sName, oType, 0, 0, new string[0]);
 	}
 
-	static EventEntry Event(string sName, Type oType, LocalizeEnum eTitle, LocalizeEnum eDescription)
+	static EventEntry Event(string sName, Type oType, LocalizeEnum eTitle, LocalizeEnum eDescription, params string[] oMembers)
 	{
-		return new EventEntry(sName, oType, eTitle, eDescription);
+		return new EventEntry(sName, oType, eTitle, eDescription, oMembers);
+	}
+
+	/// <summary>
+	/// The term named like the event's title with sSuffix in place of "TITLE" (the localization
+	/// names an event's choices and results after its title: GAME_EVENT_HITMAN_TITLE,
+	/// GAME_EVENT_HITMAN_CHOICE_1...).
+	/// </summary>
+	static LocalizeEnum Term(EventEntry oEntry, string sSuffix)
+	{
+		string sTitle = oEntry.m_eTitle.ToString();
+		return (LocalizeEnum)Enum.Parse(typeof(LocalizeEnum), sTitle.Substring(0, sTitle.Length - "TITLE".Length) + sSuffix);
 	}
 
 	/// <summary>
@@ -43,14 +59,18 @@ public static partial class Scenes
 	/// trade that can come back later (GameEventBuy, as their "come later" terms say), the corpse
 	/// burger buys from the player (GameEventSell), the hallucinogenic mushrooms boost the fights
 	/// (GameEventBoostEXP), the comic-con and the goths bring victims carrying more loot
-	/// (GameEventBonusLoot).
+	/// (GameEventBonusLoot). A hunter group's members are the types its name tells (a number
+	/// before a type, one otherwise; the villagers' attack and the armed villagers: a fork and a
+	/// torch; the policeman: one of each kind; "PriestKill": the exorcist), each with the weapon
+	/// or helmet named after it (a weapon named once for several goes to one, named after a lone
+	/// type to each); a shield is left out: no equipment table has one.
 	/// </summary>
 	static readonly EventEntry[] s_oGameEvents = new EventEntry[]
 	{
 		Event("EventMarchandMonsterPhone", typeof(GameEventMarchand)),
 		Event("EventMarchandItemPhone", typeof(GameEventMarchand)),
 		Event("EventMarchandFoodPhone", typeof(GameEventMarchand)),
-		Event("EventHunterGroupVillager", typeof(GameEventVillagersAttack)),
+		Event("EventHunterGroupVillager", typeof(GameEventVillagersAttack), 0, 0, "VILLAGER_FORK", "VILLAGER_FLAME"),
 		Event("EventMarchandFood", typeof(GameEventMarchand)),
 		Event("EventMarchandMonster", typeof(GameEventMarchand)),
 		Event("EventMarchandItem", typeof(GameEventMarchand)),
@@ -79,41 +99,41 @@ public static partial class Scenes
 		Event("EventVirus", typeof(GameEventVirus), LocalizeEnum.GAME_EVENT_VIRUS_TITLE, LocalizeEnum.GAME_EVENT_VIRUS_DESC),
 		Event("EventCutRoad", typeof(GameEventRoadCut), LocalizeEnum.GAME_EVENT_ROAD_BLOCK_TITLE, LocalizeEnum.GAME_EVENT_ROAD_BLOCK_DESC),
 		Event("EventSummerBreak", typeof(GameEventSummerBreak), LocalizeEnum.GAME_EVENT_VILLAGE_SUMMER_BREAK_TITLE, LocalizeEnum.GAME_EVENT_VILLAGE_SUMMER_BREAK_DESCRIPTION),
-		Event("EventVillainWeak", typeof(GameEventAttackVillainWeak), LocalizeEnum.GAME_EVENT_VILLAIN_1_TITLE, 0),
+		Event("EventVillainWeak", typeof(GameEventAttackVillainWeak), LocalizeEnum.GAME_EVENT_VILLAIN_1_TITLE, LocalizeEnum.GAME_EVENT_VILLAIN_1_DESC_1),
 		Event("EventRainHard", typeof(GameEventRain), LocalizeEnum.GAME_EVENT_RAIN_HARD_TITLE, 0),
 		Event("EventCutRoadHard", typeof(GameEventRoadCut), LocalizeEnum.GAME_EVENT_ROAD_BLOCK_TITLE, LocalizeEnum.GAME_EVENT_ROAD_BLOCK_DESC),
 		Event("EventOneSpider", typeof(GameEventForestCreatureAttack)),
 		Event("EventTwoSpiders", typeof(GameEventForestCreatureAttack)),
-		Event("EventHunterGroup1VillagerUnarmed", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_1_VILLAGER_UNARMED_TITLE, 0),
-		Event("EventHunterGroup2VillagerUnarmed", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_VILLAGER_UNARMED_TITLE, 0),
-		Event("EventHunterGroup2RedNeck", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_REDNECK_TITLE, 0),
-		Event("EventHunterGroup2Survivor", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_SURVIVOR_TITLE, 0),
-		Event("EventHunterGroupGinny", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_GINNY_TITLE, 0),
-		Event("EventHunterGroup2VillagerArmed", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_VILLAGER_ARMED_TITLE, 0),
-		Event("EventHunterGroupVanHelsingPriestKill", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_VANHELSING_PRIESTKILL_TITLE, 0),
-		Event("EventHunterGroupPoliceman", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_POLICEMAN_TITLE, 0),
-		Event("EventHunterGroup2Survivor1Golf", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_SURVIVOR_1GOLF_TITLE, 0),
-		Event("EventHunterGroup1Templar", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_1_TEMPLAR_TITLE, 0),
-		Event("EventHunterGroup3RedNeckProtect", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_REDNECK_PROTECT_TITLE, 0),
-		Event("EventHunterGroup2RedNeckBat", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_REDNECK_BAT_TITLE, 0),
-		Event("EventHunterGroupGinnySurvivorRedneck", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_GINNY_SURVIVOR_REDNECK_TITLE, 0),
-		Event("EventHunterGroup2RedNeckBatProtect", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_REDNECK_BAT_PROTECT_TITLE, 0),
-		Event("EventHunterGroup2Templar1Shield", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_TEMPLAR_1SHIELD_TITLE, 0),
-		Event("EventHunterGroup2TemplarNoShield1Priest", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_TEMPLAR_NOSHIELD_1PRIEST_TITLE, 0),
-		Event("EventHunterGroup3SurvivorGolf2Bat1Helmet", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_SURVIVOR_GOLF_2BAT_1HELMET_TITLE, 0),
-		Event("EventHunterGroupLaurie", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_LAURIE_TITLE, 0),
-		Event("EventHunterGroup3RedNeckShotgun", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_REDNECK_SHOTGUN_TITLE, 0),
-		Event("EventHunterGroupLaurieSurvivorGun", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_LAURIE_SURVIVOR_GUN_TITLE, 0),
-		Event("EventHunterGroup2TemplarNoShield1Shield1Priest", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_TEMPLAR_NOSHIELD_1SHIELD_1PRIEST_TITLE, 0),
-		Event("EventHunterGroup4Survivor2batDiskGolf", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_4_SURVIVOR_2BAT_DISK_GOLF_TITLE, 0),
-		Event("EventHunterGroup3RedNeckDynamit", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_REDNECK_DYNAMIT_TITLE, 0),
-		Event("EventHunterGroupAsh", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_ASH_TITLE, 0),
-		Event("EventHunterGroup5Survivor2ShotgunBatGolf", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_5_SURVIVOR_2SHOTGUN_BAT_GOLF_TITLE, 0),
-		Event("EventHunterGroup3TemplarShield1Priest", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_TEMPLAR_SHIELD_1PRIEST_TITLE, 0),
-		Event("EventHunterGroup3TemplarShield2Priest", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_TEMPLAR_SHIELD_2PRIEST_TITLE, 0),
-		Event("EventHunterGroup5SurvivorBatDiskGolfHandHlementShotgun", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_5_SURVIVOR_BAT_DISK_GOLF_HAND_HLEMENT_SHOTGUN_TITLE, 0),
-		Event("EventHunter5GroupSurvivor2Bat3Shotgun", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_5_SURVIVOR_2BAT_3SHOTGUN_TITLE, 0),
-		Event("EventHunterGroupAsh2SurvivorKnifeShotgun", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_ASH_2_SURVIVOR_KNIFE_SHOTGUN_TITLE, 0),
+		Event("EventHunterGroup1VillagerUnarmed", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_1_VILLAGER_UNARMED_TITLE, 0, "VILLAGER"),
+		Event("EventHunterGroup2VillagerUnarmed", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_VILLAGER_UNARMED_TITLE, 0, "VILLAGER", "VILLAGER"),
+		Event("EventHunterGroup2RedNeck", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_REDNECK_TITLE, 0, "REDNECK", "REDNECK"),
+		Event("EventHunterGroup2Survivor", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_SURVIVOR_TITLE, 0, "SURVIVOR", "SURVIVOR"),
+		Event("EventHunterGroupGinny", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_GINNY_TITLE, 0, "GINNY"),
+		Event("EventHunterGroup2VillagerArmed", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_VILLAGER_ARMED_TITLE, 0, "VILLAGER_FORK", "VILLAGER_FLAME"),
+		Event("EventHunterGroupVanHelsingPriestKill", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_VANHELSING_PRIESTKILL_TITLE, 0, "VAN_HELSING", "EXORCIST_PRIEST"),
+		Event("EventHunterGroupPoliceman", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_POLICEMAN_TITLE, 0, "POLICEMAN_BATON", "POLICEMAN_GUN"),
+		Event("EventHunterGroup2Survivor1Golf", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_SURVIVOR_1GOLF_TITLE, 0, "SURVIVOR GOLF_CLUB", "SURVIVOR"),
+		Event("EventHunterGroup1Templar", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_1_TEMPLAR_TITLE, 0, "TEMPLAR"),
+		Event("EventHunterGroup3RedNeckProtect", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_REDNECK_PROTECT_TITLE, 0, "REDNECK", "REDNECK", "REDNECK"),
+		Event("EventHunterGroup2RedNeckBat", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_REDNECK_BAT_TITLE, 0, "REDNECK BASEBALL_BAT", "REDNECK BASEBALL_BAT"),
+		Event("EventHunterGroupGinnySurvivorRedneck", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_GINNY_SURVIVOR_REDNECK_TITLE, 0, "GINNY", "SURVIVOR", "REDNECK"),
+		Event("EventHunterGroup2RedNeckBatProtect", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_REDNECK_BAT_PROTECT_TITLE, 0, "REDNECK BASEBALL_BAT", "REDNECK BASEBALL_BAT"),
+		Event("EventHunterGroup2Templar1Shield", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_TEMPLAR_1SHIELD_TITLE, 0, "TEMPLAR", "TEMPLAR"),
+		Event("EventHunterGroup2TemplarNoShield1Priest", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_TEMPLAR_NOSHIELD_1PRIEST_TITLE, 0, "TEMPLAR", "TEMPLAR", "PRIEST"),
+		Event("EventHunterGroup3SurvivorGolf2Bat1Helmet", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_SURVIVOR_GOLF_2BAT_1HELMET_TITLE, 0, "SURVIVOR GOLF_CLUB HEAD_HELMET", "SURVIVOR BASEBALL_BAT", "SURVIVOR BASEBALL_BAT"),
+		Event("EventHunterGroupLaurie", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_LAURIE_TITLE, 0, "LAURIE"),
+		Event("EventHunterGroup3RedNeckShotgun", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_REDNECK_SHOTGUN_TITLE, 0, "REDNECK SHOTGUN", "REDNECK SHOTGUN", "REDNECK SHOTGUN"),
+		Event("EventHunterGroupLaurieSurvivorGun", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_LAURIE_SURVIVOR_GUN_TITLE, 0, "LAURIE", "SURVIVOR GUN"),
+		Event("EventHunterGroup2TemplarNoShield1Shield1Priest", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_2_TEMPLAR_NOSHIELD_1SHIELD_1PRIEST_TITLE, 0, "TEMPLAR", "TEMPLAR", "TEMPLAR", "PRIEST"),
+		Event("EventHunterGroup4Survivor2batDiskGolf", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_4_SURVIVOR_2BAT_DISK_GOLF_TITLE, 0, "SURVIVOR BASEBALL_BAT", "SURVIVOR BASEBALL_BAT", "SURVIVOR DISK", "SURVIVOR GOLF_CLUB"),
+		Event("EventHunterGroup3RedNeckDynamit", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_REDNECK_DYNAMIT_TITLE, 0, "REDNECK DYNAMITE", "REDNECK DYNAMITE", "REDNECK DYNAMITE"),
+		Event("EventHunterGroupAsh", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_ASH_TITLE, 0, "ASH"),
+		Event("EventHunterGroup5Survivor2ShotgunBatGolf", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_5_SURVIVOR_2SHOTGUN_BAT_GOLF_TITLE, 0, "SURVIVOR SHOTGUN", "SURVIVOR SHOTGUN", "SURVIVOR BASEBALL_BAT", "SURVIVOR GOLF_CLUB", "SURVIVOR"),
+		Event("EventHunterGroup3TemplarShield1Priest", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_TEMPLAR_SHIELD_1PRIEST_TITLE, 0, "TEMPLAR", "TEMPLAR", "TEMPLAR", "PRIEST"),
+		Event("EventHunterGroup3TemplarShield2Priest", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_3_TEMPLAR_SHIELD_2PRIEST_TITLE, 0, "TEMPLAR", "TEMPLAR", "TEMPLAR", "PRIEST", "PRIEST"),
+		Event("EventHunterGroup5SurvivorBatDiskGolfHandHlementShotgun", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_5_SURVIVOR_BAT_DISK_GOLF_HAND_HLEMENT_SHOTGUN_TITLE, 0, "SURVIVOR BASEBALL_BAT HEAD_HELMET", "SURVIVOR DISK", "SURVIVOR GOLF_CLUB", "SURVIVOR KNIFE_HAND", "SURVIVOR SHOTGUN"),
+		Event("EventHunter5GroupSurvivor2Bat3Shotgun", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_5_SURVIVOR_2BAT_3SHOTGUN_TITLE, 0, "SURVIVOR BASEBALL_BAT", "SURVIVOR BASEBALL_BAT", "SURVIVOR SHOTGUN", "SURVIVOR SHOTGUN", "SURVIVOR SHOTGUN"),
+		Event("EventHunterGroupAsh2SurvivorKnifeShotgun", typeof(GameEventHunterGroup), LocalizeEnum.GAME_EVENT_HUNTER_GROUP_ASH_2_SURVIVOR_KNIFE_SHOTGUN_TITLE, 0, "ASH", "SURVIVOR KNIFE", "SURVIVOR SHOTGUN"),
 	};
 
 	// ---------------------------------------------------------------------------------------------
@@ -130,16 +150,16 @@ public static partial class Scenes
 		SuspicionManager oSuspicionManager = oRoot.GetComponentInChildren<SuspicionManager>(true);
 		if (oSuspicionManager.m_oSuspicionBonusMalus == null)
 		{
-			// The suspicion tiers are scene data the scripts do not give; the code needs two at
-			// least (MaxSuspicionAttack reads the one before the last). Two neutral tiers at the
-			// maximum: no bonus or malus on the victims (1, the multiplier above every tier) and
-			// no villagers' attack (the level never exceeds its maximum).
-			oSuspicionManager.m_oSuspicionBonusMalus = new SuspicionManager.SuspicionBonusMalus[2];
-			for (int i = 0; i < oSuspicionManager.m_oSuspicionBonusMalus.Length; ++i)
+			// The town's suspicion tiers (chosen; the code needs two at least, MaxSuspicionAttack
+			// reads the one before the last): below 0 half as many victims more (1.5), up to
+			// half the maximum as many (1), above it half as many (0.5), and the villagers'
+			// attack (GameEventVillagersAttack) is possible.
+			float[] oThresholds = { 0f, oSuspicionManager.m_fMaxSuspicion / 2f, oSuspicionManager.m_fMaxSuspicion };
+			float[] oMultipliers = { 1.5f, 1f, 0.5f };
+			oSuspicionManager.m_oSuspicionBonusMalus = new SuspicionManager.SuspicionBonusMalus[oThresholds.Length];
+			for (int i = 0; i < oThresholds.Length; ++i)
 			{
-				oSuspicionManager.m_oSuspicionBonusMalus[i] = new SuspicionManager.SuspicionBonusMalus();
-				oSuspicionManager.m_oSuspicionBonusMalus[i].m_fTopThreshold = oSuspicionManager.m_fMaxSuspicion;
-				oSuspicionManager.m_oSuspicionBonusMalus[i].m_iBonusMalusNbVictims = 1f;
+				oSuspicionManager.m_oSuspicionBonusMalus[i] = new SuspicionManager.SuspicionBonusMalus { m_fTopThreshold = oThresholds[i], m_iBonusMalusNbVictims = oMultipliers[i] };
 			}
 		}
 		BuildAlertTexts(oRoot, oGUI);
@@ -265,10 +285,9 @@ public static partial class Scenes
 	/// <summary>
 	/// GameEventManager's children, one a row, named after it (Awake matches them by name). What
 	/// the events' names tell is set: the merchants' object and whether they come by phone, the
-	/// spiders' count (SPIDER_SMALL, ObjectOnMapSpawnCreature's creature), the missions' monster
-	/// chooser and their length of one day (the least GameEventSendMonster accepts). Costs,
-	/// rewards, durations, hunter groups and illustrations are scene data the scripts do not
-	/// give: they stay at their defaults.
+	/// spiders' count (SPIDER_SMALL, ObjectOnMapSpawnCreature's creature), the hunter groups'
+	/// members, the missions' monster chooser; then the values each event's Happen and message
+	/// need (SetEventValues). Illustrations are art: none.
 	/// </summary>
 	static void BuildGameEvents(GameObject oGameEventManager, ChooseMonsterPanel oChooseMonsterPanel)
 	{
@@ -287,6 +306,10 @@ public static partial class Scenes
 			oEvent.m_sTitleDisplayed = oEntry.m_eTitle;
 			FieldInfo oDescription = oEntry.m_oType.GetField("m_sDescriptionDisplayed") ?? oEntry.m_oType.GetField("m_eDescriptionDisplayed");
 			if (oDescription != null) oDescription.SetValue(oEvent, oEntry.m_eDescription);
+			// Every event that lasts some days lasts one (chosen; one day is the least
+			// GameEventSendMonster's missions accept).
+			FieldInfo oDays = oEntry.m_oType.GetField("m_fDurationDays");
+			if (oDays != null) oDays.SetValue(oEvent, 1f);
 
 			GameEventMarchand oMarchand = oEvent as GameEventMarchand;
 			if (oMarchand != null)
@@ -298,26 +321,7 @@ public static partial class Scenes
 			}
 
 			GameEventSendMonster oSendMonster = oEvent as GameEventSendMonster;
-			if (oSendMonster != null)
-			{
-				oSendMonster.m_oMonsterChoosePanel = oChooseMonsterPanel;
-				oSendMonster.m_fDurationDays = 1f;
-			}
-
-			GameEventGhost oGhost = oEvent as GameEventGhost;
-			if (oGhost != null)
-			{
-				// The ghost's message asks for one of four things; the message played (a
-				// sound) names the right one: the options, the messages and the right answers in
-				// the same order, after the terms and sounds named so. What each answer costs and
-				// what the ghost gives are scene data the scripts do not give (nothing).
-				oGhost.m_sPlayGhostMessageDispalyed = LocalizeEnum.GAME_EVENT_GHOST_PLAY_AUDIO_CASETTE;
-				oGhost.m_sGhostWrongAnswearDispalyed = LocalizeEnum.GAME_EVENT_GHOST_WRONG_ANSWEAR;
-				oGhost.m_sGhostOptionsDispalyed = new LocalizeEnum[] { LocalizeEnum.GAME_EVENT_GHOST_GIVE_BONES, LocalizeEnum.GAME_EVENT_GHOST_GIVE_BRAIN, LocalizeEnum.GAME_EVENT_GHOST_GIVE_GOLD, LocalizeEnum.GAME_EVENT_GHOST_GIVE_WOOD };
-				oGhost.m_oGhostMessages = new SoundName[] { SoundName.GHOST_BONES, SoundName.GHOST_BRAIN, SoundName.GHOST_GOLD };
-				oGhost.m_sGhostRightAnswearDispalyed = new LocalizeEnum[] { LocalizeEnum.GAME_EVENT_GHOST_RIGHT_ANSWEAR_GIVEN_BONES, LocalizeEnum.GAME_EVENT_GHOST_RIGHT_ANSWEAR_GIVEN_BRAIN, LocalizeEnum.GAME_EVENT_GHOST_RIGHT_ANSWEAR_GIVEN_GOLD, 0 };
-				oGhost.m_oAnswearCosts = new CraftList[] { new CraftList(), new CraftList(), new CraftList(), new CraftList() };
-			}
+			if (oSendMonster != null) oSendMonster.m_oMonsterChoosePanel = oChooseMonsterPanel;
 
 			GameEventForestCreatureAttack oCreatureAttack = oEvent as GameEventForestCreatureAttack;
 			if (oCreatureAttack != null)
@@ -325,7 +329,244 @@ public static partial class Scenes
 				oCreatureAttack.m_eCharacterType = CharacterType.SPIDER_SMALL;
 				oCreatureAttack.m_iNbForestCreature = oEntry.m_sName.Contains("Two") ? 2 : 1;
 			}
+
+			GameEventHunterGroup oHunters = oEvent as GameEventHunterGroup;
+			if (oHunters != null)
+			{
+				// The group's members, one GameEventGroupCharacterPos child each (Happen gathers
+				// them), a cell apart, on their way to attack the team's monsters; the ones that
+				// protect ("Protect") defend their group too.
+				AttackerAI.Behave eBehave = AttackerAI.Behave.ATTACKING_CONTROLLED_MONSTER | (oEntry.m_sName.Contains("Protect") ? AttackerAI.Behave.DEFEND_GROUP : 0);
+				oHunters.m_oCharacterGroup = new CharacterGroup();
+				oHunters.m_oCharacterTypeList = new CharacterType[oEntry.m_oMembers.Length];
+				for (int i = 0; i < oEntry.m_oMembers.Length; ++i)
+				{
+					string[] oMember = oEntry.m_oMembers[i].Split(' ');
+					GameEventGroupCharacterPos oPos = NewChild<GameEventGroupCharacterPos>("Member" + i, oEvent.gameObject);
+					oPos.transform.localPosition = new Vector3(0f, i * F_CELL_SIZE, 0f);
+					oPos.m_oArriving = new CharacterArriving();
+					oPos.m_oArriving.m_oCharacterType = oHunters.m_oCharacterTypeList[i] = (CharacterType)Enum.Parse(typeof(CharacterType), oMember[0]);
+					if (oMember.Length > 1) oPos.m_oArriving.m_oWeapon = (ObjectOnMapType)Enum.Parse(typeof(ObjectOnMapType), oMember[1]);
+					if (oMember.Length > 2) oPos.m_oArriving.m_oWearable = (ObjectOnMapType)Enum.Parse(typeof(ObjectOnMapType), oMember[2]);
+					oPos.m_oArriving.m_oAttackerBehave = eBehave;
+				}
+			}
+
+			SetEventValues(oEvent, oEntry);
 		}
+	}
+
+	/// <summary>
+	/// The values (chosen) each kind of event needs to happen and to show its message: its
+	/// choices' and results' terms (named after its title), prices and rewards in gold or in
+	/// goods its name tells, the thresholds its missions are judged by (a strength of 2, a mind
+	/// of 1, a walking speed of 70, where the monsters' rows give 0 to 3 and 50 to 90), a bleed
+	/// of 5% of life a second for 10 seconds on failure, and the attackers its refusals bring.
+	/// Lengths of days are one day (BuildGameEvents); the rain, the road cut and the virus keep
+	/// their classes' lengths; the walk-in merchants arrive at once (a delay of 0).
+	/// </summary>
+	static void SetEventValues(GameEvent oEvent, EventEntry oEntry)
+	{
+		GameEventBuy oBuy = oEvent as GameEventBuy;
+		if (oBuy != null)
+		{
+			// The vampire bar sells blood, the necromancer bones: 10 for 50 gold, now or, for 10
+			// gold more, a day later.
+			CraftList oGoods = new CraftList(oEntry.m_sName.Contains("Vampire") ? ObjectOnMapType.FOOD_BLOOD : ObjectOnMapType.FOOD_BONE, 10);
+			oBuy.m_oChoiceBuyList = new List<GameEventBuy.BuyChoice>
+			{
+				new GameEventBuy.BuyChoice { m_oChoiceTitle = Term(oEntry, "CHOICE_1"), m_oChoiceResult = Term(oEntry, "DONE"), m_oCost = new CraftList(ObjectOnMapType.GOLD, 50), m_oProduce = oGoods },
+				new GameEventBuy.BuyChoice { m_oChoiceTitle = Term(oEntry, "LATER"), m_oChoiceResult = Term(oEntry, "DONE"), m_oCost = new CraftList(ObjectOnMapType.GOLD, 50), m_oProduce = oGoods, m_oOfferLaterTimeInDays = 1f,
+					m_oTitleOfferLaterComeBack = Term(oEntry, "CAME_LATER"), m_oTitleOfferLaterComeBackOk = Term(oEntry, "LATER_OK"), m_oOfferLaterCost = new CraftList(ObjectOnMapType.GOLD, 10) },
+			};
+		}
+
+		GameEventHearseSells oHearse = oEvent as GameEventHearseSells;
+		if (oHearse != null)
+		{
+			// The undertaker's hearse brings 5 corpses for 50 gold.
+			oHearse.m_oChoiceBuyList = new List<GameEventHearseSells.BuyChoiceHearse>
+			{
+				new GameEventHearseSells.BuyChoiceHearse { m_oChoiceTitle = Term(oEntry, "CHOICE_1"), m_oChoiceDoneDesc = Term(oEntry, "CHOOSEN"), m_iNbRottenCorpse = 5, m_oCost = new CraftList(ObjectOnMapType.GOLD, 50) },
+			};
+		}
+
+		GameEventSell oSell = oEvent as GameEventSell;
+		if (oSell != null)
+		{
+			// The corpse burger buys a victim's body for 20 gold.
+			oSell.m_oChoiceSellList = new List<GameEventSell.SellChoice>
+			{
+				new GameEventSell.SellChoice { m_oCost = new CraftList(ObjectOnMapType.BODY_PART_VICTIM, 1), m_oProduce = new CraftList(ObjectOnMapType.GOLD, 20) },
+			};
+		}
+
+		GameEventSuspicion oSuspicion = oEvent as GameEventSuspicion;
+		if (oSuspicion != null)
+		{
+			// The hitman and the hacker lower the suspicion by 100 for 100 gold, or 200 for 200.
+			oSuspicion.m_oChoiceBuyList = new List<GameEventSuspicion.BuyChoiceHearse>();
+			for (int i = 1; i <= 2; ++i)
+			{
+				oSuspicion.m_oChoiceBuyList.Add(new GameEventSuspicion.BuyChoiceHearse { m_oChoiceTitle = Term(oEntry, "CHOICE_" + i), m_oChoiceDoneDesc = Term(oEntry, "DONE"), m_iNbSuspicion = -100 * i, m_oCost = new CraftList(ObjectOnMapType.GOLD, 100 * i) });
+			}
+		}
+
+		GameEventBonusLoot oBonusLoot = oEvent as GameEventBonusLoot;
+		if (oBonusLoot != null)
+		{
+			// The comic-con's geeks and the goths (generic victims) carry 10 gold more.
+			oBonusLoot.m_oLootBonusList = new GameEventBonusLoot.LootBonus { m_eVictimcat = oEntry.m_sName.Contains("Comic") ? VictimCategory.GEEK : VictimCategory.GENERIC, m_oLootBonus = new CraftList(ObjectOnMapType.GOLD, 10) };
+		}
+
+		GameEventSales oSales = oEvent as GameEventSales;
+		if (oSales != null) oSales.m_fItemsDiscountPurcentage = -0.5f;
+
+		GameEventBoostEXP oBoost = oEvent as GameEventBoostEXP;
+		if (oBoost != null)
+		{
+			// The mushrooms and the blood moon: half as much fight experience more for a day.
+			oBoost.m_fDurationHours = 24f;
+			oBoost.m_fBattleExpMultiplier = 0.5f;
+		}
+
+		GameEventTreeMonstersAwake oTrees = oEvent as GameEventTreeMonstersAwake;
+		if (oTrees != null) oTrees.m_iNumberOfMonstersAwaken = 2;
+
+		GameEventGhost oGhost = oEvent as GameEventGhost;
+		if (oGhost != null)
+		{
+			// The ghost's message asks for one of four things; the message played (a sound) names
+			// the right one: the options, the messages and the right answers in the same order,
+			// after the terms and sounds named so. Each answer gives 5 of its thing (50 gold); the
+			// right one brings 100 gold.
+			oGhost.m_sPlayGhostMessageDispalyed = LocalizeEnum.GAME_EVENT_GHOST_PLAY_AUDIO_CASETTE;
+			oGhost.m_sGhostWrongAnswearDispalyed = LocalizeEnum.GAME_EVENT_GHOST_WRONG_ANSWEAR;
+			oGhost.m_sGhostOptionsDispalyed = new LocalizeEnum[] { LocalizeEnum.GAME_EVENT_GHOST_GIVE_BONES, LocalizeEnum.GAME_EVENT_GHOST_GIVE_BRAIN, LocalizeEnum.GAME_EVENT_GHOST_GIVE_GOLD, LocalizeEnum.GAME_EVENT_GHOST_GIVE_WOOD };
+			oGhost.m_oGhostMessages = new SoundName[] { SoundName.GHOST_BONES, SoundName.GHOST_BRAIN, SoundName.GHOST_GOLD };
+			oGhost.m_sGhostRightAnswearDispalyed = new LocalizeEnum[] { LocalizeEnum.GAME_EVENT_GHOST_RIGHT_ANSWEAR_GIVEN_BONES, LocalizeEnum.GAME_EVENT_GHOST_RIGHT_ANSWEAR_GIVEN_BRAIN, LocalizeEnum.GAME_EVENT_GHOST_RIGHT_ANSWEAR_GIVEN_GOLD, 0 };
+			oGhost.m_oAnswearCosts = new CraftList[] { new CraftList(ObjectOnMapType.FOOD_BONE, 5), new CraftList(ObjectOnMapType.FOOD_BRAIN, 5), new CraftList(ObjectOnMapType.GOLD, 50), new CraftList(ObjectOnMapType.WOOD_NORMAL, 5) };
+			oGhost.m_oReward = new CraftList(ObjectOnMapType.GOLD, 100);
+		}
+
+		GameEventLootBox oLootBox = oEvent as GameEventLootBox;
+		if (oLootBox != null)
+		{
+			// Two boxes for 20 gold, each a common win (20 gold) or a common item (the wearable
+			// table has no rare item, which every third box would draw).
+			oLootBox.m_sBuyDisplayed = LocalizeEnum.GAME_EVENT_LOOT_BOX_BUY;
+			oLootBox.m_oChoiceLootBoxBuyList = new List<GameEventLootBox.BuyLootBoxChoice>
+			{
+				new GameEventLootBox.BuyLootBoxChoice { m_oChoiceTitle = LocalizeEnum.GAME_EVENT_LOOT_BOX_BUY, m_oTitleWhenOpen = LocalizeEnum.GAME_EVENT_LOOT_BOX_OPEN, m_oCost = new CraftList(ObjectOnMapType.GOLD, 20), m_iNbBox = 2 },
+			};
+			oLootBox.m_fProbaCommonCraftListWin = oLootBox.m_fProbaCommonObjectWin = 1f;
+			oLootBox.m_oCommonWin = new CraftList[] { new CraftList(ObjectOnMapType.GOLD, 20) };
+		}
+
+		GameEventCoffin oCoffin = oEvent as GameEventCoffin;
+		if (oCoffin != null)
+		{
+			// The coffin costs 50 gold; empty, it holds 100.
+			oCoffin.m_sChoiceAccept = Term(oEntry, "ACCEPT");
+			oCoffin.m_sChoiceRefuse = Term(oEntry, "REFUSE");
+			oCoffin.m_sChoiceAcceptResult = Term(oEntry, "WRONG_ADRESS");
+			oCoffin.m_sChoiceAcceptCofinEmptyResult = Term(oEntry, "EMPTY");
+			oCoffin.m_sChoiceRefuseResult = Term(oEntry, "REFUSE_ANSWER");
+			oCoffin.m_oAcceptPaquetCost = new CraftList(ObjectOnMapType.GOLD, 50);
+			oCoffin.m_oResourceGivenWhenNoWampire = new CraftList(ObjectOnMapType.GOLD, 100);
+		}
+
+		GameEventChest oChest = oEvent as GameEventChest;
+		if (oChest != null)
+		{
+			// Left shut, the chest's two rats come out and attack.
+			oChest.m_sOpenChest = Term(oEntry, "OPEN");
+			oChest.m_sCloseChest = Term(oEntry, "DON_T_OPEN");
+			oChest.m_sOpenRats = Term(oEntry, "RAT");
+			oChest.m_sOpenObjetGifts = Term(oEntry, "OBJECT");
+			oChest.m_sClose = Term(oEntry, "ATTACK");
+			oChest.m_oGroupAttacking = NewAttackers(CharacterType.RAT_COMMON, AttackerAI.Behave.ATTACKING_CONTROLLED_MONSTER);
+		}
+
+		GameEventAttackVillainWeak oVillain = oEvent as GameEventAttackVillainWeak;
+		if (oVillain != null)
+		{
+			// The rival villain asks 100, 200 then 300 gold; refused, two of its skeletons attack
+			// a day later.
+			oVillain.m_oCost1 = new CraftList(ObjectOnMapType.GOLD, 100);
+			oVillain.m_oCost2 = new CraftList(ObjectOnMapType.GOLD, 200);
+			oVillain.m_oCost3 = new CraftList(ObjectOnMapType.GOLD, 300);
+			oVillain.m_fDayBeforeAttack = 1f;
+			oVillain.m_oGroupAttacking = NewAttackers(CharacterType.SKELETON, AttackerAI.Behave.ENNEMY_MONSTER_ATTACKING);
+		}
+
+		GameEventColonelSkeletonEasy oEasy = oEvent as GameEventColonelSkeletonEasy;
+		if (oEasy != null)
+		{
+			oEasy.m_eSuccessTextDisplayed = Term(oEntry, "MISSION_SUCCESS");
+			oEasy.m_fStrengthAddReward = 1f;
+		}
+
+		GameEventColonelSkeletonHard oHard = oEvent as GameEventColonelSkeletonHard;
+		if (oHard != null)
+		{
+			// Three rewards to choose from: 100 gold, 20 wood or 20 stones.
+			oHard.m_eSuccessTextDisplayed = Term(oEntry, "SUCESS");
+			oHard.m_eFailureTextDisplayed = Term(oEntry, "FAILURE");
+			oHard.m_eRewardDescription1 = Term(oEntry, "REWARD1");
+			oHard.m_eRewardDescription2 = Term(oEntry, "REWARD2");
+			oHard.m_eRewardDescription3 = Term(oEntry, "REWARD3");
+			oHard.m_oRewardPool1 = new CraftList[] { new CraftList(ObjectOnMapType.GOLD, 100) };
+			oHard.m_oRewardPool2 = new CraftList[] { new CraftList(ObjectOnMapType.WOOD_NORMAL, 20) };
+			oHard.m_oRewardPool3 = new CraftList[] { new CraftList(ObjectOnMapType.STONE, 20) };
+			oHard.m_fMinimumMonsterStrengthToSucceed = 2;
+			oHard.m_fDurationBleedIfFail = 10f;
+			oHard.m_fDamagePerHitIfFail = 0.05f;
+		}
+
+		GameEventTombRider oTombRider = oEvent as GameEventTombRider;
+		if (oTombRider != null)
+		{
+			oTombRider.m_eSuccessTextDisplayed = Term(oEntry, "SUCCESS");
+			oTombRider.m_eRewardDescription = Term(oEntry, "REWARD");
+			oTombRider.m_eFailureTrapAvoidedText = Term(oEntry, "FAILURE_AVOIDED");
+			oTombRider.m_eFailureTrapUnavoidedText = Term(oEntry, "FAILURE_UNAVOIDED");
+			oTombRider.m_oRewardPool = new CraftList[] { new CraftList(ObjectOnMapType.GOLD, 100) };
+			oTombRider.m_fMinimumMonsterMindToSucceed = 1;
+			oTombRider.m_fMinimumMonsterWalkingSpeedToAvoidTrap = 70f;
+			oTombRider.m_fDurationBleedIfFail = 10f;
+			oTombRider.m_fDamagePerHitIfFail = 0.05f;
+		}
+
+		GameEventVillageParty oParty = oEvent as GameEventVillageParty;
+		if (oParty != null)
+		{
+			// A monster too weak for the party is found out: behind a Venetian mask the village's
+			// suspicion rises (as by an escape, 50), without one it is beaten (a bleed).
+			oParty.m_eSuccessTextDisplayed = Term(oEntry, "SUCCESS");
+			oParty.m_eRewardDescription = Term(oEntry, "REWARD");
+			oParty.m_eFailureSuspicionAvoidedText = Term(oEntry, "SUCCES_DISGUISE");
+			oParty.m_eFailureSuspicionUnavoidedText = Term(oEntry, "FAILURE_UNAVOIDED");
+			oParty.m_oRewardPool = new CraftList[] { new CraftList(ObjectOnMapType.GOLD, 100) };
+			oParty.m_fMinimumMonsterStrengthToSucceed = 2;
+			oParty.m_fObjectInPossesionToAvoidSuspicion = ObjectOnMapType.HEAD_MASK_VENECIAN;
+			oParty.m_iSuspicionChange = 50;
+			oParty.m_fDurationBleedIfFail = 10f;
+			oParty.m_fDamagePerHitIfFail = 0.05f;
+		}
+	}
+
+	/// <summary>
+	/// A group of two eType arriving by the road with the behaviour eBehave.
+	/// </summary>
+	static CharacterGroup NewAttackers(CharacterType eType, AttackerAI.Behave eBehave)
+	{
+		CharacterGroup oGroup = new CharacterGroup();
+		for (int i = 0; i < 2; ++i)
+		{
+			oGroup.m_oCharacterArriving.Add(new CharacterArriving { m_oCharacterType = eType, m_oAttackerBehave = eBehave, m_vPositionInGroup = new Vector3(0f, i * F_CELL_SIZE, 0f) });
+		}
+		return oGroup;
 	}
 
 	/// <summary>

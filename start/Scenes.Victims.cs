@@ -94,7 +94,11 @@ public static partial class Scenes
 		NewWorkingPosition(oCircle.gameObject);
 		oCircle.m_oFxPosition = NewChild("FxPosition", oCircle.gameObject);
 		oCircle.m_oGameSpriteColor = oCircle.GetComponent<GameSpriteColor>();
-		oCircle.m_iInvocationList = new Invocation[0];
+		// Its formula (chosen): the undead (a zombie, a mummy or a skeleton, three offers drawn
+		// among them) for 5 bones, in an hour.
+		CraftList oNeeds = new CraftList(ObjectOnMapType.FOOD_BONE, 5);
+		oNeeds.m_fTimeInHour = 1f;
+		oCircle.m_iInvocationList = new Invocation[] { new Invocation { m_oNeeds = oNeeds, m_oCharacterTypeInvoc = new CharacterType[] { CharacterType.ZOMBIE, CharacterType.MUMMY, CharacterType.SKELETON }, m_oTitle = LocalizeEnum.GUI_OBJECT_TITLE_INVOCATION } };
 
 		ObjectOnMapTrainingBasic oDummy = NewBuildPrefab<ObjectOnMapTrainingBasic>(oRoot, ObjectOnMapType.TRAINING_BASIC);
 		NewWorkingPosition(oDummy.gameObject);

@@ -150,8 +150,8 @@ public class CrewTests : ChainTests
 	// takes the team's food: it walks to a pile, grabs its share and eats it standing (no table),
 	// ration by ration; its mood carries the hunger (-20) until it has eaten, and the meal without
 	// a table (-2) after. A sleepy monster (no bed) sleeps on the ground and gets its sleep back.
-	// With the scene's mood levels, a monster at the happy level works with the happy bonus and
-	// one under the angry level is angry.
+	// With the scene's mood levels, the fed monster, at or above the happy level, works with the
+	// happy bonus; hungry again, under it (above the angry level), it works without.
 	[Fact]
 	public void J23_AHungryMonsterEatsTheTeamsFoodAndASleepyOneSleeps()
 	{
@@ -195,16 +195,14 @@ public class CrewTests : ChainTests
 		Assert.True(oSleeper.m_oCharacterVital.m_fNeedDaySleep > 20f + 2f);
 
 		MoodManager oMoodManager = MoodManager.m_sInstance;
-		oMoodManager.m_fAngryLevel = fMood - 10f;
-		oMoodManager.m_fHappyLevelBonus = fMood - 5f;
-		Assert.True(m_oChain.RunFrames(2));
-		Assert.False(oEater.IsAngry());
+		Assert.True(oEater.m_oCharacterVital.m_fCurrentMood >= oMoodManager.m_fHappyLevelBonus);
 		Assert.True(oEater.IsHappy());
 		Assert.Equal(oMoodManager.m_fHappyBonus, oEater.m_oCharacterVital.m_fTaskMoodBonus);
 		oEater.m_oCharacterVital.m_fTotalFoodDayLeft = 1f;
-		Assert.True(m_oChain.RunUntil(() => oEater.m_oCharacterVital.m_fCurrentMood < fMood - 10f));
-		Assert.True(oEater.IsAngry());
+		Assert.True(m_oChain.RunUntil(() => oEater.m_oCharacterVital.m_fCurrentMood < oMoodManager.m_fHappyLevelBonus));
+		m_oChain.RunFrames(1);
 		Assert.False(oEater.IsHappy());
+		Assert.False(oEater.IsAngry());
 		Assert.Equal(0f, oEater.m_oCharacterVital.m_fTaskMoodBonus);
 		Assert.Empty(EngineHost.Errors);
 	}

@@ -200,7 +200,8 @@ public class EconomyTests : ChainTests
 	// J27: the storage panel of a generic stockpile (what selecting it opens) lists every type it
 	// may hold; "None" then a click on the stone row leaves it taking stones only. A storing
 	// worker carries the stones dropped on the map into it, not the team's food; they still
-	// count in the inventory, and spending them empties the stockpile.
+	// count in the inventory, and spending them empties the stockpile, the open panel's row
+	// following each spend (a part of a stack, then the rest).
 	[Fact]
 	public void J27_StoragePanelNarrowsTheStockpileToStonesThatAWorkerHaulsIn()
 	{
@@ -229,8 +230,11 @@ public class EconomyTests : ChainTests
 
 		Assert.True(Inventory.m_sInventory.CanAfford(new CraftList(ObjectOnMapType.STONE, 30)));
 		Assert.False(Inventory.m_sInventory.CanAfford(new CraftList(ObjectOnMapType.STONE, 31)));
-		Inventory.m_sInventory.Spend(ObjectOnMapType.STONE, 30);
+		Inventory.m_sInventory.Spend(ObjectOnMapType.STONE, 5);
+		Assert.Equal("25", oStoneRow.m_oQuantity.text);
+		Inventory.m_sInventory.Spend(ObjectOnMapType.STONE, 25);
 		m_oChain.RunFrames(5);
+		Assert.Equal("0", oStoneRow.m_oQuantity.text);
 		Assert.Equal(0, InInventory(ObjectOnMapType.STONE));
 		Assert.Equal(0, oStorage.GetQuantityObjectStore(ObjectOnMapType.STONE));
 		Assert.Empty(EngineHost.Errors);

@@ -28,7 +28,8 @@ public class EventsTests : ChainTests
 	// (a good event from day 10, no bad or hunter event yet): when the manager's countdown ends it
 	// happens, its button waits in the row of event buttons; opened, the box offers to choose a
 	// monster; the monster picked in the chooser and confirmed goes on mission and comes back a
-	// day later. Then the forest creatures' attack: a nest's spiders come at the mansion.
+	// day later. Then the trees' awakening, for its day; and the forest creatures' attack: a
+	// nest's spiders come at the mansion.
 	[Fact]
 	public void J32_TheTimerFiresTheEventItsRowAllowsAndItsChoiceSendsAMonsterOnMission()
 	{
@@ -66,6 +67,26 @@ public class EventsTests : ChainTests
 		Time.timeScale = 240f;
 		Assert.True(m_oChain.RunUntil(() => oMonster.GetSituation() == Character.CharacterSituation.ON_MAP));
 		Assert.False(oColonel.m_bEvenActive);
+
+		// The trees' awakening (EventMonsterTree, a bad event of the default scenario): as many
+		// trees as the scene's event says wake as tree monsters where they stood; its day over,
+		// they are trees again, where the monsters stand.
+		GameEventTreeMonstersAwake oTrees = oManager.transform.Find("EventMonsterTree").GetComponent<GameEventTreeMonstersAwake>();
+		float fStartHour = DayNight.m_sDayNight.GetTotalNbHour();
+		oTrees.Happen();
+		Character[] oTreeMonsters = Character.m_oCharacterForCharacterType[CharacterType.TREE_MONSTER].Where(c => c.isActiveAndEnabled).ToArray();
+		ObjectOnMap[] oAwoken = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.TREE].Where(t => t.transform.position.x < -100000f).ToArray();
+		Assert.Equal(oTrees.m_iNumberOfMonstersAwaken, oTreeMonsters.Length);
+		Assert.Equal(oTreeMonsters.Length, oAwoken.Length);
+		Vector3[] vStand = null;
+		Assert.True(m_oChain.RunUntil(() =>
+		{
+			if (oTrees.m_bEvenActive) vStand = oTreeMonsters.Select(c => c.transform.position).ToArray();
+			return !oTrees.m_bEvenActive;
+		}));
+		Assert.InRange(DayNight.m_sDayNight.GetTotalNbHour() - fStartHour, 24f * oTrees.m_fDurationDays, 24f * oTrees.m_fDurationDays + 1f);
+		Assert.All(oTreeMonsters, c => Assert.False(c.gameObject.activeSelf));
+		Assert.All(oAwoken, t => Assert.Contains(vStand, v => Vector3.Distance(v, t.transform.position) < Scenes.F_CELL_SIZE));
 
 		// The spiders' attack: a spider nest, enabled with SpanwConfig's default settings (small
 		// spiders) and two owed at start, spawns them and the first of its timed ones. EventTwoSpiders

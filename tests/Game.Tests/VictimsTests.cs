@@ -149,41 +149,28 @@ public class VictimsTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// J29: the town's suspicion tiers are scene data the scripts do not give: here (test data) a
-	// bonus below 0, none up to 500, half the victims up to 1000, the villagers' attack above 500;
-	// the villagers' group holds two villagers with forks.
-	static void SetSuspicionTiersAndVillagers()
-	{
-		SuspicionManager.m_sSuspicionManager.m_oSuspicionBonusMalus = new[]
-		{
-			new SuspicionManager.SuspicionBonusMalus { m_fTopThreshold = 0f, m_iBonusMalusNbVictims = 1.5f },
-			new SuspicionManager.SuspicionBonusMalus { m_fTopThreshold = 500f, m_iBonusMalusNbVictims = 1f },
-			new SuspicionManager.SuspicionBonusMalus { m_fTopThreshold = 1000f, m_iBonusMalusNbVictims = 0.5f },
-		};
-		GameObject oVillagers = GameEventManager.m_sInstance.transform.Find("EventHunterGroupVillager").gameObject;
-		for (int i = 0; i < 2; ++i)
-		{
-			GameEventGroupCharacterPos oPos = Scenes.NewChild<GameEventGroupCharacterPos>("Villager" + i, oVillagers);
-			oPos.m_oArriving = new CharacterArriving { m_oCharacterType = CharacterType.VILLAGER_FORK };
-			oPos.transform.localPosition = new Vector3(0f, i * Scenes.F_CELL_SIZE, 0f);
-		}
-	}
-
-	// J29: suspicion raised past the attack threshold halves the victims an advert brings and,
-	// when the events' timer next fires, the villagers' attack happens: its two villagers arrive
-	// by the road armed with their forks on a mission to attack the mansion, the alerts announce
-	// the attack and the interface marks where it begins. Meanwhile suspicion decays (30 a day), and the save keeps it as
-	// "SuspicionLevel".
+	// J29: with the scene's suspicion tiers, an escaped victim (50 each) raises the town's
+	// suspicion; past the attack threshold (half the maximum, 500: the eleventh escape) an advert
+	// brings half its victims and, when the events' timer next fires, the villagers' attack
+	// happens: its two villagers (a fork, a torch) arrive by the road armed on a mission to
+	// attack the mansion, the alerts announce the attack and the interface marks where it
+	// begins. Meanwhile suspicion decays (30 a day), and the save keeps it as "SuspicionLevel".
 	[Fact]
 	public void J29_PastTheAttackThresholdTheVillagersComeToAttackTheMansion()
 	{
 		NewGame();
-		SetSuspicionTiersAndVillagers();
 		SuspicionManager oSuspicion = SuspicionManager.m_sSuspicionManager;
 		Assert.Equal(3, AdvertisingManager.m_sInstance.NbVictimsWithMalusBonus(AdvertisementType.EASY_2));
-		oSuspicion.AddSuspicion("test", 600f, Vector3.zero);
-		Assert.Equal(600f, oSuspicion.m_fSuspicionLevel);
-		Assert.True(oSuspicion.MaxSuspicionAttack());
+		Victim oVictim = SendWave(0, CharacterType.VICTIM_BASIC).Single();
+		int iEscapes = 0;
+		while (!oSuspicion.MaxSuspicionAttack())
+		{
+			oSuspicion.VictimEscape(oVictim);
+			++iEscapes;
+		}
+		Assert.Equal(11, iEscapes);
+		Assert.Equal(550f, oSuspicion.m_fSuspicionLevel);
+		oVictim.gameObject.SetActive(false);
 		Assert.Equal(2, AdvertisingManager.m_sInstance.NbVictimsWithMalusBonus(AdvertisementType.EASY_2));
 
 		GameEvent oVillagers = GameEventManager.m_sInstance.transform.Find("EventHunterGroupVillager").GetComponent<GameEvent>();
@@ -194,17 +181,17 @@ public class VictimsTests : ChainTests
 		}));
 		Fast();
 		Assert.True(m_oChain.RunUntil(() => Hunter.m_sHunter.Count == 2 && Hunter.m_sHunter.All(h => h.m_oCharaterAI.m_oTaskPool.m_oCurrentMission != null)));
+		Assert.Equal(new[] { CharacterType.VILLAGER_FLAME, CharacterType.VILLAGER_FORK }, Hunter.m_sHunter.Select(h => h.m_eCharacterType).OrderBy(e => e));
 		foreach (Hunter oHunter in Hunter.m_sHunter)
 		{
-			Assert.Equal(CharacterType.VILLAGER_FORK, oHunter.m_eCharacterType);
 			Assert.IsType<TaskMissionAttackingMansionDurationOrKill>(oHunter.m_oCharaterAI.m_oTaskPool.m_oCurrentMission);
-			Assert.Equal(ObjectOnMapType.WEAPON_FORK, oHunter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT).GetObjectOnMapAttach().GetObjectOnMapType());
+			Assert.Equal(oHunter.m_eCharacterType == CharacterType.VILLAGER_FORK ? ObjectOnMapType.WEAPON_FORK : ObjectOnMapType.TORCH, oHunter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT).GetObjectOnMapAttach().GetObjectOnMapType());
 		}
 		Assert.True(AttackAnnounced());
 		m_oChain.RunFrames(60);
 		Assert.True(AttackWarningPanel.m_sInstance.m_oGUIFollowIngame.gameObject.activeSelf);
 		float fLevel = oSuspicion.m_fSuspicionLevel;
-		Assert.InRange(fLevel, 590f, 599f);
+		Assert.InRange(fLevel, 540f, 549f);
 
 		Assert.True(m_oChain.Save("J29"));
 		JObject oSave = JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile));
@@ -359,17 +346,21 @@ public class VictimsTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// J31: the invocation circle's formulas are scene data (here one that invokes zombies, for
-	// nothing, in an hour). Selected, the circle shows its formulas; the one chosen starts (the
-	// panel shows it in progress); a monster of the team goes to the circle and invokes until the
-	// hour is over; the circle, selected again, offers three monsters; the one chosen appears at
-	// the circle five seconds later.
+	// J31: the invocation circle's formula is the scene's (the undead, for 5 bones, in an hour).
+	// Selected, the circle shows its formulas; the one chosen starts (the panel shows it in
+	// progress); a monster of the team brings the bones to the circle and invokes until the hour
+	// is over; the circle, selected again, offers three of the formula's monsters; the one chosen
+	// appears at the circle five seconds later.
 	[Fact]
 	public void J31_TheInvocationCircleOffersMonstersTheChosenOneAppears()
 	{
 		NewGame();
 		ObjectOnMapInvocation oCircle = (ObjectOnMapInvocation)Build(ObjectOnMapType.INVOCATION, 3, 3);
-		oCircle.m_iInvocationList = new[] { new Invocation { m_oNeeds = new CraftList { m_fTimeInHour = 1f }, m_oCharacterTypeInvoc = new[] { CharacterType.ZOMBIE }, m_oTitle = LocalizeEnum.NO_TEXT } };
+		Invocation oFormulaData = Assert.Single(oCircle.m_iInvocationList);
+		int iBones = oFormulaData.m_oNeeds.GetNbOnjectOnMap(ObjectOnMapType.FOOD_BONE);
+		Inventory.m_sInventory.Drop(iBones, ObjectOnMapType.FOOD_BONE, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		EngineHost.Frame();
+		int iBonesBefore = InInventory(ObjectOnMapType.FOOD_BONE);
 		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oCircle.gameObject);
 		InvocationPanel oPanel = InvocationPanel.m_sInvocationPanel;
 		Assert.True(oPanel.IsShown());
@@ -383,15 +374,18 @@ public class VictimsTests : ChainTests
 		Assert.True(m_oChain.RunUntil(() => oCircle.m_bInvocationDoneWaitingChoosingMonster));
 		MapBuilderInteraction.m_sMapEditorInteraction.UnselectGameObject(oCircle.gameObject);
 		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oCircle.gameObject);
+		Assert.Equal(iBonesBefore - iBones, InInventory(ObjectOnMapType.FOOD_BONE));
 		CharacterCV[] oOffers = oPanel.m_oMonsterCVListRoot.GetComponentsInChildren<CharacterCV>();
 		Assert.Equal(3, oOffers.Length);
 		int iNbMonster = Monster.m_sMonsterActiveList.Count;
+		CharacterType eChosen = oCircle.m_oMonsterInvoke[1];
+		Assert.Contains(eChosen, oFormulaData.m_oCharacterTypeInvoc);
 		m_oChain.Click(oOffers[1], "OnClick", "the second monster");
 		Assert.False(oPanel.IsShown());
 		m_oChain.RunFrames(290);
 		Assert.Equal(iNbMonster, Monster.m_sMonsterActiveList.Count);
 		m_oChain.RunFrames(20);
-		Monster oInvoked = Assert.Single(Monster.m_sMonsterActiveList, m => m.m_eCharacterType == CharacterType.ZOMBIE && Vector3.Distance(m.transform.position, oCircle.GetCenterWorldPos()) < 1f);
+		Monster oInvoked = Assert.Single(Monster.m_sMonsterActiveList, m => m.m_eCharacterType == eChosen && Vector3.Distance(m.transform.position, oCircle.GetCenterWorldPos()) < 1f);
 		Assert.True(oInvoked.m_oCharaterAI.IsControlled());
 		Assert.Empty(EngineHost.Errors);
 	}
