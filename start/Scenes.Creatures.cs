@@ -34,11 +34,6 @@ public static partial class Scenes
 			NewChild<GroupCharacterPlacement>("GroupCharacterPlacement", oRoot.transform.Find("Managers").gameObject);
 		}
 
-		// The weapons a monster takes up (a stack with its equipment function and what it shows
-		// in the hand), unless the scene has them.
-		EnsureWeaponPrefab(oRoot, ObjectOnMapType.WEAPON_FORK);
-		EnsureWeaponPrefab(oRoot, ObjectOnMapType.MACE);
-
 		// What the ranged weapons and the powers throw (BuildProjectilePrefabs). Their sprites and
 		// sounds are art. The project's 2D physics does not report the collider a ray starts in: a
 		// shot leaves its shooter's own hit box (Projectile skips only its sender's root object,

@@ -190,14 +190,6 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A weapon of eType unless it has a prefab (EnsureEquipementPrefab).
-	/// </summary>
-	public static void EnsureWeaponPrefab(GameObject oRoot, ObjectOnMapType eType)
-	{
-		EnsureEquipementPrefab<ObjectOnMapFuncEquipementWeapon>(oRoot, eType);
-	}
-
-	/// <summary>
 	/// A thing a character equips (T: a weapon, a wearable, a consumable) of eType unless it has a
 	/// prefab: a stack of one (the game equips one: EquipementManager.GiveEquipement) with its
 	/// equipment function and what it shows on its holder.
@@ -292,8 +284,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A prefab for every object the game's tables drop, sell or make: the items the item table
-	/// gives a category (the sandbox's starting items), the weapons (weaponBase), the victims' and
-	/// the bodies' loot (CharacterDataBase, BodyDataBase, as CharacterConfigurator and
+	/// gives a category (the sandbox's starting items), the weapons (weaponBase), the characters'
+	/// default weapons and loot, the bodies' loot (CharacterDataBase, BodyDataBase, as CharacterConfigurator and
 	/// ObjectOnMapBodyPart read them), the merchants' goods (MarchandDataBase) and the crafters'
 	/// products (CrafterDataBase). Each is a stack on the ground; a weapon, a wearable or a
 	/// consumable (the item table's category) is equipped.
@@ -306,7 +298,9 @@ public static partial class Scenes
 		{
 			oTypes.UnionWith(oRow._LootPossible.SelectMany(o => o.m_oCraftLoot.m_oObjectOnMapTypeValueList.Keys));
 			oTypes.UnionWith(oRow._LootAlways.Select(o => (ObjectOnMapType)o[1]));
+			oTypes.Add(oRow._DefaultWeapon);
 		}
+		oTypes.Remove(ObjectOnMapType.NO_OBJECT);
 		oTypes.UnionWith(BodyDataBase.Instance.Rows.Values.SelectMany(o => o._Loot).Select(o => (ObjectOnMapType)o[1]));
 		oTypes.UnionWith(MarchandDataBase.Instance.Rows.Values.SelectMany(o => o._ItemSelling.Concat(o._RareItemSelling)).Where(o => o != null).Select(o => o.Second));
 		oTypes.UnionWith(CrafterDataBase.Instance.Rows.Values.SelectMany(o => o._ItemsCraft));

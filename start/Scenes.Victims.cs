@@ -43,14 +43,6 @@ public static partial class Scenes
 			NewBuildPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
 		}
 
-		// The weapons the hunters come with (CharacterDataBase's default weapons): stacks of one
-		// that are equipped.
-		for (CharacterType eType = CharacterType.FIRST_HUNTER_ID; eType < CharacterType.____LAST_HUNTER_TYPE; ++eType)
-		{
-			ObjectOnMapType eWeapon = CharacterDataBase.Instance.Rows[eType]._DefaultWeapon;
-			if (eWeapon != ObjectOnMapType.NO_OBJECT) EnsureWeaponPrefab(oRoot, eWeapon);
-		}
-
 		// The head and the body a dead character leaves (BodyPartManager's pool indexes: the
 		// victims', the others', the spiders').
 		foreach (ObjectOnMapManager.ObjectOnMapIndex eIndex in Enum.GetValues(typeof(ObjectOnMapManager.ObjectOnMapIndex)))
@@ -170,6 +162,10 @@ public static partial class Scenes
 		NewMerchantPrefab(oRoot, ObjectOnMapType.MARCHAND_ITEM, MarchandType.ITEM_MARCHAND);
 		NewMerchantPrefab(oRoot, ObjectOnMapType.MARCHAND_MONSTER, MarchandType.MONSTER_MARCHAND);
 		NewMerchantPrefab(oRoot, ObjectOnMapType.MARCHAND_FOOD, MarchandType.MARCHAND_FOOD);
+		// The undertaker's hearse (EventUnderTaker's purchase: EventActionHearse).
+		ObjectOnMapHearse oHearse = NewRoadVehiclePrefab<ObjectOnMapHearse>(oRoot, ObjectOnMapType.HEARSE);
+		oHearse.m_oInput = NewChild<Object2DInputEvent>("Input", oHearse.gameObject);
+		oHearse.m_oSoundNameRoad = SoundName.HEARSE_ROAD;
 		PhonePanel oPhonePanel = NewWidgets(NewPanel<PhonePanel>("PhonePanel", oGUI));
 		oPhonePanel.m_oAlreadyOnRoad = NewChild<Object2DAnimate>("AlreadyOnRoad", oPhonePanel.m_oPanelDisplayRoot);
 		oPhonePanel.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Follow", oPhonePanel.m_oPanelDisplayRoot);
@@ -215,16 +211,26 @@ public static partial class Scenes
 	/// </summary>
 	static void NewMerchantPrefab(GameObject oRoot, ObjectOnMapType eType, MarchandType eMarchandType)
 	{
-		ObjectOnMapMarchand oMarchand = NewObjectOnMapPrefab<ObjectOnMapMarchand>(oRoot, eType);
+		ObjectOnMapMarchand oMarchand = NewRoadVehiclePrefab<ObjectOnMapMarchand>(oRoot, eType);
 		oMarchand.m_eMarchandType = eMarchandType;
 		oMarchand.m_oInput = NewChild<Object2DInputEvent>("Input", oMarchand.gameObject);
-		BouncingOnRoad oBouncing = NewChild<BouncingOnRoad>("Van", oMarchand.gameObject);
+	}
+
+	/// <summary>
+	/// A vehicle of the road (a merchant's van, the undertaker's hearse): its body that bounces on
+	/// the road and its two wheels.
+	/// </summary>
+	static T NewRoadVehiclePrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapRoadVehicle
+	{
+		T oVehicle = NewObjectOnMapPrefab<T>(oRoot, eType);
+		BouncingOnRoad oBouncing = NewChild<BouncingOnRoad>("Van", oVehicle.gameObject);
 		oBouncing.m_oBouncer = NewSprite(oBouncing.gameObject).gameObject;
-		oMarchand.m_oWheel1Anim = NewChild<AnimateContinusRotate>("Wheel1", oBouncing.gameObject);
-		oMarchand.m_oWheel2Anim = NewChild<AnimateContinusRotate>("Wheel2", oBouncing.gameObject);
-		oBouncing.m_oWheel1 = oMarchand.m_oWheel1Anim.gameObject;
-		oBouncing.m_oWheel2 = oMarchand.m_oWheel2Anim.gameObject;
-		oMarchand.m_oBoucingOnRaod = oBouncing;
+		oVehicle.m_oWheel1Anim = NewChild<AnimateContinusRotate>("Wheel1", oBouncing.gameObject);
+		oVehicle.m_oWheel2Anim = NewChild<AnimateContinusRotate>("Wheel2", oBouncing.gameObject);
+		oBouncing.m_oWheel1 = oVehicle.m_oWheel1Anim.gameObject;
+		oBouncing.m_oWheel2 = oVehicle.m_oWheel2Anim.gameObject;
+		oVehicle.m_oBoucingOnRaod = oBouncing;
+		return oVehicle;
 	}
 
 	// ---------------------------------------------------------------------------------------------

@@ -192,7 +192,8 @@ public class CrewTests : ChainTests
 	// ration by ration; its mood carries the hunger (-20) until it has eaten, and the meal without
 	// a table (-2) after. A sleepy monster (no bed) sleeps on the ground and gets its sleep back.
 	// With the scene's mood levels, the fed monster, at or above the happy level, works with the
-	// happy bonus; hungry again, under it (above the angry level), it works without. The team's food keeps.
+	// happy bonus. The team's food keeps; gone, the eater hungry again falls under the happy level
+	// (above the angry one) and works without the bonus.
 	[Fact]
 	public void J23_AHungryMonsterEatsTheTeamsFoodAndASleepyOneSleeps()
 	{
@@ -239,12 +240,6 @@ public class CrewTests : ChainTests
 		Assert.True(oEater.m_oCharacterVital.m_fCurrentMood >= oMoodManager.m_fHappyLevelBonus);
 		Assert.True(oEater.IsHappy());
 		Assert.Equal(oMoodManager.m_fHappyBonus, oEater.m_oCharacterVital.m_fTaskMoodBonus);
-		oEater.m_oCharacterVital.m_fTotalFoodDayLeft = 1f;
-		Assert.True(m_oChain.RunUntil(() => oEater.m_oCharacterVital.m_fCurrentMood < oMoodManager.m_fHappyLevelBonus));
-		m_oChain.RunFrames(1);
-		Assert.False(oEater.IsHappy());
-		Assert.False(oEater.IsAngry());
-		Assert.Equal(0f, oEater.m_oCharacterVital.m_fTaskMoodBonus);
 
 		// The team's food keeps (FoodManager: smoked food and bones do not rot): two days on,
 		// what is left has not begun to go bad.
@@ -253,6 +248,19 @@ public class CrewTests : ChainTests
 		Assert.True(m_oChain.RunUntil(() => DayNight.m_sDayNight.m_fTimeSinceGameStart > fTime + DayNight.DayToInGameSecond(2f)));
 		Assert.True(InInventory(eFood) > 0);
 		Assert.All(ObjectOnMap.m_oObjectOnMapListByType[eFood], o => Assert.Equal(0f, ((ObjectOnMapFood)o).m_fPerichingProgress));
+
+		// The food gone, the eater hungry again falls under the happy level (above the angry one)
+		// and works without the bonus.
+		foreach (ObjectOnMapType eType in ObjectOnMap.m_oObjectOnMapListByType.Where(o => o.Value.Any(f => f is ObjectOnMapFood)).Select(o => o.Key).ToList())
+		{
+			Inventory.m_sInventory.Spend(eType, InInventory(eType));
+		}
+		oEater.m_oCharacterVital.m_fTotalFoodDayLeft = 1f;
+		Assert.True(m_oChain.RunUntil(() => oEater.m_oCharacterVital.m_fCurrentMood < oMoodManager.m_fHappyLevelBonus));
+		m_oChain.RunFrames(1);
+		Assert.False(oEater.IsHappy());
+		Assert.False(oEater.IsAngry());
+		Assert.Equal(0f, oEater.m_oCharacterVital.m_fTaskMoodBonus);
 		Assert.Empty(EngineHost.Errors);
 	}
 
