@@ -154,12 +154,13 @@ public static partial class Scenes
 		MapBuilderInteraction oMapBuilderInteraction = oRoot.GetComponentInChildren<MapBuilderInteraction>(true);
 		GameObject oBuildMenu = NewChild("BuildMenu", oGUI);
 		int iButton = 0;
+		int iPerRow = (int)(Screen.width / F_BUILD_BUTTON_STEP) - 1;
 		foreach (ObjectOnMapType eType in ItemsDataBase.Instance.Rows.Keys)
 		{
 			GameObject oPrefab = ObjectOnMapPrefab(oRoot, eType);
 			if (oPrefab == null || oPrefab.GetComponent<ObjectOnMapBuild>() == null || eType == ObjectOnMapType.ROAD) continue;
 			GameObject oButtonObject = NewChild("ButtonBuild" + eType, oBuildMenu);
-			oButtonObject.transform.localPosition = new Vector3(-Screen.width / 2f + (iButton + 1) * F_BUILD_BUTTON_STEP, -Screen.height / 2f + F_BUILD_BUTTON_STEP, 0f);
+			oButtonObject.transform.localPosition = new Vector3(-Screen.width / 2f + (iButton % iPerRow + 1) * F_BUILD_BUTTON_STEP, -Screen.height / 2f + (iButton / iPerRow + 1) * F_BUILD_BUTTON_STEP, 0f);
 			Object2DInputEvent oInput = oButtonObject.AddComponent<Object2DInputEvent>();
 			ButtonBuild oButton = oButtonObject.AddComponent<ButtonBuild>();
 			oInput.scriptWithMethodToInvokeOnTap = oButton;
