@@ -24,6 +24,7 @@ public static partial class Scenes
 		BuildWorkIcons(oRoot);
 		BuildBuildingPrefabs(oRoot);
 		BuildStructurePrefabs(oRoot);
+		BuildFurniturePrefabs(oRoot);
 		BuildBuildingGUI(oRoot);
 		BuildMapEditor(oRoot);
 	}
