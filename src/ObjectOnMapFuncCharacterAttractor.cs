@@ -30,6 +30,11 @@ public class ObjectOnMapFuncCharacterAttractor : ObjectOnMapFunc
     private bool m_bIsAttracting;
     private float m_fNextCallingTimer;
     Squeesh m_oSqueesh = null;
+    /// <summary>
+    /// The characters of a type none of which has appeared yet (Character lists a type from its
+    /// first one).
+    /// </summary>
+    private static readonly List<Character> m_oNoCharacter = new List<Character>();
     public override void OnEnable()
     {
         base.OnEnable();
@@ -108,7 +113,7 @@ public class ObjectOnMapFuncCharacterAttractor : ObjectOnMapFunc
         List<Character> oEnemiesAttractable = new List<Character>();
 
         //tries main attraction type first
-        foreach (var oEnemy in Character.m_oCharacterForCharacterType[m_eMainAttractedType])
+        foreach (var oEnemy in Character.m_oCharacterForCharacterType.GetValueOrDefault(m_eMainAttractedType, m_oNoCharacter))
         {
             float fDistanceToEnemy = Vector3.Distance(transform.position, oEnemy.transform.position);
             // Strictly less than the range, so a character right on the edge is not called.
@@ -128,7 +133,7 @@ public class ObjectOnMapFuncCharacterAttractor : ObjectOnMapFunc
         }
         else 
         {
-            foreach (var oEnemy in Character.m_oCharacterForCharacterType[m_eAlternativeAttractedType])
+            foreach (var oEnemy in Character.m_oCharacterForCharacterType.GetValueOrDefault(m_eAlternativeAttractedType, m_oNoCharacter))
             {
                 float fDistanceToEnemy = Vector3.Distance(transform.position, oEnemy.transform.position);
                 if (fDistanceToEnemy < m_fRangeToAttract)
@@ -170,7 +175,7 @@ public class ObjectOnMapFuncCharacterAttractor : ObjectOnMapFunc
     /// </summary>
     private void ProvokeCharactersToAttack()
     {
-        foreach (var oEnemy in Character.m_oCharacterForCharacterType[m_eMainAttractedType])
+        foreach (var oEnemy in Character.m_oCharacterForCharacterType.GetValueOrDefault(m_eMainAttractedType, m_oNoCharacter))
         {
             float fDistanceToEnemy = Vector3.Distance(transform.position, oEnemy.transform.position);
             if (fDistanceToEnemy < m_fRangeToForceAttacking)
@@ -179,7 +184,7 @@ public class ObjectOnMapFuncCharacterAttractor : ObjectOnMapFunc
             }
         }
 
-        foreach (var oEnemy in Character.m_oCharacterForCharacterType[m_eAlternativeAttractedType])
+        foreach (var oEnemy in Character.m_oCharacterForCharacterType.GetValueOrDefault(m_eAlternativeAttractedType, m_oNoCharacter))
         {
             float fDistanceToEnemy = Vector3.Distance(transform.position, oEnemy.transform.position);
             if (fDistanceToEnemy < m_fRangeToForceAttacking)

@@ -23,6 +23,7 @@ public static partial class Scenes
 	{
 		BuildWorkIcons(oRoot);
 		BuildBuildingPrefabs(oRoot);
+		BuildTrapsPrefabs(oRoot);
 		BuildBuildingGUI(oRoot);
 		BuildMapEditor(oRoot);
 	}

@@ -175,6 +175,13 @@ public static partial class Scenes
 		oPanel.m_oReload = NewRefillSubMenu(oMenus, ObjectOnMapPanelSubMenuRefillReload.RefillOrReload.RELOAD);
 		oPanel.m_oAttractor = NewSubMenu<ObjectOnMapPanelSubMenuAttractor>(oMenus);
 		oPanel.m_oTargetType = NewSubMenu<ObjectOnMapPanelSubMenuTargetType>(oMenus);
+		// The target sub-menu's four family buttons (victims, monsters, hunters, forest creatures).
+		ObjectOnMapPanelSubMenuTargetType oTargetType = (ObjectOnMapPanelSubMenuTargetType)oPanel.m_oTargetType.m_oSubMenu;
+		oTargetType.m_oFamillybutton = new ButtonSelectFamilly[4];
+		for (int i = 0; i < oTargetType.m_oFamillybutton.Length; ++i)
+		{
+			oTargetType.m_oFamillybutton[i] = NewWidgets(NewChild<ButtonSelectFamilly>("Familly" + i, oTargetType.gameObject));
+		}
 		oPanel.m_oEnergyBattery = NewSubMenu<ObjectOnMapPanelSubMenuEnergyBattery>(oMenus);
 		((ObjectOnMapPanelSubMenuEnergyBattery)oPanel.m_oEnergyBattery.m_oSubMenu).m_oGaugeBattery = NewWidgets(NewChild<GaugeBattery>("Gauge", oPanel.m_oEnergyBattery.m_oSubMenu.gameObject));
 		oPanel.m_oEnergyDelta = NewSubMenu<ObjectOnMapPanelSubMenuEnergyDelta>(oMenus);
@@ -200,6 +207,7 @@ public static partial class Scenes
 		oRefill.m_oRefillOrReload = eKind;
 		oRefill.m_oRefillType = NewChild<CraftListGUI>("Type", oRefill.gameObject);
 		oRefill.m_oRefillGauge = NewWidgets(NewChild<GaugeRefill>("Gauge", oRefill.gameObject));
+		oRefill.m_oRefillGauge.m_oOverlay = NewWidgets(NewChild<OverlayTargetInfo>("Overlay", oRefill.m_oRefillGauge.gameObject));
 		return oSubMenu;
 	}
 
