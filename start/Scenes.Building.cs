@@ -25,6 +25,7 @@ public static partial class Scenes
 		BuildBuildingPrefabs(oRoot);
 		BuildStructurePrefabs(oRoot);
 		BuildFurniturePrefabs(oRoot);
+		BuildTrapsPrefabs(oRoot);
 		BuildBuildingGUI(oRoot);
 		BuildMapEditor(oRoot);
 	}
