@@ -64,14 +64,8 @@ public static partial class Scenes
 
 		NewBuildPrefab<ObjectOnMapDoor>(oRoot, ObjectOnMapType.DOOR_BASIC);
 
-		// The victims' door (the tutorial's objective of a room with one, J36): its closed and open
-		// drawings in both directions and its lock, blank sprites (no art).
-		ObjectOnMapDoorVictim oVictimDoor = NewBuildPrefab<ObjectOnMapDoorVictim>(oRoot, ObjectOnMapType.DOOR_VICTIM);
-		oVictimDoor.m_oDoorVertical = NewSprite(oVictimDoor.gameObject).gameObject;
-		oVictimDoor.m_oDoorHorizontal = NewSprite(oVictimDoor.gameObject).gameObject;
-		oVictimDoor.m_oDoorVerticalOpen = NewSprite(oVictimDoor.gameObject).gameObject;
-		oVictimDoor.m_oDoorHorizontalOpen = NewSprite(oVictimDoor.gameObject).gameObject;
-		oVictimDoor.m_oDoorLock = NewChild("Lock", oVictimDoor.gameObject);
+		// The victims' door (the tutorial's objective of a room with one, J36).
+		NewOpeningDoorPrefab<ObjectOnMapDoorVictim>(oRoot, ObjectOnMapType.DOOR_VICTIM);
 
 		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FLOWER);
 		NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, ObjectOnMapType.FOUNTAIN_STONE);
@@ -140,6 +134,21 @@ public static partial class Scenes
 			oPreview.SpriteIDWallPreviewScale[i] = Vector2.one;
 		}
 		return oPreview;
+	}
+
+	/// <summary>
+	/// A door that opens (the victims' door, the electric door): its closed and open drawings in
+	/// both directions and its lock, blank sprites (no art).
+	/// </summary>
+	public static T NewOpeningDoorPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapDoorOpening
+	{
+		T oDoor = NewBuildPrefab<T>(oRoot, eType);
+		oDoor.m_oDoorVertical = NewSprite(oDoor.gameObject).gameObject;
+		oDoor.m_oDoorHorizontal = NewSprite(oDoor.gameObject).gameObject;
+		oDoor.m_oDoorVerticalOpen = NewSprite(oDoor.gameObject).gameObject;
+		oDoor.m_oDoorHorizontalOpen = NewSprite(oDoor.gameObject).gameObject;
+		oDoor.m_oDoorLock = NewChild("Lock", oDoor.gameObject);
+		return oDoor;
 	}
 
 	// ---------------------------------------------------------------------------------------------

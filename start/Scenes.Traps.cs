@@ -220,13 +220,7 @@ public static partial class Scenes
 		oPlate.m_bCanWalkOnIt = true;
 		AddEnergy<ObjectOnMapFuncEnergyConsume>(oPlate);
 
-		ObjectOnMapDoorElectric oDoor = NewBuildPrefab<ObjectOnMapDoorElectric>(oRoot, ObjectOnMapType.DOOR_ELECTRIC);
-		oDoor.m_oDoorVertical = NewSprite(oDoor.gameObject).gameObject;
-		oDoor.m_oDoorHorizontal = NewSprite(oDoor.gameObject).gameObject;
-		oDoor.m_oDoorVerticalOpen = NewSprite(oDoor.gameObject).gameObject;
-		oDoor.m_oDoorHorizontalOpen = NewSprite(oDoor.gameObject).gameObject;
-		oDoor.m_oDoorLock = NewChild("Lock", oDoor.gameObject);
-		AddEnergy<ObjectOnMapFuncEnergyConsume>(oDoor);
+		AddEnergy<ObjectOnMapFuncEnergyConsume>(NewOpeningDoorPrefab<ObjectOnMapDoorElectric>(oRoot, ObjectOnMapType.DOOR_ELECTRIC));
 
 		ObjectOnMapSwitchCharacterDetector oSwitch = NewObjectOnMapPrefab<ObjectOnMapSwitchCharacterDetector>(oRoot, ObjectOnMapType.ELECTRICITY_SWITCH_DETECT_CHARACTER);
 		NewWidgets(oSwitch.gameObject.AddComponent<ObjectOnMapFuncEnergySwitch>()).m_oRotationAxis = NewChild("Lever", oSwitch.gameObject);

@@ -575,4 +575,102 @@ public class BuildingTests : ChainTests
 		Assert.Equal(ObjectOnMapType.FLOWER, GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oCell).GetObjectOnMapType());
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// The build menu, every button (issue 26): with all research done and the cheat "build" on,
+	// each type the menu offers is placed through the map as a player places it (a floor or a
+	// wall dragged, a door set in a wall, what stands on a floor and the character-detecting switch
+	// set on the corner of a dragged floor, the rest on the ground, each in a free 4 x 4 area on
+	// the screen) and stands there finished; the game saved and loaded back, each is there again,
+	// and nothing threw.
+	[Fact]
+	public void EveryBuildButtonPlacesItsObjectWhichASaveKeeps()
+	{
+		NewGame();
+		m_oChain.m_iFrameLimit = int.MaxValue;
+		foreach (ResearchType eResearch in ResearchDataBase.Instance.Rows.Keys) ResearchManager.SetResearchDone(eResearch);
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
+		Dictionary<ObjectOnMapType, IntVector2> oPlaced = new Dictionary<ObjectOnMapType, IntVector2>();
+		foreach (ButtonBuild oButton in UnityEngine.Object.FindObjectsOfType<ButtonBuild>())
+		{
+			ObjectOnMapType eType = oButton.m_eObjectOnMapType;
+			ObjectOnMapBuild oProto = ObjectOnMapManager.m_sObjectOnMapManager.m_oPrefabList[(int)eType].GetComponent<ObjectOnMapBuild>();
+			IntVector2 o = FreeAreaOnScreen();
+			IntVector2 oCell = Cell(o, 1, 1);
+			if (oProto is ObjectOnMapFloor || oProto is ObjectOnMapWall && oProto.GetComponent<ObjectOnMapFuncTrapWall>() == null)
+			{
+				oButton.OnClick();
+				Drag(Cell(o, 0, 1), Cell(o, 2, 1));
+			}
+			else
+			{
+				if (oProto is ObjectOnMapDoor)
+				{
+					Scenes.BuildButton(ObjectOnMapType.WALL_WOOD).OnClick();
+					Drag(Cell(o, 0, 1), Cell(o, 2, 1));
+					RightClick();
+				}
+				else if (oProto is ObjectOnMapBuildOnFloor || oProto is ObjectOnMapSwitchCharacterDetector || oProto.GetComponent<ObjectOnMapFuncTrapWall>() != null)
+				{
+					Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
+					Drag(o, Cell(o, 2, 2));
+					RightClick();
+					oCell = o;
+				}
+				oButton.OnClick();
+				ClickOn(oCell);
+			}
+			RightClick();
+			EngineHost.Frames(20);
+			Assert.True(Stands(eType, oCell), eType + " stands at its cell");
+			oPlaced[eType] = oCell;
+		}
+		Assert.True(oPlaced.Count > 100);
+		Assert.Empty(EngineHost.Errors);
+
+		Assert.True(m_oChain.Save("EveryBuild"));
+		MapFileMenu oMapFileMenu = StartChain.Find<MapFileMenu>();
+		m_oChain.Click(oMapFileMenu, "SetLoadMenu", "load");
+		m_oChain.Click(oMapFileMenu.m_oFileList.m_oItemList.Select(o => o.GetComponent<ButtonFile>()).Single(), "OnClick", "the save");
+		m_oChain.Click(oMapFileMenu, "Submit", "load");
+		m_oChain.Click(oMapFileMenu.m_oMessageBox, "OnOkNextClose", "yes");
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded));
+		m_oChain.RunFrames(60);
+		Assert.All(oPlaced, o => Assert.True(Stands(o.Key, o.Value), o.Key + " loaded back"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The top left cell of a free 4 x 4 area (nothing built on it, a floor and a flower could be
+	// set), off the map's edge, seen on the screen away from its edges (where the mouse pans the
+	// camera: CameraPanning) and above the build menu's rows.
+	static IntVector2 FreeAreaOnScreen()
+	{
+		GridMap oGrid = GridMap.m_sGridMap;
+		ObjectOnMapGrid oFloor = ObjectOnMapManager.m_sObjectOnMapManager.AccessNextFreeGameObject((int)ObjectOnMapType.FLOOR_WOOD).GetComponent<ObjectOnMapGrid>();
+		ObjectOnMapGrid oFlower = ObjectOnMapManager.m_sObjectOnMapManager.AccessNextFreeGameObject((int)ObjectOnMapType.FLOWER).GetComponent<ObjectOnMapGrid>();
+		for (int y = oGrid.m_iNBHeightSubdiv - 2; y >= 4; y--)
+		{
+			for (int x = 1; x < oGrid.m_iNbWidthSubdiv - 4; x++)
+			{
+				bool bFree = true;
+				for (int i = 0; i < 4 && bFree; i++)
+				{
+					for (int j = 0; j < 4 && bFree; j++)
+					{
+						IntVector2 oCell = new IntVector2(x + i, y - j);
+						Vector3 vScreen = OnScreen(oCell);
+						bFree = vScreen.x > 0.06f * Screen.width && vScreen.x < 0.94f * Screen.width && vScreen.y > 100f && vScreen.y < 0.94f * Screen.height
+							&& !oGrid.m_oObjectOnMap[oCell.x, oCell.y].Any(o => o is ObjectOnMapBuild) && oFloor.CanSet(oCell.x, oCell.y) && oFlower.CanSet(oCell.x, oCell.y);
+					}
+				}
+				if (bFree) return new IntVector2(x, y);
+			}
+		}
+		throw new InvalidOperationException("no free area on the screen");
+	}
+
+	static bool Stands(ObjectOnMapType eType, IntVector2 oCell)
+	{
+		ObjectOnMapBuild oBuild = GridMap.m_sGridMap.GetObjectOnMapList<ObjectOnMapBuild>(oCell).FirstOrDefault(o => o.GetObjectOnMapType() == eType);
+		return oBuild != null && oBuild.IsBuildFinish();
+	}
 }
