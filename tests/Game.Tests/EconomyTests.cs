@@ -21,17 +21,6 @@ public class EconomyTests : ChainTests
 		NewGame();
 	}
 
-	// A building of eType set on oCell as the player sets it, the cheat "build" on: its build
-	// menu button, a click on the cell, a right click to leave the placing.
-	static T Build<T>(ObjectOnMapType eType, IntVector2 oCell) where T : ObjectOnMapBuild
-	{
-		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
-		Scenes.BuildButton(eType).OnClick();
-		BuildingTests.ClickOn(oCell);
-		RightClick();
-		return GridMap.m_sGridMap.GetObjectOnMapList<T>(oCell).Single(o => o.GetObjectOnMapType() == eType);
-	}
-
 	// The wooden floor dragged from oFrom to oTo, which furniture (the benches, the generator, the
 	// battery) and the place a worker stands at it (the cell below a bench) are set on; the cheat
 	// "build" on. (Three rows from the furniture's down: the room's label, at its centre, is then
@@ -44,8 +33,8 @@ public class EconomyTests : ChainTests
 		RightClick();
 	}
 
-	// A bench of eType on free ground near the start, on its floor.
-	static T Bench<T>(ObjectOnMapType eType) where T : ObjectOnMapBuild
+	// A bench (or other furniture) of eType on free ground near the start, on its floor.
+	internal static T Bench<T>(ObjectOnMapType eType) where T : ObjectOnMapBuild
 	{
 		IntVector2 oCell = FreeCellNearStart(1, 1, 3);
 		Floor(oCell, new IntVector2(oCell.x, oCell.y - 2));

@@ -75,14 +75,16 @@ public abstract class ChainTests : IDisposable
 	}
 
 	/// <summary>
-	/// A finished build of eType placed at oCell, as a build ends (ObjectOnMapBuild.ForceBuildFinished).
+	/// A building of eType set on oCell as the player sets it, the cheat "build" on: its build
+	/// menu button, a click on the cell, a right click to leave the placing.
 	/// </summary>
-	protected static T PlaceBuilt<T>(ObjectOnMapType eType, IntVector2 oCell) where T : ObjectOnMapBuild
+	protected static T Build<T>(ObjectOnMapType eType, IntVector2 oCell) where T : ObjectOnMapBuild
 	{
-		T oBuild = ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)eType).GetComponent<T>();
-		oBuild.SetOnMap(GridMap.m_sGridMap.GetCenterCell(oCell));
-		oBuild.ForceBuildFinished();
-		return oBuild;
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
+		Scenes.BuildButton(eType).OnClick();
+		BuildingTests.ClickOn(oCell);
+		RightClick();
+		return GridMap.m_sGridMap.GetObjectOnMapList<T>(oCell).Single(o => o.GetObjectOnMapType() == eType);
 	}
 
 	/// <summary>

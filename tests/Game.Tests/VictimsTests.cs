@@ -17,15 +17,6 @@ public class VictimsTests : ChainTests
 	}
 
 	/// <summary>
-	/// A building of type eType put on the map at the start cell shifted by (iX, iY), built.
-	/// </summary>
-	static ObjectOnMap Build(ObjectOnMapType eType, int iX, int iY)
-	{
-		IntVector2 vStart = GridMap.m_sGridMap.m_oCharacterStartPosition;
-		return PlaceBuilt<ObjectOnMapBuild>(eType, new IntVector2(vStart.x + iX, vStart.y + iY));
-	}
-
-	/// <summary>
 	/// The game clock set iSeconds before the hour iHour of the first day.
 	/// </summary>
 	static void SetClockBefore(int iHour, float fSeconds)
@@ -43,7 +34,7 @@ public class VictimsTests : ChainTests
 	public void J28_TheConfirmedAdvertIsMailedAndItsVictimsArriveByTheRoad()
 	{
 		NewGame();
-		Build(ObjectOnMapType.PRESS_DESK, 3, 3);
+		EconomyTests.Bench<ObjectOnMapBuild>(ObjectOnMapType.PRESS_DESK);
 		Inventory.m_sInventory.Drop(5, ObjectOnMapType.LETTER, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
 		EngineHost.Frame();
 
@@ -222,7 +213,7 @@ public class VictimsTests : ChainTests
 	public void J30_TheMerchantCalledByPhoneSellsItsGoodsAndAVictim()
 	{
 		NewGame();
-		ObjectOnMap oPhone = Build(ObjectOnMapType.PHONE, 2, -2);
+		ObjectOnMap oPhone = EconomyTests.Bench<ObjectOnMapBuild>(ObjectOnMapType.PHONE);
 		Inventory.m_sInventory.Drop(600, ObjectOnMapType.GOLD, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
 		EngineHost.Frame();
 		int iGold = Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD);
@@ -320,7 +311,7 @@ public class VictimsTests : ChainTests
 	public void J31_TrainingGivesFightPointsTheFightPointsPanelSpends()
 	{
 		NewGame();
-		Build(ObjectOnMapType.TRAINING_BASIC, 3, 3);
+		EconomyTests.Bench<ObjectOnMapBuild>(ObjectOnMapType.TRAINING_BASIC);
 		Monster oMonster = Monster.m_sMonsterActiveList.First();
 		oMonster.m_oCharaterAI.SetTaskUserActive(TaskManager.TaskGroupType.TRAINING, true);
 		Time.timeScale = 100f;
@@ -362,7 +353,7 @@ public class VictimsTests : ChainTests
 	public void J31_TheInvocationCircleOffersMonstersTheChosenOneAppears()
 	{
 		NewGame();
-		ObjectOnMapInvocation oCircle = (ObjectOnMapInvocation)Build(ObjectOnMapType.INVOCATION, 3, 3);
+		ObjectOnMapInvocation oCircle = EconomyTests.Bench<ObjectOnMapInvocation>(ObjectOnMapType.INVOCATION);
 		Invocation oFormulaData = Assert.Single(oCircle.m_iInvocationList);
 		int iBones = oFormulaData.m_oNeeds.GetNbOnjectOnMap(ObjectOnMapType.FOOD_BONE);
 		Inventory.m_sInventory.Drop(iBones, ObjectOnMapType.FOOD_BONE, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
