@@ -9,12 +9,17 @@ public static partial class Scenes
 	/// </summary>
 	public const string S_MAIN_MENU_MAP = "MainMenuMap";
 
+	/// <summary>
+	/// The key of the debug language switch (SwitchLanguage) on GlobalTools (chosen).
+	/// </summary>
+	public const KeyCode E_SWITCH_LANGUAGE_KEY = KeyCode.F9;
+
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The boot scene (build index 0), kept across loads: the object "Managers" (its managers and
 	/// the game states, LogoIntroState first) and the object "GlobalTools" (the fader, the loading
-	/// screen, the studio logo of GlobalGameObject, MusicManager, HOTween and I2 set-up, Steam, the feedback
-	/// mail, the Twitch chat client).
+	/// screen, the studio logo of GlobalGameObject, MusicManager, HOTween and I2 set-up, the debug
+	/// language switch, Steam, the feedback mail, the Twitch chat client).
 	/// GameStateManager.Start sets LogoIntroState on the first frame.
 	/// </summary>
 	public static GameObject BuildBoot()
@@ -44,6 +49,7 @@ public static partial class Scenes
 
 		oGlobal.AddComponent<HotweenInit>();
 		oGlobal.AddComponent<LocInit>();
+		oGlobal.AddComponent<SwitchLanguage>().oKeycodeSwitchLang = E_SWITCH_LANGUAGE_KEY;
 		NewChild<SteamManager>("SteamManager", oGlobal);
 		// The other outside hosts' clients: the feedback mail (SendFeedbackPanel sends through it)
 		// and the Twitch chat.

@@ -21,7 +21,7 @@ public static partial class Scenes
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The menus' objects: the main menu's text from a URL, the sandbox set-up panel, the options
-	/// menu (with the button of the main menu that opens it), the game over panel, the in-game
+	/// menu (with the button of the main menu that opens it, its language labels and flag), the game over panel, the in-game
 	/// menu's buttons (GameUIActions), the screen options' listeners (vsync, the vignette on the
 	/// player's camera, the camera's shake), the demo maps' names.
 	/// </summary>
@@ -58,6 +58,14 @@ public static partial class Scenes
 		oOptionMenu.m_oMessageBox = NewMessageBox(oOptionObject, out oOptionMenu.m_oMessageBoxPanel);
 		oOptionMenu.m_oChooseDifficultyPanel = oRoot.GetComponentInChildren<DifficultyPanel>(true);
 		oOptionMenu.m_oSettingInputEvent = NewChild<Object2DInputEvent>("SettingButton", oGUI);
+		// Its language part: the language buttons' labels (TextLoc), and a flag of the current
+		// language (LocalizeSwitchObject: a blank object for each language of I2's source).
+		foreach (LocalizeEnum eTerm in Terms("^SETTING_LANGUAGE_"))
+		{
+			NewChild<TMPro.TextMeshProUGUI>(eTerm.ToString(), oOptionMenu.m_oPanelDisplayRoot).gameObject.AddComponent<TextLoc>().m_oLocalizeEnum = eTerm;
+		}
+		LocalizeSwitchObject oLanguageFlag = NewChild<LocalizeSwitchObject>("LanguageFlag", oOptionMenu.m_oPanelDisplayRoot);
+		oLanguageFlag.m_oGameObjectLangage = I2.Loc.LocalizationManager.Sources[0].mLanguages.ConvertAll(oLanguage => NewChild(oLanguage.Name, oLanguageFlag.gameObject)).ToArray();
 		NewChild<MainMenuUIAction>("MainMenuUIAction", oGUI).m_oOption = oOptionObject;
 
 		// The game over panel, which can open the load menu.

@@ -1,133 +1,121 @@
-using System;
 using System.IO;
-using System.Reflection;
+using System.Linq;
 using I2.Loc;
 using TMPro;
 using UnityEngine;
 using Xunit;
 
-public class LocalizationTests
+/// <summary>
+/// J10, the language, on the start program's scenes: the options' language buttons, the boot
+/// scene's LocInit and debug language switch, the options' language labels and flag.
+/// </summary>
+public class LocalizationTests : ChainTests
 {
-	// A start of the game as far as the language goes: the engine comes up on the stored
-	// settings file, I2 reads its source again, and LocInit (on the boot objects) initialises it.
-	static void Restart(string sPrefsFile)
+	public LocalizationTests() : base("loc")
 	{
-		EngineHost.Reset();
-		EngineHost.PlayerPrefsFile = sPrefsFile;
+	}
+
+	/// <summary>
+	/// The game launched on the test's data folder and its settings file, up to the main menu; as
+	/// at a launch, I2 reads its source and the stored language again.
+	/// </summary>
+	void Launch()
+	{
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		EngineHost.PlayerPrefsFile = Path.Combine(m_sDataPath, "PlayerPrefs.json");
 		LocalizationManager.Sources.Clear();
-		new GameObject("LocInit").AddComponent<LocInit>();
+		m_oChain = new StartChain(null);
+		m_oChain.Boot();
+		Assert.True(m_oChain.RunToMainMenu(), string.Join("\n", EngineHost.Errors));
 	}
 
-	// The options panel as far as its language buttons go: the message box they open (texts,
-	// buttons, pictures, count-down) and the panel that shows it. Built inactive: no OnEnable.
-	static OptionMenu BuildOptionMenu()
+	/// <summary>
+	/// English again, no settings stored, for the tests that follow.
+	/// </summary>
+	static void LaunchInEnglish()
 	{
-		GameObject oBox = new GameObject("MessageBox");
-		oBox.SetActive(false);
-		oBox.AddComponent<RectTransform>();
-		MessageBox oMessageBox = oBox.AddComponent<MessageBox>();
-		oMessageBox.m_oTextTitle = NewChild<TextMeshProUGUI>(oBox);
-		oMessageBox.m_oTextDescription = NewChild<TextMeshProUGUI>(oBox);
-		oMessageBox.m_oCountDown = NewChild<TextMeshProUGUI>(oBox);
-		oMessageBox.m_oImageIllustre1 = NewChild<UnityEngine.UI.Image>(oBox);
-		oMessageBox.m_oImageIllustre2 = NewChild<UnityEngine.UI.Image>(oBox);
-		oMessageBox.m_oOkButton = oMessageBox.m_oNextButton = oMessageBox.m_oBackButton = oMessageBox.m_oCancelButton = new GameObject("Button");
-		oMessageBox.m_oYesButton = oMessageBox.m_oNoButton = oMessageBox.m_oArchiveButton = oMessageBox.m_oCloseButton = oMessageBox.m_oOkButton;
-		oMessageBox.m_oBackground = new GameObject("Background");
-		oBox.SetActive(true);
-
-		GameObject oMenu = new GameObject("OptionMenu");
-		oMenu.SetActive(false);
-		OptionMenu oOptionMenu = oMenu.AddComponent<OptionMenu>();
-		oOptionMenu.m_oMessageBoxPanel = oMenu.AddComponent<InGamePanel>();
-		oOptionMenu.m_oMessageBoxPanel.m_oPanelDisplayRoot = oBox;
-		oOptionMenu.m_oMessageBox = oMessageBox;
-		return oOptionMenu;
+		Scenes.Reset();
+		LocalizationManager.Sources.Clear();
+		LocalizationManager.InitializeIfNeeded();
 	}
 
-	static T NewChild<T>(GameObject oParent) where T : Component
+	void PressSwitchLanguageKey()
 	{
-		GameObject oChild = new GameObject(typeof(T).Name);
-		oChild.transform.SetParent(oParent.transform, false);
-		return oChild.AddComponent<T>();
+		EngineHost.PressKey(Scenes.E_SWITCH_LANGUAGE_KEY);
+		m_oChain.RunFrames(1);
+		EngineHost.ReleaseKey(Scenes.E_SWITCH_LANGUAGE_KEY);
+		m_oChain.RunFrames(1);
 	}
 
-	static string TempPrefsFile()
+	static bool[] Flags()
 	{
-		return Path.Combine(Path.GetTempPath(), "loc-" + Guid.NewGuid().ToString("N"), "prefs.json");
+		return StartChain.Find<LocalizeSwitchObject>().m_oGameObjectLangage.Select(o => o.activeSelf).ToArray();
 	}
 
-	// J10: the language chosen in the options is stored; after a restart I2's index is that
-	// language's and ScriptLocalization's texts (properties and GeTerm) read its column.
+	// J10: French chosen in the main menu's options is stored and a restart is asked for; at the
+	// next launch I2's index is French's and ScriptLocalization's texts (properties and GeTerm)
+	// read its column.
 	[Fact]
 	public void StoredLanguageIsReadAfterARestart()
 	{
-		string sPrefsFile = TempPrefsFile();
 		string[] oWall = ScriptLocalization.Localisation[LocalizeEnum.WALL];
 		try
 		{
-			Restart(sPrefsFile);
+			Launch();
 			Assert.Equal("English", LocalizationManager.CurrentLanguage);
-			Assert.Equal(0, LocalizationManager.m_iCurrentLanguageIndexIfOneSource);
 			Assert.Equal("WALL", ScriptLocalization.WALL);
-			OptionMenu oOptionMenu = BuildOptionMenu();
-			typeof(OptionMenu).GetMethod("SwitchFr", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oOptionMenu, null);
+			m_oChain.Click(StartChain.Find<MainMenuUIAction>(), "OnOption", "options");
+			OptionMenu oOptionMenu = StartChain.Find<OptionMenu>();
+			m_oChain.Click(oOptionMenu, "SwitchFr", "French");
+			Assert.True(oOptionMenu.m_oMessageBoxPanel.IsShown());
 			Assert.Equal("SETTING_RESTART_LANGUAGE_SWITCH", oOptionMenu.m_oMessageBox.m_oTextDescription.text);
-			Assert.Equal("English", LocalizationManager.CurrentLanguage);	// it takes effect at the next start
+			Assert.Equal("English", LocalizationManager.CurrentLanguage);	// it takes effect at the next launch
 
-			Restart(sPrefsFile);
+			Launch();
 			Assert.Equal("French (France)", LocalizationManager.CurrentLanguage);
 			Assert.Equal(1, LocalizationManager.m_iCurrentLanguageIndexIfOneSource);
-			Assert.Equal(5, oWall.Length);
 			oWall[1] = "Mur";	// the source holds no translations: give the French column one
 			Assert.Equal("Mur", ScriptLocalization.WALL);
 			Assert.Equal("Mur", ScriptLocalization.GeTerm(LocalizeEnum.WALL));
+			Assert.Empty(EngineHost.Errors);
 		}
 		finally
 		{
 			oWall[1] = "WALL";
-			Restart(null);
+			LaunchInEnglish();
 		}
 	}
 
-	// SwitchLanguage's key moves CurrentLanguage to the source's next language; the change reaches
-	// LocalizeSwitchObject, which shows that language's object, and TextLoc's text is GeTerm's.
+	// J10: the boot scene's SwitchLanguage key moves I2 to the source's next language; the options
+	// opened then show that language's flag (LocalizeSwitchObject) and its labels (TextLoc) read
+	// its column; a second press moves the open options' flag on.
 	[Fact]
 	public void SwitchLanguageKeyCyclesTheLanguage()
 	{
+		string[] oFrench = ScriptLocalization.Localisation[LocalizeEnum.SETTING_LANGUAGE_FRENCH];
 		try
 		{
-			Restart(TempPrefsFile());
-			SwitchLanguage oSwitch = new GameObject("Switch").AddComponent<SwitchLanguage>();
-			oSwitch.oKeycodeSwitchLang = KeyCode.F9;
-			GameObject oSwitchRoot = new GameObject("Flags");
-			oSwitchRoot.SetActive(false);
-			LocalizeSwitchObject oSwitchObject = oSwitchRoot.AddComponent<LocalizeSwitchObject>();
-			oSwitchObject.m_oGameObjectLangage = new GameObject[5];
-			for (int i = 0; i < 5; ++i)
-				oSwitchObject.m_oGameObjectLangage[i] = new GameObject("Flag" + i);
-			oSwitchRoot.SetActive(true);
-			Assert.True(oSwitchObject.m_oGameObjectLangage[0].activeSelf);
-
-			EngineHost.PressKey(KeyCode.F9);
-			EngineHost.Frame();
+			Launch();
+			oFrench[1] = "Français";
+			PressSwitchLanguageKey();
 			Assert.Equal("French (France)", LocalizationManager.CurrentLanguage);
 			Assert.Equal(1, LocalizationManager.m_iCurrentLanguageIndexIfOneSource);
-			Assert.False(oSwitchObject.m_oGameObjectLangage[0].activeSelf);
-			Assert.True(oSwitchObject.m_oGameObjectLangage[1].activeSelf);
 
-			GameObject oLabel = new GameObject("Label");
-			oLabel.SetActive(false);
-			TextMeshProUGUI oText = oLabel.AddComponent<TextMeshProUGUI>();
-			oLabel.AddComponent<TextLoc>().m_oLocalizeEnum = LocalizeEnum.WALL;
-			oLabel.SetActive(true);
-			Assert.Equal("WALL", oText.text);
+			m_oChain.Click(StartChain.Find<MainMenuUIAction>(), "OnOption", "options");
+			Assert.Equal(new[] { false, true, false, false, false }, Flags());
+			TextLoc oLabel = StartChain.Find<OptionMenu>().GetComponentsInChildren<TextLoc>().Single(o => o.m_oLocalizeEnum == LocalizeEnum.SETTING_LANGUAGE_FRENCH);
+			Assert.Equal("Français", oLabel.GetComponent<TextMeshProUGUI>().text);
+
+			PressSwitchLanguageKey();
+			Assert.Equal("German", LocalizationManager.CurrentLanguage);
+			Assert.Equal(new[] { false, false, true, false, false }, Flags());
 			Assert.Empty(EngineHost.Errors);
-			UnityEngine.Object.DestroyImmediate(oSwitchRoot);	// leaves LocalizeSwitchObject's static list empty
 		}
 		finally
 		{
-			Restart(null);
+			oFrench[1] = "SETTING_LANGUAGE_FRENCH";
+			LaunchInEnglish();
 		}
 	}
 }
