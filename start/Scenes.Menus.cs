@@ -21,9 +21,9 @@ public static partial class Scenes
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The menus' objects: the main menu's text from a URL, the sandbox set-up panel, the options
-	/// menu (with the button of the main menu that opens it, its language labels and flag), the game over panel, the in-game
-	/// menu's buttons (GameUIActions), the screen options' listeners (vsync, the vignette on the
-	/// player's camera, the camera's shake), the demo maps' names.
+	/// menu (with the button of the main menu that opens it, its language labels and flag), the
+	/// game over panel, the in-game menu's buttons (GameUIActions), the screen options' listeners
+	/// (vsync, the vignette on the player's camera, the camera's shake), the demo maps' names.
 	/// </summary>
 	static partial void BuildMenus(GameObject oRoot)
 	{
