@@ -12,20 +12,15 @@ using Xunit;
 public class HostTests : IDisposable
 {
 	readonly string m_personaName = SteamFriends.PersonaName;
+	readonly string m_sDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N"));
 
 	public HostTests() { EngineHost.Reset(); }
 
 	public void Dispose()
 	{
 		Scenes.Reset();
-		// The game's and the stand-ins' statics outlive the objects of a test.
-		FirstUpdate.m_oOnFirstUpdate = null;
-		SteamAPI.Shutdown();
 		SteamFriends.PersonaName = m_personaName;
-		MapManager.m_bIsMapLoaded = false;
-		MapManager.m_bNewGame = false;
-		GameOver.bActivate = true;
-		SandboxManager.m_bIsActive = false;
+		if (System.IO.Directory.Exists(m_sDataPath)) System.IO.Directory.Delete(m_sDataPath, true);
 	}
 
 	/// <summary>Runs frames until cond holds, letting real time pass for the network (at most 10 s).</summary>
@@ -41,26 +36,57 @@ public class HostTests : IDisposable
 		return cond();
 	}
 
-	static GameObject NewObject(string name, GameObject parent = null)
+	/// <summary>
+	/// The start program up to its main menu, in a data folder of its own (deleted by Dispose); the
+	/// boot scene's SendFeedback mails through the SMTP settings FEEDBACK_SMTP_HOST and
+	/// FEEDBACK_SMTP_PORT pointed at 127.0.0.1:iSmtpPort when one is given.
+	/// </summary>
+	StartChain MainMenu(int iSmtpPort = 0)
 	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent.transform, false);
-		return go;
+		Scenes.Reset();
+		EngineHost.DataPath = m_sDataPath;
+		System.IO.Directory.CreateDirectory(m_sDataPath);
+		var chain = new StartChain(null);
+		Environment.SetEnvironmentVariable("FEEDBACK_SMTP_HOST", iSmtpPort != 0 ? "127.0.0.1" : null);
+		Environment.SetEnvironmentVariable("FEEDBACK_SMTP_PORT", iSmtpPort != 0 ? iSmtpPort.ToString() : null);
+		try
+		{
+			chain.Boot();
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("FEEDBACK_SMTP_HOST", null);
+			Environment.SetEnvironmentVariable("FEEDBACK_SMTP_PORT", null);
+		}
+		Assert.True(chain.RunToMainMenu());
+		return chain;
 	}
 
-	// J38: SendFeedbackPanel.OnSend sends name, e-mail, title and comment as a mail to the
-	// configured SMTP server; the sending indicator goes away when the server has taken it.
+	/// <summary>A new game's feedback form, opened as its button does (Show), mailing to 127.0.0.1:iSmtpPort.</summary>
+	SendFeedbackPanel FeedbackPanel(int iSmtpPort, out StartChain chain)
+	{
+		chain = MainMenu(iSmtpPort);
+		Assert.True(chain.NewGame());
+		var panel = StartChain.Find<SendFeedbackPanel>();
+		chain.Click(panel, "Show", "Feedback");
+		Assert.True(panel.IsShown());
+		return panel;
+	}
+
+	// J38: in a new game, the feedback form (opened as its button does) sends name, e-mail, title
+	// and comment as a mail to the SMTP server the settings name; the sending indicator goes away
+	// when the server has taken it.
 	[Fact]
 	public void J38_FeedbackArrivesAsMail()
 	{
 		using var smtp = new MiniSmtpServer();
-		var panel = BuildFeedbackPanel(smtp.Port);
+		var panel = FeedbackPanel(smtp.Port, out StartChain chain);
 		panel.m_oInputFieldName.text = "Vlad";
 		panel.m_oInputFieldEmail.text = "vlad@example.org";
 		panel.m_oInputFieldTitle.text = "Crash in crypt";
 		panel.m_oInputFieldComment.text = "The coffin floats away.";
 
-		panel.OnSend();
+		chain.Click(panel, "OnSend", "Send");
 
 		Assert.True(smtp.Messages.TryTake(out string mail, TimeSpan.FromSeconds(10)));
 		Assert.Contains("To: feedback@localhost", mail);
@@ -70,49 +96,24 @@ public class HostTests : IDisposable
 		Assert.Contains("The coffin floats away.", mail);
 		Assert.True(RunUntilReal(() => !panel.m_oSending.activeSelf));
 		Assert.False(panel.m_oError.activeSelf);
+		Assert.False(panel.IsShown());
 	}
 
-	// J38, error path: when the server refuses the mail the panel shows the error.
+	// J38, error path: when the server refuses the mail the form shows the error.
 	[Fact]
 	public void J38_RefusedMailShowsTheError()
 	{
 		using var smtp = new MiniSmtpServer { Refuse = true };
-		var panel = BuildFeedbackPanel(smtp.Port);
+		var panel = FeedbackPanel(smtp.Port, out StartChain chain);
 		panel.m_oInputFieldTitle.text = "Title";
 		panel.m_oInputFieldComment.text = "Comment";
 
-		panel.OnSend();
+		chain.Click(panel, "OnSend", "Send");
 
 		Assert.True(RunUntilReal(() => panel.m_oError.activeSelf));
 		Assert.StartsWith("Error", panel.m_oError.GetComponent<TextMeshProUGUI>().text);
 		Assert.True(RunUntilReal(() => !panel.m_oSending.activeSelf));
 		Assert.Empty(smtp.Messages);
-	}
-
-	static SendFeedbackPanel BuildFeedbackPanel(int port)
-	{
-		// The boot scene's SendFeedback, pointed at the listener.
-		BootScene.Reset();
-		BootScene.BuildBoot(typeof(LevelMenuState));
-		var sender = SendFeedback.m_sInstance;
-		sender.m_sSmtpHost = "127.0.0.1";
-		sender.m_iSmtpPort = port;
-
-		var root = NewObject("SendFeedbackPanel");
-		root.SetActive(false);
-		var panel = root.AddComponent<SendFeedbackPanel>();
-		panel.m_oPanelDisplayRoot = NewObject("Display", root);
-		panel.m_oInputFieldName = NewObject("Name", root).AddComponent<TMP_InputField>();
-		panel.m_oInputFieldEmail = NewObject("Email", root).AddComponent<TMP_InputField>();
-		panel.m_oInputFieldTitle = NewObject("Title", root).AddComponent<TMP_InputField>();
-		panel.m_oInputFieldComment = NewObject("Comment", root).AddComponent<TMP_InputField>();
-		panel.m_oSending = NewObject("Sending", root);
-		panel.m_oError = NewObject("Error", root);
-		panel.m_oError.AddComponent<TextMeshProUGUI>();
-		panel.m_oError.SetActive(false);
-		root.SetActive(true);
-		EngineHost.Frame();
-		return panel;
 	}
 
 	// J34: in a new game, the Twitch settings menu (opened as its button does) saves the channel
@@ -182,35 +183,24 @@ public class HostTests : IDisposable
 		}
 	}
 
-	// J35: with the Steam client started by SteamManager (as the boot scene holds it), the 50th
-	// victim killed unlocks the first kill achievement on Steam, set and stored once; killed in
-	// sandbox mode or in the main menu, none.
+	// J35: with the Steam client started by the boot scene's SteamManager, the 50th victim killed
+	// in game unlocks the first kill achievement on Steam, set and stored once; a kill in the main
+	// menu or in sandbox mode, none.
 	[Fact]
 	public void J35_FiftiethKillUnlocksTheSteamAchievementOnce()
 	{
-		BootScene.Reset();
-		BootScene.BuildManagers(typeof(LevelMenuState), typeof(MainMenuState), typeof(InGameState));
-		NewObject("SteamManager").AddComponent<SteamManager>();
-		var achievements = NewObject("AchievementManager").AddComponent<AchievementManager>();
-		var kills = NewObject("KillManager").AddComponent<KillManager>();
-		var victimObject = NewObject("Victim");
-		victimObject.SetActive(false);
-		var victim = victimObject.AddComponent<Victim>();
-		EngineHost.Frame();
+		var chain = MainMenu();
 		Assert.True(SteamManager.Initialized);
-		kills.m_iNbKillVictim = 49;
-
-		SandboxManager.m_bIsActive = true;
-		kills.CharacterKilled(victim);
-		SandboxManager.m_bIsActive = false;
-		Managers.m_oGameStateManager.CurrentState = Managers.m_oGameStateManager.GetState(typeof(MainMenuState));
-		kills.CharacterKilled(victim);
-		Managers.m_oGameStateManager.CurrentState = Managers.m_oGameStateManager.GetState(typeof(InGameState));
+		KillVictims(chain, 49, 1);
 		Assert.True(SteamUserStats.GetAchievement("ACHIEVEMENT_KILL_VICTIMS_LEVEL1", out bool none) && !none);
+		Assert.True(chain.NewGame());
+		SandboxManager.m_bIsActive = true;
+		KillVictims(chain, 49, 1);
+		SandboxManager.m_bIsActive = false;
+		Assert.True(SteamUserStats.GetAchievement("ACHIEVEMENT_KILL_VICTIMS_LEVEL1", out none) && !none);
 		Assert.Equal(0, SteamUserStats.StoreCount);
 
-		kills.CharacterKilled(victim);
-		kills.CharacterKilled(victim);
+		KillVictims(chain, 49, 2);
 
 		Assert.True(SteamUserStats.GetAchievement("ACHIEVEMENT_KILL_VICTIMS_LEVEL1", out bool level1) && level1);
 		Assert.True(SteamUserStats.GetAchievement("ACHIEVEMENT_KILL_VICTIMS_LEVEL2", out bool level2) && !level2);
@@ -218,37 +208,29 @@ public class HostTests : IDisposable
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// J35: a new game takes the Steam persona name as the villain's default name.
+	/// <summary>
+	/// With iKilled victims already killed, iNb victims sent by the road, then killed by the cheat
+	/// code that kills every victim.
+	/// </summary>
+	static void KillVictims(StartChain chain, int iKilled, int iNb)
+	{
+		KillManager.m_sKillManager.m_iNbKillVictim = iKilled;
+		VictimWaveManager.m_sVictimWaveManager.SendVictimWave(Enumerable.Repeat(CharacterType.VICTIM_BASIC, iNb).ToArray(), 0, 0, 0, 0f);
+		Assert.True(chain.RunUntil(() => Victim.m_sVictimeActiveList.Count == iNb));
+		StartChain.Find<CheatCode>().DoCheatCode(CheatCode.CheatCodeType.killeveryvictim);
+		Assert.True(chain.RunUntil(() => KillManager.m_sKillManager.m_iNbKillVictim == iKilled + iNb));
+	}
+
+	// J35: a new game's StartGamePanel takes the Steam persona name as the villain's default name.
 	[Fact]
 	public void J35_NewGameNamesTheVillainAfterTheSteamPersona()
 	{
 		SteamFriends.PersonaName = "Mina Harker";
-		NewObject("SteamManager").AddComponent<SteamManager>();
-		NewObject("Shortcut").AddComponent<Shortcut>();
-		MapManager.m_bIsMapLoaded = true;
-		MapManager.m_bNewGame = true;
+		var chain = MainMenu();
+		chain.Click(GlobalIngame.m_sMainMenu, "OnNewGame", "New game");
+		Assert.True(chain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded && StartChain.Find<StartGamePanel>().IsShown()));
 
-		var root = NewObject("StartGamePanel");
-		root.SetActive(false);
-		var panel = root.AddComponent<StartGamePanel>();
-		panel.m_oPanelDisplayRoot = NewObject("Display", root);
-		panel.m_oConfigGame = NewObject("Config", root);
-		panel.m_oIntroText = NewObject("IntroText", root);
-		panel.m_oBackgroundConfig = NewObject("Background", root);
-		var intro = NewObject("Intro", root);
-		intro.SetActive(false);
-		panel.m_oIntroPicture = intro.AddComponent<IntroGame>();
-		panel.m_oIntroPicture.m_oIntro = new[] { NewObject("Slide", intro) };
-		panel.m_oInputField = NewObject("NameInput", root).AddComponent<TMP_InputField>();
-		panel.m_oNameText = NewObject("NameText", root).AddComponent<TextMeshProUGUI>();
-		var choices = NewObject("Choices", root);
-		choices.SetActive(false);
-		panel.m_oChooseDifficultyPanel = choices.AddComponent<DifficultyPanel>();
-		panel.m_oChooseCharacterPanel = choices.AddComponent<ChooseCharacterPanel>();
-
-		root.SetActive(true);
-
-		Assert.Equal("Mina Harker", panel.m_oInputField.text);
+		Assert.Equal("Mina Harker", StartChain.Find<StartGamePanel>().m_oInputField.text);
 		Assert.Equal("Mina Harker", PlayerInfo.m_sPlayerName);
 		Assert.Empty(EngineHost.Errors);
 	}
