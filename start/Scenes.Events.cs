@@ -170,6 +170,7 @@ public static partial class Scenes
 		BuildEvilLeague(oRoot, oManagers, oGUI);
 		BuildDemoEnd(oRoot, oGUI);
 		BuildRank(oRoot, oGUI);
+		BuildTutorial(oGUI);
 		BuildTwitch(oManagers, oGUI);
 	}
 
@@ -226,6 +227,41 @@ public static partial class Scenes
 		oObjective.m_eObjectiveTitle = eTitle;
 		oObjective.m_eObjectiveMoreInfo = eMoreInfo;
 		return oObjective;
+	}
+
+	/// <summary>
+	/// The tutorial (J36, TutorialPanel): its cinematic (CinematicClick), hidden until shown, one
+	/// page a chapter of the tutorial's texts (the terms INTRO_n_..._TITLE; no art), each with its
+	/// next button (a CinematicButton that turns the page, or on the last page ends the tutorial);
+	/// and the interface's button that opens it (ShowTutorial), under the map editor's switch
+	/// (chosen).
+	/// </summary>
+	static void BuildTutorial(GameObject oGUI)
+	{
+		TutorialPanel oTutorialPanel = NewChild<TutorialPanel>("TutorialPanel", oGUI);
+		CinematicClick oCinematicClick = NewChild<CinematicClick>("Cinematic", oTutorialPanel.gameObject);
+		oCinematicClick.gameObject.SetActive(false);
+		// In the chapters' order (the enum's values are hashes).
+		LocalizeEnum[] oChapters = Terms(@"^INTRO_\d+_[A-Z]+_TITLE$");
+		Array.Sort(oChapters, (eA, eB) => string.CompareOrdinal(eA.ToString(), eB.ToString()));
+		oCinematicClick.m_oCinematicStage = new CinematicStage[oChapters.Length];
+		for (int i = 0; i < oChapters.Length; ++i)
+		{
+			GameObject oPage = NewChild(oChapters[i].ToString(), oCinematicClick.gameObject);
+			CinematicButton oNext = NewWidgets(NewChild<CinematicButton>("NextButton", oPage));
+			oNext.m_oCinematicClick = oCinematicClick;
+			oNext.m_eCinematicButtonType = CinematicButton.CinematicButtonType.NEXT_PAGE_AND_END;
+			Object2DInputEvent oNextInput = oNext.gameObject.AddComponent<Object2DInputEvent>();
+			oNextInput.scriptWithMethodToInvokeOnTap = oNext;
+			oNextInput.methodToInvokeOnTap = "OnClick";
+			oCinematicClick.m_oCinematicStage[i] = new CinematicStage { m_oPageObjects = new GameObject[] { oPage } };
+		}
+		oTutorialPanel.m_oCinematicClick = oCinematicClick;
+
+		Object2DInputEvent oTutorialInput = NewChild<Object2DInputEvent>("TutorialButton", oGUI);
+		oTutorialInput.transform.localPosition = new Vector3(Screen.width / 2f - F_BUILD_BUTTON_STEP, Screen.height / 2f - 2f * F_BUILD_BUTTON_STEP, 0f);
+		oTutorialInput.scriptWithMethodToInvokeOnTap = oTutorialPanel;
+		oTutorialInput.methodToInvokeOnTap = "ShowTutorial";
 	}
 
 	// ---------------------------------------------------------------------------------------------

@@ -457,7 +457,7 @@ public class CrewTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// The crypt's prices (CryptBase's tiers): a job offer costs its quality's price, 30% more
+	// A new game's crypt prices (CryptBase's tiers): a job offer costs its quality's price, 30% more
 	// when types are chosen, then its size's increase on top (quality 1, a type, size 2: 1000,
 	// 1300, 1820); each team slot bought costs half as much again, rounded down to a hundred
 	// (500, then 700), each crypt level half as much again (100, 150, 225). Without KSExtra's
@@ -465,18 +465,16 @@ public class CrewTests : ChainTests
 	[Fact]
 	public void TheCryptsPricesRiseWithEachPurchaseAndKickstarterTypesStayOut()
 	{
-		GameObject oManagers = new GameObject("Managers");
-		CryptManager oCrypt = oManagers.AddComponent<CryptManager>();
-		TeamSlotManager oSlots = oManagers.AddComponent<TeamSlotManager>();
-		KSExtra oKSExtra = oManagers.AddComponent<KSExtra>();
-		EngineHost.Frame();
+		NewGame();
+		CryptManager oCrypt = CryptManager.m_sInstance;
+		int iSlots = TeamSlotManager.m_sInstance.m_iNbTotalSlot;
 
 		Assert.Equal(200, oCrypt.GetJobOfferPrice(0, new System.Collections.Generic.List<CharacterType>(), 0).GetNbOnjectOnMap(ObjectOnMapType.EVILIUM));
 		Assert.Equal(1820, oCrypt.GetJobOfferPrice(1, new System.Collections.Generic.List<CharacterType> { CharacterType.MUMMY }, 2).GetNbOnjectOnMap(ObjectOnMapType.EVILIUM));
 
 		Assert.Equal(500, oCrypt.GetNewSlotCost().GetNbOnjectOnMap(ObjectOnMapType.EVILIUM));
 		oCrypt.UnlockNewSlot();
-		Assert.Equal(5, oSlots.m_iNbTotalSlot);
+		Assert.Equal(iSlots + 1, TeamSlotManager.m_sInstance.m_iNbTotalSlot);
 		Assert.Equal(700, oCrypt.GetNewSlotCost().GetNbOnjectOnMap(ObjectOnMapType.EVILIUM));
 
 		Assert.Equal(100, oCrypt.GetNextCrypLevelCost().GetNbOnjectOnMap(ObjectOnMapType.EVILIUM));
@@ -485,8 +483,8 @@ public class CrewTests : ChainTests
 		oCrypt.UnlockNextLevel();
 		Assert.Equal(225, oCrypt.GetNextCrypLevelCost().GetNbOnjectOnMap(ObjectOnMapType.EVILIUM));
 
-		Assert.Equal(new[] { CharacterType.MUMMY }, oKSExtra.CharacterListDLC(new System.Collections.Generic.List<CharacterType> { CharacterType.MUMMY, CharacterType.NOSFERATUS }));
-		Assert.False(oKSExtra.IsKS_DLC_Unlock(CharacterType.NOSFERATUS));
+		Assert.Equal(new[] { CharacterType.MUMMY }, KSExtra.m_sInstance.CharacterListDLC(new System.Collections.Generic.List<CharacterType> { CharacterType.MUMMY, CharacterType.NOSFERATUS }));
+		Assert.False(KSExtra.m_sInstance.IsKS_DLC_Unlock(CharacterType.NOSFERATUS));
 		Assert.Empty(EngineHost.Errors);
 	}
 }

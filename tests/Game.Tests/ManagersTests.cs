@@ -2,49 +2,55 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class ManagersTests
+/// <summary>
+/// The interface's managers on a new game played through the start program's chain: the
+/// tutorial (J36) and the short alert texts.
+/// </summary>
+public class ManagersTests : ChainTests
 {
-	static Object2DInputEvent NewButton(string sName, GameObject oParent)
+	public ManagersTests() : base("managers")
 	{
-		GameObject oButton = new GameObject(sName);
-		if (oParent != null) oButton.transform.SetParent(oParent.transform, false);
-		return oButton.AddComponent<Object2DInputEvent>();
 	}
 
-	// The tutorial blocks every button active when it opens, leaves its own page's button usable,
-	// and on its last page gives input back to exactly the buttons it blocked, with the speed.
+	/// <summary>
+	/// A tap on the input zone oInput: the handler it names, on the script it names.
+	/// </summary>
+	void Tap(Object2DInputEvent oInput, string sButton)
+	{
+		m_oChain.Click(oInput.scriptWithMethodToInvokeOnTap, oInput.methodToInvokeOnTap, sButton);
+	}
+
+	// J36: the interface's tutorial button (TutorialPanel.ShowTutorial) blocks every button active
+	// then and stops time; each page's next button stays usable, and the last page's gives input
+	// back to exactly the buttons it blocked (one locked before stays locked), and the speed.
 	[Fact]
 	public void TutorialBlocksTheActiveButtonsAndGivesBackExactlyThose()
 	{
-		BootScene.Reset();
-		BootScene.BuildManagers(typeof(LevelMenuState));
-		Object2DInputEvent oBuild = NewButton("Build", null);
-		Object2DInputEvent oLocked = NewButton("Locked", null);
+		NewGame();
+		Fast();
+		float fSpeed = Time.timeScale;
+		Object2DInputEvent oLocked = Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).GetComponent<Object2DInputEvent>();
 		oLocked.m_nInputActivate = false;
+		Object2DInputEvent[] oActive = Object2DInputEventManager.m_oObject2DInputEventList.Where(o => o.m_nInputActivate).ToArray();
 
-		GameObject oTutorial = new GameObject("Tutorial");
-		oTutorial.SetActive(false);
-		GameObject oCinematic = BootScene.NewChild("Cinematic", oTutorial, false);
-		CinematicClick oCinematicClick = oCinematic.AddComponent<CinematicClick>();
-		GameObject oPage = BootScene.NewChild("Page", oCinematic, false);
-		Object2DInputEvent oNext = NewButton("Next", oPage);
-		oCinematicClick.m_oCinematicStage = new[] { new CinematicStage { m_oPageObjects = new[] { oPage }, m_oAnimToplay = new tk2dSpriteAnimator[0] } };
-		TutorialPanel oTutorialPanel = oTutorial.AddComponent<TutorialPanel>();
-		oTutorialPanel.m_oCinematicClick = oCinematicClick;
-		oTutorial.SetActive(true);
-		EngineHost.Frame();
-		Time.timeScale = 2f;
-
-		oTutorialPanel.ShowTutorial();
-		Assert.False(oBuild.m_nInputActivate);
-		Assert.True(oNext.m_nInputActivate);
+		Tap(oActive.Single(o => o.scriptWithMethodToInvokeOnTap is TutorialPanel), "tutorial");
+		Assert.True(m_oChain.RunFrames(1));
 		Assert.Equal(0f, Time.timeScale);
+		Assert.All(oActive, o => Assert.False(o.m_nInputActivate));
+		int iPages = 0;
+		for (CinematicButton oNext = StartChain.Find<CinematicButton>(); oNext != null; oNext = StartChain.Find<CinematicButton>())
+		{
+			Object2DInputEvent oNextInput = oNext.GetComponent<Object2DInputEvent>();
+			Assert.True(oNextInput.m_nInputActivate);
+			Tap(oNextInput, "next");
+			Assert.True(m_oChain.RunFrames(1));
+			iPages++;
+		}
 
-		oCinematicClick.OnNextPage();
-		Assert.True(oBuild.m_nInputActivate);
+		Assert.Equal(InGUI<CinematicClick>().m_oCinematicStage.Length, iPages);
+		Assert.All(oActive, o => Assert.True(o.m_nInputActivate));
 		Assert.False(oLocked.m_nInputActivate);
-		Assert.False(oCinematic.activeSelf);
-		Assert.Equal(2f, Time.timeScale);
+		Assert.Equal(fSpeed, Time.timeScale);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -53,24 +59,12 @@ public class ManagersTests
 	[Fact]
 	public void AHiddenAlertTextIsReusedForTheNextAlert()
 	{
-		BootScene.Reset();
-		GameObject oPrefab = new GameObject("AlertText");
-		oPrefab.SetActive(false);
-		oPrefab.AddComponent<AlertTextGUI>().m_oText = oPrefab.AddComponent<TMPro.TextMeshProUGUI>();
-
-		GameObject oAlerts = new GameObject("Alerts");
-		oAlerts.SetActive(false);
-		PoolManager oPool = BootScene.NewChild("Pool", oAlerts, true).AddComponent<PoolManager>();
-		oPool.m_oPrefabList = new[] { oPrefab };
-		AlertTextManager oAlertTextManager = oAlerts.AddComponent<AlertTextManager>();
-		oAlertTextManager.m_oPoolManager = oPool;
-		oAlertTextManager.m_oAnchor = BootScene.NewChild("Anchor", oAlerts, true);
-		oAlerts.SetActive(true);
-
+		NewGame();
+		AlertTextManager oAlertTextManager = AlertTextManager.m_sInstance;
 		for (int i = 1; i <= 4; ++i)
 		{
 			oAlertTextManager.AddAlertText("alert " + i, AlertTextManager.AlertTextType.INFO);
-			EngineHost.Frame();
+			Assert.True(m_oChain.RunFrames(1));
 		}
 		AlertTextGUI[] oTexts = oAlertTextManager.m_oAnchor.GetComponentsInChildren<AlertTextGUI>(true);
 		AlertTextGUI oFirst = oTexts.Single(o => o.m_oText.text == "alert 1");
@@ -80,7 +74,7 @@ public class ManagersTests
 
 		Assert.True(oFirst.gameObject.activeSelf);
 		Assert.Equal("alert 5", oFirst.m_oText.text);
-		Assert.Equal(4, oAlertTextManager.m_oAnchor.GetComponentsInChildren<AlertTextGUI>(true).Length);
+		Assert.Equal(oTexts.Length, oAlertTextManager.m_oAnchor.GetComponentsInChildren<AlertTextGUI>(true).Length);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
