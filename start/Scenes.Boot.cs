@@ -9,11 +9,6 @@ public static partial class Scenes
 	/// </summary>
 	public const string S_MAIN_MENU_MAP = "MainMenuMap";
 
-	/// <summary>
-	/// The key of the debug language switch (SwitchLanguage) on GlobalTools (chosen).
-	/// </summary>
-	public const KeyCode E_SWITCH_LANGUAGE_KEY = KeyCode.F9;
-
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// The boot scene (build index 0), kept across loads: the object "Managers" (its managers and
@@ -49,7 +44,7 @@ public static partial class Scenes
 
 		oGlobal.AddComponent<HotweenInit>();
 		oGlobal.AddComponent<LocInit>();
-		oGlobal.AddComponent<SwitchLanguage>().oKeycodeSwitchLang = E_SWITCH_LANGUAGE_KEY;
+		oGlobal.AddComponent<SwitchLanguage>().oKeycodeSwitchLang = K_SWITCH_LANGUAGE;
 		NewChild<SteamManager>("SteamManager", oGlobal);
 		// The other outside hosts' clients: the feedback mail (SendFeedbackPanel sends through it)
 		// and the Twitch chat.

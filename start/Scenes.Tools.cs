@@ -14,9 +14,11 @@ public static partial class Scenes
 	/// <summary>
 	/// The keys the scene gives the capture and debug tools (the scripts give none): VideoCapture's
 	/// switch of the interface and music, DeactivateInBuild's switch of the debug interface and its
-	/// stop of the victim waves. The screenshot key is TakeScreenshot's own default, F8.
+	/// stop of the victim waves, SwitchLanguage's cycle of the languages (on GlobalTools). The
+	/// screenshot key is TakeScreenshot's own default, F8.
 	/// </summary>
 	public const KeyCode K_VIDEO_CAPTURE = KeyCode.F9;
+	public const KeyCode K_SWITCH_LANGUAGE = KeyCode.F6;
 	public const KeyCode K_DEBUG_SWITCH = KeyCode.F10;
 	public const KeyCode K_STOP_VICTIM_WAVE = KeyCode.F7;
 

@@ -42,9 +42,9 @@ public class LocalizationTests : ChainTests
 
 	void PressSwitchLanguageKey()
 	{
-		EngineHost.PressKey(Scenes.E_SWITCH_LANGUAGE_KEY);
+		EngineHost.PressKey(Scenes.K_SWITCH_LANGUAGE);
 		m_oChain.RunFrames(1);
-		EngineHost.ReleaseKey(Scenes.E_SWITCH_LANGUAGE_KEY);
+		EngineHost.ReleaseKey(Scenes.K_SWITCH_LANGUAGE);
 		m_oChain.RunFrames(1);
 	}
 
