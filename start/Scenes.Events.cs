@@ -232,14 +232,13 @@ public static partial class Scenes
 	/// <summary>
 	/// The demo's end (J37): DemoTime, active in the demo builds only (SwitchVersion's
 	/// m_oDemoTime: inactive here, the full game), which shows the end screen (FinalScreen: the
-	/// name and e-mail the player leaves) once its time is up, unless the demo video plays. Its
-	/// duration is a build setting the scripts do not give (0).
+	/// name and e-mail the player leaves) once its time is up, unless the demo video plays (its
+	/// panel, given in BuildTools). Its duration is a build setting the scripts do not give (0).
 	/// </summary>
 	static void BuildDemoEnd(GameObject oRoot, GameObject oGUI)
 	{
 		DemoTime oDemoTime = NewChild<DemoTime>("DemoTime", oGUI);
 		oDemoTime.gameObject.SetActive(false);
-		oDemoTime.m_oVideo = NewPanel<InGamePanel>("VideoPanel", oGUI);
 		oDemoTime.m_oEndScreen = NewPanel<InGamePanel>("EndScreen", oGUI);
 		oDemoTime.m_oEndScreen.m_bFullScreen = true;
 		NewWidgets(NewChild<FinalScreen>("FinalScreen", oDemoTime.m_oEndScreen.m_oPanelDisplayRoot));

@@ -48,8 +48,11 @@ public static partial class Scenes
 		oVideoCapture.oKeycodeSwitchVideo = K_VIDEO_CAPTURE;
 		oVideoCapture.m_oVictimWaveManager = oRoot.GetComponentInChildren<VictimWaveManager>(true);
 
-		// The demo video, inactive as in the full game (SwitchVersion's demo builds activate it).
-		oRoot.GetComponentInChildren<SwitchVersion>(true).m_oVideoDemo = NewDemoVideo(oGUI).gameObject;
+		// The demo video, inactive as in the full game (SwitchVersion's demo builds activate it);
+		// the demo's end screen (DemoTime) waits while its video shows.
+		DemoVideo oDemoVideo = NewDemoVideo(oGUI);
+		oRoot.GetComponentInChildren<SwitchVersion>(true).m_oVideoDemo = oDemoVideo.gameObject;
+		oRoot.GetComponentInChildren<DemoTime>(true).m_oVideo = oDemoVideo.m_oVideoPanel;
 		BuildDebugPanel(oRoot, oGUI);
 	}
 
@@ -65,7 +68,7 @@ public static partial class Scenes
 	/// the player with its sound (a blank clip and silence: art), the full-screen zone that detects activity, and
 	/// the box that offers a restart on return.
 	/// </summary>
-	public static DemoVideo NewDemoVideo(GameObject oParent)
+	static DemoVideo NewDemoVideo(GameObject oParent)
 	{
 		GameObject oDemoObject = NewHidden("DemoVideo", oParent);
 		DemoVideo oDemoVideo = oDemoObject.AddComponent<DemoVideo>();

@@ -87,14 +87,14 @@ public class ToolsTests : ChainTests
 
 	// J40: in the demo builds (DemoVideo active) two minutes with no input play the video with the
 	// game's sound off; a key brings the game back with its sound and, in game, offers a restart.
-	// Played on the boot scene in game, with the demo video the InGame scene holds.
+	// The scene's demo video (SwitchVersion's) is activated as a demo build's scene holds it: the
+	// editor's build switch is not run.
 	[Fact]
 	public void J40_DemoVideoPlaysAfterTwoIdleMinutesAndOffersARestartOnReturn()
 	{
-		BootScene.BuildBoot(typeof(LevelMenuState));
-		EngineHost.Frame();
-		Managers.m_oGameStateManager.CurrentState = Managers.m_oGameStateManager.GetState(typeof(InGameState));
-		DemoVideo oDemoVideo = Scenes.NewDemoVideo(new GameObject("GUI"));
+		NewGame();
+		DemoVideo oDemoVideo = StartChain.Find<SwitchVersion>().m_oVideoDemo.GetComponent<DemoVideo>();
+		Assert.False(oDemoVideo.gameObject.activeSelf);
 		oDemoVideo.gameObject.SetActive(true);
 
 		EngineHost.Frames(119 * 60);
