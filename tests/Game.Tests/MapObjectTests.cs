@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -5,32 +7,35 @@ public class MapObjectTests : ChainTests
 {
 	public MapObjectTests() : base("mapobjects") { }
 
-	// A stack of iQuantity units of eType, counted in the inventory as the pool would make it:
-	// enabled first, then given its type.
-	static ObjectOnMapQuantityType NewStack(ObjectOnMapType eType, int iQuantity)
+	// The stacks of eType the inventory counts.
+	static List<ObjectOnMap> Stacks(ObjectOnMapType eType)
 	{
-		GameObject oObject = new GameObject(eType.ToString());
-		ObjectOnMapQuantityType oStack = oObject.AddComponent<ObjectOnMapQuantityType>();
-		oStack.SetObjectOnMapType(eType);
-		oStack.m_iMaxQuantity = 20;
-		oStack.m_iQuantity = iQuantity;
-		oObject.AddComponent<ObjectOnMapFuncInsideInventory>();
-		return oStack;
+		return Inventory.m_sInventory.GetListOfObjectOnMapTye(eType) ?? new List<ObjectOnMap>();
 	}
 
-	// Storage merges a stack into another up to the maximum (Issue 11): 15 + 10 with a maximum of
-	// 20 leaves 20 and 5, a full stack takes no more, a stack of another type never merges, and a
-	// stack emptied by a merge leaves the map; the inventory counts each unit once throughout.
+	// A stack of iQuantity units of eType dropped at the start cell (Inventory.Drop, from the
+	// scene's pool).
+	static ObjectOnMapQuantityType DropStack(ObjectOnMapType eType, int iQuantity)
+	{
+		List<ObjectOnMap> oBefore = Stacks(eType).ToList();
+		Inventory.m_sInventory.Drop(iQuantity, eType, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		return (ObjectOnMapQuantityType)Stacks(eType).Except(oBefore).Single();
+	}
+
+	// Storage merges a stack into another up to the maximum (Issue 11): the scene's gold stacks
+	// hold 20, so 15 + 10 leaves 20 and 5, a full stack takes no more, a stack of another type
+	// never merges, and a stack emptied by a merge leaves the map; the inventory counts each unit
+	// once throughout.
 	[Fact]
 	public void StacksMergeUpToTheMaximumAndTheInventoryKeepsItsTotal()
 	{
-		EngineHost.Reset();
-		Inventory oInventory = new GameObject("Inventory").AddComponent<Inventory>();
-		ObjectOnMapQuantityType oStack = NewStack(ObjectOnMapType.GOLD, 15);
-		ObjectOnMapQuantityType oOther = NewStack(ObjectOnMapType.GOLD, 10);
-		ObjectOnMapQuantityType oLast = NewStack(ObjectOnMapType.GOLD, 2);
-		ObjectOnMapQuantityType oStone = NewStack(ObjectOnMapType.STONE, 3);
-		Assert.Equal(27, oInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		NewGame();
+		int iGold = InInventory(ObjectOnMapType.GOLD), iStacks = Stacks(ObjectOnMapType.GOLD).Count;
+		ObjectOnMapQuantityType oStack = DropStack(ObjectOnMapType.GOLD, 15);
+		ObjectOnMapQuantityType oOther = DropStack(ObjectOnMapType.GOLD, 10);
+		ObjectOnMapQuantityType oLast = DropStack(ObjectOnMapType.GOLD, 2);
+		ObjectOnMapQuantityType oStone = DropStack(ObjectOnMapType.STONE, 3);
+		Assert.Equal(iGold + 27, InInventory(ObjectOnMapType.GOLD));
 
 		Assert.False(oStack.CanAddObjectOnMapQuantity(oStone));
 		Assert.True(oStack.CanAddObjectOnMapQuantity(oOther));
@@ -42,58 +47,45 @@ public class MapObjectTests : ChainTests
 		oOther.AddObjectOnMapQuantity(oLast);
 		Assert.Equal(7, oOther.m_iQuantity);
 		Assert.False(oLast.gameObject.activeSelf);
-		Assert.Equal(27, oInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
-		Assert.Equal(2, oInventory.GetListOfObjectOnMapTye(ObjectOnMapType.GOLD).Count);
+		Assert.Equal(iGold + 27, InInventory(ObjectOnMapType.GOLD));
+		Assert.Equal(iStacks + 2, Stacks(ObjectOnMapType.GOLD).Count);
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// A worker refills from what it carries, one unit at a time and never past the store's size;
-	// using the store up fires the empty callback once, and below 40% the below-percent setting
-	// posts a refill task (Issue 11).
+	// A worker refills the scene's skeleton turret (20 stones, the trap table's refill) from
+	// what it carries, one unit at a time and never past the store's size; using the store up
+	// fires the empty callback once, and below 40% the below-percent setting posts a refill task
+	// (Issue 11).
 	[Fact]
 	public void ARefillTakesFromTheCarriedListAndIsAskedForBelowItsThreshold()
 	{
-		EngineHost.Reset();
-		new GameObject("Inventory").AddComponent<Inventory>();
-		ToDoRefill oToDoRefill = new GameObject("ToDoRefill").AddComponent<ToDoRefill>();
-		GameObject oTurret = new GameObject("Turret");
-		oTurret.AddComponent<ObjectOnMapGrid>();
-		ObjectOnMapFuncRefill oRefill = oTurret.AddComponent<ObjectOnMapFuncRefill>();
-		oRefill.m_iQuantityFull = 5;
-		oRefill.m_oTypeReload = ObjectOnMapType.STONE;
+		NewGame();
+		ResearchManager.SetResearchDone(ResearchType.SKELETON_TURRET);
+		IntVector2 oCell = BuildingTests.FreeArea(1, 1, ObjectOnMapType.TURRET_SKELETON);
+		ObjectOnMapFuncRefill oRefill = Build<ObjectOnMapBuild>(ObjectOnMapType.TURRET_SKELETON, oCell).GetComponent<ObjectOnMapFuncRefill>();
 		int iNbEmpty = 0;
 		oRefill.m_oOnEmptyCallBack += () => iNbEmpty++;
-		MapManager.m_bIsMapLoaded = true;
-		try
+
+		Assert.Equal(20, oRefill.GetRefillNeeds().GetNbOnjectOnMap(ObjectOnMapType.STONE));
+		CraftList oCarried = new CraftList(ObjectOnMapType.STONE, 27);
+		while (!oRefill.IsFull())
 		{
-			Assert.Equal(5, oRefill.GetRefillNeeds().GetNbOnjectOnMap(ObjectOnMapType.STONE));
-			CraftList oCarried = new CraftList(ObjectOnMapType.STONE, 7);
-			while (!oRefill.IsFull())
-			{
-				oRefill.RefillResource(ref oCarried, 1);
-			}
 			oRefill.RefillResource(ref oCarried, 1);
-			Assert.Equal(5, oRefill.m_iQuantityContain);
-			Assert.Equal(2, oCarried.GetNbOnjectOnMap(ObjectOnMapType.STONE));
-
-			oRefill.SetActiveRefill(ObjectOnMapFuncRefill.RefillActive.BELOW_PERCENT);
-			oRefill.ConsumeResource();
-			oRefill.ConsumeResource();
-			oRefill.ConsumeResource();
-			Assert.Equal(-1, oToDoRefill.GetTaskIDForRefill(oRefill));
-			oRefill.ConsumeResource();
-			Assert.NotEqual(-1, oToDoRefill.GetTaskIDForRefill(oRefill));
-
-			oRefill.ConsumeResource();
-			oRefill.ConsumeResource();
-			Assert.True(oRefill.IsEmpty());
-			Assert.Equal(1, iNbEmpty);
-			Assert.Empty(EngineHost.Errors);
 		}
-		finally
-		{
-			MapManager.m_bIsMapLoaded = false;
-		}
+		oRefill.RefillResource(ref oCarried, 1);
+		Assert.Equal(20, oRefill.m_iQuantityContain);
+		Assert.Equal(7, oCarried.GetNbOnjectOnMap(ObjectOnMapType.STONE));
+
+		oRefill.SetActiveRefill(ObjectOnMapFuncRefill.RefillActive.BELOW_PERCENT);
+		for (int i = 0; i < 12; i++) oRefill.ConsumeResource();
+		Assert.Equal(-1, ToDoRefill.m_sToDoRefill.GetTaskIDForRefill(oRefill));
+		oRefill.ConsumeResource();
+		Assert.NotEqual(-1, ToDoRefill.m_sToDoRefill.GetTaskIDForRefill(oRefill));
+
+		for (int i = 0; i < 7; i++) oRefill.ConsumeResource();
+		Assert.True(oRefill.IsEmpty());
+		Assert.Equal(1, iNbEmpty);
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	// A wood club's hit, as weaponBase configures it, stuns the victim it lands on for the row's
