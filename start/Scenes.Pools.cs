@@ -244,7 +244,9 @@ public static partial class Scenes
 		{
 			ObjectOnMapNest oNest = NewObjectOnMapPrefab<ObjectOnMapNest>(oRoot, eNest);
 			oNest.m_oCreatureCreatePos = NewChild("CreatureCreatePos", oNest.gameObject);
-			oNest.m_oForestCreatureSpawnConfig = new SpanwConfig[0];
+			// The spider nest spawns as SpanwConfig's defaults say (chosen): a small spider once
+			// enabled, up to 10; the tree monsters' nest nothing.
+			oNest.m_oForestCreatureSpawnConfig = eNest == ObjectOnMapType.SPIDER_NEST ? new[] { new SpanwConfig() } : new SpanwConfig[0];
 			NewSprite(oNest.gameObject);
 		}
 		ObjectOnMapSpawnBorder oSpawnBorder = NewObjectOnMapPrefab<ObjectOnMapSpawnBorder>(oRoot, ObjectOnMapType.SPAWN_BORDER);

@@ -88,20 +88,16 @@ public class EventsTests : ChainTests
 		Assert.All(oTreeMonsters, c => Assert.False(c.gameObject.activeSelf));
 		Assert.All(oAwoken, t => Assert.Contains(vStand, v => Vector3.Distance(v, t.transform.position) < Scenes.F_CELL_SIZE));
 
-		// The spiders' attack: a spider nest, enabled with SpanwConfig's default settings (small
-		// spiders) and two owed at start, spawns them and the first of its timed ones. EventTwoSpiders
-		// (what FireEvent calls, Happen) sends two of them at the mansion (a floor by the team),
-		// raises the attack alert and brings the time back to normal: they come and bite a monster.
+		// The spiders' attack: each spider nest of the map has spawned a small spider (the
+		// scene's nests). EventTwoSpiders (what FireEvent calls, Happen) sends two of them at the
+		// mansion (a floor by the team), raises the attack alert and brings the time back to
+		// normal: they come and bite a monster.
 		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
 		IntVector2 oFloor = BuildingTests.FreeArea(3, 3, ObjectOnMapType.FLOOR_WOOD);
 		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
 		BuildingTests.Drag(oFloor, BuildingTests.Cell(oFloor, 2, 2));
 		RightClick();
-		ObjectOnMapNest oNest = UnityEngine.Object.FindObjectsOfType<ObjectOnMapNest>().First(n => n.GetObjectOnMapType() == ObjectOnMapType.SPIDER_NEST);
-		oNest.m_oForestCreatureSpawnConfig = new[] { new SpanwConfig { m_iSpawnAtStart = 2 } };
-		oNest.gameObject.SetActive(false);
-		oNest.gameObject.SetActive(true);
-		Assert.True(m_oChain.RunUntil(() => ForestCreature.m_sForestCreatureList.Count == 3));
+		Assert.Equal(ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.SPIDER_NEST].Count, ForestCreature.m_sForestCreatureList.Count);
 		Assert.All(ForestCreature.m_sForestCreatureList, c => Assert.Equal(CharacterType.SPIDER_SMALL, c.m_eCharacterType));
 		oManager.transform.Find("EventTwoSpiders").GetComponent<GameEvent>().Happen();
 		Assert.Equal(1f, Time.timeScale);

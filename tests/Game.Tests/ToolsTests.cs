@@ -208,7 +208,7 @@ public class ToolsTests : ChainTests
 		EngineHost.Frame();
 
 		Assert.Equal(aNbMonsters.Select(i => i + 1), aMonsters.Select(e => Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == e)));
-		Assert.Equal(CharacterType.RAT_COMMON, Assert.Single(ForestCreature.m_sForestCreatureList).m_eCharacterType);
+		Assert.Single(ForestCreature.m_sForestCreatureList, c => c.m_eCharacterType == CharacterType.RAT_COMMON);
 		Assert.Equal(iNbHunter + 1, Hunter.m_sHunter.Count);
 		Assert.Equal(iNbGeek + 1, Object.FindObjectsOfType<Victim>().Count(v => v.m_eCharacterType == CharacterType.GEEK));
 
