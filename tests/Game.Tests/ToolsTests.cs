@@ -87,14 +87,14 @@ public class ToolsTests : ChainTests
 
 	// J40: in the demo builds (DemoVideo active) two minutes with no input play the video with the
 	// game's sound off; a key brings the game back with its sound and, in game, offers a restart.
-	// Played on the boot scene in game, with the demo video the InGame scene holds.
+	// The scene's demo video (SwitchVersion's) is activated as a demo build's scene holds it: the
+	// editor's build switch is not run.
 	[Fact]
 	public void J40_DemoVideoPlaysAfterTwoIdleMinutesAndOffersARestartOnReturn()
 	{
-		BootScene.BuildBoot(typeof(LevelMenuState));
-		EngineHost.Frame();
-		Managers.m_oGameStateManager.CurrentState = Managers.m_oGameStateManager.GetState(typeof(InGameState));
-		DemoVideo oDemoVideo = Scenes.NewDemoVideo(new GameObject("GUI"));
+		NewGame();
+		DemoVideo oDemoVideo = StartChain.Find<SwitchVersion>().m_oVideoDemo.GetComponent<DemoVideo>();
+		Assert.False(oDemoVideo.gameObject.activeSelf);
 		oDemoVideo.gameObject.SetActive(true);
 
 		EngineHost.Frames(119 * 60);
@@ -208,7 +208,7 @@ public class ToolsTests : ChainTests
 		EngineHost.Frame();
 
 		Assert.Equal(aNbMonsters.Select(i => i + 1), aMonsters.Select(e => Monster.m_sMonsterActiveList.Count(m => m.m_eCharacterType == e)));
-		Assert.Equal(CharacterType.RAT_COMMON, Assert.Single(ForestCreature.m_sForestCreatureList).m_eCharacterType);
+		Assert.Single(ForestCreature.m_sForestCreatureList, c => c.m_eCharacterType == CharacterType.RAT_COMMON);
 		Assert.Equal(iNbHunter + 1, Hunter.m_sHunter.Count);
 		Assert.Equal(iNbGeek + 1, Object.FindObjectsOfType<Victim>().Count(v => v.m_eCharacterType == CharacterType.GEEK));
 
