@@ -451,6 +451,9 @@ public class CrewTests : ChainTests
 		Victim oBurnt = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, oPumpkin.transform.position + new Vector3(0f, -3f * Scenes.F_CELL_SIZE, 0f)).GetComponent<Victim>();
 		Assert.True(m_oChain.RunFrames(2));
 		MapBuilderInteraction.m_sMapEditorInteraction.AddSelectMonster(oPumpkin);
+		// The throw lands at a random offset from its target (TaskOrderPowerAttackThrowProjectile):
+		// a seed whose offset lands it by the victim.
+		UnityEngine.Random.InitState(1);
 		UsePowerOn(oGrenade, oBurnt.transform.position);
 		Assert.True(m_oChain.RunUntil(() => oBurnt.m_oCharacterTempModifierList.OfType<CharacterModifierBurningTemporary>().Any() || m_oChain.m_iFrame > 3000));
 		Assert.True(m_oChain.m_iFrame <= 3000);
