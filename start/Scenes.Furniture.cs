@@ -53,13 +53,16 @@ public static partial class Scenes
 
 		Dictionary<ObjectOnMapType, GameObject> oFurniture = new Dictionary<ObjectOnMapType, GameObject>();
 
-		// A bed: turned as the player sets it, the sleeper's head laid at its centre.
+		// A bed: turned as the player sets it, the sleeper's head laid at its centre; it types its
+		// room, a bedroom (ROOM_BEDROOM), the victims' bed a victims' room (ROOM_VICTIM), as a
+		// table its kitchen (chosen: the ranks ask for these rooms, no code names their objects).
 		foreach (KeyValuePair<ObjectOnMapType, CharacterType[]> oBedMonsters in s_oBedMonsters)
 		{
 			ObjectOnMapMonsterBed oBed = NewBuildPrefab<ObjectOnMapMonsterBed>(oRoot, oBedMonsters.Key);
 			oBed.m_oCharacterTypeBed = new List<CharacterType>(oBedMonsters.Value);
 			oBed.m_oHeadPos = new GameObject[] { NewCellPoint("Head", oBed.gameObject, 0, 0) };
 			oBed.gameObject.AddComponent<ObjectOnMapFuncGridRotate>();
+			oBed.gameObject.AddComponent<ObjectOnMapFuncActiveOnRoomType>().m_oRoomType = oBedMonsters.Key == ObjectOnMapType.BED_VICTIM ? RoomType.ROOM_VICTIM : RoomType.ROOM_BEDROOM;
 			oFurniture.Add(oBedMonsters.Key, oBed.gameObject);
 		}
 

@@ -216,10 +216,11 @@ public class BuildingTests : ChainTests
 	}
 
 	// J15: a floor dragged over 3 x 3 cells forms a room, open and not small; a floor dragged
-	// apart forms a second one; the first is typed through its label (a bedroom type button
-	// tapped: RoomTypeGUI.OnClickSelectTypeButton), which shows the type; the floor between joins them
-	// into one room keeping the type; walls dragged around it close it, and a door set in a wall
-	// takes the wall's place and links the room. (Built at once, as the cheat "build" does.)
+	// apart forms a second one; a monster's bed built in the first types it a bedroom, which its
+	// label shows; the floor between joins them into one room keeping the type; walls dragged
+	// around it close it, which does rank 3's bedroom objective (not its kitchen's), and a door
+	// set in a wall takes the wall's place and links the room. (Built at once, as the cheat
+	// "build" does.)
 	[Fact]
 	public void J15_FloorsFormRoomsThatMergeAndAreTypedAndWallsAndADoorCloseThem()
 	{
@@ -241,13 +242,11 @@ public class BuildingTests : ChainTests
 		EngineHost.Frame();
 		RoomTypeGUI oLabel = Label(oRoom);
 		Assert.False(oLabel.m_oRoomTitle.gameObject.activeSelf);
-		RoomTypeSelectionButton oBedroom = GUIProvider.m_sGUIProvider.GetGUIIngame(GUIProvider.GUIType.ROOM_TYPE_BUTTON).GetComponent<RoomTypeSelectionButton>();
-		oBedroom.SetRoomTypeGUI(oLabel, RoomType.ROOM_BEDROOM);
-		Object2DInputEvent oBedroomInput = oBedroom.GetComponent<Object2DInputEvent>();
-		oBedroomInput.CallbackTap(oBedroomInput);
+		Build<ObjectOnMapMonsterBed>(ObjectOnMapType.BED_ZOMBIE, Cell(o, 2, 2));
 		Assert.Equal(RoomType.ROOM_BEDROOM, oRoom.m_oRoomType);
 		Assert.Equal(RoomManager.GetRoomTypeName(RoomType.ROOM_BEDROOM), oLabel.m_oRoomTitle.text);
 
+		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
 		Drag(Cell(o, 4, 1), Cell(o, 4, 3));
 		oRoom = Assert.Single(oRooms.m_oRoomList);
 		Assert.Equal(15, oRoom.m_oRoomFloors.Count);
@@ -263,6 +262,9 @@ public class BuildingTests : ChainTests
 		Drag(Cell(o, 6, 1), Cell(o, 6, 3));
 		Assert.True(oRoom.m_bIsClosed);
 		Assert.Empty(oRoom.m_oRoomDoors);
+		string[] oRank3 = RankManager.m_sInstance.GetTextObjectivesRank(2).Split(new[] { MonoExt.GetRichTextSmallLine(30) }, StringSplitOptions.None);
+		Assert.EndsWith("(" + ScriptLocalization.RANK_OBJECTIVES_NOT_DONE + ")</color>", oRank3[1]);
+		Assert.EndsWith("(" + ScriptLocalization.RANK_OBJECTIVES_DONE + ")</color>", oRank3[2]);
 
 		RightClick();
 		Scenes.BuildButton(ObjectOnMapType.DOOR_BASIC).OnClick();
