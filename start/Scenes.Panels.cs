@@ -85,6 +85,7 @@ public static partial class Scenes
 		oUserAlertManager.m_oMessagePool = NewPool("MessagePool", oUserAlertManager.m_oMessageAnchor, NewWidgets(NewUIPrefab<UserAlertGUI>("UserAlertGUI")).gameObject);
 		// The list of alerts stands in the screen's top left corner, off the map's middle.
 		oUserAlertManager.m_oMessageAnchor.transform.localPosition = new Vector3(-Screen.width / 2f + 150f, Screen.height / 2f - 150f, 0f);
+		BuildUserAlertLogPanel(oGUI);
 
 		MainMenuPanel oMainMenuPanel = NewPanel<MainMenuPanel>("MainMenuPanel", oGUI);
 		oGlobalIngame.m_oMainMenu = oMainMenuPanel;
@@ -103,6 +104,23 @@ public static partial class Scenes
 		oMapFileMenu.m_oFileButtonPool = NewPool("FileButtonPool", oMapFileMenu.gameObject, NewWidgets(NewUIPrefab<ButtonFile>("ButtonFile")).gameObject);
 		oMapFileMenu.m_oFileList = NewWidgets(NewChild<GameListView>("FileList", oMapFileMenu.m_oPanelDisplayRoot));
 		oMapFileMenu.m_oMessageBox = NewMessageBox(oMapFileMenu.gameObject, out oMapFileMenu.m_oMessageBoxPanel);
+	}
+
+	/// <summary>
+	/// The log of the archived alerts (UserAlertLogPanel), opened by activating it: its list and
+	/// its pool of entries (AlertMessageItem: title, text, icon; its tap opens the alert's box).
+	/// </summary>
+	static void BuildUserAlertLogPanel(GameObject oGUI)
+	{
+		UserAlertLogPanel oPanel = NewPanel<UserAlertLogPanel>("UserAlertLogPanel", oGUI);
+		oPanel.gameObject.SetActive(false);
+		oPanel.m_oAlertLogs = NewWidgets(NewChild<GameListView>("AlertLogs", oPanel.m_oPanelDisplayRoot));
+		AlertMessageItem oItem = NewWidgets(NewUIPrefab<AlertMessageItem>("AlertMessageItem"));
+		Object2DInputEvent oItemInput = oItem.gameObject.AddComponent<Object2DInputEvent>();
+		oItemInput.scriptWithMethodToInvokeOnTap = oItem;
+		oItemInput.methodToInvokeOnTap = "OnClick";
+		oPanel.m_oPoolManageUSeAlerItem = NewPool("AlertMessageItemPool", oGUI, oItem.gameObject);
+		oPanel.m_oPoolManageUSeAlerItem.m_oGameObjectParent = oPanel.gameObject;
 	}
 
 	/// <summary>

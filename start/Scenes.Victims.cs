@@ -59,6 +59,8 @@ public static partial class Scenes
 		oAttackWarning.m_oGUIFollowIngame = NewChild<GUIFollowIngame>("Marker", oAttackWarning.gameObject);
 
 		BuildAdvertisingPanel(oRoot.transform.Find("GUI").gameObject);
+		BuildNonMonsterPanel(oRoot.transform.Find("GUI").gameObject);
+		BuildPressAdvertisingPanel(oRoot.transform.Find("GUI").gameObject);
 		BuildMerchants(oRoot);
 		BuildMonsterCare(oRoot);
 	}
@@ -265,6 +267,45 @@ public static partial class Scenes
 		oItem.m_oSpam = NewWidgets(NewChild<CraftListGUI>("Spam", oItem.gameObject));
 		NewVictimSlots(oItem.gameObject, oGUI, out oItem.m_oVictimIcons, out oItem.m_VictimNumberTexts, out oItem.m_VictimTypeTexts);
 		oPanel.m_oPoolManagerItem = NewPool("AdvertItemPool", oPanel.gameObject, oItem.gameObject);
+	}
+
+	// ---------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The panel of the one character selected that is not a monster (NonMonsterPanel, shown by
+	/// the selection): its name (MonsterHeaderInfo), its life (GaugeLife, as life/full life), and
+	/// the victims' part (m_oVictimPanel: the category, how it reacts when scared, the scare gauge).
+	/// </summary>
+	static void BuildNonMonsterPanel(GameObject oGUI)
+	{
+		NonMonsterPanel oPanel = NewPanel<NonMonsterPanel>("NonMonsterPanel", oGUI);
+		NewWidgets(NewUI<MonsterHeaderInfo>("Header", oPanel.m_oPanelDisplayRoot));
+		NewWidgets(NewUI<GaugeLife>("Life", oPanel.m_oPanelDisplayRoot)).m_eGaugeLevelDisplay = Gauge.GaugeLevelDisplay.POINTS_ON_TOTAL_POINTS;
+		oPanel.m_oVictimPanel = NewChild("VictimPanel", oPanel.m_oPanelDisplayRoot);
+		VictimCategoryInfo oCategory = NewWidgets(NewUI<VictimCategoryInfo>("Category", oPanel.m_oVictimPanel));
+		oCategory.m_oOverlayCat = NewWidgets(NewUI<OverlayTargetInfo>("Overlay", oCategory.gameObject));
+		oCategory.m_oOverlayCat.m_oOverlayBoxCustom = NewTooltipBox(oCategory.m_oOverlayCat.gameObject, oGUI);
+		NewWidgets(NewUI<VictimScareInfo>("Scare", oPanel.m_oVictimPanel));
+		GaugeVictimScare oScare = NewWidgets(NewUI<GaugeVictimScare>("ScareGauge", oPanel.m_oVictimPanel));
+		oScare.m_oTargetInfo = NewWidgets(NewUI<OverlayTargetInfo>("Overlay", oScare.gameObject));
+		oScare.m_oTargetInfo.m_oOverlayBoxCustom = NewTooltipBox(oScare.m_oTargetInfo.gameObject, oGUI);
+	}
+
+	/// <summary>
+	/// The printing press's panel (PressAdvertisingPanel, opened by the selected press): the
+	/// print's duration and, in m_oPress, one print button a recipe of the press (CrafterDataBase's
+	/// PRESS row), whose tap prints the advertising group of the recipe's index (Print takes the
+	/// enum, which no editor event passes: wired here).
+	/// </summary>
+	static void BuildPressAdvertisingPanel(GameObject oGUI)
+	{
+		PressAdvertisingPanel oPanel = NewPanel<PressAdvertisingPanel>("PressAdvertisingPanel", oGUI);
+		oPanel.m_oPress = NewChild("Press", oPanel.m_oPanelDisplayRoot);
+		oPanel.m_oDurationGUI = NewWidgets(NewUI<DurationGUI>("Duration", oPanel.m_oPanelDisplayRoot));
+		for (int i = 0; i < CrafterDataBase.Instance.Rows[ObjectOnMapType.PRESS]._ItemsCraft.Count; ++i)
+		{
+			VictimAdvertising.AdvertisingGroup eGroup = (VictimAdvertising.AdvertisingGroup)i;
+			NewChild<Object2DInputEvent>("Print" + eGroup, oPanel.m_oPress).CallbackTap = o => oPanel.Print(eGroup);
+		}
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -55,9 +56,10 @@ public class ManagersTests : ChainTests
 	}
 
 	// Only the three newest alerts stay up; an older one hides itself, and its text object is the
-	// one the pool hands out for the next alert.
+	// one the pool hands out for the next alert. The player's alerts whose count-down ends are
+	// archived, and the alert log (activated, as its button does) lists them newest first.
 	[Fact]
-	public void AHiddenAlertTextIsReusedForTheNextAlert()
+	public void AHiddenAlertTextIsReusedAndEndedAlertsAreLoggedNewestFirst()
 	{
 		NewGame();
 		AlertTextManager oAlertTextManager = AlertTextManager.m_sInstance;
@@ -75,6 +77,17 @@ public class ManagersTests : ChainTests
 		Assert.True(oFirst.gameObject.activeSelf);
 		Assert.Equal("alert 5", oFirst.m_oText.text);
 		Assert.Equal(oTexts.Length, oAlertTextManager.m_oAnchor.GetComponentsInChildren<AlertTextGUI>(true).Length);
+
+		Singleton<GameUserAlert>.m_sInstance.AlertAnyInfo("older", "", 60f);
+		Singleton<GameUserAlert>.m_sInstance.AlertAnyInfo("newer", "", 120f);
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessageArchive.Exists(a => a.GetAlertMessageTitle() == "newer")));
+		UserAlertLogPanel oLog = InGUI<UserAlertLogPanel>();
+		oLog.gameObject.SetActive(true);
+		Assert.True(oLog.IsShown());
+		string[] sLogged = oLog.m_oAlertLogs.m_oItemList.Select(o => o.GetComponent<AlertMessageItem>().m_oAlertMessageTitle.text).ToArray();
+		Assert.Equal(UserAlertManager.m_sUserAlertManager.m_oAlertMessageArchive.Select(a => a.GetAlertMessageTitle()).Reverse(), sLogged);
+		Assert.True(Array.IndexOf(sLogged, "newer") < Array.IndexOf(sLogged, "older"));
 		Assert.Empty(EngineHost.Errors);
 	}
 }

@@ -24,18 +24,37 @@ public class VictimsTests : ChainTests
 		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.FIRST_DAY_TIME + DayNight.HourToInGameSecond(iHour) - fSeconds;
 	}
 
-	// J28: with a letter desk built and letters in stock, the advert the player confirms in the
-	// advertising panel is carried to the letter box by a monster of the communication job, which
-	// spends the letters; at the day's pickup hour the mail goes out and, two hours later, the
-	// advert's victims (two of the generic kind) arrive by the road and walk it (no attack is
-	// announced for them). The pointer resting on an advert's victim slot shows the category's
-	// tooltip.
+	// J28: with a letter desk and a printing press built and letters in stock, the press selected
+	// opens its panel, whose print button queues a newspaper that a monster of the communication
+	// job prints: the newspaper is in the inventory and the beginner's advert objective is done
+	// (its alert archived). With 4 newspapers more, the advert the player then confirms in the
+	// advertising panel (NORMAL_1: 50 letters and 5 newspapers) is carried to the letter box by
+	// that monster, which spends them; at the day's pickup hour the mail goes out and the advert's
+	// 8 victims (4 of the generic kind) arrive by the road and walk it (no attack is announced for
+	// them). The pointer resting on an advert's victim slot shows the category's tooltip.
 	[Fact]
 	public void J28_TheConfirmedAdvertIsMailedAndItsVictimsArriveByTheRoad()
 	{
 		NewGame();
 		EconomyTests.Bench<ObjectOnMapBuild>(ObjectOnMapType.PRESS_DESK);
-		Inventory.m_sInventory.Drop(5, ObjectOnMapType.LETTER, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		ObjectOnMapPress oPress = EconomyTests.Bench<ObjectOnMapPress>(ObjectOnMapType.PRESS);
+		IntVector2 oStart = GridMap.m_sGridMap.m_oCharacterStartPosition;
+		Inventory.m_sInventory.Drop(50, ObjectOnMapType.LETTER, oStart, 0f);
+		// What a print needs, if the item table gives it anything.
+		Inventory.m_sInventory.Drop(oPress.GetCraftReceip()[0].m_fCraftNeed, oStart);
+		Monster.m_sMonsterActiveList.First().m_oCharaterAI.SetTaskUserActive(TaskManager.TaskGroupType.COMMUNICATION, true);
+		UserAlertManager.AlertMessage oObjective = UserAlertManager.m_sUserAlertManager.m_oAlertMessageObjectif.Single(a => a.m_eMessageTitle == LocalizeEnum.OBJECTIVE_PUBLISH_ADVERT);
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oPress.gameObject);
+		Assert.True(PressAdvertisingPanel.m_oPressAdvertisingPanel.IsShown());
+		Object2DInputEvent oPrint = PressAdvertisingPanel.m_oPressAdvertisingPanel.m_oPress.GetComponentsInChildren<Object2DInputEvent>().Single();
+		oPrint.CallbackTap(oPrint);
+		Assert.Equal(0, oPress.m_oReceipeQueueToCraft.Single().m_iCraftReceipeIndex);
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessageArchive.Contains(oObjective)));
+		Assert.True(InInventory(ObjectOnMapType.NEWS_PAPER_ANYONE) > 0);
+		Assert.Empty(oPress.m_oReceipeQueueToCraft);
+		Inventory.m_sInventory.Drop(4, ObjectOnMapType.NEWS_PAPER_ANYONE, oStart, 0f);
+		int iNewspapers = InInventory(ObjectOnMapType.NEWS_PAPER_ANYONE);
 		EngineHost.Frame();
 
 		AdvertisingPanel oPanel = Resources.FindObjectsOfTypeAll<AdvertisingPanel>().Single();
@@ -50,26 +69,27 @@ public class VictimsTests : ChainTests
 		Assert.True(oSlot.m_oOverlayBoxCustom.gameObject.activeSelf);
 		Assert.NotEmpty(oSlot.GetDynamicText());
 		Assert.Equal(oSlot.GetDynamicText(), oSlot.m_oOverlayBoxCustom.m_oText.text);
+		oPanel.ChangeViewedAd(AdvertisementType.NORMAL_1);
 		m_oChain.Click(oPanel, "OnConfirmAd", "confirm the advert");
 		oPanel.gameObject.SetActive(false);
-		Assert.Equal(AdvertisementType.EASY_1, AdvertisingManager.m_sInstance.m_oCurrentAdvertisementType);
+		Assert.Equal(AdvertisementType.NORMAL_1, AdvertisingManager.m_sInstance.m_oCurrentAdvertisementType);
 		Assert.True(AdvertisingManager.m_sInstance.CanSendAdvertising());
 
-		Monster.m_sMonsterActiveList.First().m_oCharaterAI.SetTaskUserActive(TaskManager.TaskGroupType.COMMUNICATION, true);
 		Fast();
 		Assert.True(m_oChain.RunUntil(() => AdvertisingManager.m_sInstance.IsAdvertMailed()));
-		Assert.Equal(0, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.LETTER));
+		Assert.Equal(0, InInventory(ObjectOnMapType.LETTER));
+		Assert.Equal(iNewspapers - 5, InInventory(ObjectOnMapType.NEWS_PAPER_ANYONE));
 
 		SetClockBefore(13, 1f);
 		Assert.True(m_oChain.RunUntil(() => !AdvertisingManager.m_sInstance.IsAdvertMailed()));
 		Assert.Equal(1f, Time.timeScale);
 		Fast();
-		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == 2));
+		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == 8));
 		Victim[] oArrived = Victim.m_sVictimeActiveList.ToArray();
 		Vector3[] vArrived = oArrived.Select(o => o.transform.position).ToArray();
+		Assert.Equal(4, oArrived.Count(o => o.m_eVictimCategorie == VictimCategory.GENERIC));
 		foreach (Victim oVictim in Victim.m_sVictimeActiveList)
 		{
-			Assert.Equal(VictimCategory.GENERIC, oVictim.m_eVictimCategorie);
 			Assert.IsType<TaskMissionWalkingRoad>(oVictim.m_oCharaterAI.m_oTaskPool.m_oCurrentMission);
 		}
 		m_oChain.RunFrames(30);
@@ -157,6 +177,7 @@ public class VictimsTests : ChainTests
 		SuspicionManager oSuspicion = SuspicionManager.m_sSuspicionManager;
 		Assert.Equal(3, AdvertisingManager.m_sInstance.NbVictimsWithMalusBonus(AdvertisementType.EASY_2));
 		Victim oVictim = SendWave(0, CharacterType.VICTIM_BASIC).Single();
+		Selected(oVictim, true);
 		int iEscapes = 0;
 		while (!oSuspicion.MaxSuspicionAttack())
 		{
@@ -183,6 +204,7 @@ public class VictimsTests : ChainTests
 			Assert.Equal(oHunter.m_eCharacterType == CharacterType.VILLAGER_FORK ? ObjectOnMapType.WEAPON_FORK : ObjectOnMapType.TORCH, oHunter.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT).GetObjectOnMapAttach().GetObjectOnMapType());
 		}
 		Assert.True(AttackAnnounced());
+		Selected(Hunter.m_sHunter[0], false);
 		m_oChain.RunFrames(60);
 		Assert.True(AttackWarningPanel.m_sInstance.m_oGUIFollowIngame.gameObject.activeSelf);
 		float fLevel = oSuspicion.m_fSuspicionLevel;
@@ -192,6 +214,20 @@ public class VictimsTests : ChainTests
 		JObject oSave = JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile));
 		Assert.Equal(fLevel, (float)oSave["PlayerfloatSave"].Single(o => (string)o["Key"] == "SuspicionLevel")["Value"], 1);
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>
+	/// oCharacter selected: NonMonsterPanel shows its name and life, and its victims' part for a
+	/// victim only.
+	/// </summary>
+	static void Selected(Character oCharacter, bool bVictim)
+	{
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oCharacter.gameObject);
+		NonMonsterPanel oPanel = NonMonsterPanel.m_sNonMonsterPanel;
+		Assert.True(oPanel.IsShown());
+		Assert.Equal(bVictim, oPanel.m_oVictimPanel.activeSelf);
+		Assert.Equal(oCharacter.GetName(), oPanel.GetComponentInChildren<MonsterHeaderInfo>().m_oTextName.text);
+		Assert.Equal((int)oCharacter.m_oCharacterVital.m_fLife + "/" + (int)oCharacter.m_oCharacterCarac.m_fFullLife.GetFloatValue(), oPanel.GetComponentInChildren<GaugeLife>().m_oTextPoint.text);
 	}
 
 	/// <summary>
