@@ -217,11 +217,12 @@ public class VictimsTests : ChainTests
 	}
 
 	/// <summary>
-	/// oCharacter selected: NonMonsterPanel shows its name and life, and its victims' part for a
-	/// victim only.
+	/// oCharacter alone selected: NonMonsterPanel shows its name and life, and its victims' part
+	/// for a victim only.
 	/// </summary>
 	static void Selected(Character oCharacter, bool bVictim)
 	{
+		MapBuilderInteraction.m_sMapEditorInteraction.ClearSelection();
 		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oCharacter.gameObject);
 		NonMonsterPanel oPanel = NonMonsterPanel.m_sNonMonsterPanel;
 		Assert.True(oPanel.IsShown());
