@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
@@ -125,9 +126,8 @@ public static partial class Scenes
 	/// <summary>
 	/// The generic storage: a stockpile on the ground of 2 x 2 cells, one slot a cell
 	/// (ObjectOnMapFuncStorageWoodArea), that takes every object the player may store until he
-	/// narrows it in the storage panel: the categories the item table fills (the objects it gives
-	/// no category, the weapons, consumables and wearables; a category with no object in the table
-	/// has no list in StorageManager).
+	/// narrows it in the storage panel: the categories the item table fills (a category with no
+	/// object in the table has no list in StorageManager).
 	/// </summary>
 	static void BuildStoragePrefabs(GameObject oRoot)
 	{
@@ -135,7 +135,7 @@ public static partial class Scenes
 		oStorage.m_iGridWidth = 2;
 		oStorage.m_iGridHeight = 2;
 		ObjectOnMapFuncStorageWoodArea oArea = oStorage.gameObject.AddComponent<ObjectOnMapFuncStorageWoodArea>();
-		oArea.m_oItemCategoryListDefaultSelected = new ItemCategory[] { ItemCategory.NONE, ItemCategory.WEAPON, ItemCategory.CONSUMABLE, ItemCategory.WEARABLE };
+		oArea.m_oItemCategoryListDefaultSelected = ItemsDataBase.Instance.Rows.Values.Select(o => o._ITEM_CATEGORY).Distinct().ToArray();
 	}
 
 	/// <summary>

@@ -50,6 +50,8 @@ public static partial class Scenes
 		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.GENT_TEXT, NewUIPrefab<TMPro.TextMeshProUGUI>("GentText").gameObject);
 		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.TRAP_START, NewWidgets(NewPrefab<ProgressionGUI>("TrapStart")).gameObject);
 		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.WRONG_ROOM_TYPE, NewPrefab<Transform>("WrongRoomType").gameObject);
+		// The evilness a floor or a decoration being set adds (its label).
+		SetGUIPrefab(oGUIProvider, GUIProvider.GUIType.EVILNESS_GUI, NewUIPrefab<TMPro.TextMeshProUGUI>("EvilnessGUI").gameObject);
 
 		Dictionary<ObjectOnMapType, GameObject> oFurniture = new Dictionary<ObjectOnMapType, GameObject>();
 
@@ -105,22 +107,22 @@ public static partial class Scenes
 			oFurniture.Add(eCandle, oCandleObject);
 		}
 
-		foreach (ObjectOnMapType eDecoration in new ObjectOnMapType[] { ObjectOnMapType.BOOK_CASE, ObjectOnMapType.TV, ObjectOnMapType.TOOTH_FURNITURE,
-			ObjectOnMapType.ARCADE_CABINET, ObjectOnMapType.JACUZZI, ObjectOnMapType.WATCHES_STAND, ObjectOnMapType.VENDING_MACHINE, ObjectOnMapType.AQUARIUM_PIRANHA,
-			ObjectOnMapType.CAGE_BAT, ObjectOnMapType.CLOCK, ObjectOnMapType.STATUE_MOBILE, ObjectOnMapType.FIRE_HYDRANT })
+		// A decoration spreads the item table's evilness around it.
+		foreach (ObjectOnMapType eDecoration in ItemsDataBase.S_DECORATIONS)
 		{
-			oFurniture.Add(eDecoration, NewBuildPrefab<ObjectOnMapFurniture>(oRoot, eDecoration).gameObject);
+			ObjectOnMapFurniture oDecoration = NewBuildPrefab<ObjectOnMapFurniture>(oRoot, eDecoration);
+			oDecoration.gameObject.AddComponent<ObjectOnMapFuncCircularEvilness>();
+			oFurniture.Add(eDecoration, oDecoration.gameObject);
 		}
 		foreach (ObjectOnMapType eGarden in new ObjectOnMapType[] { ObjectOnMapType.FOUNTAIN_GOLD, ObjectOnMapType.FLOWER_SPIKE, ObjectOnMapType.FLOWER_TONG })
 		{
 			NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, eGarden);
 		}
 
-		// The fridge: a store of two slots whose food keeps while it is powered. (It takes the
-		// categories its defaults name, and the item table gives no object a food category: it
-		// takes nothing.)
+		// The fridge: a store of two slots whose food keeps while it is powered; it takes the food
+		// that rots.
 		ObjectOnMapFurniture oFridge = NewBuildPrefab<ObjectOnMapFurniture>(oRoot, ObjectOnMapType.FRIDGE);
-		oFridge.gameObject.AddComponent<ObjectOnMapFuncStorageFridge>();
+		oFridge.gameObject.AddComponent<ObjectOnMapFuncStorageFridge>().m_oItemCategoryListDefaultSelected = new ItemCategory[] { ItemCategory.FOOD_PERICHABLE };
 		oFurniture.Add(ObjectOnMapType.FRIDGE, oFridge.gameObject);
 
 		// The crafting machines, each with the place its worker stands (the smoker is picked by

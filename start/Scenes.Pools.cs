@@ -134,6 +134,8 @@ public static partial class Scenes
 		tk2dSprite oSprite = NewSprite(oBuild.gameObject);
 		NewSpriteColor(oBuild.gameObject, oSprite);
 		oBuild.gameObject.AddComponent<ObjectOnMapFuncSpriteBuild>().m_oCurrentSpriteList = new tk2dSprite[] { oSprite };
+		// A floor adds the item table's evilness to its cell.
+		if (oBuild is ObjectOnMapFloor) oBuild.gameObject.AddComponent<ObjectOnMapFuncFloorEvilness>();
 		return oBuild;
 	}
 
@@ -286,7 +288,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A prefab for every object the game's tables drop, sell or make: the items the item table
-	/// gives a category (the sandbox's starting items), the weapons (weaponBase), the characters'
+	/// gives a category (the sandbox's starting items; the furniture is built, the body parts are
+	/// the victims area's), the weapons (weaponBase), the characters'
 	/// default weapons and loot, the bodies' loot (CharacterDataBase, BodyDataBase, as CharacterConfigurator and
 	/// ObjectOnMapBodyPart read them), the merchants' goods (MarchandDataBase) and the crafters'
 	/// products (CrafterDataBase). Each is a stack on the ground; a weapon, a wearable or a
@@ -295,7 +298,8 @@ public static partial class Scenes
 	static void BuildItemPrefabs(GameObject oRoot)
 	{
 		HashSet<ObjectOnMapType> oTypes = new HashSet<ObjectOnMapType>(weaponBase.Instance.Rows.Keys);
-		oTypes.UnionWith(ItemsDataBase.Instance.Rows.Where(o => o.Value._ITEM_CATEGORY != ItemCategory.NONE).Select(o => o.Key));
+		oTypes.UnionWith(ItemsDataBase.Instance.Rows.Where(o => o.Value._ITEM_CATEGORY != ItemCategory.NONE && o.Value._ITEM_CATEGORY != ItemCategory.FURNITURE
+			&& o.Value._ITEM_CATEGORY != ItemCategory.BODY_PART).Select(o => o.Key));
 		foreach (CharacterDataRow oRow in CharacterDataBase.Instance.Rows.Values)
 		{
 			oTypes.UnionWith(oRow._LootPossible.SelectMany(o => o.m_oCraftLoot.m_oObjectOnMapTypeValueList.Keys));

@@ -12,8 +12,7 @@ public static partial class Scenes
 	/// and priority doors (their DoorType), the storages, and two things the inventory drops that
 	/// the player does not build (no build button: not an ObjectOnMapBuild): the crate an item kept
 	/// in crates is dropped in, and evilium (as a stack, until RulesManager counts it instead).
-	/// (Nothing spawns a rock, a web on the ground or the jock's, banker's and geek's newspapers:
-	/// they have no prefab.)
+	/// (Nothing spawns a rock or a web on the ground: they have no prefab.)
 	/// </summary>
 	static void BuildStructurePrefabs(GameObject oRoot)
 	{
@@ -44,18 +43,20 @@ public static partial class Scenes
 		ObjectOnMapFuncStorageChest oChestStorage = oChest.gameObject.AddComponent<ObjectOnMapFuncStorageChest>();
 		oChestStorage.m_oChestSprite = oChest.GetComponentInChildren<tk2dSprite>(true);
 		oChestStorage.m_oChestSpriteID = new ChestSprite[] { new ChestSprite() };
-		oChestStorage.m_oItemCategoryListDefaultSelected = new ItemCategory[] { ItemCategory.NONE };
+		oChestStorage.m_oItemCategoryListDefaultSelected = new ItemCategory[] { ItemCategory.PRECIOUS };
 
-		// The stockpiles on the ground, as the generic storage (2 x 2 cells, one slot a cell): the
-		// items' holds the weapons, consumables and wearables, the others what the item table
-		// gives no category (food, gold and materials among them).
-		foreach (ObjectOnMapType eStorage in new ObjectOnMapType[] { ObjectOnMapType.STORAGE_FOOD, ObjectOnMapType.STORAGE_GOLD, ObjectOnMapType.STORAGE_ITEMS, ObjectOnMapType.STORAGE_MATERIALS })
+		// The stockpiles on the ground, as the generic storage (2 x 2 cells, one slot a cell), each
+		// taking the item table's categories its name says.
+		foreach (KeyValuePair<ObjectOnMapType, ItemCategory[]> oStockpile in new Dictionary<ObjectOnMapType, ItemCategory[]> {
+			{ ObjectOnMapType.STORAGE_FOOD, new ItemCategory[] { ItemCategory.FOOD_PERICHABLE, ItemCategory.FOOD_NOT_PERICHABLE } },
+			{ ObjectOnMapType.STORAGE_GOLD, new ItemCategory[] { ItemCategory.PRECIOUS } },
+			{ ObjectOnMapType.STORAGE_ITEMS, new ItemCategory[] { ItemCategory.WEAPON, ItemCategory.CONSUMABLE, ItemCategory.WEARABLE } },
+			{ ObjectOnMapType.STORAGE_MATERIALS, new ItemCategory[] { ItemCategory.CONSTRUCT_MAT, ItemCategory.OTHER_MATERIAL } } })
 		{
-			ObjectOnMapBuildGround oStorage = NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, eStorage);
+			ObjectOnMapBuildGround oStorage = NewBuildPrefab<ObjectOnMapBuildGround>(oRoot, oStockpile.Key);
 			oStorage.m_iGridWidth = 2;
 			oStorage.m_iGridHeight = 2;
-			oStorage.gameObject.AddComponent<ObjectOnMapFuncStorageWoodArea>().m_oItemCategoryListDefaultSelected = eStorage == ObjectOnMapType.STORAGE_ITEMS
-				? new ItemCategory[] { ItemCategory.WEAPON, ItemCategory.CONSUMABLE, ItemCategory.WEARABLE } : new ItemCategory[] { ItemCategory.NONE };
+			oStorage.gameObject.AddComponent<ObjectOnMapFuncStorageWoodArea>().m_oItemCategoryListDefaultSelected = oStockpile.Value;
 		}
 
 		ObjectOnMapCrate oCrate = NewQuantityPrefab<ObjectOnMapCrate>(oRoot, ObjectOnMapType.CRATE);

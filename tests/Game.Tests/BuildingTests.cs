@@ -146,9 +146,9 @@ public class BuildingTests : ChainTests
 	// J14: the build menu's button for a flower enters placement; a click on a free cell leaves a
 	// blueprint there with its build task; a worker given the build group walks to it and builds
 	// it: the flower stands on the grid, finished, and the task is gone. The stone fountain, which
-	// a research (DECORATION_ADVANCE) unlocks, is refused until that research is done. (No price:
-	// the item table gives none, so every build is affordable and an unaffordable build cannot be
-	// shown.)
+	// a research (DECORATION_ADVANCE) unlocks, is refused until that research is done. The
+	// flower's price (the item table's: stone) is refused while the stones are missing and spent
+	// once they are dropped.
 	[Fact]
 	public void J14_TheBuildMenuPlacesABlueprintThatAWorkerBuilds()
 	{
@@ -164,10 +164,7 @@ public class BuildingTests : ChainTests
 		RightClick();
 		Assert.Equal(MapBuilderInteraction.BuilderState.DEFAULT, Map.m_oState);
 
-		// The flower's recipe (CraftManager's, from the item table's row, which the sources leave
-		// empty) is given a price of 2 stones here, test data only.
-		CraftManager.m_sInstance.Init();
-		CraftManager.m_sInstance.m_oObjectReceipe[ObjectOnMapType.FLOWER].m_fCraftNeed.Add(ObjectOnMapType.STONE, 2);
+		int iPrice = FlowerPrice();
 		Assert.Equal(0, InInventory(ObjectOnMapType.STONE));
 		Scenes.BuildButton(ObjectOnMapType.FLOWER).OnClick();
 		Assert.Equal(MapBuilderInteraction.BuilderState.SETTING_OBJECT_ON_MAP, Map.m_oState);
@@ -198,8 +195,8 @@ public class BuildingTests : ChainTests
 		Assert.Contains(UnityEngine.Object.FindObjectsOfType<TMPro.TextMeshProUGUI>(), t => t.text == ScriptLocalization.GUI_FEEDBACK_CAN_T_AFFORD);
 		Map.ClearSelection();
 
-		// With 3 stones the worker fetches 2 and builds: the price is spent.
-		Inventory.m_sInventory.Drop(3, ObjectOnMapType.STONE, Cell(oCell, 2, 0), 0f);
+		// With one stone more than the price the worker fetches the price and builds: it is spent.
+		Inventory.m_sInventory.Drop(iPrice + 1, ObjectOnMapType.STONE, Cell(oCell, 2, 0), 0f);
 		Assert.True(EngineHost.RunUntil(() => oFlower.IsBuildFinish(), 1800));
 		Assert.Equal(1, InInventory(ObjectOnMapType.STONE));
 		Assert.Equal(ObjectOnMapDisplayType.ON_MAP, oFlower.m_oTypeDisplay);
@@ -207,6 +204,15 @@ public class BuildingTests : ChainTests
 		Assert.Empty(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
 		Assert.True(Vector3.Distance(oWorker.transform.position, oFlower.GetCenterWorldPos()) < 2f * Scenes.F_CELL_SIZE);
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The stones the flower costs (CraftManager's recipe, from the item table's row).
+	static int FlowerPrice()
+	{
+		CraftManager.m_sInstance.Init();
+		int iPrice = CraftManager.m_sInstance.m_oObjectReceipe[ObjectOnMapType.FLOWER].m_fCraftNeed.GetNbOnjectOnMap(ObjectOnMapType.STONE);
+		Assert.True(iPrice > 0);
+		return iPrice;
 	}
 
 	// The label RoomManager shows over oRoom (RoomTypeGUI, at the room's centre).
@@ -278,15 +284,14 @@ public class BuildingTests : ChainTests
 	// J16: the demolish tool takes a finished flower off the map (DemolishProgressive, a frame
 	// later) and frees its cell; the cancel tool stops a blueprint nobody has started, its build
 	// task going with it, and the tree and harvest cancel tools take back a tree's and a
-	// mushroom's marks. With a price of 2 stones given to the flower's recipe (test data: the
-	// item table's rows are empty), the demolished flower's price is dropped back (recycling,
-	// ObjectOnMapBuild.m_bRecycling, is on), a cancelled blueprint's only once work has begun.
+	// mushroom's marks. The demolished flower's price (the item table's stones) is dropped back
+	// (recycling, ObjectOnMapBuild.m_bRecycling, is on), a cancelled blueprint's only once work
+	// has begun.
 	[Fact]
 	public void J16_DemolishTakesABuildingOffTheMapAndCancelStopsABlueprint()
 	{
 		InGame();
-		CraftManager.m_sInstance.Init();
-		CraftManager.m_sInstance.m_oObjectReceipe[ObjectOnMapType.FLOWER].m_fCraftNeed.Add(ObjectOnMapType.STONE, 2);
+		int iPrice = FlowerPrice();
 		Assert.True(ObjectOnMapBuild.m_bRecycling);
 		IntVector2 oBuiltCell = FreeArea(3, 1, ObjectOnMapType.FLOWER);
 		IntVector2 oStartedCell = Cell(oBuiltCell, 1, 0);
@@ -317,7 +322,7 @@ public class BuildingTests : ChainTests
 		Assert.Equal(0, InInventory(ObjectOnMapType.STONE));
 		ClickOn(oStartedCell);
 		Assert.False(oStarted.gameObject.activeSelf);
-		Assert.Equal(2, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(iPrice, InInventory(ObjectOnMapType.STONE));
 		Assert.Empty(ToDoCraftBuild.m_sToDoCraftBuild.m_oTodoTaskList);
 
 		ObjectOnMapTree oTree = NearestToStart<ObjectOnMapTree>(ObjectOnMapType.TREE, t => true);
@@ -341,7 +346,7 @@ public class BuildingTests : ChainTests
 		ClickOn(oBuiltCell);
 		EngineHost.Frame();
 		Assert.False(oBuilt.gameObject.activeSelf);
-		Assert.Equal(4, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(2 * iPrice, InInventory(ObjectOnMapType.STONE));
 		Assert.Null(GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapBuildGround>(oBuiltCell));
 		Assert.False(ObjectOnMap.m_oObjectOnMapListByType.ContainsKey(ObjectOnMapType.FLOWER));
 		Assert.True(ObjectOnMapManager.m_sObjectOnMapManager.AccessNextFreeGameObject((int)ObjectOnMapType.FLOWER).GetComponent<ObjectOnMapGrid>().CanSet(oBuiltCell.x, oBuiltCell.y));

@@ -264,6 +264,54 @@ public class CrewTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// Whether oMonster's mood eMood is on (its record in the save, CharacterMoodManager.AddData).
+	static bool MoodActive(Monster oMonster, MoodEventType eMood)
+	{
+		Newtonsoft.Json.Linq.JObject oData = new Newtonsoft.Json.Linq.JObject();
+		oMonster.m_oCharacterMoodManager.AddData(oData);
+		return oData["ArrayMood"].Single(o => (string)o["MoodEventType"] == eMood.ToString()).Value<bool>("m_bActive");
+	}
+
+	// J23: a monster in a room samples the prestige and the evilness of the cells it walks.
+	// Led into a ring of walls over the wooden floor (the item table's evilness on each cell)
+	// with a book case (a decoration: its price's worth times its prestige factor for the room,
+	// its evilness around it), then walled in, it takes the bad prestige and bad evilness moods
+	// (its averages start from nothing) and leaves them as its averages pass the bad levels.
+	[Fact]
+	public void J23_AMonsterKeptInADecoratedRoomWithAnEvilFloorLeavesTheBadMoods()
+	{
+		NewGame();
+		IntVector2 o = BuildingTests.FreeArea(5, 5, ObjectOnMapType.WALL_WOOD, ObjectOnMapType.FLOOR_WOOD);
+		PathfindingTests.WallRing(o, true);
+		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
+		BuildingTests.Drag(BuildingTests.Cell(o, 1, 1), BuildingTests.Cell(o, 3, 3));
+		RightClick();
+		Build<ObjectOnMapBuild>(ObjectOnMapType.BOOK_CASE, BuildingTests.Cell(o, 3, 1));
+		IntVector2 oInside = BuildingTests.Cell(o, 2, 2);
+		Assert.Equal(ItemsDataBase.Instance.Rows[ObjectOnMapType.FLOOR_WOOD]._Evilness + ItemsDataBase.Instance.Rows[ObjectOnMapType.BOOK_CASE]._Evilness, GridMap.m_sGridMap.m_oEvilness[oInside.x, oInside.y]);
+
+		Monster oMonster = Monster.m_sMonsterActiveList.First();
+		MapBuilderInteraction.m_sMapEditorInteraction.AddSelectMonster(oMonster);
+		RightClick(GridMap.m_sGridMap.GetCenterCell(oInside));
+		if (ActionsMenu.m_sActionMenu.isActiveAndEnabled) ChooseInMenu(ScriptLocalization.CONTEXTUAL_ACTION_TARGET_POSITION);
+		Assert.True(m_oChain.RunUntil(() => oMonster.m_oCharacterMove.m_oGridPos.Equals(oInside) || m_oChain.m_iFrame > 3000));
+		Assert.Equal(oInside, oMonster.m_oCharacterMove.m_oGridPos);
+		MapBuilderInteraction.m_sMapEditorInteraction.ClearSelection();
+		Scenes.BuildButton(ObjectOnMapType.WALL_WOOD).OnClick();
+		BuildingTests.Drag(BuildingTests.Cell(o, 0, 2), BuildingTests.Cell(o, 0, 2));
+		RightClick();
+		m_oChain.RunFrames(2);
+		Assert.True(oMonster.m_oCharacterMove.m_oCurrentRoom.m_bIsClosed);
+		Assert.True(m_oChain.RunUntil(() => MoodActive(oMonster, MoodEventType.MOOD_BAD_PRESTIGE) && MoodActive(oMonster, MoodEventType.MOOD_BAD_EVILNESS) || m_oChain.m_iFrame > 4000));
+
+		Time.timeScale = 40f;
+		Assert.True(m_oChain.RunUntil(() => !MoodActive(oMonster, MoodEventType.MOOD_BAD_PRESTIGE) && !MoodActive(oMonster, MoodEventType.MOOD_BAD_EVILNESS) || m_oChain.m_iFrame > 6000));
+		Assert.True(m_oChain.m_iFrame <= 6000);
+		Assert.True(oMonster.m_oMonsterVital.m_fPrestigePerGridCell >= Monster.F_BAD_PRESTIGE);
+		Assert.True(oMonster.m_oMonsterVital.m_fEvilnessPerGridCell >= Monster.F_BAD_EVILNESS);
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// J21: a tree marked to cut (as the tree selection does) and wood cutting given to a worker
 	// on the task panel (its cell's click, one token): the worker's AI takes the job from the
 	// chop queue (ToDoChopWood) over wandering, walks there along an A* path of walkable nodes,

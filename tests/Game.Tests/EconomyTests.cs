@@ -101,15 +101,14 @@ public class EconomyTests : ChainTests
 
 	// J24: the craft panel of a basic bench (what selecting the bench opens) queues two golds;
 	// a worker of the factory group fetches the stones each craft needs, crafts at the bench and
-	// the golds land in the inventory, the stones spent. The item table gives no ingredients, so
-	// the test gives the gold recipe a need of 2 stones.
+	// the golds land in the inventory, the stones spent (the gold recipe's, from the item table).
 	[Fact]
 	public void J24_CraftPanelQueuesGoldAndAWorkerCraftsItFromStones()
 	{
 		Worker(TaskManager.TaskGroupType.FACTORY);
 		ObjectOnMapBench oBench = Bench<ObjectOnMapBench>(ObjectOnMapType.BENCH_BASIC);
 		IntVector2 oCell = oBench.m_oGridPosition;
-		oBench.GetCraftReceip()[0].m_fCraftNeed.Add(ObjectOnMapType.STONE, 2);
+		int iNeed = GoldNeed(oBench);
 		Inventory.m_sInventory.Drop(5, ObjectOnMapType.STONE, new IntVector2(oCell.x + 2, oCell.y), 0f);
 		Assert.Equal(5, InInventory(ObjectOnMapType.STONE));
 
@@ -125,16 +124,25 @@ public class EconomyTests : ChainTests
 		Assert.True(m_oChain.RunUntil(() => oBench.m_oReceipeQueueToCraft.Count == 0 || m_oChain.m_iFrame > 3000));
 		Report();
 		Assert.Equal(2, InInventory(ObjectOnMapType.GOLD));
-		Assert.Equal(1, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(5 - 2 * iNeed, InInventory(ObjectOnMapType.STONE));
 		Assert.Empty(oPanel.m_oQueueList.m_oItemList);
 		Assert.Empty(ToDoCraftBench.m_sToDoCraftBench.m_oTodoTaskList);
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// The stones a gold costs at oBench (its first recipe, the item table's).
+	static int GoldNeed(ObjectOnMapBench oBench)
+	{
+		int iNeed = oBench.GetCraftReceip()[0].m_fCraftNeed.GetNbOnjectOnMap(ObjectOnMapType.STONE);
+		Assert.InRange(iNeed, 1, 2);
+		return iNeed;
+	}
+
 	// J25: the research panel starts the smoker's research, which the points held cannot pay:
 	// the box asks for research points. A laboratory worker crafts basic points without end at
-	// the research bench; once they reach the research's cost they are spent, the research is
-	// done, the smoker unlocked, and the player alerted.
+	// the research bench from the stones dropped for them (the item table's recipe); once they
+	// reach the research's cost they are spent, the research is done, the smoker unlocked, and
+	// the player alerted.
 	[Fact]
 	public void J25_ResearchIsPaidWithPointsCraftedAtTheResearchBench()
 	{
@@ -158,6 +166,9 @@ public class EconomyTests : ChainTests
 		m_oChain.Click(oCraftPanel.m_oReceipeList.m_oItemList[0].GetComponent<CraftReceipeGUI>(), "OnClick", "basic points");
 		m_oChain.Click(oCraftPanel, "OnInfiniteCraft", "endless");
 		m_oChain.Click(oCraftPanel, "OnCraft", "craft");
+		int iStones = ResearchDataBase.Instance.Rows[ResearchType.FOOD_GO_BAD_SMOCKER]._BasicPoint * oBench.GetCraftReceip()[0].m_fCraftNeed.GetNbOnjectOnMap(ObjectOnMapType.STONE);
+		Inventory.m_sInventory.Drop(iStones, ObjectOnMapType.STONE, new IntVector2(oBench.m_oGridPosition.x + 2, oBench.m_oGridPosition.y), 0f);
+		Time.timeScale = 10f;
 
 		Assert.True(m_oChain.RunUntil(() => ResearchManager.IsResearchDone(ResearchType.FOOD_GO_BAD_SMOCKER) || m_oChain.m_iFrame > 5000));
 		Report();
@@ -262,19 +273,34 @@ public class EconomyTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J27: the food stockpile and the fridge take the item table's food (their categories): a
+	// storing worker carries the team's food into the stockpile; the fridge takes the food that
+	// rots, not the food that keeps.
+	[Fact]
+	public void J27_TheFoodStockpileAndTheFridgeTakeFood()
+	{
+		Worker(TaskManager.TaskGroupType.STORE_RESSOURCES);
+		ObjectOnMapFuncStorage oFridge = Bench<ObjectOnMapBuild>(ObjectOnMapType.FRIDGE).GetComponent<ObjectOnMapFuncStorage>();
+		Assert.True(oFridge.m_oObjectOnMapTypeAcceptedInStorage[ObjectOnMapType.FOOD_FLESH]);
+		Assert.False(oFridge.m_oObjectOnMapTypeAcceptedInStorage.ContainsKey(ObjectOnMapType.FLESH_FOOD_SMOKED));
+		ObjectOnMapFuncStorage oStockpile = Build<ObjectOnMapBuild>(ObjectOnMapType.STORAGE_FOOD, FreeCellNearStart(2, 2, 4)).GetComponent<ObjectOnMapFuncStorage>();
+		Assert.DoesNotContain(ObjectOnMapType.STONE, oStockpile.m_oObjectOnMapTypeAcceptedInStorage.Keys);
+		ObjectOnMapType eTeamFood = FoodManager.m_sInstance.GetNotPerichable(Monster.m_sMonsterActiveList.First().m_oCharacterCarac.m_oFoodEatPrefer[0]);
+		Assert.True(m_oChain.RunUntil(() => oStockpile.GetQuantityObjectStore(eTeamFood) > 0 || m_oChain.m_iFrame > 4000));
+		Assert.True(oStockpile.GetQuantityObjectStore(eTeamFood) > 0);
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// Crafting's orders: an order to keep 2 golds crafts until the stock holds 2, stays in the
 	// queue, and crafts again once a gold is spent; cancelling it from its queue row while a
-	// craft is under way gives back the stones that craft took. (The recipe is the test's: 2
-	// stones, a tenth of an hour.)
+	// craft is under way gives back the stones that craft took.
 	[Fact]
 	public void CraftingAStockToKeepResumesWhenSpentAndCancellingRefundsTheCraft()
 	{
 		Worker(TaskManager.TaskGroupType.FACTORY);
 		ObjectOnMapBench oBench = Bench<ObjectOnMapBench>(ObjectOnMapType.BENCH_BASIC);
 		IntVector2 oCell = oBench.m_oGridPosition;
-		CraftReceipe oGold = oBench.GetCraftReceip()[0];
-		oGold.m_fCraftNeed.Add(ObjectOnMapType.STONE, 2);
-		oGold.m_fCraftNeed.m_fTimeInHour = 0.1f;
+		int iNeed = GoldNeed(oBench);
 		Inventory.m_sInventory.Drop(20, ObjectOnMapType.STONE, new IntVector2(oCell.x + 2, oCell.y), 0f);
 
 		oBench.ShowCraftPanel();
@@ -291,21 +317,21 @@ public class EconomyTests : ChainTests
 		m_oChain.RunFrames(300);
 		Report();
 		Assert.Equal(2, InInventory(ObjectOnMapType.GOLD));
-		Assert.Equal(16, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(20 - 2 * iNeed, InInventory(ObjectOnMapType.STONE));
 		Assert.Same(oOrder, oBench.m_oReceipeQueueToCraft.Single());
 
 		Inventory.m_sInventory.Spend(ObjectOnMapType.GOLD, 1);
 		Assert.True(m_oChain.RunUntil(() => InInventory(ObjectOnMapType.GOLD) == 2 || m_oChain.m_iFrame > 6000));
-		Assert.Equal(14, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(20 - 3 * iNeed, InInventory(ObjectOnMapType.STONE));
 
 		Inventory.m_sInventory.Spend(ObjectOnMapType.GOLD, 1);
 		Assert.True(m_oChain.RunUntil(() => oOrder.m_fCompletion > 0.2f || m_oChain.m_iFrame > 8000));
-		Assert.Equal(12, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(20 - 4 * iNeed, InInventory(ObjectOnMapType.STONE));
 		m_oChain.Click(oPanel.m_oQueueList.m_oItemList.Single().GetComponent<CraftQueueGUI>(), "CancelCraft", "cancel");
 		m_oChain.RunFrames(60);
 		Assert.Empty(oBench.m_oReceipeQueueToCraft);
 		Assert.Empty(ToDoCraftBench.m_sToDoCraftBench.m_oTodoTaskList);
-		Assert.Equal(14, InInventory(ObjectOnMapType.STONE));
+		Assert.Equal(20 - 3 * iNeed, InInventory(ObjectOnMapType.STONE));
 		Assert.Equal(1, InInventory(ObjectOnMapType.GOLD));
 		Assert.Empty(EngineHost.Errors);
 	}

@@ -13,7 +13,7 @@ public class PathfindingTests : ChainTests
 	// A ring of wooden walls round the 3 x 3 cells inside the 5 x 5 area right and down from o,
 	// dragged through the build menu and built at once (the cheat "build"); bOpen leaves the
 	// middle of its left side, Cell(o, 0, 2), open.
-	static void WallRing(IntVector2 o, bool bOpen)
+	internal static void WallRing(IntVector2 o, bool bOpen)
 	{
 		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
 		Scenes.BuildButton(ObjectOnMapType.WALL_WOOD).OnClick();

@@ -119,7 +119,8 @@ public class ToolsTests : ChainTests
 	}
 
 	// J41: letters typed in game: "addmoney" drops the cheat's money at the camera's cell,
-	// "addwood" its wood, "norecycle" and "build" toggle their flags, a word that is no code does nothing.
+	// "addwood" its wood, "norecycle" and "build" toggle their flags, a word that is no code does nothing;
+	// "allprecious" and "allother" drop their categories' items.
 	[Fact]
 	public void J41_TypedCheatCodesDropMoneyAtTheCameraCellAndToggleFlags()
 	{
@@ -151,6 +152,16 @@ public class ToolsTests : ChainTests
 		Assert.Equal(iGold + oCheatCode.m_iCheatCodeMoneyEarned, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
 		Assert.Equal(iWood + oCheatCode.m_iCheatCodeResourceEarned, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.WOOD_NORMAL));
 		Assert.True(DebugManager.m_sDebugManager.m_sDebugInstantBuild);
+
+		// "allprecious" and "allother" drop 10 of each item of their category (the item table's).
+		ObjectOnMapType[] oDropped = ItemsDataBase.Instance.Rows.Where(o => o.Value._ITEM_CATEGORY == ItemCategory.PRECIOUS || o.Value._ITEM_CATEGORY == ItemCategory.OTHER_MATERIAL).Select(o => o.Key).ToArray();
+		Assert.Contains(ObjectOnMapType.GOLD_NUGGET, oDropped);
+		Assert.Contains(ObjectOnMapType.SPIDER_THREAD, oDropped);
+		int[] iBefore = oDropped.Select(InInventory).ToArray();
+		Type("allprecious");
+		Type("allother");
+		EngineHost.Frame();
+		Assert.Equal(iBefore.Select(i => i + 10), oDropped.Select(InInventory));
 		Assert.Empty(EngineHost.Errors);
 	}
 

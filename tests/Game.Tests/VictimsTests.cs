@@ -205,10 +205,10 @@ public class VictimsTests : ChainTests
 
 	// J30: the phone built and selected shows its panel, a line a merchant to call; the call to
 	// the food merchant brings its van a day later, which stops on the road in front of the
-	// mansion. Selected, it opens the shop: its goods (1 gold each: the item table gives no
-	// price) and a victim for sale. Five bones are bought: the gold is spent, the bones dropped
-	// by the van; the victim bought stands on the map, held in its cocoon. (Nothing is for sale
-	// to the merchant: the item table makes no object sellable.)
+	// mansion. Selected, it opens the shop: its goods (at the item table's gold values) and a
+	// victim for sale. Five bones are bought: the gold is spent, the bones dropped by the van;
+	// the victim bought stands on the map, held in its cocoon. The sell tab lists the team's food
+	// (the food merchant buys food): a bone sold pays its value at the merchant's liked rate.
 	[Fact]
 	public void J30_TheMerchantCalledByPhoneSellsItsGoodsAndAVictim()
 	{
@@ -240,13 +240,16 @@ public class VictimsTests : ChainTests
 		Assert.True(oShop.IsShown());
 		MarchandShopItem[] oGoods = oShop.m_oGoodsDisplayList.m_oMarchandShopItemList.ToArray();
 		MarchandShopItem oBones = oGoods.Single(o => (o.m_oMarchandShopItemData as MarchandShopItemDataObject)?.m_oObjectType == ObjectOnMapType.FOOD_BONE);
-		Assert.Equal(1, oBones.m_oMarchandShopItemData.m_oPrice.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
+		int iBonePrice = ItemsDataBase.Instance.Rows[ObjectOnMapType.FOOD_BONE]._GoldValue;
+		Assert.True(iBonePrice > 1);
+		Assert.Equal(iBonePrice, oBones.m_oMarchandShopItemData.m_oPrice.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
 		m_oChain.Click(oBones, "OnSelect", "the bones");
 		for (int i = 0; i < 4; ++i) m_oChain.Click(oShop.m_oMarchandShopItemDesc, "Add", "+1");
-		Assert.Equal(5, oShop.m_oGoodsDisplayList.m_oCraftListTotal.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
+		Assert.Equal(5 * iBonePrice, oShop.m_oGoodsDisplayList.m_oCraftListTotal.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
 		m_oChain.Click(oShop, "Buy", "buy");
 		EngineHost.Frame();
-		Assert.Equal(iGold - 5, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		iGold -= 5 * iBonePrice;
+		Assert.Equal(iGold, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
 		Assert.Equal(iBones + 5, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.FOOD_BONE));
 
 		MarchandShopItem oVictim = oGoods.Single(o => o.m_oMarchandShopItemData is MarchandShopItemDataCharacterVictim);
@@ -255,12 +258,22 @@ public class VictimsTests : ChainTests
 		Assert.Equal(iVictimPrice, oShop.m_oGoodsDisplayList.m_oCraftListTotal.GetNbOnjectOnMap(ObjectOnMapType.GOLD));
 		m_oChain.Click(oShop, "Buy", "buy");
 		EngineHost.Frame();
-		Assert.Equal(iGold - 5 - iVictimPrice, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		iGold -= iVictimPrice;
+		Assert.Equal(iGold, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
 		Victim oBought = Victim.m_sVictimeActiveList.Single();
 		Assert.Equal(Character.CharacterSituation.ON_MAP, oBought.GetSituation());
 		Assert.True(oBought.m_oCharacterVital.m_fCocconTimeLeft > 0f);
 		m_oChain.Click(oShop, "OnSelectSellTab", "sell");
-		Assert.Empty(oShop.m_oGoodsDisplayList.m_oDataList);
+		ObjectOnMapType eTeamFood = FoodManager.m_sInstance.GetNotPerichable(Monster.m_sMonsterActiveList.First().m_oCharacterCarac.m_oFoodEatPrefer[0]);
+		Assert.Contains(oShop.m_oGoodsDisplayList.m_oDataList, o => ((MarchandShopItemDataObject)o).m_oObjectType == eTeamFood);
+		MarchandShopItem oSold = oShop.m_oGoodsDisplayList.m_oMarchandShopItemList.Single(o => ((MarchandShopItemDataObject)o.m_oMarchandShopItemData).m_oObjectType == ObjectOnMapType.FOOD_BONE);
+		int iOffer = oSold.m_oMarchandShopItemData.m_oPrice.GetNbOnjectOnMap(ObjectOnMapType.GOLD);
+		Assert.Equal(Mathf.RoundToInt(iBonePrice * MarchandDataBase.Instance.Rows[MarchandType.MARCHAND_FOOD]._BuyingLikedItemPercentage), iOffer);
+		m_oChain.Click(oSold, "OnSelect", "a bone to sell");
+		m_oChain.Click(oShop, "Sell", "sell");
+		EngineHost.Frame();
+		Assert.Equal(iGold + iOffer, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
+		Assert.Equal(iBones + 4, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.FOOD_BONE));
 		Assert.Empty(EngineHost.Errors);
 	}
 
