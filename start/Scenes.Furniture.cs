@@ -173,8 +173,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The prefab of eType, oLight's object, a furniture that lights the cells of its range while it
-	/// works: drawn as NewBuildPrefab's buildings are, its light (a Light2D, shown while lit), the
-	/// zone of the cells it lights and the zone it shows.
+	/// works: drawn and destructible as NewBuildPrefab's furniture is, its light (a Light2D, shown
+	/// while lit), the zone of the cells it lights and the zone it shows.
 	/// </summary>
 	static T NewLightPrefab<T>(GameObject oRoot, ObjectOnMapType eType, T oLight) where T : ObjectOnMapFurnitureLight
 	{
@@ -182,6 +182,7 @@ public static partial class Scenes
 		tk2dSprite oSprite = NewSprite(oLight.gameObject);
 		NewSpriteColor(oLight.gameObject, oSprite);
 		oLight.gameObject.AddComponent<ObjectOnMapFuncSpriteBuild>().m_oCurrentSpriteList = new tk2dSprite[] { oSprite };
+		oLight.gameObject.AddComponent<ObjectOnMapFuncDestructible>();
 		oLight.m_oLight = NewCellPoint("Light", oLight.gameObject, 0, 0);
 		oLight.m_oLight.AddComponent<Light2D>();
 		oLight.m_oObjectOnMapFuncCircularZone = oLight.gameObject.AddComponent<ObjectOnMapFuncCircularZoneTrigger>();

@@ -126,7 +126,9 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A building on the grid drawn by its sprite (ObjectOnMapFuncSpriteBuild), tinted while
-	/// previewed or built (GameSpriteColor).
+	/// previewed or built (GameSpriteColor). Furniture, walls and doors can be damaged, burnt
+	/// and repaired (ObjectOnMapFuncDestructible, with the class's solidity and the heat that
+	/// lights it).
 	/// </summary>
 	public static T NewBuildPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapBuild
 	{
@@ -134,6 +136,7 @@ public static partial class Scenes
 		tk2dSprite oSprite = NewSprite(oBuild.gameObject);
 		NewSpriteColor(oBuild.gameObject, oSprite);
 		oBuild.gameObject.AddComponent<ObjectOnMapFuncSpriteBuild>().m_oCurrentSpriteList = new tk2dSprite[] { oSprite };
+		if (oBuild is ObjectOnMapFurniture || oBuild is ObjectOnMapWall || oBuild is ObjectOnMapDoor) oBuild.gameObject.AddComponent<ObjectOnMapFuncDestructible>();
 		return oBuild;
 	}
 

@@ -428,12 +428,15 @@ public class BuildingTests : ChainTests
 	// and loses in about half a minute of play) waits too until the fire tool's click marks it
 	// (ToDoExtinguishFire); a fire zone dragged over another fire marks that one, and removing
 	// the zone unmarks it. A worker given fire fighting puts the marked fire out while the
-	// unmarked one still burns; given maintenance too, it mops the blood once the zone is back.
+	// unmarked one still burns. The chair built between the two fires catches fire from them
+	// (HeatManager) and burns (ObjectOnMapFuncDestructible's solidity drops) until its fire is
+	// out. Given maintenance too, the worker mops the blood once the zone is back and repairs
+	// the chair (ToDoRepair).
 	[Fact]
 	public void J17_ZonesAndTheFireToolGiveCleaningAndExtinguishingTasks()
 	{
 		InGame();
-		IntVector2 o = FreeArea(4, 1, ObjectOnMapType.FLOWER);
+		IntVector2 o = FreeArea(4, 1, ObjectOnMapType.FLOWER, ObjectOnMapType.FLOOR_WOOD);
 		IntVector2 oBlood = o;
 		GridMap.m_sGridMap.SetBlood(oBlood.x, oBlood.y, 10f);
 		Assert.Equal(-1, ToDoCleanBlood.m_sToDoCleanBloods.GetTaskIDForBloodPos(oBlood));
@@ -446,6 +449,8 @@ public class BuildingTests : ChainTests
 		Assert.False(GridMap.m_sGridMap.GetZone(oBlood.x, oBlood.y, GridMap.ZoneType.BLOOD_ZONE));
 		Assert.Equal(-1, ToDoCleanBlood.m_sToDoCleanBloods.GetTaskIDForBloodPos(oBlood));
 		RightClick();
+		Build<ObjectOnMapFloor>(ObjectOnMapType.FLOOR_WOOD, Cell(o, 2, 0));
+		ObjectOnMapFuncDestructible oChair = Build<ObjectOnMapChair>(ObjectOnMapType.BASIC_CHAIR, Cell(o, 2, 0)).GetComponent<ObjectOnMapFuncDestructible>();
 
 		ObjectOnMapFire[] oFires = new ObjectOnMapFire[2];
 		for (int i = 0; i < oFires.Length; i++)
@@ -473,12 +478,12 @@ public class BuildingTests : ChainTests
 		Assert.True(EngineHost.RunUntil(() => !oFires[0].gameObject.activeSelf, 3000));
 		Assert.True(oWorker.m_oCharacterVital.m_iTask_XP[(int)TaskManager.TaskGroupType.FIRE] > 0f);
 		Assert.True(oFires[1].gameObject.activeSelf);
-		Assert.Empty(ToDoExtinguishFire.m_sToDoExtinguishFire.m_oTodoTaskList);
+		Assert.True(EngineHost.RunUntil(() => oChair.IsDamaghed() && ToDoExtinguishFire.m_sToDoExtinguishFire.m_oTodoTaskList.Count == 0, 600));
 		Map.AddZoneBlood();
 		Drag(oBlood, oBlood);
 		RightClick();
 		oWorker.m_oCharaterAI.SetTaskUserActive(TaskManager.TaskGroupType.MAINTENANCE, true);
-		Assert.True(EngineHost.RunUntil(() => ToDoCleanBlood.m_sToDoCleanBloods.GetTaskIDForBloodPos(oBlood) == -1, 3000));
+		Assert.True(EngineHost.RunUntil(() => ToDoCleanBlood.m_sToDoCleanBloods.GetTaskIDForBloodPos(oBlood) == -1 && !oChair.IsDamaghed(), 3000));
 		Assert.Equal(0f, GridMap.m_sGridMap.m_oBloodQuantity[oBlood.x, oBlood.y]);
 		Assert.True(oWorker.m_oCharacterVital.m_iTask_XP[(int)TaskManager.TaskGroupType.MAINTENANCE] > 0f);
 		Assert.Empty(EngineHost.Errors);

@@ -460,6 +460,45 @@ public class CrewTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J22, a repair order: a door built in a wall between two fires lit on the cells above and
+	// below it (as HeatManager lights them) catches fire and is damaged
+	// (ObjectOnMapFuncDestructible), which asks for its repair (ToDoRepair). One monster
+	// selected, a right click on the door and "repair" in the menu send it there
+	// (TaskWatchRepair): it repairs the door to full.
+	[Fact]
+	public void J22_ARepairOrderSendsTheSelectedMonsterToRepairADamagedDoor()
+	{
+		NewGame();
+		IntVector2 o = BuildingTests.FreeArea(3, 3, ObjectOnMapType.WALL_WOOD);
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
+		Scenes.BuildButton(ObjectOnMapType.WALL_WOOD).OnClick();
+		BuildingTests.Drag(BuildingTests.Cell(o, 0, 1), BuildingTests.Cell(o, 2, 1));
+		RightClick();
+		ObjectOnMapDoor oDoor = Build<ObjectOnMapDoor>(ObjectOnMapType.DOOR_BASIC, BuildingTests.Cell(o, 1, 1));
+		ObjectOnMapFuncDestructible oDestructible = oDoor.GetComponent<ObjectOnMapFuncDestructible>();
+		foreach (IntVector2 oCell in new IntVector2[] { BuildingTests.Cell(o, 1, 0), BuildingTests.Cell(o, 1, 2) })
+		{
+			GridMap.m_sGridMap.SetHeat(oCell.x, oCell.y, 5f);
+			ObjectOnMapManager.m_sObjectOnMapManager.GetFreeGameObject((int)ObjectOnMapType.FIRE).GetComponent<ObjectOnMap>().SetOnMap(GridMap.m_sGridMap.GetCenterCell(oCell));
+		}
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => oDestructible.IsDamaghed() && GridMap.m_sGridMap.GetObjectOnMap<ObjectOnMapFire>(oDoor.m_oGridPosition) == null || m_oChain.m_iFrame > 3000));
+		Assert.True(oDestructible.IsDamaghed());
+		Assert.Single(ToDoRepair.m_sToDoRepair.m_oTodoTaskList);
+
+		Monster oRepairer = Monster.m_sMonsterActiveList.First();
+		MapBuilderInteraction.m_sMapEditorInteraction.AddSelectMonster(oRepairer);
+		RightClick(oDoor.GetCenterWorldPos());
+		ChooseInMenu(ScriptLocalization.CONTEXTUAL_ACTION_TARGET_REPAIR);
+		Assert.IsType<TaskWatchRepair>(oRepairer.m_oCharaterAI.m_oTaskPool.m_oCurrentOrder);
+		int iFrom = m_oChain.m_iFrame;
+		Assert.True(m_oChain.RunUntil(() => !oDestructible.IsDamaghed() || m_oChain.m_iFrame > iFrom + 3000));
+		Assert.False(oDestructible.IsDamaghed());
+		Assert.Empty(ToDoRepair.m_sToDoRepair.m_oTodoTaskList);
+		Assert.True(oRepairer.m_oCharacterVital.m_iTask_XP[(int)TaskManager.TaskGroupType.MAINTENANCE] > 0f);
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// A new game's crypt prices (CryptBase's tiers): a job offer costs its quality's price, 30% more
 	// when types are chosen, then its size's increase on top (quality 1, a type, size 2: 1000,
 	// 1300, 1820); each team slot bought costs half as much again, rounded down to a hundred
