@@ -165,6 +165,8 @@ public static partial class Scenes
 			oJobOffer.m_oJobOfferSizeNbMinionText.Add(NewChild<TMPro.TextMeshProUGUI>("NbApplicant", oSize.gameObject));
 		}
 		NewWidgets(oJobOffer);
+		// The wait's count down: the offer's hours left.
+		NewWidgets(NewChild<CryptApplicantCountDown>("CountDown", oJobOffer.m_oWaitingJobOffer)).m_oPRefix = LocalizeEnum.GUI_CRYPT_JOB_AD_WAITING_CANDIDATE_DURATION_LEFT;
 
 		CryptPickupJobOffer oPickup = NewWidgets(oJobOffer.m_oPickupJobOffer.AddComponent<CryptPickupJobOffer>());
 		oPickup.m_oChooseCharacterPanel = oGUI.GetComponentInChildren<ChooseCharacterPanel>(true);
@@ -181,8 +183,14 @@ public static partial class Scenes
 		// The unlock button's image and label, dimmed while the selected type is unlocked already.
 		NewChild<UnityEngine.UI.Image>("Back", oLevel.m_oButtonUnlockSelectedType);
 		NewChild<TMPro.TextMeshProUGUI>("Label", oLevel.m_oButtonUnlockSelectedType);
+		// The crypt's level, in its title.
+		NewWidgets(NewChild<CryptLevelGUI>("LevelTitle", oLevel.gameObject)).m_eTextEnum = LocalizeEnum.GUI_CRYPT_LEVEL_TITLE;
 
 		oCryptPanel.m_oFirstTabButton = NewTab("TabJobOffer", oTabs, oJobOffer.gameObject);
+		// The job offer tab's mark while an applicant waits, which the tab's tap (opening it) clears.
+		CryptHigLightOnCandidate oMark = NewWidgets(oCryptPanel.m_oFirstTabButton.gameObject.AddComponent<CryptHigLightOnCandidate>());
+		oMark.m_oInput.scriptWithMethodToInvokeOnTap = oCryptPanel.m_oFirstTabButton;
+		oMark.m_oInput.methodToInvokeOnTap = "OnClick";
 		NewTab("TabTeamSlot", oTabs, oTeamSlot.gameObject);
 		NewTab("TabLevel", oTabs, oLevel.gameObject);
 	}

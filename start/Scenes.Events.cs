@@ -488,13 +488,16 @@ public static partial class Scenes
 		GameEventLootBox oLootBox = oEvent as GameEventLootBox;
 		if (oLootBox != null)
 		{
-			// Two boxes for 20 gold, each a common win (20 gold) or a common item (the wearable
-			// table has no rare item, which every third box would draw).
+			// One box for 10 gold or three for 30 (the event box shows one or three), each a
+			// common win (20 gold) or a common item: the wearable table has no rare item, so no
+			// box draws one (every fourth would).
 			oLootBox.m_sBuyDisplayed = LocalizeEnum.GAME_EVENT_LOOT_BOX_BUY;
 			oLootBox.m_oChoiceLootBoxBuyList = new List<GameEventLootBox.BuyLootBoxChoice>
 			{
-				new GameEventLootBox.BuyLootBoxChoice { m_oChoiceTitle = LocalizeEnum.GAME_EVENT_LOOT_BOX_BUY, m_oTitleWhenOpen = LocalizeEnum.GAME_EVENT_LOOT_BOX_OPEN, m_oCost = new CraftList(ObjectOnMapType.GOLD, 20), m_iNbBox = 2 },
+				new GameEventLootBox.BuyLootBoxChoice { m_oChoiceTitle = LocalizeEnum.GAME_EVENT_LOOT_BOX_BUY, m_oTitleWhenOpen = LocalizeEnum.GAME_EVENT_LOOT_BOX_OPEN, m_oCost = new CraftList(ObjectOnMapType.GOLD, 10), m_iNbBox = 1 },
+				new GameEventLootBox.BuyLootBoxChoice { m_oChoiceTitle = LocalizeEnum.GAME_EVENT_LOOT_BOX_BUY, m_oTitleWhenOpen = LocalizeEnum.GAME_EVENT_LOOT_BOX_OPEN, m_oCost = new CraftList(ObjectOnMapType.GOLD, 30), m_iNbBox = 3 },
 			};
+			oLootBox.m_iRareItemGuarenteeEveryNbBox = 4;
 			oLootBox.m_fProbaCommonCraftListWin = oLootBox.m_fProbaCommonObjectWin = 1f;
 			oLootBox.m_oCommonWin = new CraftList[] { new CraftList(ObjectOnMapType.GOLD, 20) };
 		}
@@ -658,13 +661,37 @@ public static partial class Scenes
 		EventChoiceItem oChoice = NewWidgets(NewUIPrefab<EventChoiceItem>("EventChoiceItem"));
 		oChoice.gameObject.AddComponent<Object2DInputEvent>();
 		oBox.m_oChoicePool = NewPool("ChoicePool", oBox.gameObject, oChoice.gameObject);
-		oBox.m_oSpecicifvEventRoot = new GameObject[] { NewHidden("OneLootBox", oBox.gameObject), NewHidden("ThreeLootBox", oBox.gameObject) };
+		oBox.m_oSpecicifvEventRoot = new GameObject[] { NewLootBoxes(oBox, "OneLootBox", 1), NewLootBoxes(oBox, "ThreeLootBox", 3) };
 		oBox.gameObject.SetActive(false);
 		oManager.m_oEventMessageBox = oBox;
 
 		GameEventButton oButton = NewWidgets(NewUIPrefab<GameEventButton>("GameEventButton"));
 		oButton.gameObject.AddComponent<Object2DInputEvent>();
 		oManager.m_oMessageButtonPool = NewPool("MessageButtonPool", oManager.gameObject, oButton.gameObject);
+	}
+
+	/// <summary>
+	/// A loot box root of the event box, hidden: iNb boxes (LootBoxUI) 150 px apart, each with its
+	/// shaking part, its opening effect, its contents' list and the tap zone (100 x 100 px) that
+	/// opens it; the box's OK button is the one they show once all are open.
+	/// </summary>
+	static GameObject NewLootBoxes(EventMessageBox oBox, string sName, int iNb)
+	{
+		GameObject oRoot = NewHidden(sName, oBox.gameObject);
+		LootBoxUI[] oLootBoxes = new LootBoxUI[iNb];
+		for (int i = 0; i < iNb; ++i)
+		{
+			oLootBoxes[i] = NewUI<LootBoxUI>("LootBox" + i, oRoot);
+			oLootBoxes[i].transform.localPosition = new Vector3((i - (iNb - 1) / 2f) * 150f, 0f, 0f);
+			oLootBoxes[i].m_oFinishedOKButton = oBox.m_oOkButton;
+			oLootBoxes[i].m_oOtherBox = oLootBoxes;
+			oLootBoxes[i].m_oCraftGUI = NewChild<CraftListGUI>("Contents", oLootBoxes[i].gameObject);
+			Object2DInputEvent oInput = NewWidgets(oLootBoxes[i]).gameObject.AddComponent<Object2DInputEvent>();
+			oInput.m_fWidth = oInput.m_fHeight = 100f;
+			oInput.scriptWithMethodToInvokeOnTap = oLootBoxes[i];
+			oInput.methodToInvokeOnTap = "OnClick";
+		}
+		return oRoot;
 	}
 
 	/// <summary>

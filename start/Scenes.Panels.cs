@@ -93,6 +93,7 @@ public static partial class Scenes
 		SpeedMenu oSpeedMenu = NewWidgets(NewChild<SpeedMenu>("SpeedMenu", oGUI));
 		oSpeedMenu.m_oPauseFX = NewChild<PauseFX>("PauseFX", oSpeedMenu.gameObject);
 		oSpeedMenu.m_oPauseFX.VHSEffect = PlayerCamera(oRoot).gameObject.AddComponent<CameraFilterPack_Real_VHS>();
+		BuildDisplays(oGUI);
 
 		BuildNewGamePanels(oGUI);
 
@@ -103,6 +104,38 @@ public static partial class Scenes
 		oMapFileMenu.m_oFileButtonPool = NewPool("FileButtonPool", oMapFileMenu.gameObject, NewWidgets(NewUIPrefab<ButtonFile>("ButtonFile")).gameObject);
 		oMapFileMenu.m_oFileList = NewWidgets(NewChild<GameListView>("FileList", oMapFileMenu.m_oPanelDisplayRoot));
 		oMapFileMenu.m_oMessageBox = NewMessageBox(oMapFileMenu.gameObject, out oMapFileMenu.m_oMessageBoxPanel);
+	}
+
+	/// <summary>
+	/// The interface's displays, each with the texts, images and objects it writes (placed, not
+	/// drawn): the gold, the day and hour with the sun or the moon, the days of food, the
+	/// suspicion gauge, the kills, the advert's mail, the spam, the rules' counters (a text a
+	/// RulesType) in a row 120 px apart along the screen's top edge (400 px in from the left, past
+	/// the alerts); under them the inventory grid, whose icons (ObjectOnMapIcons') mask the map.
+	/// </summary>
+	static void BuildDisplays(GameObject oGUI)
+	{
+		GameObject oDisplays = NewChild("Displays", oGUI);
+		NewUI<TMPro.TextMeshProUGUI>("MoneyDisplay", oDisplays).gameObject.AddComponent<MoneyDisplay>();
+		NewWidgets(NewUI<DateGUI>("DateGUI", oDisplays));
+		NewWidgets(NewUI<FoodDisplay>("FoodDisplay", oDisplays));
+		NewWidgets(NewUI<SuspicionDisplay>("SuspicionDisplay", oDisplays));
+		NewWidgets(NewUI<KillDisplay>("KillDisplay", oDisplays));
+		NewWidgets(NewUI<MailPickup>("MailPickup", oDisplays));
+		SpamCounter oSpamCounter = NewUI<SpamCounter>("SpamCounter", oDisplays);
+		oSpamCounter.m_oObject2DAnimate = NewChild<Object2DAnimate>("Appear", oSpamCounter.gameObject);
+		NewWidgets(oSpamCounter);
+		RulesDisplay oRulesDisplay = NewUI<RulesDisplay>("RulesDisplay", oDisplays);
+		oRulesDisplay.m_oTextDisplay = new TMPro.TextMeshProUGUI[(int)RulesType.NB_RULES];
+		for (int i = 0; i < oRulesDisplay.m_oTextDisplay.Length; ++i)
+		{
+			oRulesDisplay.m_oTextDisplay[i] = NewChild<TMPro.TextMeshProUGUI>(((RulesType)i).ToString(), oRulesDisplay.gameObject);
+		}
+		for (int i = 0; i < oDisplays.transform.childCount; ++i)
+		{
+			oDisplays.transform.GetChild(i).localPosition = new Vector3(-Screen.width / 2f + 400f + i * 120f, Screen.height / 2f - 24f, 0f);
+		}
+		NewUI<InventoryGUI>("InventoryGUI", oDisplays).transform.localPosition = new Vector3(-Screen.width / 2f + 400f, Screen.height / 2f - 72f, 0f);
 	}
 
 	/// <summary>

@@ -29,6 +29,8 @@ public static partial class Scenes
 		// colour it there).
 		ObjectOnMapIcon oIcon = NewUIPrefab<ObjectOnMapIcon>("ObjectOnMapIcon");
 		oIcon.gameObject.AddComponent<UnityEngine.UI.Image>();
+		// Its tap zone (the inventory grid selects the type's objects with it).
+		oIcon.gameObject.AddComponent<Object2DInputEvent>();
 		NewWidgets(oIcon);
 		for (int i = 0; i < oObjectOnMapIcons.m_oPrefabList.Length; ++i)
 		{

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -51,6 +52,60 @@ public class ManagersTests : ChainTests
 		Assert.All(oActive, o => Assert.True(o.m_nInputActivate));
 		Assert.False(oLocked.m_nInputActivate);
 		Assert.Equal(fSpeed, Time.timeScale);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The interface's displays follow play: the gold dropped, an hour passed, the food spent, spam
+	// made and an advert mailed, a victim killed at night (kills, suspicion, the basic kill rule);
+	// the inventory grid orders what was dropped by category (a weapon before a consumable dropped
+	// first, though of a lower type); the night shows the moon and closes the post office.
+	[Fact]
+	public void TheDisplaysFollowPlay()
+	{
+		NewGame();
+		IntVector2 oStart = GridMap.m_sGridMap.m_oCharacterStartPosition;
+		Inventory.m_sInventory.Drop(25, ObjectOnMapType.GOLD, oStart, 0f);
+		Assert.Equal(InInventory(ObjectOnMapType.GOLD).ToString(), InGUI<MoneyDisplay>().GetComponent<TMPro.TextMeshProUGUI>().text);
+		int iHour = DayNight.m_sDayNight.GetTotalNbHour();
+		Assert.True(m_oChain.RunUntil(() => DayNight.m_sDayNight.GetTotalNbHour() > iHour));
+		Assert.Equal(new[] { "0", (iHour + 1).ToString() }, InGUI<DateGUI>().m_oDateText.text.Split(' ').Where((s, i) => i % 2 == 0).Take(2));
+		Assert.True(InGUI<DateGUI>().m_oSun.activeSelf && !InGUI<DateGUI>().m_oMoon.activeSelf);
+
+		FoodDisplay oFood = InGUI<FoodDisplay>();
+		Assert.NotEqual(Color.red, oFood.m_oTextNbDayFood.color);
+		foreach (ObjectOnMapType eFood in Monster.m_sMonsterActiveList.SelectMany(o => o.GetFoodAlternativeType_PriorityDecreaseOrder()).Distinct())
+		{
+			Inventory.m_sInventory.Spend(eFood, InInventory(eFood));
+		}
+		m_oChain.RunFrames(1);
+		Assert.Equal("0" + ScriptLocalization.GUI_DAYS_SHORT, oFood.m_oTextNbDayFood.text);
+		Assert.Equal(Color.red, oFood.m_oTextNbDayFood.color);
+
+		Assert.Contains(ScriptLocalization.GeTerm(LocalizeEnum.ADVERT_TIME_BEFORE_COLLECTION), InGUI<MailPickup>().m_oTextMail.text);
+		AdvertisingManager.m_sInstance.m_iNbSpam += 3;
+		Assert.Equal("3", InGUI<SpamCounter>().m_oCounter.text);
+		AdvertisingManager.m_sInstance.TrySelectAdvertisementType(AdvertisementType.EASY_1, false);
+		AdvertisingManager.m_sInstance.SetAdvertMailed();
+		Assert.Equal(ScriptLocalization.MAIL_POSTED + "\n[" + AdvertisingManager.m_sInstance.GetAdvertMailedTitle() + "]", InGUI<MailPickup>().m_oTextMail.text);
+
+		VictimWaveManager.m_sVictimWaveManager.SendVictimWave(new[] { CharacterType.VICTIM_BASIC }, 0, 0, 0, 0f);
+		Assert.True(m_oChain.RunUntil(() => Victim.m_sVictimeActiveList.Count == 1));
+		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(1f) - 20f;
+		m_oChain.RunFrames(1);
+		Victim.m_sVictimeActiveList.Single().m_oCharacterVital.m_fLife = 0f;
+		Assert.Equal("1", InGUI<KillDisplay>().m_oKillText.text);
+		Assert.Equal(((int)SuspicionManager.m_sSuspicionManager.m_fSuspicionLevel).ToString(), InGUI<SuspicionDisplay>().m_oSuspicionNumber.text);
+		Assert.NotEqual("0", InGUI<SuspicionDisplay>().m_oSuspicionNumber.text);
+		Assert.Equal(new[] { "1", "0", "0", "0" }, InGUI<RulesDisplay>().m_oTextDisplay.Select(o => o.text));
+
+		Inventory.m_sInventory.Drop(17, ObjectOnMapType.POTION_WALKING_SPEED, oStart, 0f);
+		Inventory.m_sInventory.Drop(19, ObjectOnMapType.CLUB, oStart, 0f);
+		m_oChain.RunFrames(1);
+		string[] sGrid = InGUI<InventoryGUI>().GetComponentsInChildren<ObjectOnMapIcon>().OrderBy(o => -o.transform.position.y).ThenBy(o => o.transform.position.x).Select(o => o.GetText(ObjectOnMapIcon.TextPosition.BOTTOM).text).ToArray();
+		Assert.Equal(Inventory.m_sInventory.GetObjectTypeList().Count(o => InInventory(o.Key) != 0), sGrid.Length);
+		Assert.True(Array.IndexOf(sGrid, "19") < Array.IndexOf(sGrid, "17"));
+		Assert.True(m_oChain.RunUntil(() => InGUI<DateGUI>().m_oMoon.activeSelf && !InGUI<DateGUI>().m_oSun.activeSelf));
+		Assert.Equal(ScriptLocalization.MAIL_IS_CLOSED, InGUI<MailPickup>().m_oTextMail.text);
 		Assert.Empty(EngineHost.Errors);
 	}
 
