@@ -26,9 +26,10 @@ public class CrewTests : ChainTests
 	}
 
 	// J19: with evilium (the cheat's), the crypt buys a team slot, then posts a job offer, paid in
-	// evilium; when the applicants arrive the player picks one up in ChooseCharacterPanel, who
-	// joins the team on the road's entrance with three days of its food. The Kickstarter monster
-	// stays out of the crypt's types without KSExtra's marker file.
+	// evilium, whose hours left it shows; when the applicants arrive (the job offer tab is marked)
+	// the player picks one up in ChooseCharacterPanel, who joins the team on the road's entrance
+	// with three days of its food. The Kickstarter monster stays out of the crypt's types without
+	// KSExtra's marker file.
 	[Fact]
 	public void J19_AJobOfferBringsAnApplicantWhoJoinsTheTeamWithItsFood()
 	{
@@ -52,6 +53,9 @@ public class CrewTests : ChainTests
 		Assert.Equal(iEvilium - iSlotCost - iOfferCost, RulesManager.m_sInstance.m_iNbEvilium);
 		Assert.Equal(CryptManager.JobOfferState.POSTED_WAITING, CryptManager.m_sInstance.m_bJoOfferState);
 		Assert.True(oJobOffer.m_oWaitingJobOffer.activeSelf);
+		Assert.Equal(ScriptLocalization.GUI_CRYPT_JOB_AD_WAITING_CANDIDATE_DURATION_LEFT + "\n24.00 " + ScriptLocalization.HOURS, oJobOffer.GetComponentInChildren<CryptApplicantCountDown>().m_oTextCountDown.text);
+		GameObject oMark = oCryptPanel.m_oFirstTabButton.GetComponent<CryptHigLightOnCandidate>().m_oHighlight;
+		Assert.False(oMark.activeSelf);
 
 		// The applicants come after a day (480 s of play): the wait is cut to its last seconds.
 		Assert.Equal(DayNight.DayToInGameSecond(1f), CryptManager.m_sInstance.m_oJobOffer.m_fTimeLeftSecond, 1);
@@ -61,6 +65,7 @@ public class CrewTests : ChainTests
 		CryptPickupJobOffer oPickup = oJobOffer.m_oPickupJobOffer.GetComponent<CryptPickupJobOffer>();
 		Assert.True(oPickup.isActiveAndEnabled);
 		Assert.True(oPickup.m_oButtonPickCandidate.activeSelf);
+		Assert.True(oMark.activeSelf);
 
 		m_oChain.Click(oPickup, "OnPickup", "see the applicants");
 		ChooseCharacterPanel oChoose = oPickup.m_oChooseCharacterPanel;
@@ -88,8 +93,8 @@ public class CrewTests : ChainTests
 	}
 
 	// J19: the crypt's level tab lists the monster types, the default ones unlocked; with the
-	// cheat's evilium, buying the next level costs its price and offers to unlock a type: the
-	// werewolf, selected and unlocked, is then offered by the job offer tab.
+	// cheat's evilium, buying the next level (its title shows it) costs its price and offers to
+	// unlock a type: the werewolf, selected and unlocked, is then offered by the job offer tab.
 	[Fact]
 	public void J19_ABoughtCryptLevelUnlocksTheSelectedMonsterType()
 	{
@@ -107,7 +112,10 @@ public class CrewTests : ChainTests
 		Assert.True(oWerewolf.m_oLocked.activeSelf);
 		Assert.True(oLevel.m_oButtonBuyNextLevel.activeSelf);
 
+		TMPro.TextMeshProUGUI oLevelTitle = oLevel.GetComponentInChildren<CryptLevelGUI>().m_oLabel;
+		Assert.Equal("GUI_CRYPT_LEVEL_TITLE 1", oLevelTitle.text);
 		m_oChain.Click(oLevel, "BuyNextLevel", "buy the next level");
+		Assert.Equal("GUI_CRYPT_LEVEL_TITLE 2", oLevelTitle.text);
 		Assert.Equal(iEvilium - iLevelCost, RulesManager.m_sInstance.m_iNbEvilium);
 		Assert.False(oLevel.m_oButtonBuyNextLevel.activeSelf);
 		Assert.True(oLevel.m_oButtonUnlockSelectedType.activeSelf);

@@ -28,8 +28,8 @@ public class EventsTests : ChainTests
 	// (a good event from day 10, no bad or hunter event yet): when the manager's countdown ends it
 	// happens, its button waits in the row of event buttons; opened, the box offers to choose a
 	// monster; the monster picked in the chooser and confirmed goes on mission and comes back a
-	// day later. Then the trees' awakening, for its day; and the forest creatures' attack: a
-	// nest's spiders come at the mansion.
+	// day later. The loot box's boxes, bought and opened. Then the trees' awakening, for its day;
+	// and the forest creatures' attack: a nest's spiders come at the mansion.
 	[Fact]
 	public void J32_TheTimerFiresTheEventItsRowAllowsAndItsChoiceSendsAMonsterOnMission()
 	{
@@ -67,6 +67,33 @@ public class EventsTests : ChainTests
 		Time.timeScale = 240f;
 		Assert.True(m_oChain.RunUntil(() => oMonster.GetSituation() == Character.CharacterSituation.ON_MAP));
 		Assert.False(oColonel.m_bEvenActive);
+
+		// The loot box (EventLootBox): three boxes bought in its box for their gold; each box tapped
+		// opens and drops its contents at the door (none built: the road's entry); the box's OK
+		// shows once all are open and closes it.
+		Inventory.m_sInventory.Drop(30, ObjectOnMapType.GOLD, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		int iGold = InInventory(ObjectOnMapType.GOLD);
+		oManager.transform.Find("EventLootBox").GetComponent<GameEvent>().Happen();
+		oButtonInput = EventMessageBoxManager.m_sInstance.GetComponentsInChildren<GameEventButton>().Single(o => o.m_oMessageBoxConfig.m_sTitleDisplayed == ScriptLocalization.GAME_EVENT_LOOT_BOX_TITLE).GetComponent<Object2DInputEvent>();
+		oButtonInput.CallbackOnClick(oButtonInput);
+		Tap(oBox.GetComponentsInChildren<EventChoiceItem>()[1]);
+		Assert.Equal(iGold - 30, InInventory(ObjectOnMapType.GOLD));
+		CraftList oContents = new CraftList();
+		oBox.m_oMessageBoxConfigEvent.m_oLootBoxContain.ForEach(o => oContents.Add(o));
+		var oExpected = oContents.m_oObjectOnMapTypeValueList.ToDictionary(o => o.Key, o => o.Value + InInventory(o.Key));
+		Assert.Equal(3, oBox.m_oMessageBoxConfigEvent.m_oLootBoxContain.Count);
+		Assert.False(oBox.m_oOkButton.activeSelf);
+		foreach (LootBoxUI oLootBox in oBox.m_oSpecicifvEventRoot[1].GetComponentsInChildren<LootBoxUI>())
+		{
+			Object2DInputEvent oInput = oLootBox.GetComponent<Object2DInputEvent>();
+			m_oChain.Click(oInput.scriptWithMethodToInvokeOnTap, oInput.methodToInvokeOnTap, "loot box");
+		}
+		Assert.True(m_oChain.RunUntil(() => oBox.m_oOkButton.activeSelf));
+		IntVector2 oDoor = GridMap.m_sGridMap.GetGridPositionFromWorldPos(GridMap.m_sGridMap.m_oRoadEnterPosition[0]);
+		Assert.All(oExpected, o => Assert.Equal(o.Value, InInventory(o.Key)));
+		Assert.All(oExpected, o => Assert.Contains(ObjectOnMap.m_oObjectOnMapListByType[o.Key], p => Mathf.Abs(p.m_oGridPosition.x - oDoor.x) + Mathf.Abs(p.m_oGridPosition.y - oDoor.y) <= 3));
+		m_oChain.Click(oBox, "OnOkNextClose", "OK");
+		Assert.False(oBox.gameObject.activeInHierarchy);
 
 		// The trees' awakening (EventMonsterTree, a bad event of the default scenario): as many
 		// trees as the scene's event says wake as tree monsters where they stood; its day over,
