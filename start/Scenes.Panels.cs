@@ -111,7 +111,9 @@ public static partial class Scenes
 	/// drawn): the gold, the day and hour with the sun or the moon, the days of food, the
 	/// suspicion gauge, the kills, the advert's mail, the spam, the rules' counters (a text a
 	/// RulesType) in a row 120 px apart along the screen's top edge (400 px in from the left, past
-	/// the alerts); under them the inventory grid, whose icons (ObjectOnMapIcons') mask the map.
+	/// the alerts); then the inventory grid, 620 px in from the right (its first row of 16 icons
+	/// short of the editor switch), whose icons (ObjectOnMapIcons') mask the map: its first row
+	/// stands 30 px down, above the map's middle.
 	/// </summary>
 	static void BuildDisplays(GameObject oGUI)
 	{
@@ -135,7 +137,7 @@ public static partial class Scenes
 		{
 			oDisplays.transform.GetChild(i).localPosition = new Vector3(-Screen.width / 2f + 400f + i * 120f, Screen.height / 2f - 24f, 0f);
 		}
-		NewUI<InventoryGUI>("InventoryGUI", oDisplays).transform.localPosition = new Vector3(-Screen.width / 2f + 400f, Screen.height / 2f - 72f, 0f);
+		NewUI<InventoryGUI>("InventoryGUI", oDisplays).transform.localPosition = new Vector3(Screen.width / 2f - 620f, Screen.height / 2f - 30f, 0f);
 	}
 
 	/// <summary>
