@@ -94,6 +94,7 @@ public static partial class Scenes
 		SpeedMenu oSpeedMenu = NewWidgets(NewChild<SpeedMenu>("SpeedMenu", oGUI));
 		oSpeedMenu.m_oPauseFX = NewChild<PauseFX>("PauseFX", oSpeedMenu.gameObject);
 		oSpeedMenu.m_oPauseFX.VHSEffect = PlayerCamera(oRoot).gameObject.AddComponent<CameraFilterPack_Real_VHS>();
+		BuildDisplays(oGUI);
 
 		BuildNewGamePanels(oGUI);
 
@@ -121,6 +122,40 @@ public static partial class Scenes
 		oItemInput.methodToInvokeOnTap = "OnClick";
 		oPanel.m_oPoolManageUSeAlerItem = NewPool("AlertMessageItemPool", oGUI, oItem.gameObject);
 		oPanel.m_oPoolManageUSeAlerItem.m_oGameObjectParent = oPanel.gameObject;
+	}
+
+	/// <summary>
+	/// The interface's displays, each with the texts, images and objects it writes (placed, not
+	/// drawn): the gold, the day and hour with the sun or the moon, the days of food, the
+	/// suspicion gauge, the kills, the advert's mail, the spam, the rules' counters (a text a
+	/// RulesType) in a row 120 px apart along the screen's top edge (400 px in from the left, past
+	/// the alerts); then the inventory grid, 620 px in from the right (its first row of 16 icons
+	/// short of the editor switch), whose icons (ObjectOnMapIcons') mask the map: its first row
+	/// stands 30 px down, above the map's middle.
+	/// </summary>
+	static void BuildDisplays(GameObject oGUI)
+	{
+		GameObject oDisplays = NewChild("Displays", oGUI);
+		NewUI<TMPro.TextMeshProUGUI>("MoneyDisplay", oDisplays).gameObject.AddComponent<MoneyDisplay>();
+		NewWidgets(NewUI<DateGUI>("DateGUI", oDisplays));
+		NewWidgets(NewUI<FoodDisplay>("FoodDisplay", oDisplays));
+		NewWidgets(NewUI<SuspicionDisplay>("SuspicionDisplay", oDisplays));
+		NewWidgets(NewUI<KillDisplay>("KillDisplay", oDisplays));
+		NewWidgets(NewUI<MailPickup>("MailPickup", oDisplays));
+		SpamCounter oSpamCounter = NewUI<SpamCounter>("SpamCounter", oDisplays);
+		oSpamCounter.m_oObject2DAnimate = NewChild<Object2DAnimate>("Appear", oSpamCounter.gameObject);
+		NewWidgets(oSpamCounter);
+		RulesDisplay oRulesDisplay = NewUI<RulesDisplay>("RulesDisplay", oDisplays);
+		oRulesDisplay.m_oTextDisplay = new TMPro.TextMeshProUGUI[(int)RulesType.NB_RULES];
+		for (int i = 0; i < oRulesDisplay.m_oTextDisplay.Length; ++i)
+		{
+			oRulesDisplay.m_oTextDisplay[i] = NewChild<TMPro.TextMeshProUGUI>(((RulesType)i).ToString(), oRulesDisplay.gameObject);
+		}
+		for (int i = 0; i < oDisplays.transform.childCount; ++i)
+		{
+			oDisplays.transform.GetChild(i).localPosition = new Vector3(-Screen.width / 2f + 400f + i * 120f, Screen.height / 2f - 24f, 0f);
+		}
+		NewUI<InventoryGUI>("InventoryGUI", oDisplays).transform.localPosition = new Vector3(Screen.width / 2f - 620f, Screen.height / 2f - 30f, 0f);
 	}
 
 	/// <summary>
