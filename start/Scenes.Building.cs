@@ -174,8 +174,7 @@ public static partial class Scenes
 			oButtonObject.transform.localPosition = new Vector3(-Screen.width / 2f + (iButton % iPerRow + 1) * F_BUILD_BUTTON_STEP, -Screen.height / 2f + (iButton / iPerRow + 1) * F_BUILD_BUTTON_STEP, 0f);
 			Object2DInputEvent oInput = oButtonObject.AddComponent<Object2DInputEvent>();
 			ButtonBuild oButton = oButtonObject.AddComponent<ButtonBuild>();
-			oInput.scriptWithMethodToInvokeOnTap = oButton;
-			oInput.methodToInvokeOnTap = "OnClick";
+			CallOnTap(oInput, oButton, "OnClick");
 			oButton.m_eObjectOnMapType = eType;
 			oButton.m_oFullScreenMask = oMapBuilderInteraction.m_oInputFullScreen;
 			NewWidgets(oButton);
@@ -218,8 +217,6 @@ public static partial class Scenes
 		oMapEditorActivate.m_oZoomCameraMap = oZoomCameraMap;
 		oMapEditorActivate.m_oButtonLabel = NewChild<tk2dTextMesh>("Label", oMapEditorActivate.gameObject);
 		oMapEditorActivate.transform.localPosition = new Vector3(Screen.width / 2f - F_BUILD_BUTTON_STEP, Screen.height / 2f - F_BUILD_BUTTON_STEP, 0f);
-		Object2DInputEvent oSwitchInput = oMapEditorActivate.gameObject.AddComponent<Object2DInputEvent>();
-		oSwitchInput.scriptWithMethodToInvokeOnTap = oMapEditorActivate;
-		oSwitchInput.methodToInvokeOnTap = "ShowHideEditor";
+		CallOnTap(oMapEditorActivate.gameObject.AddComponent<Object2DInputEvent>(), oMapEditorActivate, "ShowHideEditor");
 	}
 }

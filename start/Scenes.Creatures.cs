@@ -189,8 +189,7 @@ public static partial class Scenes
 		oCryptPanel.m_oFirstTabButton = NewTab("TabJobOffer", oTabs, oJobOffer.gameObject);
 		// The job offer tab's mark while an applicant waits, which the tab's tap (opening it) clears.
 		CryptHigLightOnCandidate oMark = NewWidgets(oCryptPanel.m_oFirstTabButton.gameObject.AddComponent<CryptHigLightOnCandidate>());
-		oMark.m_oInput.scriptWithMethodToInvokeOnTap = oCryptPanel.m_oFirstTabButton;
-		oMark.m_oInput.methodToInvokeOnTap = "OnClick";
+		CallOnTap(oMark.m_oInput, oCryptPanel.m_oFirstTabButton, "OnClick");
 		NewTab("TabTeamSlot", oTabs, oTeamSlot.gameObject);
 		NewTab("TabLevel", oTabs, oLevel.gameObject);
 	}

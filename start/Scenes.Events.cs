@@ -251,17 +251,13 @@ public static partial class Scenes
 			CinematicButton oNext = NewWidgets(NewChild<CinematicButton>("NextButton", oPage));
 			oNext.m_oCinematicClick = oCinematicClick;
 			oNext.m_eCinematicButtonType = CinematicButton.CinematicButtonType.NEXT_PAGE_AND_END;
-			Object2DInputEvent oNextInput = oNext.gameObject.AddComponent<Object2DInputEvent>();
-			oNextInput.scriptWithMethodToInvokeOnTap = oNext;
-			oNextInput.methodToInvokeOnTap = "OnClick";
+			CallOnTap(oNext.gameObject.AddComponent<Object2DInputEvent>(), oNext, "OnClick");
 			oCinematicClick.m_oCinematicStage[i] = new CinematicStage { m_oPageObjects = new GameObject[] { oPage } };
 		}
 		oTutorialPanel.m_oCinematicClick = oCinematicClick;
 
-		Object2DInputEvent oTutorialInput = NewChild<Object2DInputEvent>("TutorialButton", oGUI);
+		Object2DInputEvent oTutorialInput = CallOnTap(NewChild<Object2DInputEvent>("TutorialButton", oGUI), oTutorialPanel, "ShowTutorial");
 		oTutorialInput.transform.localPosition = new Vector3(Screen.width / 2f - F_BUILD_BUTTON_STEP, Screen.height / 2f - 2f * F_BUILD_BUTTON_STEP, 0f);
-		oTutorialInput.scriptWithMethodToInvokeOnTap = oTutorialPanel;
-		oTutorialInput.methodToInvokeOnTap = "ShowTutorial";
 	}
 
 	// ---------------------------------------------------------------------------------------------
@@ -686,10 +682,8 @@ public static partial class Scenes
 			oLootBoxes[i].m_oFinishedOKButton = oBox.m_oOkButton;
 			oLootBoxes[i].m_oOtherBox = oLootBoxes;
 			oLootBoxes[i].m_oCraftGUI = NewChild<CraftListGUI>("Contents", oLootBoxes[i].gameObject);
-			Object2DInputEvent oInput = NewWidgets(oLootBoxes[i]).gameObject.AddComponent<Object2DInputEvent>();
+			Object2DInputEvent oInput = CallOnTap(NewWidgets(oLootBoxes[i]).gameObject.AddComponent<Object2DInputEvent>(), oLootBoxes[i], "OnClick");
 			oInput.m_fWidth = oInput.m_fHeight = 100f;
-			oInput.scriptWithMethodToInvokeOnTap = oLootBoxes[i];
-			oInput.methodToInvokeOnTap = "OnClick";
 		}
 		return oRoot;
 	}

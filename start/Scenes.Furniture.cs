@@ -184,10 +184,7 @@ public static partial class Scenes
 	static T NewLightPrefab<T>(GameObject oRoot, ObjectOnMapType eType, T oLight) where T : ObjectOnMapFurnitureLight
 	{
 		SetObjectOnMapPrefab(oRoot, eType, oLight.gameObject);
-		tk2dSprite oSprite = NewSprite(oLight.gameObject);
-		NewSpriteColor(oLight.gameObject, oSprite);
-		oLight.gameObject.AddComponent<ObjectOnMapFuncSpriteBuild>().m_oCurrentSpriteList = new tk2dSprite[] { oSprite };
-		oLight.gameObject.AddComponent<ObjectOnMapFuncDestructible>();
+		SetBuildLook(oLight);
 		oLight.m_oLight = NewCellPoint("Light", oLight.gameObject, 0, 0);
 		oLight.m_oLight.AddComponent<Light2D>();
 		oLight.m_oObjectOnMapFuncCircularZone = oLight.gameObject.AddComponent<ObjectOnMapFuncCircularZoneTrigger>();

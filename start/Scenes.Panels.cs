@@ -117,9 +117,7 @@ public static partial class Scenes
 		oPanel.gameObject.SetActive(false);
 		oPanel.m_oAlertLogs = NewWidgets(NewChild<GameListView>("AlertLogs", oPanel.m_oPanelDisplayRoot));
 		AlertMessageItem oItem = NewWidgets(NewUIPrefab<AlertMessageItem>("AlertMessageItem"));
-		Object2DInputEvent oItemInput = oItem.gameObject.AddComponent<Object2DInputEvent>();
-		oItemInput.scriptWithMethodToInvokeOnTap = oItem;
-		oItemInput.methodToInvokeOnTap = "OnClick";
+		CallOnTap(oItem.gameObject.AddComponent<Object2DInputEvent>(), oItem, "OnClick");
 		oPanel.m_oPoolManageUSeAlerItem = NewPool("AlertMessageItemPool", oGUI, oItem.gameObject);
 		oPanel.m_oPoolManageUSeAlerItem.m_oGameObjectParent = oPanel.gameObject;
 	}

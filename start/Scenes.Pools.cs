@@ -135,13 +135,22 @@ public static partial class Scenes
 	public static T NewBuildPrefab<T>(GameObject oRoot, ObjectOnMapType eType) where T : ObjectOnMapBuild
 	{
 		T oBuild = NewObjectOnMapPrefab<T>(oRoot, eType);
+		SetBuildLook(oBuild);
+		return oBuild;
+	}
+
+	/// <summary>
+	/// What every building's prefab has (NewBuildPrefab's, a light's): its sprite, tinted, the
+	/// floor's evilness, and what can be damaged.
+	/// </summary>
+	static void SetBuildLook(ObjectOnMapBuild oBuild)
+	{
 		tk2dSprite oSprite = NewSprite(oBuild.gameObject);
 		NewSpriteColor(oBuild.gameObject, oSprite);
 		oBuild.gameObject.AddComponent<ObjectOnMapFuncSpriteBuild>().m_oCurrentSpriteList = new tk2dSprite[] { oSprite };
 		// A floor adds the item table's evilness to its cell.
 		if (oBuild is ObjectOnMapFloor) oBuild.gameObject.AddComponent<ObjectOnMapFuncFloorEvilness>();
 		if (oBuild is ObjectOnMapFurniture || oBuild is ObjectOnMapWall || oBuild is ObjectOnMapDoor) oBuild.gameObject.AddComponent<ObjectOnMapFuncDestructible>();
-		return oBuild;
 	}
 
 	/// <summary>

@@ -162,6 +162,16 @@ public static partial class Scenes
 		return oChild;
 	}
 
+	/// <summary>
+	/// oInput, whose tap calls oTarget's sMethod (as the editor wires an input zone).
+	/// </summary>
+	public static Object2DInputEvent CallOnTap(Object2DInputEvent oInput, MonoBehaviour oTarget, string sMethod)
+	{
+		oInput.scriptWithMethodToInvokeOnTap = oTarget;
+		oInput.methodToInvokeOnTap = sMethod;
+		return oInput;
+	}
+
 	// ---------------------------------------------------------------------------------------------
 	/// <summary>
 	/// Builds the widgets a piece of interface refers to, as its prefab holds them (no art): each

@@ -285,7 +285,7 @@ public class EconomyTests : ChainTests
 		Assert.False(oFridge.m_oObjectOnMapTypeAcceptedInStorage.ContainsKey(ObjectOnMapType.FLESH_FOOD_SMOKED));
 		ObjectOnMapFuncStorage oStockpile = Build<ObjectOnMapBuild>(ObjectOnMapType.STORAGE_FOOD, FreeCellNearStart(2, 2, 4)).GetComponent<ObjectOnMapFuncStorage>();
 		Assert.DoesNotContain(ObjectOnMapType.STONE, oStockpile.m_oObjectOnMapTypeAcceptedInStorage.Keys);
-		ObjectOnMapType eTeamFood = FoodManager.m_sInstance.GetNotPerichable(Monster.m_sMonsterActiveList.First().m_oCharacterCarac.m_oFoodEatPrefer[0]);
+		ObjectOnMapType eTeamFood = TeamFood();
 		Assert.True(m_oChain.RunUntil(() => oStockpile.GetQuantityObjectStore(eTeamFood) > 0 || m_oChain.m_iFrame > 4000));
 		Assert.True(oStockpile.GetQuantityObjectStore(eTeamFood) > 0);
 		Assert.Empty(EngineHost.Errors);

@@ -85,8 +85,7 @@ public class EventsTests : ChainTests
 		Assert.False(oBox.m_oOkButton.activeSelf);
 		foreach (LootBoxUI oLootBox in oBox.m_oSpecicifvEventRoot[1].GetComponentsInChildren<LootBoxUI>())
 		{
-			Object2DInputEvent oInput = oLootBox.GetComponent<Object2DInputEvent>();
-			m_oChain.Click(oInput.scriptWithMethodToInvokeOnTap, oInput.methodToInvokeOnTap, "loot box");
+			Tap(oLootBox.GetComponent<Object2DInputEvent>(), "loot box");
 		}
 		Assert.True(m_oChain.RunUntil(() => oBox.m_oOkButton.activeSelf));
 		IntVector2 oDoor = GridMap.m_sGridMap.GetGridPositionFromWorldPos(GridMap.m_sGridMap.m_oRoadEnterPosition[0]);

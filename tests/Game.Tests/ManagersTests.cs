@@ -13,14 +13,6 @@ public class ManagersTests : ChainTests
 	{
 	}
 
-	/// <summary>
-	/// A tap on the input zone oInput: the handler it names, on the script it names.
-	/// </summary>
-	void Tap(Object2DInputEvent oInput, string sButton)
-	{
-		m_oChain.Click(oInput.scriptWithMethodToInvokeOnTap, oInput.methodToInvokeOnTap, sButton);
-	}
-
 	// J36: the interface's tutorial button (TutorialPanel.ShowTutorial) blocks every button active
 	// then and stops time; each page's next button stays usable, and the last page's gives input
 	// back to exactly the buttons it blocked (one locked before stays locked), and the speed.

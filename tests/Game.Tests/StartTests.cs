@@ -75,6 +75,22 @@ public abstract class ChainTests : IDisposable
 	}
 
 	/// <summary>
+	/// The food the team's first monster prefers, in the kind that keeps (what a new game gives).
+	/// </summary>
+	protected static ObjectOnMapType TeamFood()
+	{
+		return FoodManager.m_sInstance.GetNotPerichable(Monster.m_sMonsterActiveList.First().m_oCharacterCarac.m_oFoodEatPrefer[0]);
+	}
+
+	/// <summary>
+	/// A tap on the input zone oInput: the handler it names, on the script it names.
+	/// </summary>
+	protected void Tap(Object2DInputEvent oInput, string sButton)
+	{
+		m_oChain.Click(oInput.scriptWithMethodToInvokeOnTap, oInput.methodToInvokeOnTap, sButton);
+	}
+
+	/// <summary>
 	/// A building of eType set on oCell as the player sets it, the cheat "build" on: its build
 	/// menu button, a click on the cell, a right click to leave the placing.
 	/// </summary>
@@ -198,8 +214,7 @@ public class StartTests : ChainTests
 			Assert.Equal(Character.CharacterSituation.ON_MAP, oMonster.GetSituation());
 			Assert.True(Vector3.Distance(vStart, oMonster.transform.position) < 3f * Scenes.F_CELL_SIZE);
 		}
-		ObjectOnMapType eFood = FoodManager.m_sInstance.GetNotPerichable(Monster.m_sMonsterActiveList.First().m_oCharacterCarac.m_oFoodEatPrefer[0]);
-		Assert.True(InInventory(eFood) > 0);
+		Assert.True(InInventory(TeamFood()) > 0);
 		Assert.False(GlobalIngame.m_sMainMenu.IsShown());
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(EngineHost.Errors);

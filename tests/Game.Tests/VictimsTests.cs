@@ -301,8 +301,7 @@ public class VictimsTests : ChainTests
 		Assert.Equal(Character.CharacterSituation.ON_MAP, oBought.GetSituation());
 		Assert.True(oBought.m_oCharacterVital.m_fCocconTimeLeft > 0f);
 		m_oChain.Click(oShop, "OnSelectSellTab", "sell");
-		ObjectOnMapType eTeamFood = FoodManager.m_sInstance.GetNotPerichable(Monster.m_sMonsterActiveList.First().m_oCharacterCarac.m_oFoodEatPrefer[0]);
-		Assert.Contains(oShop.m_oGoodsDisplayList.m_oDataList, o => ((MarchandShopItemDataObject)o).m_oObjectType == eTeamFood);
+		Assert.Contains(oShop.m_oGoodsDisplayList.m_oDataList, o => ((MarchandShopItemDataObject)o).m_oObjectType == TeamFood());
 		MarchandShopItem oSold = oShop.m_oGoodsDisplayList.m_oMarchandShopItemList.Single(o => ((MarchandShopItemDataObject)o.m_oMarchandShopItemData).m_oObjectType == ObjectOnMapType.FOOD_BONE);
 		int iOffer = oSold.m_oMarchandShopItemData.m_oPrice.GetNbOnjectOnMap(ObjectOnMapType.GOLD);
 		Assert.Equal(Mathf.RoundToInt(iBonePrice * MarchandDataBase.Instance.Rows[MarchandType.MARCHAND_FOOD]._BuyingLikedItemPercentage), iOffer);
