@@ -82,7 +82,9 @@ public static partial class Scenes
 		}
 		oUserAlertManager.m_oButtonArchive = NewWidgets(NewChild<ButtonAnimOnEvent>("ButtonArchive", oUserAlertManager.gameObject));
 		oRoot.GetComponentInChildren<DynamicHelp>(true).m_oMessageBoxAnchor = oUserAlertManager.m_oMessageBoxAnchor;
-		oUserAlertManager.m_oMessagePool = NewPool("MessagePool", oUserAlertManager.m_oMessageAnchor, NewWidgets(NewUIPrefab<UserAlertGUI>("UserAlertGUI")).gameObject);
+		UserAlertGUI oUserAlertGUI = NewWidgets(NewUIPrefab<UserAlertGUI>("UserAlertGUI"));
+		CallOnTap(oUserAlertGUI.m_oInput, oUserAlertGUI, "OnClick");
+		oUserAlertManager.m_oMessagePool = NewPool("MessagePool", oUserAlertManager.m_oMessageAnchor, oUserAlertGUI.gameObject);
 		// The list of alerts stands in the screen's top left corner, off the map's middle.
 		oUserAlertManager.m_oMessageAnchor.transform.localPosition = new Vector3(-Screen.width / 2f + 150f, Screen.height / 2f - 150f, 0f);
 		BuildUserAlertLogPanel(oGUI);

@@ -255,7 +255,9 @@ public class EventsTests : ChainTests
 
 	// J36: the beginner's hints (DynamicHelp) wait while the options' "help for beginners" is
 	// off; switched on, the basic controls come up among the player's alerts and then the box
-	// that shows where the messages are.
+	// that shows where the messages are. A tap on the basic controls' entry in the list (its input
+	// zone) opens the alert's box with its title and text, a second tap closes it; its Archive
+	// moves the alert to the archive that the alert log lists.
 	[Fact]
 	public void J36_BeginnerHintsFollowTheOptionAndComeAsAlerts()
 	{
@@ -271,6 +273,24 @@ public class EventsTests : ChainTests
 		SwitchHelpBegin();
 		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Exists(o => o.m_eMessageTitle == LocalizeEnum.USER_MESSAGE_BASIC_CONTROLS)));
 		Assert.True(m_oChain.RunUntil(() => StartChain.Find<MessageBox>() != null && StartChain.Find<MessageBox>().m_oTextTitle.text == ScriptLocalization.USER_MESSAGE_LOOK_MESSAGE));
+
+		UserAlertManager.AlertMessage oAlert = UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Single(o => o.m_eMessageTitle == LocalizeEnum.USER_MESSAGE_BASIC_CONTROLS);
+		Object2DInputEvent oEntry = oAlert.m_oGUI.GetComponent<UserAlertGUI>().m_oInput;
+		Tap(oEntry, "the basic controls");
+		MessageBox oBox = oAlert.m_oMessageBox;
+		Assert.True(oBox.gameObject.activeInHierarchy);
+		Assert.Equal(ScriptLocalization.USER_MESSAGE_BASIC_CONTROLS, oBox.m_oTextTitle.text);
+		Assert.Equal(ScriptLocalization.USER_MESSAGE_BASIC_CONTROLE_MORE_INFO, oBox.m_oTextDescription.text);
+		Tap(oEntry, "the basic controls");
+		Assert.False(oBox.gameObject.activeSelf);
+		Tap(oEntry, "the basic controls");
+		Assert.True(oAlert.m_oMessageBox.gameObject.activeInHierarchy);
+		m_oChain.Click(oAlert.m_oMessageBox, "OnArchive", "Archive");
+		Assert.DoesNotContain(oAlert, UserAlertManager.m_sUserAlertManager.m_oAlertMessage);
+		Assert.Contains(oAlert, UserAlertManager.m_sUserAlertManager.m_oAlertMessageArchive);
+		UserAlertLogPanel oLog = InGUI<UserAlertLogPanel>();
+		oLog.gameObject.SetActive(true);
+		Assert.Contains(ScriptLocalization.USER_MESSAGE_BASIC_CONTROLS, oLog.m_oAlertLogs.m_oItemList.Select(o => o.GetComponent<AlertMessageItem>().m_oAlertMessageTitle.text));
 		Assert.Empty(EngineHost.Errors);
 	}
 
