@@ -40,7 +40,7 @@ public static partial class Scenes
 		EnsureQuantityPrefabs(oRoot, ObjectOnMapType.LETTER, ObjectOnMapType.NEWS_PAPER_ANYONE, ObjectOnMapType.SPAM);
 		if (ObjectOnMapPrefab(oRoot, ObjectOnMapType.PRESS_DESK) == null)
 		{
-			NewBuildPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
+			NewCrafterPrefab<ObjectOnMapPressDesk>(oRoot, ObjectOnMapType.PRESS_DESK);
 		}
 
 		// The head and the body a dead character leaves (BodyPartManager's pool indexes: the

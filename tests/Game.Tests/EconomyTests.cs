@@ -128,6 +128,30 @@ public class EconomyTests : ChainTests
 		Assert.Empty(oPanel.m_oQueueList.m_oItemList);
 		Assert.Empty(ToDoCraftBench.m_sToDoCraftBench.m_oTodoTaskList);
 		Assert.Empty(EngineHost.Errors);
+
+		// The letter desk (issue 42), built once the panel is closed: its craft panel queues 3
+		// letters, whose materials (the item table's recipe) are dropped; a worker of the
+		// communication group writes them at the desk.
+		Worker(TaskManager.TaskGroupType.COMMUNICATION);
+		m_oChain.Click(oPanel, "Hide", "close");
+		ObjectOnMapPressDesk oDesk = Bench<ObjectOnMapPressDesk>(ObjectOnMapType.PRESS_DESK);
+		CraftReceipe oLetter = oDesk.GetCraftReceip()[0];
+		int iLetters = InInventory(ObjectOnMapType.LETTER);
+		int iStones = InInventory(ObjectOnMapType.STONE);
+		oDesk.ShowCraftPanel();
+		m_oChain.Click(oPanel.m_oReceipeList.m_oItemList[0].GetComponent<CraftReceipeGUI>(), "OnClick", "letter");
+		m_oChain.Click(oPanel, "OnAddNumberCraft", "+1");
+		m_oChain.Click(oPanel, "OnAddNumberCraft", "+1");
+		m_oChain.Click(oPanel, "OnCraft", "craft");
+		Assert.Equal(3, oDesk.m_oReceipeQueueToCraft.Single().m_iNbCopy);
+		for (int i = 0; i < 3; ++i) Inventory.m_sInventory.Drop(oLetter.m_fCraftNeed, new IntVector2(oDesk.m_oGridPosition.x + 2, oDesk.m_oGridPosition.y));
+		Fast();
+		Assert.True(m_oChain.RunUntil(() => oDesk.m_oReceipeQueueToCraft.Count == 0 || m_oChain.m_iFrame > 9000));
+		Report();
+		Assert.Equal(iLetters + 3 * oLetter.m_fCraftProduce.GetNbOnjectOnMap(ObjectOnMapType.LETTER), InInventory(ObjectOnMapType.LETTER));
+		Assert.Equal(iStones, InInventory(ObjectOnMapType.STONE));
+		Assert.Empty(ToDoCraftPressDesk.m_sToDoCraftPressDesk.m_oTodoTaskList);
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	// The stones a gold costs at oBench (its first recipe, the item table's).
