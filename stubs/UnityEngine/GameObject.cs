@@ -103,12 +103,13 @@ namespace UnityEngine
 
 		static void Collect<T>(GameObject go, Type type, List<T> into, bool deep, bool includeInactive, bool firstOnly = false)
 		{
-			if (deep && !includeInactive && !go.activeInHierarchy) return;
+			// The object searched from is always searched; includeInactive decides for its children.
 			foreach (Component c in go.m_components)
 				if (!c.m_destroyed && type.IsInstanceOfType(c)) { into.Add((T)(object)c); if (firstOnly) return; }
 			if (!deep) return;
 			foreach (Transform ch in go.transform.m_children)
 			{
+				if (!includeInactive && !ch.gameObject.activeInHierarchy) continue;
 				Collect(ch.gameObject, type, into, true, includeInactive, firstOnly);
 				if (firstOnly && into.Count > 0) return;
 			}

@@ -592,7 +592,7 @@ public class BuildingTests : ChainTests
 	// each type the menu offers is placed through the map as a player places it (a floor or a
 	// wall dragged, a door set in a wall, what stands on a floor and the character-detecting switch
 	// set on the corner of a dragged floor, the rest on the ground, each in a free 4 x 4 area on
-	// the screen) and stands there finished; the game saved and loaded back, each is there again,
+	// the screen, a decoration's placement first started and cancelled) and stands there finished; the game saved and loaded back, each is there again,
 	// and nothing threw.
 	[Fact]
 	public void EveryBuildButtonPlacesItsObjectWhichASaveKeeps()
@@ -627,6 +627,12 @@ public class BuildingTests : ChainTests
 					Drag(o, Cell(o, 2, 2));
 					RightClick();
 					oCell = o;
+				}
+				if (oProto.GetComponent<ObjectOnMapFuncCircularEvilness>() != null)
+				{
+					// A decoration's placement started and cancelled before the one that places it.
+					oButton.OnClick();
+					RightClick(GridMap.m_sGridMap.GetCenterCell(oCell));
 				}
 				oButton.OnClick();
 				ClickOn(oCell);

@@ -27,9 +27,10 @@ public class VictimsTests : ChainTests
 	// J28: with a letter desk and a printing press built and letters in stock, the press selected
 	// opens its panel, whose print button queues a newspaper that a monster of the communication
 	// job prints: the newspaper is in the inventory and the beginner's advert objective is done
-	// (its alert archived). With 4 newspapers more, the advert the player then confirms in the
-	// advertising panel (NORMAL_1: 50 letters and 5 newspapers) is carried to the letter box by
-	// that monster, which spends them; at the day's pickup hour the mail goes out and the advert's
+	// (its alert archived). With 4 newspapers more, the advert the player then clicks in the
+	// advertising panel (NORMAL_1: 50 letters and 5 newspapers) shows its details with the confirm
+	// button (the panel closed and opened again first); confirmed, it is carried to the letter box
+	// by that monster, which spends them; at the day's pickup hour the mail goes out and the advert's
 	// 8 victims (4 of the generic kind) arrive by the road and walk it (no attack is announced for
 	// them). The pointer resting on an advert's victim slot shows the category's tooltip.
 	[Fact]
@@ -69,7 +70,16 @@ public class VictimsTests : ChainTests
 		Assert.True(oSlot.m_oOverlayBoxCustom.gameObject.activeSelf);
 		Assert.NotEmpty(oSlot.GetDynamicText());
 		Assert.Equal(oSlot.GetDynamicText(), oSlot.m_oOverlayBoxCustom.m_oText.text);
-		oPanel.ChangeViewedAd(AdvertisementType.NORMAL_1);
+		// Closed and opened again by the interface's button, the panel has its details hidden.
+		oPanel.gameObject.SetActive(false);
+		oPanel.gameObject.SetActive(true);
+		Assert.False(oPanel.m_oRightAdvertPanel.activeSelf);
+		AdvertItem oNormal1 = oPanel.m_oAdvertList.m_oItemList[(int)AdvertisementType.NORMAL_1 - 1].GetComponent<AdvertItem>();
+		m_oChain.Click(oNormal1, "OnClick", "the advert NORMAL_1");
+		AdvertDetailsPanel oDetails = oPanel.m_oRightAdvertPanel.GetComponent<AdvertDetailsPanel>();
+		Assert.Equal(AdvertisementType.NORMAL_1, oPanel.m_oViewedAdvertisementType);
+		Assert.True(oDetails.isActiveAndEnabled);
+		Assert.True(oDetails.m_oConfirmButton.activeInHierarchy);
 		m_oChain.Click(oPanel, "OnConfirmAd", "confirm the advert");
 		oPanel.gameObject.SetActive(false);
 		Assert.Equal(AdvertisementType.NORMAL_1, AdvertisingManager.m_sInstance.m_oCurrentAdvertisementType);
