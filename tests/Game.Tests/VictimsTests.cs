@@ -70,7 +70,7 @@ public class VictimsTests : ChainTests
 		Assert.True(oSlot.m_oOverlayBoxCustom.gameObject.activeSelf);
 		Assert.NotEmpty(oSlot.GetDynamicText());
 		Assert.Equal(oSlot.GetDynamicText(), oSlot.m_oOverlayBoxCustom.m_oText.text);
-		// Closed and opened again by the interface's button, the panel has its details hidden.
+		// Closed and opened again (activated, as above), the panel has its details hidden.
 		oPanel.gameObject.SetActive(false);
 		oPanel.gameObject.SetActive(true);
 		Assert.False(oPanel.m_oRightAdvertPanel.activeSelf);
