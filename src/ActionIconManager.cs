@@ -144,6 +144,10 @@ public class ActionIconManager : PoolManager
 	{
 		RemoveAllActionIcon(oCharacterActionAnchor);
 		m_oActionButtonCharacterList.Clear();
+		foreach(Character oPreviousCharacter in new List<Character>(m_oTaskPoolCharacterList.Values))
+		{
+			RemoveCharacterActionQueue(oPreviousCharacter);
+		}
 		m_oTaskPoolCharacterList.Clear();
 
 		foreach(Character oCharacter in oCharacterList)
