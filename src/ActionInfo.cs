@@ -21,10 +21,10 @@ public class ActionTarget: ISaveLoad
 		m_vTargetPosition        = oActionTarget.m_vTargetPosition;
 		m_bTargetPosition        = oActionTarget.m_bTargetPosition;
 		m_oCharacterTargeted     = oActionTarget.m_oCharacterTargeted;
-		// The lists are shared, not copied, so a later Clear on either target empties both.
-		m_oCharacterTargetedList = oActionTarget.m_oCharacterTargetedList;
+		// The lists are copied, so a later Clear on either target leaves the other intact.
+		m_oCharacterTargetedList = new List<Character>( oActionTarget.m_oCharacterTargetedList );
 		m_oObjectOnMap           = oActionTarget.m_oObjectOnMap;
-		m_oObjectOnMapList       = oActionTarget.m_oObjectOnMapList;
+		m_oObjectOnMapList       = new List<ObjectOnMap>( oActionTarget.m_oObjectOnMapList );
 	}
 
 	public void Clear()
