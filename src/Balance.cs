@@ -40,6 +40,7 @@ public class AnimOnEvent : MonoBehaviour
                 oAnim.AppearAnim();
             }
             m_bAfterStart = false;
+            m_bAfterEnable = false;
         }
         else if (m_bAfterEnable)
         {
