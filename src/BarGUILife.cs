@@ -10,7 +10,12 @@ public class BarGUILife : BarGUI
 
     void OnEnable()
     {
-
+        if( m_oCharacter != null )
+        {
+            m_oCharacter.m_oCharacterVital.m_oCallBacks.m_oLifeCallBack -= LifeCallback;
+            UpdateBar();
+            m_oCharacter.m_oCharacterVital.m_oCallBacks.m_oLifeCallBack += LifeCallback;
+        }
     }
 
     /// <summary>
