@@ -10,6 +10,12 @@ public class BarGUIStamina : BarGUI
 
     void OnEnable()
     {
+        if (m_oCharacter != null)
+        {
+            m_oCharacter.m_oCharacterVital.m_oCallBacks.StaminaChangedCallback -= new Character.CharacterVital.StaminaChanged(UpdateBar);
+            UpdateBar();
+            m_oCharacter.m_oCharacterVital.m_oCallBacks.StaminaChangedCallback += new Character.CharacterVital.StaminaChanged(UpdateBar);
+        }
     }
 
     void OnDisable()
