@@ -71,7 +71,7 @@ public class ButtonBuild : MonoBehaviour
         }
         else
         {
-            oImage.color = new Color(oImage.color.r, oImage.color.g, oImage.color.b, oImage.color.a);
+            oImage.color = new Color(oImage.color.r, oImage.color.g, oImage.color.b, 1f);
             m_oStatusMaxInstance.gameObject.SetActive(false);
         }
 
