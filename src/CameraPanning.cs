@@ -113,7 +113,7 @@ public class CameraPanning : MonoBehaviour
 		}
 
 		// Applying postion
-		Vector3 vNewPos = m_vPosWithoutTremble + (position - m_vPosWithoutTremble) * Mathf.Clamp(m_oSmoothTime * fLerp, 0, 1);
+		Vector3 vNewPos = m_vPosWithoutTremble + (position - m_vPosWithoutTremble) * Mathf.Clamp(fLerp / m_oSmoothTime, 0, 1);
 		// The clamp is applied again after smoothing, so a focus target outside the bounds still
 		// cannot pull the camera out.
 		vNewPos.x = Mathf.Clamp(vNewPos.x, m_fCameraCenterMinX, m_fCameraCenterMaxX);
