@@ -47,8 +47,8 @@ public class CameraTremble : MonoBehaviour
 
             float fcurrentTime = fDuration;
 
-            // The loop stops when the game is paused, leaving the last offset in place instead of
-            // easing it back to zero.
+            // The loop stops when the game is paused, and the offset is then reset to zero
+            // instead of easing back.
             while (fcurrentTime > 0 && Time.timeScale != 0)
             {
                 fcurrentTime -= Time.deltaTime;
@@ -64,6 +64,8 @@ public class CameraTremble : MonoBehaviour
 
                 yield return null;
             }
+
+            m_oCameraPanning.m_vTremblePosition = Vector3.zero;
         }
     }
 }
