@@ -523,7 +523,7 @@ public class Character : MonoBehaviour, ISaveLoad
 	{
 		if (IsActiveAndControlled())
 		{
-			m_oActiveAndControlledCharacterList.Add(this);
+			if (!m_oActiveAndControlledCharacterList.Contains(this)) m_oActiveAndControlledCharacterList.Add(this);
 		}
 		else
 		{
