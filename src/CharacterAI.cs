@@ -2087,7 +2087,8 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
     {
         foreach (PowerItem oPowerItem in m_oPowerItemList)
         {
-            if ((oPowerItem.m_oActionZoneType & ActionTargetType.ON_DESTRUCTIBLE_OBJECT_ON_MAP) != 0 && oPowerItem.IsPowerCanBeStartedAndOkIfInCoolDelay())
+            if ((oPowerItem.m_oActionZoneType & ActionTargetType.ON_DESTRUCTIBLE_OBJECT_ON_MAP) != 0 && oPowerItem.IsPowerCanBeStartedAndOkIfInCoolDelay() &&
+                !(oPowerItem is PowerItemLockableUpgradable && (oPowerItem as PowerItemLockableUpgradable).IsLocked()))
             {
                 m_oTaskPool.StartOrder(oPowerItem.m_oTask, new ActionInfo(oObjectOnMap));
                 m_bStartedAnAttacked = true;
@@ -2123,7 +2124,8 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
                 TaskOrderPower oOrderPowerTask = oPowerItem.m_oTask as TaskOrderPower;
                 // With bOkIfInCoolDownDelay set, powers still in cooldown or delay are accepted as
                 // long as their task is stopped.
-                if (oPowerItem.IsPowerCanBeStarted() || (bOkIfInCoolDownDelay && oPowerItem.IsPowerCanBeStartedAndOkIfInCoolDelay()))
+                if (oPowerItem.IsPowerCanBeStarted() || (bOkIfInCoolDownDelay && oPowerItem.IsPowerCanBeStartedAndOkIfInCoolDelay() &&
+                    !(oPowerItem is PowerItemLockableUpgradable && (oPowerItem as PowerItemLockableUpgradable).IsLocked())))
                 {
                     if (oPowerItem.IsPowerCanBeDoneSameTimeThanOtherPower() && HasTargetForPower(oPowerItem) && oOrderPowerTask.GetEffectOn().IsAgressif() == bAgressve)
                     {                  
