@@ -115,6 +115,7 @@ public class CharacterAIGroup : Singleton<CharacterAIGroup> , ISaveLoad
             oCharacterAI.m_oGroupAIBelonging.m_oCharacterAIInGroup.Remove(oCharacterAI);
             if (oCharacterAI.m_oGroupAIBelonging.m_oFormationLeader == oCharacterAI)
             {
+                oCharacterAI.m_oGroupAIBelonging.ResetSpeed(oCharacterAI);
                 oCharacterAI.m_oGroupAIBelonging.m_oFormationLeader = null;
             }
             // An emptied group is dropped from the global list here, so callers that also remove
