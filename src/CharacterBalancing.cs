@@ -18,6 +18,7 @@ public class CharacterBalancing : MonoBehaviour
     private const float F_RANDOM_SPEED_DELTA = 0.2f;//Randomness for the animation speed
 
     public float m_fBalancingDuration = 0.2f;//Time for the full tween
+    private float m_fBaseBalancingDuration;//Duration before the random factor is applied
     private float m_fHeightMove = 3;//Height of the tween
 
     private float m_fRotateMove = 10;
@@ -40,6 +41,7 @@ public class CharacterBalancing : MonoBehaviour
     private void Awake()
     {
         m_vStartPos = transform.localPosition;
+        m_fBaseBalancingDuration = m_fBalancingDuration;
         m_vOldParentPos = m_vStartPos;
         m_fTargetPos = m_vStartPos;
         m_fTargetRotation = 0;
@@ -57,7 +59,7 @@ public class CharacterBalancing : MonoBehaviour
 
         // The duration is scaled by a random factor between 1 and 1.2 so characters don't bob in
         // sync.
-        m_fBalancingDuration *= UnityEngine.Random.Range( 1, 1 + F_RANDOM_SPEED_DELTA);
+        m_fBalancingDuration = m_fBaseBalancingDuration * UnityEngine.Random.Range( 1, 1 + F_RANDOM_SPEED_DELTA);
 
         m_oBalancingMove = new SimpleTween<float>(this,
         UpdatePostion,
