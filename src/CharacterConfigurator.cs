@@ -1399,7 +1399,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
 
                     // on ajoute les amelioration pour EarthQuake
                     (oPowerItemList[1] as CharacterAI.PowerItemLockableUpgradable).m_oUpgrade.Add(new CharacterAI.PowerUpgradeRange(0.2f));
-                    (oPowerItemList[1] as CharacterAI.PowerItemLockableUpgradable).m_oUpgrade.Add(new CharacterAI.PowerUpgradeEffectDamage(oHit, 5));
+                    (oPowerItemList[1] as CharacterAI.PowerItemLockableUpgradable).m_oUpgrade.Add(new CharacterAI.PowerUpgradeEffectDamage(oHitEarthQuake, 5));
 
                     // on ajoute les amelioration pour Taunt
                     (oPowerItemList[2] as CharacterAI.PowerItemLockableUpgradable).m_oUpgrade.Add(new CharacterAI.PowerUpgradeRange(0.2f));
