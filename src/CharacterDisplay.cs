@@ -451,6 +451,7 @@ public class CharacterDisplay : MonoBehaviour, ISaveLoad
             {
                 m_oUncontrolledAttacking.StopTween();
                 m_oUncontrolledAttacking = null;
+                m_oCharacter.m_oSpriteColor.SetMultColor(GameSpriteColor.C_COLOR_MULT_DEFAULT);
             }
 
             if (m_oGaugeLife != null)
