@@ -128,8 +128,7 @@ public class CharacterModifierInfectionTemporary : CharacterModifierTemporary {
 
 	public override void AddData(JObject oData)
 	{
-		// Only type, effect, colour and the colour flag are saved. Traits, body, head and
-		// free-attack settings keep their defaults after a load.
+		// Type, effect, colour, the colour flag, traits, body, head and free-attack settings are saved.
 		base.AddData(oData);
 		oData["MonsterInfectionType"] = JToken.FromObject(m_eCharacterTrasnformInfectionType);
 		oData["iFxIndex"] = JToken.FromObject(m_iFxIndex);
@@ -140,6 +139,11 @@ public class CharacterModifierInfectionTemporary : CharacterModifierTemporary {
 		oData["InfectionColora"] = JToken.FromObject(m_oInfectionColor.a);
 		
 		oData["m_bHasInfectionColor"] = JToken.FromObject(m_bHasInfectionColor);
+		oData["m_oTraitsRemove"] = JToken.FromObject(m_oTraitsRemove);
+		oData["m_oTraitsAdded"] = JToken.FromObject(m_oTraitsAdded);
+		oData["m_bKeepBody"] = JToken.FromObject(m_bKeepBody);
+		oData["m_bKeepHead"] = JToken.FromObject(m_bKeepHead);
+		oData["m_bIfFreeAttackHunterAndVictim"] = JToken.FromObject(m_bIfFreeAttackHunterAndVictim);
 	}
 	
 	public override void GetData(JObject oData)
@@ -155,5 +159,10 @@ public class CharacterModifierInfectionTemporary : CharacterModifierTemporary {
 		oData.GetDataVerif<float>("InfectionColora", ref m_oInfectionColor.a);
 		
 		oData.GetDataVerif<bool>("m_bHasInfectionColor", ref m_bHasInfectionColor);
+		oData.GetDataVerif<TraitsType>("m_oTraitsRemove", ref m_oTraitsRemove);
+		oData.GetDataVerif<TraitsType>("m_oTraitsAdded", ref m_oTraitsAdded);
+		oData.GetDataVerif<bool>("m_bKeepBody", ref m_bKeepBody);
+		oData.GetDataVerif<bool>("m_bKeepHead", ref m_bKeepHead);
+		oData.GetDataVerif<bool>("m_bIfFreeAttackHunterAndVictim", ref m_bIfFreeAttackHunterAndVictim);
     }	
 }
