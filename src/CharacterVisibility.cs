@@ -64,6 +64,8 @@ public class CharacterVisibility : MonoBehaviour
 
     private void OnControlChange(bool bControl, Character oCharacter)
     {
+        Refresh();
+
         // StartCoroutine cannot run on an inactive object, so the restart is skipped there.
         if (!bControl && gameObject.activeInHierarchy)
         {
