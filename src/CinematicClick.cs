@@ -84,7 +84,7 @@ public class CinematicClick : UnityEngine.MonoBehaviour
 	public void OnPrevPage()
 	{
 		// A stage with m_bHide false stays visible underneath the one that follows it.
-		if(m_iStage != -1 && m_oCinematicStage[m_iStage].m_bHide)
+		if(m_iStage != -1 && !IsFirstPage() && m_oCinematicStage[m_iStage].m_bHide)
 		{
 			HideStage(m_iStage);
 		}
