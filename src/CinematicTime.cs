@@ -47,7 +47,7 @@ public class CinematicTime : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// This only sets m_bStop; the Play loop never reads it.
+	/// Sets m_bStop; the Play loop ends without calling m_oEndCinematic.
 	/// </summary>
 	public void Stop()
 	{
@@ -71,17 +71,21 @@ public class CinematicTime : UnityEngine.MonoBehaviour
 			{
 				// Real time keeps advancing while timeScale is 0, whereas timeSinceLevelLoad
 				// stops.
-				while(UnityEngine.Time.realtimeSinceStartup < fCurrentTime+oCinematicStageTime.m_fDurationInGameSecond)
+				while(!m_bStop && UnityEngine.Time.realtimeSinceStartup < fCurrentTime+oCinematicStageTime.m_fDurationInGameSecond)
 				{
 					yield return null;
 				}
 			}
 			else
 			{
-				while(UnityEngine.Time.timeSinceLevelLoad < fCurrentTime+oCinematicStageTime.m_fDurationInGameSecond)
+				while(!m_bStop && UnityEngine.Time.timeSinceLevelLoad < fCurrentTime+oCinematicStageTime.m_fDurationInGameSecond)
 				{
 					yield return null;
 				}
+			}
+			if(m_bStop)
+			{
+				yield break;
 			}
 			fCurrentTime += oCinematicStageTime.m_fDurationInGameSecond;
 
