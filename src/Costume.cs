@@ -111,7 +111,7 @@ public class Costume : MonoBehaviour
 	{
 		// The XXL check must match the state at SetCostume time, or the wrong jacket sprite stays
 		// registered.
-		if (this.m_oJacket != null && !oCharacter.m_oCharacterDisplay.m_bXXL)
+		if (this.m_oJacket != null && (this.m_oJacketXXL == null || !oCharacter.m_oCharacterDisplay.m_bXXL))
 		{
 			this.m_oJacket.transform.SetParent(base.transform, false);
 			oCharacter.m_oCharacterDisplay.m_oBody.GetComponent<Squeesh>().m_oSprites.Remove(this.m_oJacket.GetComponentInChildren<tk2dSprite>());
