@@ -15,9 +15,9 @@ public class CountDownGameStart : MonoBehaviour
 
 	void Update()
 	{
-		// The value is scaled by 0.001 here and by 1000 below, so the TimeSpan gets deltaTime in
+		// The value is kept in seconds here and scaled by 1000 below, so the TimeSpan gets the time in
 		// milliseconds.
-		m_fSecondLate += 0.001f * Time.deltaTime;
+		m_fSecondLate += Time.deltaTime;
 
 		float iDelta = m_fSecondLate * 1000.0f;
 
