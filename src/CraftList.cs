@@ -44,7 +44,7 @@ public class CraftList
 			else
 				m_oObjectOnMapTypeValueList.Add (oPair.Key,oPair.Value);
 		}
-		oCraftCostDestination.m_fTimeInHour+=m_fTimeInHour;
+		m_fTimeInHour+=oCraftCostDestination.m_fTimeInHour;
 	}	
 
 	public void Remove(CraftList oCraftCostDestination)
@@ -56,7 +56,7 @@ public class CraftList
 			else
 				m_oObjectOnMapTypeValueList.Add (oPair.Key,-oPair.Value);
 		}
-		oCraftCostDestination.m_fTimeInHour-=m_fTimeInHour;
+		m_fTimeInHour-=oCraftCostDestination.m_fTimeInHour;
 	}
 
 	public void Add(ObjectOnMapType oObjectTypeType,int iQuantity)
