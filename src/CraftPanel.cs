@@ -240,8 +240,9 @@ public class CraftPanel : InGamePanel
     public void SelectReceipe(CraftReceipe oCraftReceipe, int iReceipIndex)
     {
         // Pack size is set before ResetQuantity so the labels use the new recipe's size.
+        bool bPackSizeChanged = m_iNbCraftPackSize != oCraftReceipe.m_fCraftProduce.GetNbOneType();
         m_iNbCraftPackSize = oCraftReceipe.m_fCraftProduce.GetNbOneType();
-        if (iReceipIndex != m_iReceipeIndexSelected)
+        if (iReceipIndex != m_iReceipeIndexSelected || bPackSizeChanged)
         {
             ResetQuantity();
         }
@@ -253,6 +254,8 @@ public class CraftPanel : InGamePanel
         {
             m_ProduceTextTitle.text = ScriptLocalization.GeTerm(LocalizeEnum.TECH_LOCKED);
             m_ProduceTextDesc.text = ResearchManager.m_sResearchManager.LockReason(m_oTypeProduceSelected);
+            m_ProduceTextTitle.gameObject.SetActive(true);
+            m_ProduceTextDesc.gameObject.SetActive(true);
         }
         else
         {
@@ -305,6 +308,7 @@ public class CraftPanel : InGamePanel
         
         DisplaySelectNbCraft();
         m_iNbCraft += iNbAdded;
+        m_bAtLeast = false;
         m_iNbCraftText.text = (m_iNbCraft * m_iNbCraftPackSize).ToString();
     }
 
@@ -316,6 +320,7 @@ public class CraftPanel : InGamePanel
         
         DisplaySelectNbCraft();
         m_iNbCraft = ToolExt.MaxInt(1, m_iNbCraft - iNbAdded);
+        m_bAtLeast = false;
         m_iNbCraftText.text = (m_iNbCraft * m_iNbCraftPackSize).ToString();
     }
 
@@ -343,6 +348,7 @@ public class CraftPanel : InGamePanel
     {
         DisplaySelectMaintainCraft();
         m_iNbCraftMaintain += iNbAdded;
+        m_bAtLeast = true;
         m_iNbCraftTextMaintain.text = (m_iNbCraftMaintain * m_iNbCraftPackSize).ToString();
     }
 
@@ -350,6 +356,7 @@ public class CraftPanel : InGamePanel
     {
         DisplaySelectMaintainCraft();
         m_iNbCraftMaintain = ToolExt.MaxInt(1, m_iNbCraftMaintain - iNbAdded);
+        m_bAtLeast = true;
         m_iNbCraftTextMaintain.text = (m_iNbCraftMaintain * m_iNbCraftPackSize).ToString();
     }
 
