@@ -60,7 +60,7 @@ public class DebugPanel : InGamePanel
         int iNbCharacterSpawnButtonInRowLocal = 0;
 
         // Rows wrap after m_iNbCharacterSpawnButtonInRow + 1 buttons, because the counter is
-        // tested after the increment with '>' and is never reset within the range.
+        // tested after the increment with '>' and is reset at each wrap.
         for (int iIndex = iStartTypeIndex; iIndex < iEndTypeIndex; iIndex++)
         {
             GameObject oButton = m_oButtonPool.GetFreeGameObject(0);
@@ -74,6 +74,7 @@ public class DebugPanel : InGamePanel
             {
                 fStartX = m_oAnchorCharacterSpawnButton.transform.position.x;
                 fStartY -= oButton.GetComponent<RectTransform>().sizeDelta.y + 15;
+                iNbCharacterSpawnButtonInRowLocal = 0;
             }
             else
             {
