@@ -172,6 +172,7 @@ public class DemoVideo : MonoBehaviour
                 // later.
                 if (m_oVideoPlayer.isPrepared)
                 {
+                    m_oVideoPanel.Show();
                     StartVideoAfterPrepare(m_oVideoPlayer);
                 }
                 else
