@@ -33,6 +33,7 @@ public abstract class DrawLine : MonoBehaviour
 	void OnDestroy()
 	{
 		Destroy(oMeshFilter);
+		Destroy(oMeshFromMeshFilter);
 	}
 
 	/// <summary>
