@@ -822,11 +822,15 @@ public class DynamicHelp : MonoBehaviour, ISaveLoad
                     }
                     yield return null;
                 }
-                // If the need has passed during the delay, no transition is started and the state
-                // stays DECAL_TIME. CheckHelp ignores that state, so the hint never fires again.
+                // If the need has passed during the delay, a repeating hint goes back to
+                // NOT_DONE_REPEAT; a one-time hint stays DECAL_TIME, which CheckHelp ignores.
                 if (oHelp.CheckHelpNeed())
                 {
                     StartCoroutine(SetHelpState(oHelp, HelpState.DO_HELP));
+                }
+                else if (!oHelp.m_bOneTime)
+                {
+                    StartCoroutine(SetHelpState(oHelp, HelpState.NOT_DONE_REPEAT));
                 }
                 break;
             case HelpState.DO_HELP:
