@@ -454,8 +454,11 @@ public class EffectOn_Attribut : EffectOn
             if(oEffectSource != null)
                 oCharacter.m_oCharacterDisplay.SetAnimOnHit(oEffectSource.transform.position, ColorManager.Black);
         }
-        // Reached even on failure, so the target still reacts to the attempt.
-        OnAttack(oEffectSource, oCharacter);
+        // Reached even on failure, so the target still reacts to an aggressive attempt.
+        if (IsSupport())
+            OnSupport(oEffectSource, oCharacter);
+        else
+            OnAttack(oEffectSource, oCharacter);
     }
 
     public override void EffectOnObjectOnMap(GameObject oEffectSource, ObjectOnMap oObjectOnMap)
@@ -536,6 +539,13 @@ public class EffectOn_Attribut : EffectOn
         oData["m_oFactorEndurance"] = JToken.FromObject(m_oFactorEndurance);
         oData["m_oFactorDexterity"] = JToken.FromObject(m_oFactorDexterity);
         oData["m_oFactorMind"] = JToken.FromObject(m_oFactorMind);
+        oData["m_oImmunToTrapAdd"] = JToken.FromObject(m_oImmunToTrapAdd);
+        oData["m_oImmunToPoisonAdd"] = JToken.FromObject(m_oImmunToPoisonAdd);
+        oData["m_oImmunToBleedAdd"] = JToken.FromObject(m_oImmunToBleedAdd);
+        oData["m_oImmunToFireAdd"] = JToken.FromObject(m_oImmunToFireAdd);
+        oData["m_oImmunToCurseBlessAdd"] = JToken.FromObject(m_oImmunToCurseBlessAdd);
+        oData["m_oImmunToTransformAdd"] = JToken.FromObject(m_oImmunToTransformAdd);
+        oData["m_fDuration"] = JToken.FromObject(m_fDuration);
     }
 
     public override void GetData(JObject oData)
@@ -545,6 +555,13 @@ public class EffectOn_Attribut : EffectOn
         oData.GetDataVerif("m_oFactorEndurance", ref m_oFactorEndurance);
         oData.GetDataVerif("m_oFactorDexterity", ref m_oFactorDexterity);
         oData.GetDataVerif("m_oFactorMind", ref m_oFactorMind);
+        oData.GetDataVerif("m_oImmunToTrapAdd", ref m_oImmunToTrapAdd);
+        oData.GetDataVerif("m_oImmunToPoisonAdd", ref m_oImmunToPoisonAdd);
+        oData.GetDataVerif("m_oImmunToBleedAdd", ref m_oImmunToBleedAdd);
+        oData.GetDataVerif("m_oImmunToFireAdd", ref m_oImmunToFireAdd);
+        oData.GetDataVerif("m_oImmunToCurseBlessAdd", ref m_oImmunToCurseBlessAdd);
+        oData.GetDataVerif("m_oImmunToTransformAdd", ref m_oImmunToTransformAdd);
+        oData.GetDataVerif("m_fDuration", ref m_fDuration);
     }
 }
 
@@ -590,7 +607,7 @@ public class EffectOn_Bleed : EffectOn
                 DisplayMessage(oCharacter, ScriptLocalization.BLEED, Color.red);
 
                 // The hit animation is only played on an active character.
-                if(oCharacter.isActiveAndEnabled)
+                if(oCharacter.isActiveAndEnabled && oEffectSource != null)
                     oCharacter.m_oCharacterDisplay.SetAnimOnHit(oEffectSource.transform.position, ColorManager.Red);
 
 
@@ -739,6 +756,7 @@ public class EffectOn_Costume : EffectOn
         // the value on load.
         oData["m_iFxIndexPutOnCostum"] = JToken.FromObject(m_iFxIndexPutOnCostume);
         oData["m_iFxIndexUndressCostum"] = JToken.FromObject(m_iFxIndexUndressCostume);
+        oData["m_fDuration"] = JToken.FromObject(m_fDuration);
     }
 
     public override void GetData(JObject oData)
@@ -748,5 +766,6 @@ public class EffectOn_Costume : EffectOn
         oData.GetDataVerif("m_eCostumePart", ref m_eCostumePart);
         oData.GetDataVerif("m_iFxIndexPutOnCostum", ref m_iFxIndexPutOnCostume);
         oData.GetDataVerif("m_iFxIndexUndressCostum", ref m_iFxIndexUndressCostume);
+        oData.GetDataVerif("m_fDuration", ref m_fDuration);
     }
 }
