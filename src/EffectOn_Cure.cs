@@ -236,6 +236,7 @@ public class EffectOn_Cure : EffectOn
         oData["m_bHealCurse"] = JToken.FromObject(m_bHealCurse);
         oData["m_bHealPoison"] = JToken.FromObject(m_bHealPoison);
         oData["m_bHealBleed"] = JToken.FromObject(m_bHealBleed);
+        oData["m_bHealFire"] = JToken.FromObject(m_bHealFire);
     }
 
     public override void GetData(JObject oData)
@@ -244,5 +245,6 @@ public class EffectOn_Cure : EffectOn
         oData.GetDataVerif("m_bHealCurse", ref m_bHealCurse);
         oData.GetDataVerif("m_bHealPoison", ref m_bHealPoison);
         oData.GetDataVerif("m_bHealBleed", ref m_bHealBleed);
+        oData.GetDataVerif("m_bHealFire", ref m_bHealFire);
     }
 }
