@@ -32,11 +32,11 @@ public class EffectOn_Hypnotize : EffectOn
 
             if (iAttackerMind >= iTargetMind)
             {
-                // The difference is never negative here, so the duration only shrinks by 5 percent
-                // per point. With attacker 14 and target mind 5 (doubled to 10) it is 80 percent
-                // of the base. From 20 points on, the duration reaches zero or goes negative.
+                // The difference is never negative here, so the duration only grows by 5 percent
+                // per point. With attacker 14 and target mind 5 (doubled to 10) it is 120 percent
+                // of the base. The duration never falls below the base.
                 int iDifferenceMind = ToolExt.MaxInt(0, iAttackerMind - iTargetMind);
-                float fDurationApply = m_fDuration * (1f - F_MIND_PERCENTAGE_REDUCTION * iDifferenceMind);
+                float fDurationApply = m_fDuration * (1f + F_MIND_PERCENTAGE_REDUCTION * iDifferenceMind);
 
                 CharacterModifierHypnotize oModifierHypnotieze = CharacterModifierManager.FindModifierOfTypeInList<CharacterModifierHypnotize, CharacterModifierAutoAdd>(oCharacter.m_oCharacterTempModifierList);
 
