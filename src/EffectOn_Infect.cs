@@ -100,7 +100,8 @@ public class EffectOn_Infect : EffectOn
 
 		// Stored under the key "MonsterType"; GetData must read the same key.
 		oData["MonsterType"] = JToken.FromObject(m_eCharacterType);
-		// The infection-colour flag is neither saved nor loaded and keeps its default.
+		// The infection-colour flag is saved and loaded alongside the colour.
+		oData["m_bHasInfectionColor"] = JToken.FromObject(m_bHasInfectionColor);
 		oData["m_oInfectionColor"] = JToken.FromObject(m_oInfectionColor);
 		oData["m_fDurationBeforeTurnInto"] = JToken.FromObject(m_fDurationBeforeTurnInto);
 		oData["m_oTraitsRemove"] = JToken.FromObject(m_oTraitsRemove);
@@ -116,6 +117,7 @@ public class EffectOn_Infect : EffectOn
 	{
 		base.GetData(oData);
 		oData.GetDataVerif("MonsterType", ref m_eCharacterType);
+		oData.GetDataVerif("m_bHasInfectionColor", ref m_bHasInfectionColor);
 		oData.GetDataVerif("m_oInfectionColor", ref m_oInfectionColor);
 		oData.GetDataVerif("m_fDurationBeforeTurnInto", ref m_fDurationBeforeTurnInto);
 		oData.GetDataVerif("m_oTraitsRemove", ref m_oTraitsRemove);
