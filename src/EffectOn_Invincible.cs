@@ -22,9 +22,9 @@ public class EffectOn_Invincible : EffectOn
             if (oCharacter.m_oCharacterCarac.m_oImmunToCurseBless.GetFloatValue() < 1 && Random.value > oCharacter.m_oCharacterCarac.m_oImmunToCurseBless.GetFloatValue())
             {
                 CharacterModifierHitTakenFactor oInvincibleModifier = CharacterModifierManager.FindModifierOfTypeInList<CharacterModifierHitTakenFactor, CharacterModifierAutoAdd>(oCharacter.m_oCharacterTempModifierList);
-                // An existing hit-taken modifier only has its duration extended; its invincible
-                // flag is not set here.
-                if (oInvincibleModifier == null)
+                // An existing invincible modifier only has its duration extended; any other
+                // hit-taken modifier (e.g. a curse) stays as it is and an invincible one is added.
+                if (oInvincibleModifier == null || !oInvincibleModifier.m_bInvinsible)
                 {
                     oInvincibleModifier = new CharacterModifierHitTakenFactor(m_fDuration);
                     oInvincibleModifier.m_bInvinsible = true;
