@@ -69,9 +69,12 @@ public class EnergyPlug : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Destroying any one plug clears the shared flag for every plug, so plugs created later
-        // start hidden until the next ShowAll.
-        m_bAllShown = false;
+        // The shared flag is cleared only when the scene holding the plugs is torn down, so plugs
+        // created later start hidden until the next ShowAll.
+        if (gameObject.scene.isLoaded == false)
+        {
+            m_bAllShown = false;
+        }
     }
 
     private void OnEnergySetOnMap()

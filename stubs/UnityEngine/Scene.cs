@@ -13,6 +13,7 @@ namespace UnityEngine.SceneManagement
 		internal SceneManager.Data data { get { return SceneManager.Get(m_Handle); } }
 
 		public string name { get { var d = data; return d != null ? d.name : null; } set { var d = data; if (d != null) d.name = value; } }
+		public bool isLoaded { get { var d = data; return d != null && d.loaded; } }
 		public GameObject[] GetRootGameObjects() { var l = new List<GameObject>(); GetRootGameObjects(l); return l.ToArray(); }
 		public void GetRootGameObjects(List<GameObject> rootGameObjects)
 		{
@@ -121,8 +122,8 @@ namespace UnityEngine.SceneManagement
 		static void Unload(Data d)
 		{
 			if (d == null) return;
+			d.loaded = false; // as in the engine, what the unload destroys sees its scene unloaded
 			foreach (GameObject go in S(d).GetRootGameObjects()) EngineHost.DestroyNow(go);
-			d.loaded = false;
 			s_loaded.Remove(d);
 			if (s_active == d) s_active = s_loaded.Count > 0 ? s_loaded[0] : null;
 			if (sceneUnloaded != null) sceneUnloaded(S(d));
