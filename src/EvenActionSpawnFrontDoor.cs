@@ -59,8 +59,7 @@ public class EvenActionSpawnFrontDoor : EventActionText
 		{
 			GameObject gameObject = CharacterSpawn.m_sCharacterSpawn.SpawnCharacter(oCharacterSpawn.m_oCharacterType, centerCell, m_bControlled);
 
-			// Characters without an AttackerAI skip SetBehave, but the camera pan below still
-			// reads oAttackerAI.
+			// Characters without an AttackerAI skip SetBehave and the camera pan below.
 			AttackerAI oAttackerAI = gameObject.GetComponent<AttackerAI>();
 			if (oAttackerAI != null)
 				oAttackerAI.SetBehave(oCharacterSpawn.m_oAttackerBehave);
@@ -70,7 +69,8 @@ public class EvenActionSpawnFrontDoor : EventActionText
 
 			Camera oCameraPlayer = MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera;
 			// The camera pans once per spawned character, so it ends on the last one in the list.
-			oCameraPlayer.GetComponent<CameraPanning>().QuickPanOnPos(GridMap.m_sGridMap.GetCenterCell(oAttackerAI.m_oCharacterMove.m_oGridPos));
+			if (oAttackerAI != null)
+				oCameraPlayer.GetComponent<CameraPanning>().QuickPanOnPos(GridMap.m_sGridMap.GetCenterCell(oAttackerAI.m_oCharacterMove.m_oGridPos));
 		}
 		// The base text action runs only after all characters are spawned.
 		base.DoAction(oEventMessageBox);
@@ -90,7 +90,7 @@ public class EvenActionSpawnFrontDoor : EventActionText
 		}
 		else
 		{
-			if (m_ePositionSpawnIfNoDoor == PositionSpawnIfNoDoor.ROAD_BORDER)
+			if (m_ePositionSpawnIfNoDoor == PositionSpawnIfNoDoor.ROAD_BORDER || Monster.m_sMonsterActiveList.Count == 0)
 				return GridMap.m_sGridMap.GetGridPositionFromWorldPos(GridMap.m_sGridMap.m_oRoadEnterPosition[0]);
 			else
 			{
@@ -100,8 +100,8 @@ public class EvenActionSpawnFrontDoor : EventActionText
 				{
 					oPosMid += oMonster.transform.position;
 				}
-				// With no active monsters the count is zero and the division gives NaN
-				// coordinates.
+				// The road border is used above when there are no active monsters, so the count
+				// here is never zero.
 				return GridMap.m_sGridMap.GetGridPositionFromWorldPos(oPosMid / (float)Monster.m_sMonsterActiveList.Count);
 			}
 		}
