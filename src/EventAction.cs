@@ -283,7 +283,7 @@ public class EventActionResources : EventActionBuy
         }
         else
         {
-            if (m_ePositionDropIfNoDoor == PositionDropIfNoDoor.ROAD_BORDER)
+            if (m_ePositionDropIfNoDoor == PositionDropIfNoDoor.ROAD_BORDER || Monster.m_sMonsterActiveList.Count == 0)
             {
                 return GridMap.m_sGridMap.GetGridPositionFromWorldPos( GridMap.m_sGridMap.m_oRoadEnterPosition[0]);
             }
