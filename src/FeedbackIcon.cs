@@ -42,7 +42,7 @@ public class FeedbackIcon : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        if (m_oFollow != null)
+        if (!ReferenceEquals(m_oFollow, null))
         {
             m_oDecal[m_oFollow]--;
             if (m_oDecal[m_oFollow] == 0)
@@ -115,7 +115,8 @@ public class FeedbackIcon : MonoBehaviour
             m_fTimeDisplayLeft -= Time.deltaTime;
             // The icon follows the transform even while waiting; m_oFollow must be set through
             // SetInfo before the first Update.
-            transform.position = m_oFollow.position + m_vFollowDecal;
+            if (m_oFollow != null)
+                transform.position = m_oFollow.position + m_vFollowDecal;
         }
         else
             GUIProvider.m_sGUIProvider.FreeNotRecycleByDisableGameObject(gameObject);
