@@ -70,9 +70,9 @@ public class GameEventCoffin : GameEventMessage
 		list5.Add(new EvenActionRandom.EventActionPickUpRandom(eventActionMultiple, m_fProbaVampirePercentage));
 		EvenActionRandom item5 = new EvenActionRandom(list5);
 		list4.Add(item5);
-		// The outer accept action shows the empty-coffin result text; the vampire branch carries
-		// its own text inside the random pick.
-		EventActionMultiple action2 = new EventActionMultiple(ScriptLocalization.GeTerm(m_sChoiceAcceptCofinEmptyResult), list4);
+		// The outer accept action shows no result text of its own; each branch carries its own
+		// text inside the random pick.
+		EventActionMultiple action2 = new EventActionMultiple(null, list4);
 		// The cost is appended to the choice label so the player sees the price before accepting.
 		list.Add(new EventChoice(ScriptLocalization.GeTerm(m_sChoiceAccept) + "\n(" + m_oAcceptPaquetCost.ToText(CraftList.CraftTextSign.FORCE_COST) + ")", action2));
 		list.Add(new EventChoice(ScriptLocalization.GeTerm(m_sChoiceRefuse), new EventActionText(ScriptLocalization.GeTerm(m_sChoiceRefuseResult))));
