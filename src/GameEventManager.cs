@@ -276,7 +276,7 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 		num2 = num * m_oQuickRandom.GetRandom();
 		foreach (GameEventType item3 in m_oEventTypeSelected)
 		{
-			if (num2 <= m_oScenarioEventTypeConfig[item3].m_fProbability)
+			if (m_oScenarioEventTypeConfig[item3].m_fProbability > 0f && num2 <= m_oScenarioEventTypeConfig[item3].m_fProbability)
 			{
 				gameEventType = item3;
 				break;
