@@ -79,6 +79,7 @@ public class GameEventSendMonster : GameEventMessage {
 	public override void Happen() {
 		// A previous pick is cleared so an old chosen monster is not shown for a new event.
 		m_oMonsterChoosePanel.m_oChosenMonster = null;
+		m_oChosenMonsterId = null;
 
 		if(m_fDurationDays < 1) {
 			Debug.LogError("The event has to be at least 1 day long!");
@@ -102,8 +103,14 @@ public class GameEventSendMonster : GameEventMessage {
 	public override void ResumeEvent() {
 		// The monster situation is not saved, so the monster is put back on mission when the event
 		// resumes.
-		GetMonsterOnMission().SetSituation(Character.CharacterSituation.MISSION);
-		StartCoroutine(ProgressEvent());
+		Monster oMonster = GetMonsterOnMission();
+		if(oMonster != null) {
+			oMonster.SetSituation(Character.CharacterSituation.MISSION);
+		}
+		// A pending offer has no chosen monster yet; its countdown starts when the monster is sent.
+		if(m_oChosenMonsterId != null) {
+			StartCoroutine(ProgressEvent());
+		}
 
 		base.ResumeEvent();
 	}
