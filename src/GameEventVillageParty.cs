@@ -76,10 +76,10 @@ public class GameEventVillageParty : GameEventSendMonster {
 
 	public override void GiveReward(Monster oMonster) {
 		base.GiveReward(oMonster);
-		// On failure, the avoid-suspicion equipment picks which penalty applies: suspicion change
-		// with it, bleeding without it.
+		// On failure, the avoid-suspicion equipment picks which penalty applies: bleeding
+		// with it, suspicion change without it.
 		if (!HasMissionSucceed(oMonster)) {
-			if (HasMonsterAvoidedSuspicion(oMonster))
+			if (!HasMonsterAvoidedSuspicion(oMonster))
 				SuspicionManager.m_sSuspicionManager.m_fSuspicionLevel += m_iSuspicionChange;
 			else
 				MakeMonsterBleed(oMonster, m_fDurationBleedIfFail, m_fDamagePerHitIfFail);

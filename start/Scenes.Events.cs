@@ -576,8 +576,8 @@ public static partial class Scenes
 		GameEventVillageParty oParty = oEvent as GameEventVillageParty;
 		if (oParty != null)
 		{
-			// A monster too weak for the party is found out: behind a Venetian mask the village's
-			// suspicion rises (as by an escape, 50), without one it is beaten (a bleed).
+			// A monster too weak for the party is found out: behind a Venetian mask it is beaten (a
+			// bleed), without one the village's suspicion rises (as by an escape, 50).
 			oParty.m_eSuccessTextDisplayed = Term(oEntry, "SUCCESS");
 			oParty.m_eRewardDescription = Term(oEntry, "REWARD");
 			oParty.m_eFailureSuspicionAvoidedText = Term(oEntry, "SUCCES_DISGUISE");
