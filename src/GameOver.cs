@@ -9,6 +9,7 @@ public class GameOver : InGamePanel
 	public MapFileMenu m_oMapFileMenu;
 	public GameObject m_oLoadLastSaveButton;
 	public float m_fGameOverDelay = 3f;
+	private Coroutine m_oGameOverRoutine;
 	public override void OnEnable()
 	{
 		base.OnEnable();
@@ -26,6 +27,7 @@ public class GameOver : InGamePanel
 		base.OnDisable();
 		Monster.m_oMonsterBorn -= UpdateMonster;
 		Monster.m_oMonsterDied -= UpdateMonster;
+		m_oGameOverRoutine = null;
 	}
 
 	public void UpdateMonster(Monster oMonster)
@@ -35,15 +37,20 @@ public class GameOver : InGamePanel
 		if (Monster.m_sMonsterActiveList.Count == 0
 			&& MapManager.m_bIsMapLoaded
 			&& bActivate) {
-            // Every matching event starts another coroutine, so Show can run more than once.
-            StartCoroutine(DisplayGameOverScreen());
+            // Only one coroutine runs at a time, so Show runs at most once per delay.
+            if (m_oGameOverRoutine == null)
+                m_oGameOverRoutine = StartCoroutine(DisplayGameOverScreen());
 		}
 	}
 
     private IEnumerator DisplayGameOverScreen()
     {
         yield return new WaitForSeconds(m_fGameOverDelay);
-        Show();
+        m_oGameOverRoutine = null;
+        if (Monster.m_sMonsterActiveList.Count == 0
+            && MapManager.m_bIsMapLoaded
+            && bActivate)
+            Show();
     }
 
 	private bool IsAtLEastOneSaveAvailable()
