@@ -217,6 +217,7 @@ public class GameSpriteColor : SpriteEnvColor
 		foreach( SpriteRenderer sprite in m_oSprite )
 		{
 			sprite.GetComponent<Renderer>().material = m_oMaterial_Shared_SpriteRendererList[sprite];
+			sprite.color = m_oDefaultMultColor;
 		}
 	}
 
