@@ -87,7 +87,7 @@ public class Gauge : MonoBehaviour
 
     private void OnEnable()
     {
-        if (m_bHideWhenHigher)
+        if (m_bHideWhenHigher && m_fFractionCurrentValue > m_fHideHigher)
         {
             SetElementVisible(false);
         }
@@ -97,7 +97,7 @@ public class Gauge : MonoBehaviour
         }
         if (m_oTextPoint != null)
         {
-            if (m_eGaugeLevelDisplay == GaugeLevelDisplay.NO_LEVEL_DISPLAY)
+            if (m_eGaugeLevelDisplay == GaugeLevelDisplay.NO_LEVEL_DISPLAY || !m_bVisible)
             {
                 m_oTextPoint.gameObject.SetActive(false);
             }
@@ -118,6 +118,7 @@ public class Gauge : MonoBehaviour
     private void OnDisable()
     {
         SetElementVisible(false);
+        m_oImageFilled.color = m_oColorFilledBased;
         // This forces InitBaseColor to re-read the image colour the next time the gauge is
         // enabled.
         m_bColorFillBaseInit = false;
@@ -232,17 +233,21 @@ public class Gauge : MonoBehaviour
             {
                 m_fMovingAnim.StopTween();
             }
-            // StartTimeScaleIndependant is skipped while the gauge is inactive. The fraction
-            // target is still stored, so the next update starts from it.
+            // StartTimeScaleIndependant is skipped while the gauge is inactive. The value is
+            // then applied at once, without animation.
             if (gameObject.activeInHierarchy)
             {
                 m_fMovingAnim.StartTimeScaleIndependant(); //Because STARTTWEEN DOESN't TAKE Timescale AS A PARAMETER ANYMORE 
             }
+            else
+            {
+                UpdateValue(1);
+            }
         }
         else
         {
-            RefreshVisibility(false);
             UpdateValue(1);
+            RefreshVisibility(false);
         }
     }
 
