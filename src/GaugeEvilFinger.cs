@@ -12,6 +12,12 @@ public class GaugeEvilFinger : Gauge
 
     private void OnEnable()
     {
+        if (m_oObjectOnMapEvilFinger != null && MapManager.m_bIsMapLoaded)
+        {
+            m_oObjectOnMapEvilFinger.m_oEvilFingerChargeChangeCallback -= this.UpdateValue;
+            m_oObjectOnMapEvilFinger.m_oEvilFingerChargeChangeCallback += this.UpdateValue;
+            UpdateValue();
+        }
     }
 
     public void SetEvilFinger(ObjectOnMapEvilFinger oObjectOnMapEvilFinger)
