@@ -43,6 +43,15 @@ public class GaugeResource : Gauge {
 
     private void OnEnable() {
         MapManager.m_sOnMapLoaded += OnMapLoad;
+        if (Inventory.m_sInventory != null) {
+            foreach (KeyValuePair<ObjectOnMapType, int> keyValuePair in m_oCraftList.m_oObjectOnMapTypeValueList) {
+                if (Inventory.m_sInventory.m_oInventoryCallBack.ContainsKey(keyValuePair.Key)) {
+                    Inventory.m_sInventory.RemoveCallback(keyValuePair.Key, OnInventoryChange);
+                }
+
+                Inventory.m_sInventory.AddCallback(keyValuePair.Key, OnInventoryChange);
+            }
+        }
     }
 
     private void OnDisable() {
