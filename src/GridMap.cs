@@ -1608,6 +1608,10 @@ public class GridMap : MonoBehaviour
 
         oQueue.Enqueue(oPosition);
 
+        bool[,] bVisited = new bool[m_iNbWidthSubdiv, m_iNBHeightSubdiv];
+        if (IsValidGridCoordinate(oPosition.x, oPosition.y))
+            bVisited[oPosition.x, oPosition.y] = true;
+
         int iIndex = 0;
 
         bool bFindFirstSolution = false;
@@ -1630,6 +1634,7 @@ public class GridMap : MonoBehaviour
                     // Clearing the queue drops the blocked frontier, so the patch grows only from
                     // the first free cell that was found.
                     oQueue.Clear();
+                    bVisited = null;
                 }
 
                 
@@ -1638,19 +1643,20 @@ public class GridMap : MonoBehaviour
                 m_oTempFloodFilList.Add(oIndex);
                 iIndex++;
             }
-            // No visited set is kept, so cells may be enqueued and counted more than once. The
-            // returned array can contain duplicates.
+            // Cells off the grid are not enqueued. Until the first free cell is found each cell is
+            // enqueued once; after it no visited set is kept, so cells may be enqueued and counted
+            // more than once. The returned array can contain duplicates.
             if(bFreePos || !bFindFirstSolution )
             { 
-                oQueue.Enqueue(new IntVector2(oIndex.x + 1, oIndex.y));
-                oQueue.Enqueue(new IntVector2(oIndex.x + 1, oIndex.y - 1));
-                oQueue.Enqueue(new IntVector2(oIndex.x, oIndex.y - 1));
-                oQueue.Enqueue(new IntVector2(oIndex.x - 1, oIndex.y - 1));
+                EnqueueFloodFill(oQueue, bVisited, oIndex.x + 1, oIndex.y);
+                EnqueueFloodFill(oQueue, bVisited, oIndex.x + 1, oIndex.y - 1);
+                EnqueueFloodFill(oQueue, bVisited, oIndex.x, oIndex.y - 1);
+                EnqueueFloodFill(oQueue, bVisited, oIndex.x - 1, oIndex.y - 1);
 
-                oQueue.Enqueue(new IntVector2(oIndex.x - 1, oIndex.y));
-                oQueue.Enqueue(new IntVector2(oIndex.x - 1, oIndex.y + 1));
-                oQueue.Enqueue(new IntVector2(oIndex.x, oIndex.y + 1));
-                oQueue.Enqueue(new IntVector2(oIndex.x + 1, oIndex.y + 1));
+                EnqueueFloodFill(oQueue, bVisited, oIndex.x - 1, oIndex.y);
+                EnqueueFloodFill(oQueue, bVisited, oIndex.x - 1, oIndex.y + 1);
+                EnqueueFloodFill(oQueue, bVisited, oIndex.x, oIndex.y + 1);
+                EnqueueFloodFill(oQueue, bVisited, oIndex.x + 1, oIndex.y + 1);
             }
         }
 
@@ -1658,6 +1664,16 @@ public class GridMap : MonoBehaviour
         // share it. The result can be empty when no free cell is reached, for example on a grid
         // with no free cells.
         return m_oTempFloodFilList.ToArray();
+    }
+
+    private void EnqueueFloodFill(Queue<IntVector2> oQueue, bool[,] bVisited, int iX, int iY)
+    {
+        if (IsValidGridCoordinate(iX, iY) && (bVisited == null || !bVisited[iX, iY]))
+        {
+            if (bVisited != null)
+                bVisited[iX, iY] = true;
+            oQueue.Enqueue(new IntVector2(iX, iY));
+        }
     }
 
     /// <summary>
