@@ -170,6 +170,9 @@ public class HelpHighlight : MonoBehaviour
     /// </summary>
     void OnClickHightlight()
     {   
+        if (m_oObjectOnMap != null && !IsActive())
+            return;
+
         Activate(false);
 
         if (m_oTaskItem != null)
