@@ -78,8 +78,8 @@ public class InGamePanel : BasicPanel
 
             SpeedMenu.m_sInstance.SetPauseInPanelScreen();
 
-            // The camera may not exist yet, for example during map loading. Hide has no such
-            // check, so hiding a full-screen panel requires the camera.
+            // The camera may not exist yet, for example during map loading. Hide applies the
+            // same check.
             if (MapBuilderInteraction.m_sMapEditorInteraction != null && MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera != null)
             {
                 MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.GetComponent<CameraPanning>().SetPanning(false);
@@ -126,8 +126,11 @@ public class InGamePanel : BasicPanel
             }
 
             SpeedMenu.m_sInstance.RemovePauseInPanelScreen();
-            MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.GetComponent<CameraPanning>().SetPanning(true);
-            MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.GetComponent<ZoomCamera>().SetSmooth(true);          
+            if (MapBuilderInteraction.m_sMapEditorInteraction != null && MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera != null)
+            {
+                MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.GetComponent<CameraPanning>().SetPanning(true);
+                MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.GetComponent<ZoomCamera>().SetSmooth(true);
+            }
         }
 
         if (BasicPanelManager.m_sInstance != null)
