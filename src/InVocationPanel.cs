@@ -55,6 +55,8 @@ public class InvocationPanel : InGamePanel
 	public void SetInvocation(ObjectOnMapInvocation oInvocation)
 	{
 		m_oInvocation = oInvocation;
+		m_oInvocation.m_oFinishCallBack -= OnInvocationFinished;
+		m_oInvocation.m_oFinishCallBack += OnInvocationFinished;
 		m_oPanelDisplayRoot.GetComponent<GUIFollowIngame>().SetObjectToFollow(m_oInvocation.gameObject);
 		DisplayRightStateGUI();
 	}
@@ -151,6 +153,8 @@ public class InvocationPanel : InGamePanel
 
 	public void ActivateInvocation(int iInvocationNumber)
 	{
+		m_oInvocation.m_oFinishCallBack -= OnInvocationFinished;
+		m_oInvocation.m_oFinishCallBack += OnInvocationFinished;
 		m_oInvocation.StartInvocation(iInvocationNumber);
 		DisplayRightStateGUI();
 	}
