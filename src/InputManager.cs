@@ -28,12 +28,13 @@ public class InputManager : Manager
 
         public void AddValue(float fNewValue)
         {
+            float fOldValue = fPreviousPosArray[iIndex];
             fPreviousPosArray[iIndex] = fNewValue;
             iIndex = (iIndex + 1) % iNBPreviousKeyMem;
 
             // Once full, the new value is added and the value being overwritten is removed, so the
             // sum stays a running mean of the last 10 values.
-            if (iNbFilledPos == iNBPreviousKeyMem) fSmoothValue += (fNewValue / iNBPreviousKeyMem) - (fPreviousPosArray[iIndex] / iNBPreviousKeyMem);
+            if (iNbFilledPos == iNBPreviousKeyMem) fSmoothValue += (fNewValue / iNBPreviousKeyMem) - (fOldValue / iNBPreviousKeyMem);
             else fSmoothValue += fNewValue / iNBPreviousKeyMem;
 
             if (iNbFilledPos < iNBPreviousKeyMem) iNbFilledPos += 1;
@@ -58,9 +59,9 @@ public class InputManager : Manager
         {
             Error.Assert(iPreviousStep <= iNBPreviousKeyMem);
 
-            int iClampPreviousStep = Mathf.Min(iPreviousStep, iNbFilledPos);
+            int iClampPreviousStep = Mathf.Min(iPreviousStep, iNbFilledPos - 1);
 
-            // Step 0 is the latest value; the step is clamped to the filled count, so older
+            // Step 0 is the latest value; the step is clamped to the values stored, so older
             // requests return the oldest value stored.
             return fPreviousPosArray[(iIndex + iNBPreviousKeyMem - (iClampPreviousStep + 1)) % iNBPreviousKeyMem];
         }
@@ -281,7 +282,7 @@ public class InputManager : Manager
         if( bMouseSimClick && !bMacRightClickOnly)
         {
             if (FingersList[0].eCurrentFingerState == FingerState.RELEASED) PressFingerInput(FingersList[0], oRealMousePosition);
-            else FingerPressedInput(FingersList[0]);
+            else if (!bSingleFrameClick) FingerPressedInput(FingersList[0]);
 
             // Replaces the count made above; only slot 0 is counted here.
             m_iNbTouch = 1;
@@ -292,8 +293,8 @@ public class InputManager : Manager
             m_iNbTouch = 0;
         }
 
-        FingersList[0].fFrameDeltaPositionX = oRealMousePosition.x - FingersList[0].fPositionX;
-        FingersList[0].fFrameDeltaPositionY = oRealMousePosition.y - FingersList[0].fPositionY;
+        if (!bSingleFrameClick || Input.GetMouseButton(0)) FingersList[0].fFrameDeltaPositionX = oRealMousePosition.x - FingersList[0].fPositionX;
+        if (!bSingleFrameClick || Input.GetMouseButton(0)) FingersList[0].fFrameDeltaPositionY = oRealMousePosition.y - FingersList[0].fPositionY;
         FingersList[0].fPositionX = oRealMousePosition.x;
         FingersList[0].fPositionY = oRealMousePosition.y;
         // Slot 0 is kept taken with ID 0 so touch lookups do not reuse it.
