@@ -31,7 +31,7 @@ public class IntroGame : MonoBehaviour
 
         // Outside play mode the index wraps back to the first slide (3 slides: 3 % 3 = 0), so the
         // slideshow can be previewed in the editor.
-        if (m_iIndex >= m_oIntro.Length && Application.isPlaying)
+        if (m_iIndex >= m_oIntro.Length)
         {
             End();
         }
