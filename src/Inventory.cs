@@ -571,10 +571,9 @@ public class Inventory : MonoBehaviour
 			m_oRessourceResserved.Add( oListObject.Key, iQuantityReserve );
 		}
 
-		// A non-virtual count with no objects left behind it is zeroed. The loop writes to an
-		// existing key during enumeration; on newer .NET runtimes this is allowed, on others it
-		// can throw.
-		foreach( KeyValuePair<ObjectOnMapType, int> oPair in m_oInventory )
+		// A non-virtual count with no objects left behind it is zeroed. The loop walks a copy, so
+		// writing to the dictionary while looping is safe.
+		foreach( KeyValuePair<ObjectOnMapType, int> oPair in new List<KeyValuePair<ObjectOnMapType, int>>( m_oInventory ) )
 		{
 			if ( oPair.Value > 0 && !IsVirtual( oPair.Key ) )
 			{
