@@ -78,6 +78,20 @@ public class InventoryGUI : MonoBehaviour
         m_bApplicationIsQuiting = false;
         MapManager.m_sOnMapLoaded += OnMapLoad;
 
+        if (MapBuilderInteraction.m_sMapEditorInteraction != null)
+        {
+            foreach (var oIconInventory in m_oIconList)
+            {
+                Object2DInputEvent oInputEvent = oIconInventory.Value.m_oIcon.GetComponent<Object2DInputEvent>();
+                oInputEvent.CallbackOnClick -= OnClick;
+                oInputEvent.CallbackOnClick += OnClick;
+                if (!MapBuilderInteraction.m_sMapEditorInteraction.m_oInputFullScreen.m_oMaskList.Contains(oInputEvent))
+                {
+                    MapBuilderInteraction.m_sMapEditorInteraction.m_oInputFullScreen.m_oMaskList.Add(oInputEvent);
+                }
+            }
+        }
+
         InitItemCategoryOrder();
     }
 
