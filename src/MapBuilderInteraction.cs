@@ -608,6 +608,7 @@ public class MapBuilderInteraction : MonoBehaviour
 			{
 				return;
 			}
+			this.m_oSettingObjetEndPoint = gridPositionFromWorldPos;
 			SoundManager.m_sSoundManager.PlayGameSound(SoundName.CONSTRUCTION_CLICK, this.m_oPlayerCamera.transform.position);
 			// Plain walls (not trap walls) are rebuilt as a straight line each move. The next
 			// release places them through SettingPreviewObject because m_bSettingObjectDrag is
@@ -1780,16 +1781,16 @@ public class MapBuilderInteraction : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Rotates through the selected characters that can perform the action. The step grows by the
-	/// loop counter. For example, with 4 characters starting at 0, the indices checked are 1, 3, 2
-	/// and 2. Returns null when none qualifies or nothing is selected.
+	/// Rotates through the selected characters that can perform the action, one step at a time.
+	/// For example, with 4 characters starting at 0, the indices checked are 1, 2, 3 and 0.
+	/// Returns null when none qualifies or nothing is selected.
 	/// </summary>
 	private Character GetSelectedCharacterCycle(ActionTargetType eActionTargetType)
 	{
 		int count = this.m_oCharacterSelected.Count;
 		for (int i = 1; i < count + 1; i++)
 		{
-			this.m_iCharacterDoActionIndexInList = (this.m_iCharacterDoActionIndexInList + i) % count;
+			this.m_iCharacterDoActionIndexInList = (this.m_iCharacterDoActionIndexInList + 1) % count;
 			if ((this.m_oCharacterSelected[this.m_iCharacterDoActionIndexInList].m_oCharaterAI.m_oActionTargetTypeContextPossible & eActionTargetType) != ActionTargetType.NO_TARGET)
 			{
 				return this.m_oCharacterSelected[this.m_iCharacterDoActionIndexInList];
@@ -3651,8 +3652,8 @@ public class MapBuilderInteraction : MonoBehaviour
 			if (!this.m_bSettingObjectPessed)
 			{
 				this.SettingPreviewObjectOnMapFromMousPos();
-				this.m_bSettingObjectPessed = false;
 			}
+			this.m_bSettingObjectPessed = false;
 			if (this.m_bSettingObjectDrag)
 			{
 				this.SettingPreviewObject();
