@@ -488,10 +488,9 @@ public class MapGeneratorRandom : MapGenerator
                            GridMap.m_sGridMap.m_iRockType[vRightGridPosition.x, vRightGridPosition.y] > 0)
                         {
                             // The pooled object is already taken, so it is switched off here;
-                            // break leaves only the inner y loop, so the rest of that column is
-                            // skipped and the next x continues.
+                            // continue skips only this cell and the scan goes on with the next y.
                             oObjectOnMap.gameObject.SetActive(false);
-                            break;
+                            continue;
                         }
                     }
 

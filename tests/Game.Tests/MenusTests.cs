@@ -81,13 +81,14 @@ public class MenusTests : ChainTests
 		Assert.Equal(5, ObjectOnMap.m_oObjectOnMapList.Count(o => o.GetObjectOnMapType() == ObjectOnMapType.SPIDER_NEST));
 		Assert.Equal(20, InInventory(ObjectOnMapType.FOOTBALL_HELMET));
 		// The generator seeds 90 gold cells at 1x (its random walk may pass the count by up to 4)
-		// and 800 trees per 80x80 cells at 1x (900 on 60x120): half of it at most here.
+		// and 800 trees per 80x80 cells at 1x (900 on 60x120): half of it at most here, besides
+		// its 100 evil trees per 80x80 cells (112 here), which the setting leaves as they are.
 		int iGoldCells = 0;
 		for (int x = 0; x < 60; ++x)
 			for (int y = 0; y < 120; ++y)
 				if ((GridMap.m_sGridMap.m_iRockType[x, y] & (int)RockManager.RockType.ROCK_GOLD) != 0) ++iGoldCells;
 		Assert.InRange(iGoldCells, 180, 184);
-		Assert.InRange(ObjectOnMap.m_oObjectOnMapList.Count(o => o.GetObjectOnMapType() == ObjectOnMapType.TREE), 1, 450);
+		Assert.InRange(ObjectOnMap.m_oObjectOnMapList.Count(o => o.GetObjectOnMapType() == ObjectOnMapType.TREE), 1, 450 + 112);
 		Assert.False(Singleton<AchievementManager>.m_sInstance.AchievementsAreEnabled());
 		Assert.Empty(EngineHost.Errors);
 	}
