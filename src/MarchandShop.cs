@@ -198,7 +198,16 @@ public class MarchandShop : InGamePanel , ISaveLoad
     /// </summary>
     public CraftList GetPriceMarchandOffer(ObjectOnMapType eObjectSold)
     {
-        CraftList oCraft = GetPrice(eObjectSold);
+        CraftList oCraft;
+        if(ItemsDataBase.Instance.Rows.ContainsKey(eObjectSold))
+        {
+            oCraft = new CraftList();
+            oCraft.Add(ObjectOnMapType.GOLD, (int)Mathf.Max(1, ItemsDataBase.Instance.Rows[eObjectSold]._GoldValue));
+        }
+        else
+        {
+            oCraft = GetPrice(eObjectSold);
+        }
         if(m_oMarchandDataRow._ItemPrefered.Contains(eObjectSold))
         {
             oCraft.MultObjectOnMapType(m_oMarchandDataRow._BuyingLikedItemPercentage);
