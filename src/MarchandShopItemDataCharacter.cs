@@ -68,9 +68,8 @@ public class MarchandShopItemDataCharacter : MarchandShopItemData
     }
 
     /// <summary>
-    /// The loop runs once per selected unit, but only one character object is held. The NOT_ACTIVE
-    /// check means it is placed and initialised on the first pass only, and later passes do nothing
-    /// to it.
+    /// The loop runs once per selected unit. When the held character has already been placed, a new
+    /// template is fetched first, so each pass places and initialises its own character.
     /// </summary>
     public override void Buy(IntVector2 vPositionDropGoods)
     {
@@ -80,6 +79,8 @@ public class MarchandShopItemDataCharacter : MarchandShopItemData
             // cell's width and height, so the point lands within about one cell of the target.
             Vector2 vApprox = ToolExt.GetApproxim2DRandomDirection();
             Vector3 vPositionDrop = GridMap.m_sGridMap.GetCenterCell(vPositionDropGoods) + new Vector3(vApprox.x * GridMap.m_sGridMap.m_fCellWidth, vApprox.y * GridMap.m_sGridMap.m_fCellHeight);
+            if (m_oCharacterSold.GetSituation() != Character.CharacterSituation.NOT_ACTIVE)
+                m_oCharacterSold = CharacterSpawn.m_sCharacterSpawn.GetTempCharacter(m_oCharacterType);
             if (m_oCharacterSold.GetSituation() == Character.CharacterSituation.NOT_ACTIVE)
             {
                 // AI control is handed over before the situation changes and before InitCharacter
