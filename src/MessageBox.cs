@@ -215,8 +215,10 @@ public class MessageBox : MonoBehaviour
         }
         else
         {
-            // Without pictures the height is recomputed from the size captured in Awake and the
-            // current vertical position, so repeated calls never shrink it cumulatively.
+            // Without pictures the description is moved back up and the height is recomputed from
+            // the size captured in Awake and the current vertical position, so repeated calls never
+            // change it cumulatively.
+            m_oTextDescription.rectTransform.localPosition = new Vector3(m_oTextDescription.rectTransform.localPosition.x, 0.0f);
             m_oTextDescription.rectTransform.sizeDelta = new Vector2(m_vTextDescriptionStarSize.x, m_vTextDescriptionStarSize.y - 2 * m_oTextDescription.rectTransform.localPosition.y);
             m_oImageIllustre1.gameObject.SetActive(false);
             m_oImageIllustre2.gameObject.SetActive(false);
