@@ -348,9 +348,9 @@ public class MonsterGUIList : PoolManager
             fStartY -= m_oDecalYLine;
         }
 
-        // The attached UI is placed under the last item in world space. This expects at least one
-        // item.
-        if ( m_oDisplayUIUnderList != null )
+        // The attached UI is placed under the last item in world space. Nothing moves when the
+        // list is empty.
+        if ( m_oDisplayUIUnderList != null && m_oMonsterGUIListItemList.Count > 0 )
         {
             float fY = m_oMonsterGUIListItemList[m_oMonsterGUIListItemList.Count - 1].transform.position.y + m_fDisplayUnderSpacing;
 
