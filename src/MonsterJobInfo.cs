@@ -20,6 +20,8 @@ public class MonsterJobInfo : CharacterInfo
 
     public void OnEnable()
     {
+        RemoveCallback();
+        AddCallback();
     }
 
     public void OnDisable()
