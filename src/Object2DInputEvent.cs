@@ -83,6 +83,12 @@ public class Object2DInputEvent : MonoBehaviour
 
     private bool m_bOver;
 
+    /// <summary>
+    /// Frame this zone was last enabled in; a right click of that very frame (e.g. the one that
+    /// opened the menu holding it) is not taken as a click on it.
+    /// </summary>
+    private int m_iEnableFrame = -1;
+
     [AdvancedInspector.Inspect]
     [AdvancedInspector.Tab((int)TabsCallback.TabGeneral)]
     public bool m_bBindToScale = false;
@@ -238,6 +244,7 @@ public class Object2DInputEvent : MonoBehaviour
         m_iCurrentIndexFingerInput = -1;
         m_oCurrentFingerInput = null;
         m_bPressedInside = false;
+        m_iEnableFrame = Time.frameCount;
 
         // Registration in the shared list is what makes the manager call UpdateInput for this
         // zone.
@@ -677,10 +684,12 @@ public class Object2DInputEvent : MonoBehaviour
 
     private void OnRightClick()
     {
-        if (CallbackOnRightClick != null)
+        if (CallbackOnRightClick != null && m_iEnableFrame != Time.frameCount)
         {
-            // The raw mouse position in screen pixels is compared with the world-space box.
-            if (isInsideBoundingBox(Input.mousePosition.x, Input.mousePosition.y))
+            // The mouse position is converted to world space with this zone's camera before the box test.
+            Camera oCamera = Object2DInputEventManager.m_sInstance.m_oInputCamera[(int)m_eInputCamera];
+            Vector3 vMouseWorldPos = Object2DInputEventManager.GetWorldPosFromFinger(Input.mousePosition.x, Input.mousePosition.y, oCamera);
+            if (isInsideBoundingBox(vMouseWorldPos.x, vMouseWorldPos.y))
             {
                 CallbackOnRightClick(this);
             }
