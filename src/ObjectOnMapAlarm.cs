@@ -93,6 +93,7 @@ public class ObjectOnMapAlarm : ObjectOnMapBuildGround
 			SoundManager.m_sSoundManager.StopSound(m_oSoundInfoAlarm);
 		}
 		m_oSoundInfoAlarm = null;
+		StopAlarm();
 		m_oObjectOnMapAlarmList.Remove(this);
 		// Unsubscribe from every tracked monster so a disabled alarm is not called back when one
 		// of them is disabled later.
@@ -132,16 +133,16 @@ public class ObjectOnMapAlarm : ObjectOnMapBuildGround
 		// power or zone entries.
 		m_oObjectOnMapFuncActiveOnEnergy.m_oOnActiveRefreshWhenChanged += ActiveRefresh;
 		m_oObjectOnMapFuncCircularZoneTrigger.m_oCharacterEnterZone += EnterZone;
+		// A zero rally position means none was set or loaded; the alarm's own position is used.
+		if (m_oRallyVPosition == Vector3.zero)
+		{
+			HitPosition(base.transform.position);
+		}
 		// During map load the alarm state comes from GetData instead, so it is refreshed here only
 		// for an already loaded map.
 		if (MapManager.m_bIsMapLoaded)
 		{
 			ActiveRefresh();
-		}
-		// A zero rally position means none was set or loaded; the alarm's own position is used.
-		if (m_oRallyVPosition == Vector3.zero)
-		{
-			HitPosition(base.transform.position);
 		}
 		if (m_bSelected)
 		{
@@ -446,6 +447,8 @@ public class ObjectOnMapAlarm : ObjectOnMapBuildGround
 			// The i-th saved behaviour pairs with the reference stored under "CharacherId" + i.
 			Character.m_sCharacterResolve.ResolveOnObject(this, "CharacherId" + num, ref eDefault);
 			m_oCharacterInZoneList.Add(eDefault, oCharacterBehaveTemp);
+			eDefault.m_oCallDisable -= OnCharacterDisable;
+			eDefault.m_oCallDisable += OnCharacterDisable;
 			num++;
 		}
 		m_oCharacterBehaveTempList.Clear();
