@@ -461,9 +461,9 @@ public class ObjectOnMapDoor : ObjectOnMapBuild
     public override void GetData(JObject oData)
     {
         base.GetData(oData);
-        // The lock state is saved but not read back here, so a loaded door is unlocked as OnEnable
-        // left it.
+        // The lock state is read back along with the close value.
         m_fDoorClose = oData["DOOR_OPENED"].ToObject<float>();
+        m_bIsLock    = oData["DOOR_LOCKED"].ToObject<bool>();
         // Pathfinding is refreshed because the loaded open state can differ from the default.
         UpdateGround();
     }
