@@ -19,6 +19,10 @@ public class ObjectOnMapDoorSliding : ObjectOnMapDoor
 
         m_oFuncSpritee = GetComponent<ObjectOnMapFuncSpriteBuild>();
         m_oFuncSpritee.m_oCurrentSpriteList = new tk2dSprite[] { m_oDoorHorizontal.GetComponent<tk2dSprite>() };
+
+        // Deactivation kills a running animation coroutine, so its running flag is cleared here
+        // and the next open or close starts a new one.
+        m_bUpdateAnimStart = false;
     }
     public override void RefreshDisplay()
     {
