@@ -38,11 +38,12 @@ public class ObjectOnMapEnvironnement : ObjectOnMap
     {
         base.GetData(oData);
         JToken iBuffer;
-        // Older saves may lack the key, and then the random pick stays. The loaded index is not
+        // Older saves may lack the key, and then the random pick stays. The loaded index is
         // applied to the sprite here.
         if (oData.TryGetValue("Sprite_ToID", out iBuffer))
         {
             iSpriteID = iBuffer.ToObject<int>();
+            m_oTreeSprite.SetSprite(m_oSprite_ToID[iSpriteID]);
         }
     }
     #endregion
