@@ -66,7 +66,7 @@ public class ObjectOnMapFuncActiveOnRoomType : ObjectOnMapFuncActiveCondition
             //Not on any room, should not need to be here (see RequireRoomTypeToBeBuild()).
             stbExtrainfo.Append(ScriptLocalization.GUI_ROOM_TYPE_NEEDED.Replace("[ROOMTYPE]", RoomManager.GetRoomTypeName(m_oRoomType)));
         }
-        else if ((m_oObjectOnMapLinked as ObjectOnMapBuild).IsBuildFinish() && !IsConditionObjectOnMapActive())
+        else if (m_oObjectOnMapLinked is ObjectOnMapBuild && (m_oObjectOnMapLinked as ObjectOnMapBuild).IsBuildFinish() && !IsConditionObjectOnMapActive())
         {
             stbExtrainfo.AppendFormat("<color=red>{0}</color>\n", ScriptLocalization.GUI_WRONG_ROOM_TYPE);
             stbExtrainfo.Append(ScriptLocalization.GUI_ROOM_TYPE_NEEDED.Replace("[ROOMTYPE]", RoomManager.GetRoomTypeName(m_oRoomType)));
