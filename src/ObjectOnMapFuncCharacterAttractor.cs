@@ -53,7 +53,7 @@ public class ObjectOnMapFuncCharacterAttractor : ObjectOnMapFunc
         base.OnBuildFinished();
 
         //The hour before the next victim call starts being counted when the furniture is build
-        if (m_fNextCallingTimer < 0)
+        if (m_fNextCallingTimer <= 0)
         {
             m_fNextCallingTimer = DayNight.HourToInGameSecond(m_fHoursBeforeNextCalling);
         }
@@ -154,10 +154,10 @@ public class ObjectOnMapFuncCharacterAttractor : ObjectOnMapFunc
                 oCharacterToAttract = null;
                 Debug.Log("none attracted");
             }
-
-            //the FX are played when the furniture was called, NOT when an enemy reaches it!
-            StartCoroutine(PlayAttractingFX());
         }
+
+        //the FX are played when the furniture was called, NOT when an enemy reaches it!
+        StartCoroutine(PlayAttractingFX());
 
         if(oCharacterToAttract != null)
         {
@@ -232,10 +232,10 @@ public class ObjectOnMapFuncCharacterAttractor : ObjectOnMapFunc
             }
             else
             {
-                GetCharacterOverHere();
-
                 //All enemies will not be sent! they'll have to wait a little between everyone
                 m_fNextCallingTimer = DayNight.HourToInGameSecond(m_fHoursBeforeNextCalling);
+
+                GetCharacterOverHere();
             }
             
             //attacks all nearby enemies within the attacking range
