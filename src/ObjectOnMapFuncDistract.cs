@@ -115,6 +115,7 @@ public class ObjectOnMapFuncDistract : ObjectOnMapFunc
         if (m_oObjectOnMapFuncRoomTriggerAttract.m_oCharacterAttracted.Count == 0)
         {
             m_oObjectOnMapFuncCoolDown.StartCoolDown();
+            StartCoolDown();
         }
     }
 
