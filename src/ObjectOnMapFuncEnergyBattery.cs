@@ -58,11 +58,11 @@ public class ObjectOnMapFuncEnergyBattery : ObjectOnMapFuncEnergy
 
             GetComponentInChildren<EnergyPlug>().RefreshTextDisplay();
             // Returns the input watts this charge used, the stored part divided back by
-            // efficiency; an inactive battery returns the full input instead.
+            // efficiency; an inactive battery returns 0 instead.
             return AmperHourToWatt(fAmperHourIn, fDuration) / m_fEfficiancyRecharge;
         }
-        // Inactive batteries take nothing and hand the whole amount back.
-        return fEnergyAmount;
+        // Inactive batteries take nothing, so none of the input is used.
+        return 0;
     }
 
     public float TryGetEnergy(float fEnergyAmount, float fDuration)
@@ -85,8 +85,9 @@ public class ObjectOnMapFuncEnergyBattery : ObjectOnMapFuncEnergy
 
     public bool FullyCharged()
     {
-        // Exact float equality; it holds after the Min in TryAddEnergy clamps to the maximum.
-        return m_fEnergyFilled == m_fMaxEnergyKeep;
+        // Exact float equality; it holds after the Min in TryAddEnergy clamps to the maximum. An
+        // inactive battery takes nothing, so it counts as full and the charging loop ends.
+        return !m_oObjectOnMapBuild.m_bIsFunctionActive || m_fEnergyFilled == m_fMaxEnergyKeep;
     }
 
     public float ChargeLevel()
