@@ -235,14 +235,14 @@ public class ObjectOnMapFuncEnergySwitch : ObjectOnMapFunc
     public override void OnSelected()
     {
         base.OnSelected();
-        Singleton<MapDisplayManager>.m_sInstance.m_oEvilnessMapDisplay.ShowMap(MapDisplay.MapDisplayType.EDIT_DISPLAY_MAP);
+        Singleton<MapDisplayManager>.m_sInstance.m_oEnergyMapDisplay.ShowMap(MapDisplay.MapDisplayType.EDIT_DISPLAY_MAP);
     }
     public override void OnUnselected()
     {
         base.OnUnselected();
         if (MapDisplayManager.m_sInstance != null)
         {
-            Singleton<MapDisplayManager>.m_sInstance.m_oEvilnessMapDisplay.HideMap(MapDisplay.MapDisplayType.EDIT_DISPLAY_MAP);
+            Singleton<MapDisplayManager>.m_sInstance.m_oEnergyMapDisplay.HideMap(MapDisplay.MapDisplayType.EDIT_DISPLAY_MAP);
         }
     }
 
