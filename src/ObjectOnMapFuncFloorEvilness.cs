@@ -37,7 +37,12 @@ public class ObjectOnMapFuncFloorEvilness : ObjectOnMapFunc
         // was added to.
         RemoveEvilnessOnMap();
         if (oGUIEvilness != null)
+        {
+            // Deactivated, the label is free in the pool again, so it is dropped here and the
+            // next show takes one.
             oGUIEvilness.gameObject.SetActive(false);
+            oGUIEvilness = null;
+        }
         base.OnDisable();
     }
 
@@ -76,6 +81,7 @@ public class ObjectOnMapFuncFloorEvilness : ObjectOnMapFunc
         {
             oGUIEvilness.transform.SetParent(null);
             oGUIEvilness.gameObject.SetActive(false);
+            oGUIEvilness = null;
         }
     }
 
