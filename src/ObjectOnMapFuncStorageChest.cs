@@ -67,7 +67,7 @@ public class ObjectOnMapFuncStorageChest : ObjectOnMapFuncStorage
 			int length2 = m_oObjectOnMapStore.GetLength(1);
 			for (int j = 0; j < length2; j++)
 			{
-				if (m_oObjectOnMapStore[i, j] is ObjectOnMapQuantityType && !((ObjectOnMapQuantityType)m_oObjectOnMapStore[i, j]).IsFull())
+				if (m_oObjectOnMapStore[i, j] == null || (m_oObjectOnMapStore[i, j] is ObjectOnMapQuantityType && !((ObjectOnMapQuantityType)m_oObjectOnMapStore[i, j]).IsFull()))
 				{
 					return false;
 				}
