@@ -18,6 +18,7 @@ public class ObjectOnMapFuncTrap : ObjectOnMapFunc
 	private AnimTrap[] m_oAnimTrap;
 	private const float F_RELOAD_REFILL_ANIM_DURATION = 1f;
 	private bool m_bAnimStartDone;
+	private bool m_bBuildFinished;
 
 	public SoundName m_oStartTrapSound = SoundName.NO_SOUND;
 
@@ -64,6 +65,10 @@ public class ObjectOnMapFuncTrap : ObjectOnMapFunc
 			m_oActiveCondition.m_oOnActiveRefreshWhenChanged += RefreshActive;
 		}
 		RefreshTriggerZone ();
+		if (m_bBuildFinished && m_oZoneTrigger != null) {
+			m_oZoneTrigger.m_oTrapStart -= StartTrap;
+			m_oZoneTrigger.m_oTrapStart += StartTrap;
+		}
 		Configure ();
 
 		// The effect is built on the first update rather than here, so the attached object's type
@@ -77,8 +82,8 @@ public class ObjectOnMapFuncTrap : ObjectOnMapFunc
 		base.OnDisable ();
 
 		if (m_oZoneTrigger!=null) {
-			// StartTrap is subscribed in OnBuildFinished, not in OnEnable, so an unfinished build
-			// never fires.
+			// StartTrap is subscribed in OnBuildFinished, and in OnEnable only once the build has
+			// finished, so an unfinished build never fires.
 			m_oZoneTrigger.m_oTrapStart -= StartTrap;
 		}
 		if (m_oCoolDown != null) {
@@ -183,6 +188,7 @@ public class ObjectOnMapFuncTrap : ObjectOnMapFunc
 	public override void OnBuildFinished ()
 	{
 		base.OnBuildFinished ();
+		m_bBuildFinished = true;
 
 		if (m_oZoneTrigger!=null) {
 			// Remove before add so calling OnBuildFinished twice leaves a single handler.
