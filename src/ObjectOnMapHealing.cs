@@ -136,7 +136,7 @@ public class ObjectOnMapHealing : ObjectOnMapFurniture
         {
             UnityEngine.Color oColor = Character.GetColorType(m_oPatient.m_eCharacterFamily, m_oPatient);
             TextFeedBack.m_sTextFeedBack.DisplayText("+" + ((int)GamePlayDataBase.Instance.F_LIFE_PER_HEALING._ValueF).ToString(), m_oPatient.m_oCharacterDisplay.m_oHead.transform.position, true, oColor, 0.5f);
-            // No cap is applied here, so life can pass full life.
+            // The life setter caps it at full life.
             m_oPatient.m_oCharacterVital.m_fLife += GamePlayDataBase.Instance.F_LIFE_PER_HEALING._ValueF;
 
             m_fHealingTime -= m_fTimePerHealthPoint;
