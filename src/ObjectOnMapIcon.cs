@@ -23,10 +23,10 @@ public class ObjectOnMapIcon : MonoBehaviour
 
   #region _2dxFX_Additive
   /// <summary>
-  /// The green channel is NaN, so any math on this colour yields NaN; the locked grey look comes
-  /// from the enabled _2dxFX_Color components, not from this value alone.
+  /// Grey tint for locked icons; the locked grey look also comes from the enabled _2dxFX_Color
+  /// components, not from this value alone.
   /// </summary>
-  static private Color m_oColorLocked = new Color(0, float.NaN, 0);
+  static private Color m_oColorLocked = Color.grey;
   _2dxFX_Color[] m_o2dxFX_Color;
   #endregion
 
@@ -177,8 +177,8 @@ public class ObjectOnMapIcon : MonoBehaviour
           sInfoText += '\n' + InfoManager.m_sInfoManager.GetDescription(ObjectOnMapManager.m_sObjectOnMapManager.AccessNextFreeGameObject((int)m_oObjectOnMapType).GetComponent<ObjectOnMap>());
         }
 
-        // Unlike the check below, this one does not test the research manager for null.
-        if (ResearchManager.m_sResearchManager.IsLock(m_oObjectOnMapType))
+        // Like the check below, this one tests the research manager for null.
+        if (ResearchManager.m_sResearchManager != null && ResearchManager.m_sResearchManager.IsLock(m_oObjectOnMapType))
         {
           sInfoText += string.Format("\n<color=#{0}>{1}</color>\n", ((Color32)Color.red).ColorToHex(), ResearchManager.m_sResearchManager.LockReason(m_oObjectOnMapType));
         }
