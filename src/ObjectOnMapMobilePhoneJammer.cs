@@ -24,8 +24,8 @@ public class ObjectOnMapMobilePhoneJammer : ObjectOnMapBuildGround
         base.OnEnable();
         m_oObjectOnMapFuncCircularZoneTrigger = GetComponent<ObjectOnMapFuncCircularZoneTrigger>();
 		m_oObjectOnMapFuncActiveCondition = GetComponent<ObjectOnMapFuncActiveCondition>();
-		// RefreshActive is attached here and again in OnBuildFinished but removed only once in
-		// OnDisable, so it can still be attached after disabling.
+		// RefreshActive is attached here; OnBuildFinished re-attaches it without doubling, so the
+		// single removal in OnDisable detaches it.
 		m_oObjectOnMapFuncActiveCondition.m_oOnActiveRefreshWhenChanged += RefreshActive;
 
 		m_oObjectOnMapMobilePhoneJammerList.Add(this);
@@ -37,9 +37,20 @@ public class ObjectOnMapMobilePhoneJammer : ObjectOnMapBuildGround
         m_oObjectOnMapFuncCircularZoneTrigger.m_oCharacterEnterZone -= EnterZone;
         m_oObjectOnMapFuncCircularZoneTrigger.m_oCharacterLeaveZone -= LeaveZone;
 		m_oObjectOnMapFuncActiveCondition.m_oOnActiveRefreshWhenChanged -= RefreshActive;
-		// Runs after unsubscribing; if the function is now inactive, counts added by this jammer
-		// are taken back from victims still inside.
-		RefreshActive();
+		// Runs after unsubscribing; counts added by this jammer are taken back from victims still
+		// inside.
+		if (m_bJammerActive)
+		{
+			m_bJammerActive = false;
+			foreach (Character t_oCharacter in m_oObjectOnMapFuncCircularZoneTrigger.GetCharacterInside())
+			{
+				if (t_oCharacter is Victim)
+				{
+					(t_oCharacter as Victim).m_oVictimCarac.m_bMobilePhoneJammers -= 1;
+				}
+			}
+			m_oFX.SetActive(false);
+		}
 
 		m_oObjectOnMapMobilePhoneJammerList.Remove(this);
 	}
@@ -51,6 +62,7 @@ public class ObjectOnMapMobilePhoneJammer : ObjectOnMapBuildGround
         // victim counts.
         m_oObjectOnMapFuncCircularZoneTrigger.m_oCharacterEnterZone += EnterZone;
         m_oObjectOnMapFuncCircularZoneTrigger.m_oCharacterLeaveZone += LeaveZone;
+		m_oObjectOnMapFuncActiveCondition.m_oOnActiveRefreshWhenChanged -= RefreshActive;
 		m_oObjectOnMapFuncActiveCondition.m_oOnActiveRefreshWhenChanged += RefreshActive;
 		RefreshActive();
 	}
