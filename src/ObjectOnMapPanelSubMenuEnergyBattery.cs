@@ -29,12 +29,13 @@ public class ObjectOnMapPanelSubMenuEnergyBattery : ObjectOnMapPanelSubMenu
 		// same battery.
 		m_oBattery.m_oCallBackBatteryFillingChange -= new ToolExt.SimpleCallBack(BatteryFillingChange);
 		m_oBattery.m_oCallBackBatteryFillingChange += new ToolExt.SimpleCallBack(BatteryFillingChange);
+		BatteryFillingChange();
 	}
 
 	private void BatteryFillingChange()
 	{
-		// The text is set only from the callback, so it stays as it was until the battery first
-		// reports a change.
+		// The text is set when the battery is selected and again each time the battery reports
+		// a change.
 		m_oEnergyLevel.text = m_oBattery.GetEnergyText();
 	}
 
