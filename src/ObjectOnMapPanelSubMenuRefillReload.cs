@@ -20,7 +20,7 @@ public class ObjectOnMapPanelSubMenuRefillReload : ObjectOnMapPanelSubMenu
     public override void SetObjectOnMap(ObjectOnMap oObjectOnMap)
 	{
 		base.SetObjectOnMap(oObjectOnMap);
-		m_oObjectOnMapFuncRefill = m_oObjectOnMap.GetComponent<ObjectOnMapFuncRefill>();
+		m_oObjectOnMapFuncRefill = m_oRefillOrReload == RefillOrReload.REFILL ? m_oObjectOnMap.GetComponent<ObjectOnMapFuncRefill>() : null;
 		m_oObjectOnMapFuncReload = m_oObjectOnMap.GetComponent<ObjectOnMapFuncReload>();
 		// Without a refill component the panel works in reload mode and leaves the refill list and
 		// gauge in their current state.
