@@ -98,9 +98,10 @@ public abstract class ObjectOnMapSpawnCreature : ObjectOnMap
             if (m_oForestCreatureSpawnConfig[iIndex].m_oCreaturesListSpawned.Count < m_oForestCreatureSpawnConfig[iIndex].m_iMaxCreature && CheckCreatureSpawnValidity())
             {
                 SpawnCreature(iIndex);
-                // After one successful spawn the loop exits, so this coroutine creates at most one
-                // creature until the spawner is enabled again.
-                break;
+                // After a successful spawn the wait restarts, so the spawner keeps refilling up to
+                // the maximum.
+                m_oForestCreatureSpawnConfig[iIndex].m_fTimeLeftBeforSpawn = DayNight.HourToInGameSecond(m_oForestCreatureSpawnConfig[iIndex].m_fDeltaTimeHourBetweenCreatureCreate)
+                        + DayNight.HourToInGameSecond(m_oForestCreatureSpawnConfig[iIndex].m_fDeltaTimeHourBetweenCreatureCreateRandom * Random.value);
             }
             else
             {
@@ -216,6 +217,10 @@ public abstract class ObjectOnMapSpawnCreature : ObjectOnMap
         for (int iCreatureList = 0; iCreatureList < m_oForestCreatureSpawnConfig.Length; iCreatureList++)
         {
             Character.m_sCharacterResolve.ResolveList<Character>(this, "CreatureName" + iCreatureList, ref m_oForestCreatureSpawnConfig[iCreatureList].m_oCreaturesListSpawned);
+            foreach (Character oCharacter in m_oForestCreatureSpawnConfig[iCreatureList].m_oCreaturesListSpawned)
+            {
+                oCharacter.m_oCallDisable += OnCreatureDisable;
+            }
         }
     }
 }

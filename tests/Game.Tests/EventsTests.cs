@@ -114,7 +114,7 @@ public class EventsTests : ChainTests
 		Assert.All(oTreeMonsters, c => Assert.False(c.gameObject.activeSelf));
 		Assert.All(oAwoken, t => Assert.Contains(vStand, v => Vector3.Distance(v, t.transform.position) < Scenes.F_CELL_SIZE));
 
-		// The spiders' attack: each spider nest of the map has spawned a small spider (the
+		// The spiders' attack: each spider nest of the map has spawned small spiders (the
 		// scene's nests). EventTwoSpiders (what FireEvent calls, Happen) sends two of them at the
 		// mansion (a floor by the team), raises the attack alert and brings the time back to
 		// normal: they come and bite a monster.
@@ -123,7 +123,7 @@ public class EventsTests : ChainTests
 		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
 		BuildingTests.Drag(oFloor, BuildingTests.Cell(oFloor, 2, 2));
 		RightClick();
-		Assert.Equal(ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.SPIDER_NEST].Count, ForestCreature.m_sForestCreatureList.Count);
+		Assert.InRange(ForestCreature.m_sForestCreatureList.Count, ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.SPIDER_NEST].Count, ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.SPIDER_NEST].Count * new SpanwConfig().m_iMaxCreature);
 		Assert.All(ForestCreature.m_sForestCreatureList, c => Assert.Equal(CharacterType.SPIDER_SMALL, c.m_eCharacterType));
 		oManager.transform.Find("EventTwoSpiders").GetComponent<GameEvent>().Happen();
 		Assert.Equal(1f, Time.timeScale);
