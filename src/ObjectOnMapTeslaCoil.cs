@@ -12,6 +12,7 @@ public class ObjectOnMapTeslaCoil : ObjectOnMapBuildGround
     private ObjectOnMapFuncCircularZoneTrigger m_oObjectOnMapFuncCircularZoneTrigger = null;
     private ObjectOnMapFuncEnergyConsumeVariable m_oObjectOnMapFuncEnergyConsumeVariable = null;
     private ObjectOnMapFuncActiveCondition m_oObjectOnMapFuncActiveCondition = null;
+    private Coroutine m_oElectricityPeakCoroutine = null;
 
     /// <summary>
     /// Guards Shooting so that zone entries, activation refreshes and load never run two firing
@@ -49,6 +50,13 @@ public class ObjectOnMapTeslaCoil : ObjectOnMapBuildGround
         m_oObjectOnMapFuncCircularZoneTrigger = GetComponent<ObjectOnMapFuncCircularZoneTrigger>();
         m_oObjectOnMapFuncEnergyConsumeVariable = GetComponent<ObjectOnMapFuncEnergyConsumeVariable>();
 
+        if (m_fElectrictyPeakTimeLeft > 0)
+        {
+            float fPausedElectricityPeakValue = m_fElectrictyPeakTimeLeft;
+            m_fElectrictyPeakTimeLeft = 0;
+            m_oElectricityPeakCoroutine = StartCoroutine(ElectricityPeak(fPausedElectricityPeakValue));
+        }
+
         m_bInShootingLoop = false;
         m_fShootingDeltaTimeLeft = m_fShootingDeltaTime;
 
@@ -74,6 +82,15 @@ public class ObjectOnMapTeslaCoil : ObjectOnMapBuildGround
         base.OnDisable();
         m_oObjectOnMapFuncCircularZoneTrigger.m_oCharacterEnterZone -= EnterZone;
         m_oObjectOnMapFuncActiveCondition.m_oOnActiveRefreshWhenChanged -= OnRefreshActive;
+        if (m_oElectricityPeakCoroutine != null)
+        {
+            StopCoroutine(m_oElectricityPeakCoroutine);
+            m_oElectricityPeakCoroutine = null;
+            if (m_fElectrictyPeakTimeLeft > 0)
+            {
+                m_oObjectOnMapFuncEnergyConsumeVariable.StopUseMax();
+            }
+        }
     }
 
     public override void OnBuildFinished()
@@ -128,7 +145,12 @@ public class ObjectOnMapTeslaCoil : ObjectOnMapBuildGround
                 if (m_bIsFunctionActive && oTargetedCharacter != null)
                 {
                     StartCoroutine(Electrocute(oTargetedCharacter, F_ELECTROCUTE_DURATION));
-                    StartCoroutine(ElectricityPeak(F_ELECTIC_PEAK_DURATION));
+                    bool bNewPeak = m_fElectrictyPeakTimeLeft <= 0;
+                    Coroutine oPeakCoroutine = StartCoroutine(ElectricityPeak(F_ELECTIC_PEAK_DURATION));
+                    if (bNewPeak)
+                    {
+                        m_oElectricityPeakCoroutine = oPeakCoroutine;
+                    }
 
                     SoundManager.m_sSoundManager.PlayGameSound(m_oSoundElectrocute, gameObject);
                     m_fShootingDeltaTimeLeft += m_fShootingDeltaTime;
@@ -254,7 +276,7 @@ public class ObjectOnMapTeslaCoil : ObjectOnMapBuildGround
         {
             float fOldElectricityPeakValue = m_fElectrictyPeakTimeLeft;
             m_fElectrictyPeakTimeLeft = 0;
-            StartCoroutine(ElectricityPeak(fOldElectricityPeakValue));
+            m_oElectricityPeakCoroutine = StartCoroutine(ElectricityPeak(fOldElectricityPeakValue));
         }
     }
 }
