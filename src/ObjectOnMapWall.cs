@@ -85,7 +85,7 @@ public class ObjectOnMapWall : ObjectOnMapBuild
         {
             if (GridMap.m_sGridMap != null && !m_oGridPosition.Equals(IntVector2.NegativeOne))
             {
-                WallType eWall = GridMap.m_sGridMap.m_oWallTypeGrid[m_oGridPosition.x, m_oGridPosition.y];
+                WallType eWall = GridMap.m_sGridMap.m_oWallTypeGrid[iCoordX, iCoordY];
                 // A preview not yet on the map leaves the tile alone while the cell holds a
                 // preview wall, so another preview's tile stays drawn.
                 if (!m_bOnMap && eWall != WallType.NO_WALL && m_oTypeDisplay == ObjectOnMapDisplayType.PREVIEW && eWall == WallType.PREVIEW)
