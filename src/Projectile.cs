@@ -165,7 +165,7 @@ public class Projectile : ObjectOnMapMoving
 					{
 						bHitSomething |= CheckHitOnCharacter(oHit);
 					}
-					if (m_bHitDestructibleObjectOnMap)
+					if (m_bHitDestructibleObjectOnMap && !bHitSomething)
 					{
 						bHitObject = CheckHitOnObjectOnMap(oHit);
 						bHitSomething |= bHitObject;
@@ -209,7 +209,7 @@ public class Projectile : ObjectOnMapMoving
 			// under the projectile takes the effect.
 			if (m_bHitGround && !bFlying && !bHitSomething)
 			{
-				HitGround(base.transform.position);
+				HitGround(vNextPosition);
 			}
 			if (!bFlying)
 			{
