@@ -522,6 +522,8 @@ public class RankManager : Singleton<RankManager>, ISaveLoad
     /// </summary>
     public void OnEnable()
     {
+        bool bFirstEnable = m_oRankList.Count == 0;
+        m_oRankList.Clear();
         Rank oRank1 = new Rank();
         oRank1.m_oObjectivesList.Add(new RankObjectivesRoom(oRank1, 2, true));
         oRank1.m_oObjectivesList.Add(new RankDaySurvive(oRank1, 3)); // Day
@@ -573,8 +575,11 @@ public class RankManager : Singleton<RankManager>, ISaveLoad
 
 
         // The internal field is written directly so no rank change is sent during setup.
-        m_iRankDoneIntern= -1;
-        m_iNextRank = 0;
+        if (bFirstEnable)
+        {
+            m_iRankDoneIntern= -1;
+            m_iNextRank = 0;
+        }
         // Objectives read map managers, so the first rank waits until the map is loaded.
         if (MapManager.m_bIsMapLoaded)
         {
@@ -619,10 +624,14 @@ public class RankManager : Singleton<RankManager>, ISaveLoad
             ++m_iNextRank;
             if (m_iNextRank < m_oRankList.Count)
             {
+                int iStartedRank = m_iNextRank;
                 m_oRankList[m_iNextRank].Start();
                 // Checks the new rank at once, since its goals may already be met; this can
                 // cascade through several ranks.
-                m_oRankList[m_iNextRank].RefreshIsAchived();
+                if (m_iNextRank == iStartedRank)
+                {
+                    m_oRankList[m_iNextRank].RefreshIsAchived();
+                }
             }
         }
     }
