@@ -144,6 +144,10 @@ public class ResearchPanel : InGamePanel
         // Showing and hiding follow enable and disable, so toggling the GameObject also runs Show
         // and Hide.
         Show();
+        if (m_oSelectedResearchItem != null)
+        {
+            OnItemSelect(m_oSelectedResearchItem);
+        }
     }
 
     public override void OnDisable()
