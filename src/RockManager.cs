@@ -301,7 +301,7 @@ public class RockManager : MonoBehaviour
       }
       else if ( ( GridMap.m_sGridMap.m_iRockType[position.x, position.y] & ( int ) RockType.ROCK_GOLD ) != 0 )
       {
-        oResouce.Add( ObjectOnMapType.GOLD , I_QUANTITY_GOLD_PICKED * GridMap.m_sGridMap.m_iNbRockToDig[position.x, position.y] );
+        oResouce.Add( ObjectOnMapType.GOLD_NUGGET, I_QUANTITY_GOLD_PICKED * GridMap.m_sGridMap.m_iNbRockToDig[position.x, position.y] );
       }
       else if ( ( GridMap.m_sGridMap.m_iRockType[position.x, position.y] & ( int ) RockType.ROCK_METAL ) != 0 )
       {
