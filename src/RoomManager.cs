@@ -231,6 +231,7 @@ public class RoomManager : MonoBehaviour
 
         foreach (Room tmpRoom in oRooms)
         {
+            tmpRoom.RemoveWall(oWall);
             tmpRoom.UpdateIsClose();
             if (tmpRoom.m_oRoomStatusChangeCallback != null)
                 tmpRoom.m_oRoomStatusChangeCallback();
@@ -439,7 +440,8 @@ public class RoomManager : MonoBehaviour
             else
             {
                 // Removing the last floor destroys the room, which also drops it from the
-                // manager's list.
+                // manager's list. The floor is listed again so ClearFloor drops its cell events.
+                m_oRoomFloors.Add(oFloor);
                 Destroy();
             }
         }
@@ -646,6 +648,8 @@ public class RoomManager : MonoBehaviour
             foreach (ObjectOnMapFloor oFloor in oRoomFloors)
             {
                 AddFloorToList(oFloor);
+                QualityOnAddFloor(oFloor);
+                AddWallAroundFloor(oFloor);
             }
 
             UpdateStatus();
@@ -911,9 +915,9 @@ public class RoomManager : MonoBehaviour
 
         private void ReAddWall(IntVector2 oPos)
         {
-            // No bounds check before indexing the grid, so a floor on the map edge relies on the
-            // caller.
-            if (GridMap.m_sGridMap.m_oFloorTypeGrid[oPos.x, oPos.y] > FloorType.NO_FLOOR)
+            // Cells outside the grid are skipped, so a floor on the map edge is handled here.
+            if (GridMap.m_sGridMap.IsValidGridCoordinate(oPos.x, oPos.y) &&
+                GridMap.m_sGridMap.m_oFloorTypeGrid[oPos.x, oPos.y] > FloorType.NO_FLOOR)
             {
                 ObjectOnMapFloor oFloorTmp = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapFloor>(oPos);
 
