@@ -87,8 +87,9 @@ public class RulesManager : Singleton<RulesManager> {
         FirstUpdate.m_oOnFirstUpdate -= OnFirstUpdate;
     }
 
-    void Ondestroy()
+    override public void OnDestroy()
     {
+        base.OnDestroy();
         PlayerData.m_oAfterGetData -= OnLoad;
         PlayerData.m_oBeforeAddData -= OnSave;
     }
