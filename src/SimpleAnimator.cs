@@ -76,6 +76,11 @@ public class SimpleAnimator : MonoBehaviour {
 			{
 				fStartTime += fDeltaTime;
 
+				// Ping-pong turns around at either end instead of wrapping.
+				if (m_eLoopType == LoopType.PING_PONG && (Index + iDirection < 0 || Index + iDirection >= m_oFrameList.Length))
+				{
+					iDirection = -iDirection;
+				}
 				Index = (Index + iDirection + m_oFrameList.Length) % m_oFrameList.Length;
 				iIndexGrow++;
 				// A loop is counted each time Length steps have been taken, wherever the animation
@@ -86,13 +91,6 @@ public class SimpleAnimator : MonoBehaviour {
 					iIndexGrow = 0;
 					iNbLoop--;
 					m_bStop = m_bStop || (m_iNbLoop != -1 && iNbLoop <= 0);
-					if (m_eLoopType == LoopType.PING_PONG)
-					{
-						iDirection = -iDirection;
-						// Steps twice backward so the end frame is not repeated on turning around.
-						Index = (Index + iDirection + iDirection + m_oFrameList.Length) % m_oFrameList.Length;
-					}
-
 				}
 				bNewLoop = false;
 			}
