@@ -39,7 +39,11 @@ public class SimpleAttribut
 
     float m_fMutltiplier = 1;
 
+    [SerializeField]
+    [JsonProperty]
     float m_fMaxValue;
+    [SerializeField]
+    [JsonProperty]
     bool  m_bHasMax =  false;
 
     [SerializeField]
