@@ -124,6 +124,7 @@ public class SimpleTween<T> where T : struct {
     {
         // This samples real time before the coroutine starts so the first delta stays small.
         // Update samples it again itself.
+        StopTween();
         m_oCurrentTime = Time.realtimeSinceStartup;
         m_bStop = false;
         m_fTimeRemaining = 0;
@@ -143,6 +144,7 @@ public class SimpleTween<T> where T : struct {
     /// </summary>
     public void StartTween()
     {
+        StopTween();
         m_bStop = false;
         m_fTimeRemaining = 0;
         if (m_oObject.gameObject.activeInHierarchy)
