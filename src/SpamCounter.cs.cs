@@ -7,8 +7,7 @@ public class SpamCounter : MonoBehaviour
 
 	/// <summary>
 	/// Subscribes now if the advertising manager exists, otherwise defers to the first update;
-	/// either way the counter is refreshed immediately, so the instance must exist by the time
-	/// OnEnable runs.
+	/// either way the counter is refreshed as soon as the instance is available.
 	/// </summary>
 	public virtual void OnEnable()
 	{
@@ -17,7 +16,8 @@ public class SpamCounter : MonoBehaviour
 		else
 			AdvertisingManager.m_sInstance.m_oSpamChange += OnSpamPointchange;
 		
-		OnSpamPointchange();
+		if (AdvertisingManager.m_sInstance != null)
+			OnSpamPointchange();
 	}
 
 	private void OnFirstUpdate()
@@ -27,6 +27,7 @@ public class SpamCounter : MonoBehaviour
 		FirstUpdate.m_oOnFirstUpdate -= OnFirstUpdate;
 		
 		AdvertisingManager.m_sInstance.m_oSpamChange += OnSpamPointchange;
+		OnSpamPointchange();
 	}
 
 	void OnDisable()
