@@ -100,6 +100,8 @@ public class SpawnGroupManager : Singleton<SpawnGroupManager>, ISaveLoad
 
 	public IEnumerator StartCharacterArriving(bool bLeader, CharacterGroup oGroup, CharacterArriving oCharacterArriving, CharacterAIGroup.GroupAI oGroupAI, List<Character> oCharacterSpawnList, NbSpawnInGroup oNbSpawnInGroup, Vector3 vStartPosition)
 	{
+		// Read before the first yield, while the field still holds the room of this group.
+		RoomManager.Room oGroupRoom = m_oGroupRoom;
 		// The countdown restarts from the configured value, so a saved m_fHourDelayIternal does
 		// not shorten it after a load.
 		oCharacterArriving.m_fHourDelayIternal = oCharacterArriving.m_fHourDelayStart;
@@ -141,7 +143,7 @@ public class SpawnGroupManager : Singleton<SpawnGroupManager>, ISaveLoad
 						oActionInfo.m_oActionTarget.m_oObjectOnMap = oFrontDoorRoom.m_oRoomFloors[0];
 						break;
 					case StartRoom.RANDOM_GROUP_ROOM:
-						oActionInfo.m_oActionTarget.m_oObjectOnMap = m_oGroupRoom.m_oRoomFloors[0];
+						oActionInfo.m_oActionTarget.m_oObjectOnMap = oGroupRoom.m_oRoomFloors[0];
 						break;
 					case StartRoom.RANDOM_ROOM:
 						oActionInfo.m_oActionTarget.m_oObjectOnMap = PickRandomRoom().m_oRoomFloors[0];
