@@ -51,6 +51,10 @@ public class Talk : MonoBehaviour {
 		}
 
         int iNewIndex = AddSpeakActionInList(oCharacter, fPriority);
+        if (iNewIndex < 0)
+        {
+            yield break;
+        }
 
         GameObject oDialogTextBox = m_oDialogueVictimGUI.GetFreeGameObject();
         Text m_TextDialog = oDialogTextBox.GetComponentInChildren<Text>();
@@ -89,7 +93,7 @@ public class Talk : MonoBehaviour {
 	{
 		for(int i = 0; i < m_oCharacterSpeaking.Length; i++)
 		{
-			if(m_oCharacterSpeaking[i].bActive == false)
+			if(m_oCharacterSpeaking[i].bActive == false && m_oCharacterSpeaking[i].oCharaterSpeaking == null)
 			{
 				m_oCharacterSpeaking[i].oCharaterSpeaking = oCharacter;
 				m_oCharacterSpeaking[i].fPriority = fPriority;
