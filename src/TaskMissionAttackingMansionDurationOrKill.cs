@@ -113,7 +113,8 @@ public class TaskMissionAttackingMansionDurationOrKill : TaskMissionAttackingMan
 	    base.ResumeEndLoad();
 
 		// The event subscription is not saved, so it is added again after load; the countdown
-		// coroutine is not restarted here.
+		// coroutine is restarted here as well.
 		Character.m_sSomeOneDie += SomeOneKilled;
+		m_oCharacter.StartCoroutine(CountDown());
 	}
 }
