@@ -373,7 +373,7 @@ public class TaskMissionEscapeMansionDoor : TaskMissionMansion
 		//missionstate
 		initPath(m_oCharacterMove, CallbackArrived, DefaultCantReach);
 
-		// Only moving states restart their path. WANDERING_IN_ROOM, GO_MAP_LIMIT_UNTIL_ROOM, STOP
+		// Only moving states restart their path. STOP
 		// and DONE issue no new move here.
 		switch (m_eGoToRoomState)
 		{
@@ -396,6 +396,8 @@ public class TaskMissionEscapeMansionDoor : TaskMissionMansion
 				SetState(m_eGoToRoomState);
 				break;
 			case GoToRoomState.GO_MAP_LIMIT:
+			case GoToRoomState.WANDERING_IN_ROOM:
+			case GoToRoomState.GO_MAP_LIMIT_UNTIL_ROOM:
 				SetState(m_eGoToRoomState);
 				break;
 			default:
