@@ -145,6 +145,10 @@ public class TaskMissionExploreMansion : TaskMissionMansion
                 {
                     GoTo(GetRoadPosInFrontOfFrontDoor(), (int)m_oCurrentState);
                 }
+                else
+                {
+                    ExploreFinished();
+                }
 
                 break;
             case State.ENTERING_MANSION:
@@ -223,8 +227,7 @@ public class TaskMissionExploreMansion : TaskMissionMansion
 
                     if (oRoom != null)
                     {
-                        // A room without doors leaves the state set but issues no GoTo, so nothing
-                        // moves the mission forward from there.
+                        // A room without doors ends the exploration, since no door can be taken.
                         if (oRoom.m_oRoomDoors.Count > 0)
                         {
                             m_oRandomFloorGoTo = null;
@@ -233,6 +236,10 @@ public class TaskMissionExploreMansion : TaskMissionMansion
                             {
                                 ExploreFinished();
                             }
+                        }
+                        else
+                        {
+                            ExploreFinished();
                         }
                     }
                     else
