@@ -138,7 +138,7 @@ public class TaskOnEventBePushedBack : TaskOnEvent
 
     void UpdatePostion(float fValue)
     {
-        m_oCharacter.transform.position = m_oStartPositionn + m_oPushedDirection * fValue;
+        m_oCharacter.transform.position = m_oStartPositionn + m_oPushedDirection * Mathf.Min(fValue, m_fDistance);
     }
 
     private float m_fTimeMoveSaved;
