@@ -12,6 +12,7 @@ using Newtonsoft.Json.Linq;
 public class TaskOnEventScareFreeze : TaskOnEvent
 {
 	bool m_bFinished = true;
+	int m_iFreezeRun = 0;
 
 	public TaskOnEventScareFreeze(Character oCharacter) : base(oCharacter)
 	{
@@ -23,16 +24,22 @@ public class TaskOnEventScareFreeze : TaskOnEvent
 		base.StartTask();
 		m_bFinished = false;
 
-		m_oCharacter.StartCoroutine(Freeze());
+		m_iFreezeRun++;
+		m_oCharacter.StartCoroutine(Freeze(m_iFreezeRun));
 	}
 
-	IEnumerator Freeze()
+	IEnumerator Freeze(int iRun)
 	{
 		// The cast assumes the character is a Victim; a timer already at zero ends at once.
-		while (IsTaskStoped() != true && ((m_oCharacter as Victim).m_oVictimVital.m_fScareFreezeTimeLeft > 0.0f))
+		while (iRun == m_iFreezeRun && IsTaskStoped() != true && ((m_oCharacter as Victim).m_oVictimVital.m_fScareFreezeTimeLeft > 0.0f))
 		{
 			(m_oCharacter as Victim).m_oVictimVital.m_fScareFreezeTimeLeft -= UnityEngine.Time.deltaTime;
 			yield return 0;
+		}
+
+		if (iRun != m_iFreezeRun || IsTaskStoped())
+		{
+			yield break;
 		}
 
 		// Only a victim still scared when the freeze ends is sent the stop-freeze event.
