@@ -232,7 +232,10 @@ public class TaskOnOrderAttracted : TaskOrder
 
 		// Writes the remaining time back into m_fData1 because BE_DISTRACTED reloads its timer
 		// from there.
-		m_oActionInfo.m_fData1 = m_fDistractedTimeLeftInHour;
+		if (m_eCurrentState == state.BE_DISTRACTED)
+		{
+			m_oActionInfo.m_fData1 = m_fDistractedTimeLeftInHour;
+		}
 
 		switch(m_eCurrentState)
 		{
