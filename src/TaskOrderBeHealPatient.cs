@@ -43,6 +43,8 @@ public class TaskOrderBeHealPatient : TaskOrder
 		// reservation until interrupted.
 		if(m_oHealingPad.m_bReserved)
 		{
+			m_oHealingPad = null;
+
 			StopTask();
 		}
 		else
@@ -163,6 +165,15 @@ public class TaskOrderBeHealPatient : TaskOrder
 		
 		initPath(m_oFollowPathMove,new FollowPathMove.CallbackArrived (CallbackArrived),new PathfindingMove.CantReachEndPointCallBack(DefaultCantReach));
 
+		if(m_oHealingPad == null)
+		{
+			if(IsTaskStoped() != true)
+			{
+				StopTask();
+			}
+			return;
+		}
+
 		// The reservation is not saved, so it is set again on load.
 		m_oHealingPad.m_bReserved = true;
 
@@ -175,12 +186,15 @@ public class TaskOrderBeHealPatient : TaskOrder
 
 		StopPath(m_oFollowPathMove,new FollowPathMove.CallbackArrived (CallbackArrived),new PathfindingMove.CantReachEndPointCallBack(DefaultCantReach));
 
-		// Frees the pad on every interrupt, including normal completion through StopTask.
-		m_oHealingPad.m_bReserved = false;
-
-		if(m_oHealingPad.HasPatient(m_oMonster))
+		// Frees the held pad on every interrupt, including normal completion through StopTask.
+		if(m_oHealingPad != null)
 		{
-			m_oHealingPad.RemovePatient();
+			m_oHealingPad.m_bReserved = false;
+
+			if(m_oHealingPad.HasPatient(m_oMonster))
+			{
+				m_oHealingPad.RemovePatient();
+			}
 		}
 
 		m_eState = State.STOP;
