@@ -125,21 +125,34 @@ public class TaskOrderGoToHide : TaskOrder
     {
         base.AddData(oData);
         oData["m_eHideState"] = JToken.FromObject(m_eHideState);
+        oData["m_fHidingDuraionLeft"] = JToken.FromObject(m_fHidingDuraionLeft);
     }
 
     public override void GetData(JObject oData)
     {
         base.GetData(oData);
         oData.GetDataVerif("m_eHideState", ref m_eHideState);
+        m_fHidingDuraionLeft = F_HIDE_DURATION;
+        oData.GetDataVerif("m_fHidingDuraionLeft", ref m_fHidingDuraionLeft);
     }
 
     public override void ResumeEndLoad()
     {
         base.ResumeEndLoad();
         initPath(m_oFollowPathMove, CallbackArrived, DefaultCantReach);
-        // The time left is not saved, so a HIDDING state resumed from a save keeps the value held
-        // in memory and takes stamina again.
-        SetState(m_eHideState);
+        // The time left is saved, and a HIDDING state resumed from a save continues hiding without
+        // taking stamina again.
+        if (m_eHideState == HideState.HIDDING)
+        {
+            m_oMonster.Hide();
+            m_oCharacter.StartCoroutine(WaitHide(m_iProcessID));
+            m_oMonster.m_oCharacterDisplay.ShowProgression();
+            m_oMonster.m_oCharacterDisplay.SetProgression(m_fHidingDuraionLeft / F_HIDE_DURATION);
+        }
+        else
+        {
+            SetState(m_eHideState);
+        }
     }
     #endregion
 
