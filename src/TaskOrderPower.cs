@@ -555,11 +555,13 @@ public class TaskOrderPower : TaskOrder
     {
         m_bInApplyingEffect = true;
 
-        // When a target list is filled, the effect is still applied only to the single targeted
-        // character.
+        // When a target list is filled, the effect is applied to every character in the list.
         if (m_oPowerActionTarget.m_oCharacterTargetedList.Count > 0)
         {
-            GetEffectOnTarget().EffectOnCharacter(m_oCharacter.gameObject, m_oPowerActionTarget.m_oCharacterTargeted);
+            foreach (Character oVictim in m_oPowerActionTarget.m_oCharacterTargetedList)
+            {
+                GetEffectOnTarget().EffectOnCharacter(m_oCharacter.gameObject, oVictim);
+            }
         }
         else if (m_oPowerActionTarget.m_oCharacterTargeted != null)
         {
