@@ -112,6 +112,10 @@ public class TaskPool {
 		
 		if (m_oCurrentTask == oTask)
 			m_oCurrentTask = null;
+		if (m_oCurrentOrder == oTask)
+			m_oCurrentOrder = null;
+		if (m_oCurrentMission == oTask)
+			m_oCurrentMission = null;
 	}
 	
 	/// <summary>
@@ -665,9 +669,11 @@ public class TaskPool {
             {
                 if(m_oActiveTaskList[i] is TaskMission)
                 {
-                    oFirstMissionFound = m_oActiveTaskList[i] as TaskMission;
-                    if (oFirstMissionFound.IsTaskActive())
+                    TaskMission oMission = m_oActiveTaskList[i] as TaskMission;
+                    if (oMission.IsTaskActive())
                         return;
+                    if (oFirstMissionFound == null)
+                        oFirstMissionFound = oMission;
                 }
             }
 
