@@ -156,8 +156,9 @@ public class TaskWandering : Task {
 				GoTo(m_vRandomNextPosition, 0);
 				break;
 			case WanderingState.WAIT_WANDERING:
-				// Calling an iterator method without StartCoroutine does not run its body.
-				WaitBeforeGoNextPosition();
+				// The wait coroutine only starts from WANDERING; the loaded remaining wait is kept.
+				m_eWanderingState = WanderingState.WANDERING;
+				m_oCharacterMove.StartCoroutine(WaitBeforeGoNextPosition());
 				break;
 		}
 	}
@@ -191,7 +192,7 @@ public class TaskWandering : Task {
 
             ObjectOnMapFloor oObjectFloorNewDest = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapFloor>(oFinalGridPos);
 
-            if (oCharacterRoom == null || oObjectFloorNewDest == null || oObjectFloor.m_oRoom != oCharacterRoom || GridMap.m_sGridMap.IsFreePositionToWalkToOrWalkableFurniture(oObjectFloorNewDest.m_oGridPosition.x, oObjectFloorNewDest.m_oGridPosition.y, true))
+            if (oCharacterRoom == null || oObjectFloorNewDest == null || oObjectFloorNewDest.m_oRoom != oCharacterRoom || !GridMap.m_sGridMap.IsFreePositionToWalkToOrWalkableFurniture(oObjectFloorNewDest.m_oGridPosition.x, oObjectFloorNewDest.m_oGridPosition.y, true))
             {
                 vRandomPosition = vOriginPosition;
                 return false;
