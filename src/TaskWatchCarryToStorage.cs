@@ -35,7 +35,7 @@ public class TaskWatchCarryToStorage : TaskWatchJob
 
     //-----------------------------------------
 
-    private Dictionary<ObjectOnMapMoving,TaskWatchCarryToStorage> m_oTaskLinked = new Dictionary<ObjectOnMapMoving, TaskWatchCarryToStorage>();
+    private static Dictionary<ObjectOnMapMoving,TaskWatchCarryToStorage> m_oTaskLinked = new Dictionary<ObjectOnMapMoving, TaskWatchCarryToStorage>();
 
     private const float F_NB_OBJECT_TO_STORE = 5;
 
@@ -64,7 +64,7 @@ public class TaskWatchCarryToStorage : TaskWatchJob
             m_oObjectOnMapGoGrab = m_oActionInfo.m_oActionTarget.m_oObjectOnMap as ObjectOnMapMoving;
             if (m_oTaskLinked.ContainsKey(m_oObjectOnMapGoGrab))
             {
-                // The object is already in this task's link table, so the linked task is stopped
+                // The object is already in the shared link table, so the linked task is stopped
                 // first.
                 m_oTaskLinked[m_oObjectOnMapGoGrab].StopTask();
             }
@@ -436,7 +436,7 @@ public class TaskWatchCarryToStorage : TaskWatchJob
             UnLinkObject(oObjectOnMap as ObjectOnMapMoving);
 
             //si il y avait encore de la place dans le stoarge,
-            if (m_oObjectOnMapBringStorage == oObjectOnMap && m_eState == State.PUT_IN_STORAGE)
+            if (m_oObjectOnMapBringStorage == oObjectOnMap && m_eState == State.GO_TO_STORAGE)
             {
                 //on va voir si il y a une autre place dispo
                 SetState(State.GO_TO_STORAGE);
