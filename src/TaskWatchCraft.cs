@@ -121,6 +121,11 @@ public abstract class TaskWatchCraft : TaskWatchJob
             m_oBlockFromReservingList.Clear();
 
             ReserveRessource();
+            // Part of the price could not be reserved: the task was already stopped.
+            if (m_oCostToGet.IsEmpty() == false)
+            {
+                return;
+            }
             // Lets the worker switch to a closer stack while walking; removed again in
             // OnTaskInterrupt.
             m_oCharacter.m_oCharacterMove.m_oOnGridPosChangeCallback += OnGridPosChange;
