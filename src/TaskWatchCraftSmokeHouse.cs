@@ -35,4 +35,9 @@ public class TaskWatchCraftSmokeHouse : TaskWatchCraftWithMachine {
     {
         return CostumePart.COSTUME_JACKET;
     }
+
+    public override CostumeManager.CostumeType GetCostumeCrafting()
+    {
+        return CostumeManager.CostumeType.BUTCHER;
+    }
 }
