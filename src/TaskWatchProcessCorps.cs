@@ -40,7 +40,10 @@ public class TaskWatchProcessCorps : TaskWatchJob
 
         Init();
 
-        SetState(ProcessingState.GRAB_BODY);
+        if (m_oToDoTaskProcessingCorps != null)
+        {
+            SetState(ProcessingState.GRAB_BODY);
+        }
     }
 
     public void Init()
@@ -425,6 +428,12 @@ public class TaskWatchProcessCorps : TaskWatchJob
         }
 
         StopPath(m_oFollowPathMove, CallbackArrived, DefaultCantReach);
+
+        if (m_oSoundInfo != null && SoundManager.m_sSoundManager != null)
+        {
+            SoundManager.m_sSoundManager.StopSound(m_oSoundInfo);
+            m_oSoundInfo = null;
+        }
 
         // Cleanup of body and table applies only when the task did not finish; DONE already
         // handled the table and the task manager.
