@@ -66,6 +66,7 @@ public class TextAnimate : MonoBehaviour {
             while(oStartWaitShowTime+ m_fWaitBeforeShow> Time.realtimeSinceStartup) {
                 yield return null;
             }
+            fTime = Time.realtimeSinceStartup;
         }
 
         // Ends when all characters are shown, when a newer text replaced this one, or when a full
