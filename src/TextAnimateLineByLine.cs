@@ -16,6 +16,8 @@ public class TextAnimateLineByLine : MonoBehaviour
 
 	private int m_iCoroutineIndex;
 
+	private string m_sFullText;
+
 	private const float F_DELTA_TIME_REFRESH = 0.01f; // 0.01 s
 	private const float F_DELTA_TIME_REFRESH_RANDOM = 2f;
 
@@ -32,15 +34,29 @@ public class TextAnimateLineByLine : MonoBehaviour
 	}	
 
 	/// <summary>
+	/// OnDisable
+	/// Puts back the full text if the animation was still running.
+	/// </summary>
+	private void OnDisable()
+	{
+		if (m_sFullText != null && m_oTextMesh != null)
+		{
+			m_oTextMesh.text = m_sFullText;
+			m_sFullText = null;
+		}
+	}
+
+	/// <summary>
 	/// Each enable bumps the field index, so an older coroutine sees a mismatch in its loop test
 	/// and stops, leaving only the newest animation running.
 	/// </summary>
 	private IEnumerator StartTextAnimation(int m_iCoroutineIndex)
 	{
 		int iCoroutineIndex = m_iCoroutineIndex;
-		// The full text is kept aside before the mesh is blanked; re-enabling mid-animation
-		// captures only the partial text shown at that moment.
+		// The full text is kept aside before the mesh is blanked; disabling mid-animation
+		// puts it back, so re-enabling captures the full text again.
 		string sTextToDisplay = string.Copy(m_oTextMesh.text);
+		m_sFullText = sTextToDisplay;
 		m_oTextMesh.text = string.Empty;
 
 		int iNbCharDisplayed = 0;
@@ -92,6 +108,10 @@ public class TextAnimateLineByLine : MonoBehaviour
 		// short.
 		m_oTextMesh.text = sTextToDisplay;
 		m_oTextMesh.ForceBuild();
+		if (iCoroutineIndex == this.m_iCoroutineIndex)
+		{
+			m_sFullText = null;
+		}
 
     }
 }
