@@ -46,12 +46,17 @@ public class TextFeedBack : MonoBehaviour
     public GameObject DisplayNumber(int iNumber, Vector3 oPosition, bool bMoveUpDecal)
 	{
 		GameObject oTextGameObject = m_oTextPoolManager.GetFreeGameObject(0);
+		oTextGameObject.transform.localScale = (new Vector3(F_SCALE_DSIPLAY_TEXT_PRETTY, F_SCALE_DSIPLAY_TEXT_PRETTY, 1));
 		TMPro.TextMeshProUGUI oTextMesh = oTextGameObject.GetComponentInChildren<TMPro.TextMeshProUGUI>();
 		// The format shows +5 or -5; for zero the "+#" section prints just "+", since "#" writes
 		// no digit for 0.
 		oTextMesh.text = iNumber.ToString("+#;-#");
 	
 		oTextMesh.color = Color.white;
+		AnimateToColor oAnim = oTextMesh.GetComponent<AnimateToColor>();
+		oAnim.m_oColorOrigin = Color.white;
+		oAnim.m_oColorDestination = Color.white;
+		oAnim.m_oColorOrigin.a = 0;
 	
 		oTextGameObject.transform.localPosition = oPosition + V_IN_FRONT_VECTOR;
 
