@@ -14,8 +14,8 @@ public class ToDoTaskRefill : ToDoTask
     public override bool CanBeDone(Character oCharacter)
     {
         return base.CanBeDone(oCharacter) &&
-           (m_oRefillObject != null && (m_oRefillObject.NeedToRefill() || m_bRefillForced) && m_oRefillObject.IsEnoughInInventoryToRefill()) ||
-           (m_oReloadObject != null && !m_oReloadObject.IsReload());
+           ((m_oRefillObject != null && (m_oRefillObject.NeedToRefill() || m_bRefillForced) && m_oRefillObject.IsEnoughInInventoryToRefill()) ||
+           (m_oReloadObject != null && !m_oReloadObject.IsReload()));
     }
 
     public override void AddData(Newtonsoft.Json.Linq.JObject oData)
