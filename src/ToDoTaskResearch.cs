@@ -18,7 +18,7 @@ public class ToDoTaskResearch : ToDoTask
     {
         base.AddData(oData);
         // Saved by unique ID; AfterLoad leaves null if the ID no longer matches a research object.
-        oData["ObjectOnMapResearch"] = m_oObjectOnMapResearch.m_sUniqueID;
+        oData["ObjectOnMapResearch"] = m_oObjectOnMapResearch?.m_sUniqueID;
     }
 
     public override void GetData(Newtonsoft.Json.Linq.JObject oData)
