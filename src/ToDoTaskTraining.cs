@@ -7,9 +7,9 @@ public class ToDoTaskTraining : ToDoTask
 
     public override bool CanBeDone(Character oCharacter)
     {
-        // Offered only when the machine is free and its function is active. The machine must be
-        // set, since it is used without a null check.
-        return base.CanBeDone(oCharacter) && !m_oTrainingMachin.IsOccupied() && m_oTrainingMachin.m_bIsFunctionActive;
+        // Offered only when the machine is free and its function is active. A task without a
+        // machine is never offered.
+        return base.CanBeDone(oCharacter) && m_oTrainingMachin != null && !m_oTrainingMachin.IsOccupied() && m_oTrainingMachin.m_bIsFunctionActive;
     }
 
     public override void AddData(Newtonsoft.Json.Linq.JObject oData)
