@@ -59,16 +59,17 @@ public class TreeBend2DMesh : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reading MeshFilter.mesh makes a per-object mesh instance, so the earlier instance is
-	/// destroyed first to avoid leaking one mesh per call.
+	/// Reading MeshFilter.mesh makes a per-object mesh instance, so an earlier instance the filter
+	/// no longer returns is destroyed to avoid leaking one mesh per call.
 	/// </summary>
 	public void RefreshVertex ()
 	{
-		if (m_oMesh != null) {
+		Mesh oMesh = GetComponent<MeshFilter> ().mesh;
+		if (m_oMesh != null && m_oMesh != oMesh) {
 			Destroy (m_oMesh);
 		}
 
-		m_oMesh = GetComponent<MeshFilter> ().mesh;
+		m_oMesh = oMesh;
 		m_vertices = m_oMesh.vertices;
 
 		VertexUpLeftOrigin = m_oMesh.vertices [2];
