@@ -372,10 +372,15 @@ public class UserAlertManager : MonoBehaviour, ISaveLoad
 	{
 		StringBuilder oStringBuilder = new StringBuilder();
 		int n = 0;
+		int iSkip = m_oLog.Count - I_MAX_LOG_LINE_DISPLAY;
 
-		// This takes the first five entries from the front of the queue, in queue order.
+		// This takes the last five entries from the back of the queue, in queue order.
 		foreach (string sMessage in m_oLog)
 		{
+			if (iSkip-- > 0)
+			{
+				continue;
+			}
 			oStringBuilder.AppendLine(sMessage);
 			++n;
 			if (n == I_MAX_LOG_LINE_DISPLAY)
