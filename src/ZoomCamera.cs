@@ -56,9 +56,9 @@ public class ZoomCamera : MonoBehaviour
             }
         }
 
-        // Min is the larger size (700) and max the smaller (200), so the arguments are given to
-        // Clamp in that order.
-        m_fCameraSize = Mathf.Clamp(m_fCameraSize, m_fMinZoom, m_fMaxZoom);
+        // Min is the larger size (700) and max the smaller (200), so the bounds are ordered
+        // before being given to Clamp.
+        m_fCameraSize = Mathf.Clamp(m_fCameraSize, Mathf.Min(m_fMinZoom, m_fMaxZoom), Mathf.Max(m_fMinZoom, m_fMaxZoom));
 
         // Exponential easing toward the target based on real time, so a pause does not freeze it:
         // smooth 0.1 over 0.5 s closes 5% of the gap. The factor is capped at 1 to avoid
