@@ -43,6 +43,26 @@ public class UtilTests
 		EngineHost.Reset();
 	}
 
+	// A character's running infection is saved in its temporary modifier list (Character.AddData)
+	// and created again from it at load: the traits it gives and takes and its keep-body/head and
+	// free-attack settings come back with it, for the transformation that ends it.
+	[Fact]
+	public void AnInfectionComesBackFromTheSaveWithItsTraitsAndSettings()
+	{
+		CharacterModifierInfectionTemporary oSaved = new CharacterModifierInfectionTemporary { m_oTraitsAdded = TraitsType.POISON_RESIST, m_oTraitsRemove = TraitsType.FIRE_PROOF, m_bKeepBody = true, m_bKeepHead = true, m_bIfFreeAttackHunterAndVictim = false };
+		JObject oData = new JObject();
+		oData.AddListData(new List<CharacterModifierAutoAdd> { oSaved }, "CharacterModifierTemporaryList");
+
+		List<CharacterModifierTemporary> oLoaded = new List<CharacterModifierTemporary>();
+		JObject.Parse(oData.ToString()).GetListData(ref oLoaded, "CharacterModifierTemporaryList");
+
+		CharacterModifierInfectionTemporary oInfection = Assert.IsType<CharacterModifierInfectionTemporary>(Assert.Single(oLoaded));
+		Assert.Equal(TraitsType.POISON_RESIST, oInfection.m_oTraitsAdded);
+		Assert.Equal(TraitsType.FIRE_PROOF, oInfection.m_oTraitsRemove);
+		Assert.True(oInfection.m_bKeepBody && oInfection.m_bKeepHead);
+		Assert.False(oInfection.m_bIfFreeAttackHunterAndVictim);
+	}
+
 	// Map objects and characters as the loader has them before EndLoad: only their ids matter
 	// here, so they stay inactive (no Awake).
 	static ObjectOnMap NewObjectOnMap(string sId)
