@@ -403,6 +403,39 @@ public class VictimsTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J31: the fight points' panel of a Frankenstein monster buys its earthquake and both its
+	// upgrades; OK applies them: the second one's 5 points of damage go to the earthquake's hit,
+	// the close combat hit stays.
+	[Fact]
+	public void J31_TheFightPointsPanelsEarthquakeUpgradesRaiseTheEarthquakesHit()
+	{
+		NewGame();
+		Monster oMonster = CharacterSpawn.m_sCharacterSpawn.SpawnMonster(CharacterType.FRANKENSTEIN_MONSTER, GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition), true).GetComponent<Monster>();
+		m_oChain.RunFrames(10);
+		CharacterAI.PowerItemLockableUpgradable oEarthquake = (CharacterAI.PowerItemLockableUpgradable)oMonster.m_oCharaterAI.m_oPowerItemList[1];
+		EffectOn_Hit oEarthquakeHit = (EffectOn_Hit)(oEarthquake.m_oTask as TaskOrderPower).GetEffectOnTarget();
+		EffectOn_Hit oCloseCombatHit = (EffectOn_Hit)((oMonster.m_oCharaterAI.m_oPowerItemList[0].m_oTask as TaskOrderPower).GetEffectOnTarget() as EffectOn_Multi).m_oEffectOn_List[0];
+		float fEarthquakeHit = oEarthquakeHit.m_fHit, fCloseCombatHit = oCloseCombatHit.m_fHit;
+		Assert.True(oEarthquake.IsLocked());
+		oMonster.m_oCharacterVital.m_iNbFightXPPointLeft = 100;
+
+		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oMonster.gameObject);
+		m_oChain.Click(MonsterPanel.m_sMonsterPanel, "AssignProgressionPoint", "fight points");
+		FightXPPointPanel oPanel = MonsterPanel.m_sMonsterPanel.m_oFightXPPointPanel;
+		FightXPPointUnlock[] oLevels = oPanel.GetComponentsInChildren<FightXPPointUnlock>().Where(o => o.oActionIconButtonUpgrade.GetActionItemForDescription() == oEarthquake).ToArray();
+		Assert.Equal(3, oLevels.Length);
+		foreach (FightXPPointUnlock oLevel in oLevels)
+		{
+			m_oChain.Click(oLevel, "OnClick", "earthquake level");
+		}
+		m_oChain.Click(oPanel, "OnOk", "OK");
+
+		Assert.Equal(2, oEarthquake.m_iLevelUpgraded);
+		Assert.Equal(fEarthquakeHit + 5f, oEarthquakeHit.m_fHit);
+		Assert.Equal(fCloseCombatHit, oCloseCombatHit.m_fHit);
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// J31: the invocation circle's formula is the scene's (the undead, for 5 bones, in an hour).
 	// Selected, the circle shows its formulas; the one chosen starts (the panel shows it in
 	// progress); a monster of the team brings the bones to the circle and invokes until the hour
