@@ -436,7 +436,7 @@ public class CrewTests : ChainTests
 		ObjectOnMap oWeapon = ObjectOnMap.m_oObjectOnMapListByType[eWeapon].Single();
 		oInteraction.ClearSelection();
 		oInteraction.AddSelectMonster(oMonster);
-		RightClick(oWeapon.transform.position);
+		RightClick(oWeapon.transform.position + new Vector3(0f, 0.5f * Scenes.F_CELL_SIZE, 0f));
 		ChooseInMenu(ScriptLocalization.CONTEXTUAL_ACTION_TARGET_EQUIPE);
 		int iFrom = m_oChain.m_iFrame;
 		Assert.True(m_oChain.RunUntil(() => oMonster.m_oCharacterEquipementSlots.GetEquipementInSlotOfType(EquipementSlotType.WEAPON_SLOT) != null || m_oChain.m_iFrame > iFrom + 3000));
@@ -510,7 +510,7 @@ public class CrewTests : ChainTests
 		// The throw lands at a random offset from its target (TaskOrderPowerAttackThrowProjectile):
 		// a seed whose offset lands it by the victim.
 		UnityEngine.Random.InitState(1);
-		UsePowerOn(oGrenade, oBurnt.transform.position);
+		UsePowerOn(oGrenade, oBurnt.transform.position + new Vector3(0f, 0.5f * Scenes.F_CELL_SIZE, 0f));
 		Assert.True(m_oChain.RunUntil(() => oBurnt.m_oCharacterTempModifierList.OfType<CharacterModifierBurningTemporary>().Any() || m_oChain.m_iFrame > 3000));
 		Assert.True(m_oChain.m_iFrame <= 3000);
 		Assert.Empty(EngineHost.Errors);
