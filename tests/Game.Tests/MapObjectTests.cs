@@ -106,4 +106,27 @@ public class MapObjectTests : ChainTests
 		Assert.Equal(3f, oVictim.m_oCharacterVital.m_fStunnedTimeLeft);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// Invincibility cast on a cursed character makes it invincible beside the curse; when it ends,
+	// the curse's hit factor is back.
+	[Fact]
+	public void InvincibilityOnACursedCharacterZeroesItsHitsUntilItEnds()
+	{
+		NewGame();
+		Victim oVictim = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition)).GetComponent<Victim>();
+		CharacterModifierCurse oCurse = new CharacterModifierCurse(100f);
+		oCurse.m_fAddedHitTakenModifier = 1f;
+		oCurse.AddToCharacter(oVictim);
+		float fCursed = oVictim.m_oCharacterCarac.m_fHitTakenFactor.GetFloatValue();
+
+		EffectOn_Invincible oInvincible = new EffectOn_Invincible();
+		oInvincible.m_fDuration = 5f;
+		oInvincible.EffectOnCharacter(oVictim.gameObject, oVictim);
+		Assert.Equal(0f, oVictim.m_oCharacterCarac.m_fHitTakenFactor.GetFloatValue());
+		Assert.Equal(100f, oCurse.m_fDuration);
+
+		oVictim.m_oCharacterTempModifierList.OfType<CharacterModifierHitTakenFactor>().Single(o => o.m_bInvinsible).Update(6f);
+		Assert.Equal(fCursed, oVictim.m_oCharacterCarac.m_fHitTakenFactor.GetFloatValue());
+		Assert.Empty(EngineHost.Errors);
+	}
 }
