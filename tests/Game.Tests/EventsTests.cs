@@ -339,6 +339,24 @@ public class EventsTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J37: a monster that comes during the game over's 3 s holds the game over back.
+	[Fact]
+	public void J37_AMonsterComingDuringTheDelayHoldsTheGameOverBack()
+	{
+		NewGame();
+		GameOver oGameOver = StartChain.Find<GameOver>();
+		foreach (Monster oMonster in Monster.m_sMonsterActiveList.ToList())
+		{
+			oMonster.m_oCharacterVital.m_fLife = 0f;
+		}
+		m_oChain.RunFrames(100);
+		CharacterSpawn.m_sCharacterSpawn.SpawnMonster(CryptBase.Instance.GRYPT_CONFIG._DefaultMonster[0], GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition), true);
+		Assert.Single(Monster.m_sMonsterActiveList);
+		m_oChain.RunFrames(200);
+		Assert.False(oGameOver.IsShown());
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// J37: in a demo build (DemoTime active) the end screen comes once the demo's time is up; the
 	// name and e-mail left there are appended to EmailRegister.txt beside the game's data, and the
 	// fields emptied for the next player; its "main menu" goes back to the main menu.
