@@ -212,6 +212,11 @@ public class EventsTests : ChainTests
 		SetDay(3);
 		Assert.True(m_oChain.RunUntil(() => RankManager.m_sInstance.m_iNextRank == 1));
 		Assert.Equal(0, RankManager.m_sInstance.m_iRankDone);
+		// Disabled and enabled again, the manager keeps its progress and its six ranks.
+		RankManager.m_sInstance.enabled = false;
+		RankManager.m_sInstance.enabled = true;
+		Assert.Equal(1, RankManager.m_sInstance.m_iNextRank);
+		Assert.Equal(string.Empty, RankManager.m_sInstance.GetTextObjectivesRank(6));
 		UserAlertManager.AlertMessage oAlert = UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Single(a => a.m_eMessageTitle == LocalizeEnum.RANK_NEW_RANK);
 		m_oChain.Click(oAlert.m_oGUI.GetComponent<UserAlertGUI>(), "OnClick", "the new rank");
 		m_oChain.Click(oAlert.m_oMessageBox, "OnOkNextClose", "OK");
