@@ -6,12 +6,12 @@ public class ToDoTaskResearch : ToDoTask
     public ObjectOnMapResearch m_oObjectOnMapResearch;
 
     /// <summary>
-    /// Offered only while the research object's function is active. The object must be set, since
-    /// it is used without a null check.
+    /// Offered only while the research object's function is active. A task without a research
+    /// object is never offered.
     /// </summary>
     public override bool CanBeDone(Character oCharacter)
     {
-        return base.CanBeDone(oCharacter) && m_oObjectOnMapResearch.m_bIsFunctionActive;
+        return base.CanBeDone(oCharacter) && m_oObjectOnMapResearch != null && m_oObjectOnMapResearch.m_bIsFunctionActive;
     }
 
     public override void AddData(Newtonsoft.Json.Linq.JObject oData)
