@@ -149,7 +149,7 @@ public class MenusTests : ChainTests
 
 	// J6: the load menu lists the save, a click on it and "Load" (then "Yes": the game in progress
 	// would be lost) load it in a new "InGame" scene: the same map, clock and team as saved, paused
-	// (the clock stands still).
+	// (the clock stands still). Played on, the team, saved while waiting to wander, wanders on.
 	[Fact]
 	public void LoadReadsTheSavedGameBackPaused()
 	{
@@ -181,6 +181,11 @@ public class MenusTests : ChainTests
 		Assert.Equal(oTeam, Monster.m_sMonsterList.Select(o => o.m_eCharacterType).OrderBy(e => e).ToArray());
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(StartChain.Find<StartGamePanel>().IsShown());
+
+		Vector3[] vLoaded = Monster.m_sMonsterList.Select(o => o.transform.position).ToArray();
+		Fast();
+		Assert.True(m_oChain.RunFrames(600));
+		Assert.NotEqual(vLoaded, Monster.m_sMonsterList.Select(o => o.transform.position));
 		Assert.Empty(EngineHost.Errors);
 	}
 
