@@ -599,6 +599,11 @@ public class BuildingTests : ChainTests
 	{
 		NewGame();
 		m_oChain.m_iFrameLimit = int.MaxValue;
+		// The player's camera zoomed out halfway between its closest and widest sizes (ZoomCamera),
+		// for room on the screen.
+		ZoomCamera oZoom = Map.m_oPlayerCamera.GetComponent<ZoomCamera>();
+		Map.m_oPlayerCamera.orthographicSize = (oZoom.m_fMinZoom + oZoom.m_fMaxZoom) / 2f;
+		oZoom.RefreshZoomFromCamera();
 		foreach (ResearchType eResearch in ResearchDataBase.Instance.Rows.Keys) ResearchManager.SetResearchDone(eResearch);
 		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
 		Dictionary<ObjectOnMapType, IntVector2> oPlaced = new Dictionary<ObjectOnMapType, IntVector2>();
