@@ -51,6 +51,7 @@ public class ObjectOnMapFuncCircularEvilness : ObjectOnMapFuncCircularZoneTrigge
         if (oGUIEvilness != null)
         {
             oGUIEvilness.gameObject.SetActive(false);
+            oGUIEvilness = null;
         }
         
         base.OnDisable();
@@ -114,6 +115,9 @@ public class ObjectOnMapFuncCircularEvilness : ObjectOnMapFuncCircularZoneTrigge
         {
             oGUIEvilness.transform.SetParent(null);
             oGUIEvilness.gameObject.SetActive(false);
+            // Deactivated, the label is free in the pool again, so it is dropped and the next
+            // show takes one.
+            oGUIEvilness = null;
         }
     }
 
