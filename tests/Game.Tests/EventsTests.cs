@@ -114,16 +114,16 @@ public class EventsTests : ChainTests
 		Assert.All(oTreeMonsters, c => Assert.False(c.gameObject.activeSelf));
 		Assert.All(oAwoken, t => Assert.Contains(vStand, v => Vector3.Distance(v, t.transform.position) < Scenes.F_CELL_SIZE));
 
-		// The spiders' attack: each spider nest of the map has spawned small spiders (the
-		// scene's nests). EventTwoSpiders (what FireEvent calls, Happen) sends two of them at the
-		// mansion (a floor by the team), raises the attack alert and brings the time back to
-		// normal: they come and bite a monster.
+		// The spiders' attack: each spider nest of the map has spawned small spiders, one every
+		// ten hours or so of play (the scene's nests). EventTwoSpiders (what FireEvent calls,
+		// Happen) sends two of them at the mansion (a floor by the team), raises the attack alert
+		// and brings the time back to normal: they come and bite a monster.
 		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
 		IntVector2 oFloor = BuildingTests.FreeArea(3, 3, ObjectOnMapType.FLOOR_WOOD);
 		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
 		BuildingTests.Drag(oFloor, BuildingTests.Cell(oFloor, 2, 2));
 		RightClick();
-		Assert.InRange(ForestCreature.m_sForestCreatureList.Count, ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.SPIDER_NEST].Count, ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.SPIDER_NEST].Count * new SpanwConfig().m_iMaxCreature);
+		Assert.InRange(ForestCreature.m_sForestCreatureList.Count, 2 * ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.SPIDER_NEST].Count, ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.SPIDER_NEST].Count * new SpanwConfig().m_iMaxCreature);
 		Assert.All(ForestCreature.m_sForestCreatureList, c => Assert.Equal(CharacterType.SPIDER_SMALL, c.m_eCharacterType));
 		oManager.transform.Find("EventTwoSpiders").GetComponent<GameEvent>().Happen();
 		Assert.Equal(1f, Time.timeScale);
