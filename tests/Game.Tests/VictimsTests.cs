@@ -255,7 +255,8 @@ public class VictimsTests : ChainTests
 	// mansion. Selected, it opens the shop: its goods (at the item table's gold values) and a
 	// victim for sale. Five bones are bought: the gold is spent, the bones dropped by the van;
 	// the victim bought stands on the map, held in its cocoon. The sell tab lists the team's food
-	// (the food merchant buys food): a bone sold pays its value at the merchant's liked rate.
+	// (the food merchant buys food): a bone sold pays its value at the merchant's liked rate, a
+	// sale on or not.
 	[Fact]
 	public void J30_TheMerchantCalledByPhoneSellsItsGoodsAndAVictim()
 	{
@@ -299,6 +300,8 @@ public class VictimsTests : ChainTests
 		Assert.Equal(iGold, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.GOLD));
 		Assert.Equal(iBones + 5, Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(ObjectOnMapType.FOOD_BONE));
 
+		// A sale lowers the merchant's prices, not what he pays for the team's goods.
+		ShopManager.m_sInstance.m_fItemDiscount = 0.5f;
 		MarchandShopItem oVictim = oGoods.Single(o => o.m_oMarchandShopItemData is MarchandShopItemDataCharacterVictim);
 		int iVictimPrice = VictimCatDataBase.Instance.Rows[Victim.GetVictimCat(((MarchandShopItemDataCharacterVictim)oVictim.m_oMarchandShopItemData).m_oCharacterType)]._CatPrice;
 		m_oChain.Click(oVictim, "OnSelect", "the victim");
@@ -462,6 +465,7 @@ public class VictimsTests : ChainTests
 		Assert.True(m_oChain.RunUntil(() => oCircle.m_fInvocationProgression > 0f));
 		Assert.False(oCircle.m_bInvocationDoneWaitingChoosingMonster);
 		Assert.True(m_oChain.RunUntil(() => oCircle.m_bInvocationDoneWaitingChoosingMonster));
+		Assert.True(oPanel.m_oMonsterCVListRoot.activeSelf);
 		MapBuilderInteraction.m_sMapEditorInteraction.UnselectGameObject(oCircle.gameObject);
 		MapBuilderInteraction.m_sMapEditorInteraction.SelectGameObject(oCircle.gameObject);
 		Assert.Equal(iBonesBefore - iBones, InInventory(ObjectOnMapType.FOOD_BONE));
