@@ -23,6 +23,8 @@ public class MonsterAttackBehaveInfo : CharacterInfo
         m_oDefenseText.text = ScriptLocalization.ATTACKAI_BEHAVE_DEFENSE_TITLE;
         m_oNeutralText.text = ScriptLocalization.ATTACKAI_BEHAVE_NEUTRAL_TITLE;
         m_oAttackText.text = ScriptLocalization.ATTACKAI_BEHAVE_ATTACK_TITLE;
+        RemoveCallback();
+        AddCallback();
     }
 
     public void OnDisable()
