@@ -33,6 +33,12 @@ public class ResistanceInfo : CharacterInfo
     #endregion
 
     #region Unity API
+    public void OnEnable()
+    {
+        RemoveCallback();
+        AddCallback();
+    }
+
     /// <summary>
     /// Called when the window is deactivated (or is self destroyed in hierarchy and is not self reactivated).
     /// 当窗口停用（或在层次结构中自毁不重启本身）时调用。
