@@ -225,7 +225,7 @@ public class CameraPanning : MonoBehaviour
 			InputManager.FingerInput oFirstFinger = InputManager.FingersList[0];
 			if(oFirstFinger != null)
 			{
-				Vector3 vViewportPos = Managers.m_oScreenManager.GetScreenPos_From_ViewportPos(oFirstFinger.fPositionX, oFirstFinger.fPositionY);
+				Vector3 vViewportPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(oFirstFinger.fPositionX, oFirstFinger.fPositionY);
 				if(vViewportPos.x < m_fPanningBorderSizeFactor && vViewportPos.x >= -F_MARGIN_BORDER_EXTERIOR)
 				{
 	                BorderLeft();

@@ -46,8 +46,8 @@ public class FollowMouseCursor : MonoBehaviour
 
         if (oFinger != null)
         {
-            Vector3 oMousePos = Managers.m_oScreenManager.GetScreenPos_From_ViewportPos(oFinger.fPositionX, oFinger.fPositionY);
-            Vector3 oHandlerPos = Managers.m_oScreenManager.GetScreenPos_From_WorldPos(transform.position);
+            Vector3 oMousePos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(oFinger.fPositionX, oFinger.fPositionY);
+            Vector3 oHandlerPos = Managers.m_oScreenManager.GetViewportPos_From_WorldPos(transform.position);
             Vector2 oDecal;
             if (oFinger.eCurrentFingerState != InputManager.FingerState.RELEASED)
             {
@@ -84,7 +84,7 @@ public class FollowMouseCursor : MonoBehaviour
 
             // The offset is applied in screen space, and the current screen depth of the object is
             // kept so it stays on its plane.
-            Vector3 oNewPos = Managers.m_oScreenManager.GetWorldPos_From_ScreenPos(new Vector3(oMousePos.x + oDecal.x, oMousePos.y + oDecal.y, oHandlerPos.z), m_oCamera);
+            Vector3 oNewPos = Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(new Vector3(oMousePos.x + oDecal.x, oMousePos.y + oDecal.y, oHandlerPos.z), m_oCamera);
             // Moves halfway between the last target and the new one.
             transform.position = (oNewPos + m_vOldPosition) / 2;
             m_vOldPosition = oNewPos;

@@ -2679,8 +2679,8 @@ public class MapBuilderInteraction : MonoBehaviour
 		InputManager.FingerInput fingerInput = InputManager.FingersList[0];
 		if (fingerInput != null)
 		{
-			Vector3 screenPos_From_ViewportPos = Managers.m_oScreenManager.GetScreenPos_From_ViewportPos(fingerInput.fPositionX, fingerInput.fPositionY);
-			oMousePosition = Managers.m_oScreenManager.GetWorldPos_From_ScreenPos(screenPos_From_ViewportPos, this.m_oPlayerCamera);
+			Vector3 vViewportPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(fingerInput.fPositionX, fingerInput.fPositionY);
+			oMousePosition = Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(vViewportPos, this.m_oPlayerCamera);
 			oMousePosition.z = 0f;
 			return true;
 		}

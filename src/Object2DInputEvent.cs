@@ -575,7 +575,7 @@ public class Object2DInputEvent : MonoBehaviour
                     if (m_oCurrentFingerInput.eCurrentFingerState == InputManager.FingerState.FIRST_PRESS)
                     {
                         m_fClickStartTime = Time.realtimeSinceStartup;
-                        vClicPresskScreenPos = Managers.m_oScreenManager.GetScreenPos_From_ViewportPos(m_oCurrentFingerInput.fPositionX, m_oCurrentFingerInput.fPositionY);
+                        vClicPresskScreenPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(m_oCurrentFingerInput.fPositionX, m_oCurrentFingerInput.fPositionY);
                         if (scriptWithMethodToInvokeOnTap != null)
                         {
                             bIntercept = true;
@@ -599,7 +599,7 @@ public class Object2DInputEvent : MonoBehaviour
                         // checked only after a qualifying click.
                         if (Time.realtimeSinceStartup - m_fClickStartTime < m_fClickDeltaTime)
                         {
-                            Vector3 vScreenPos = Managers.m_oScreenManager.GetScreenPos_From_ViewportPos(m_oCurrentFingerInput.fPositionX, m_oCurrentFingerInput.fPositionY);
+                            Vector3 vScreenPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(m_oCurrentFingerInput.fPositionX, m_oCurrentFingerInput.fPositionY);
                             if (Vector3.Distance(vClicPresskScreenPos, vScreenPos) < vClicMaxRadius)
                             {
                                 if (scriptWithMethodToInvokeOnClick != null)

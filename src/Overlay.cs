@@ -20,8 +20,8 @@ public class Overlay : MonoBehaviour
 		InputManager.FingerInput oMouseInput = InputManager.FingersList[0];
 		if (oMouseInput!=null)
 		{
-			Vector3 oMousePos = Managers.m_oScreenManager.GetScreenPos_From_ViewportPos(oMouseInput.fPositionX,oMouseInput.fPositionY);
-			transform.position = Managers.m_oScreenManager.GetWorldPos_From_ScreenPos(new Vector3(oMousePos.x,oMousePos.y,0f),m_oCamera);
+			Vector3 oMousePos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(oMouseInput.fPositionX,oMouseInput.fPositionY);
+			transform.position = Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(new Vector3(oMousePos.x,oMousePos.y,0f),m_oCamera);
 			// The depth offset is added after the screen-to-world conversion, so it shifts only z.
 			transform.position = transform.position + new Vector3(0,0,m_fZDepthAdd);
 		}

@@ -141,9 +141,9 @@ public abstract class OverlayTarget : MonoBehaviour
 				InputManager.FingerInput oMouseInput = InputManager.FingersList[0];
 				if (oMouseInput!=null)
 				{
-					Vector3 oMousePosIn = Managers.m_oScreenManager.GetScreenPos_From_ViewportPos(oMouseInput.fPositionX,oMouseInput.fPositionY);
-					Vector3 oScreenPos = Managers.m_oScreenManager.GetScreenPos_From_WorldPos(transform.position);
-					oMousePos = Managers.m_oScreenManager.GetWorldPos_From_ScreenPos(new Vector3(oMousePosIn.x,oMousePosIn.y,oScreenPos.z),MapBuilderInteraction.m_sMapEditorInteraction.m_oGUICamera);
+					Vector3 oMousePosIn = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(oMouseInput.fPositionX,oMouseInput.fPositionY);
+					Vector3 oScreenPos = Managers.m_oScreenManager.GetViewportPos_From_WorldPos(transform.position);
+					oMousePos = Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(new Vector3(oMousePosIn.x,oMousePosIn.y,oScreenPos.z),MapBuilderInteraction.m_sMapEditorInteraction.m_oGUICamera);
 					oMousePos.z = 0f;
 					
 					bGetMousePos = true;
@@ -237,9 +237,9 @@ public abstract class OverlayTarget : MonoBehaviour
 		InputManager.FingerInput oMouseInput = InputManager.FingersList[0];
 		if (oMouseInput!=null)
 		{
-			Vector3 oMousePosIn = Managers.m_oScreenManager.GetScreenPos_From_ViewportPos(oMouseInput.fPositionX,oMouseInput.fPositionY);
-			Vector3 oScreenPos = Managers.m_oScreenManager.GetScreenPos_From_WorldPos(transform.position);
-			oMousePosition = Managers.m_oScreenManager.GetWorldPos_From_ScreenPos(new Vector3(oMousePosIn.x,oMousePosIn.y,oScreenPos.z),MapBuilderInteraction.m_sMapEditorInteraction.m_oGUICamera);
+			Vector3 oMousePosIn = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(oMouseInput.fPositionX,oMouseInput.fPositionY);
+			Vector3 oScreenPos = Managers.m_oScreenManager.GetViewportPos_From_WorldPos(transform.position);
+			oMousePosition = Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(new Vector3(oMousePosIn.x,oMousePosIn.y,oScreenPos.z),MapBuilderInteraction.m_sMapEditorInteraction.m_oGUICamera);
 			oMousePosition.z = 0f;
 			return true;
 		}

@@ -66,7 +66,7 @@ public class Swipe : MonoBehaviour
     /// </summary>
     void OnTap()
     {
-        Vector3 touch3DPos = Managers.m_oScreenManager.GetScreenPos_From_ViewportPos(m_oObject2DInputEvent.m_oCurrentFingerInput.fPositionX, m_oObject2DInputEvent.m_oCurrentFingerInput.fPositionY);
+        Vector3 touch3DPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(m_oObject2DInputEvent.m_oCurrentFingerInput.fPositionX, m_oObject2DInputEvent.m_oCurrentFingerInput.fPositionY);
         if (m_oAxis == Axis.HORIZONTAL)
         {
             m_fTouchPos = touch3DPos.x;
@@ -80,7 +80,7 @@ public class Swipe : MonoBehaviour
 
     void OnPressed()
     {
-        Vector2 touchPos = Managers.m_oScreenManager.GetScreenPos_From_ViewportPos(m_oObject2DInputEvent.m_oCurrentFingerInput.fPositionX, m_oObject2DInputEvent.m_oCurrentFingerInput.fPositionY);
+        Vector2 touchPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(m_oObject2DInputEvent.m_oCurrentFingerInput.fPositionX, m_oObject2DInputEvent.m_oCurrentFingerInput.fPositionY);
         if (m_oAxis == Axis.HORIZONTAL)
         {
             // The last finger movement is kept in m_fDeltaPos, which becomes the momentum on
