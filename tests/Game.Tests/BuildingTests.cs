@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Building on the map (issue 18, group B): placing an object (J14), floors, walls, doors and
+/// Building on the map: placing an object (J14), floors, walls, doors and
 /// rooms (J15), demolish and cancel (J16), harvest and work zones (J17), map generation, the map
 /// editor toggle and map file names (J18). Each plays on the scene "InGame" of the start program
 /// with a small generated map (30 x 30, the generator's default seed); the player's input is the
@@ -588,7 +588,7 @@ public class BuildingTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// The build menu, every button (issue 26): with all research done and the cheat "build" on,
+	// The build menu, every button: with all research done and the cheat "build" on,
 	// each type the menu offers is placed through the map as a player places it (a floor or a
 	// wall dragged, a door set in a wall, what stands on a floor and the character-detecting switch
 	// set on the corner of a dragged floor, the rest on the ground, each in a free 4 x 4 area on

@@ -6,7 +6,7 @@ using Xunit;
 using Xunit.Abstractions;
 
 /// <summary>
-/// The mansion's economy (issue 19, group C): crafting (J24), research (J25), the energy grid
+/// The mansion's economy: crafting (J24), research (J25), the energy grid
 /// (J26), storage and hauling (J27), each played in a new game of the start program (StartChain)
 /// with its objects built near the team's start cell through the build menu and the mouse, the
 /// cheat "build" on (built at once, as the tests need them finished).
@@ -129,7 +129,7 @@ public class EconomyTests : ChainTests
 		Assert.Empty(ToDoCraftBench.m_sToDoCraftBench.m_oTodoTaskList);
 		Assert.Empty(EngineHost.Errors);
 
-		// The letter desk (issue 42), built once the panel is closed: its craft panel queues 3
+		// The letter desk, built once the panel is closed: its craft panel queues 3
 		// letters, whose materials (the item table's recipe) are dropped; a worker of the
 		// communication group writes them at the desk.
 		Worker(TaskManager.TaskGroupType.COMMUNICATION);

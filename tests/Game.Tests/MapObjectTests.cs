@@ -22,7 +22,7 @@ public class MapObjectTests : ChainTests
 		return (ObjectOnMapQuantityType)Stacks(eType).Except(oBefore).Single();
 	}
 
-	// Storage merges a stack into another up to the maximum (Issue 11): the scene's gold stacks
+	// Storage merges a stack into another up to the maximum: the scene's gold stacks
 	// hold 20, so 15 + 10 leaves 20 and 5, a full stack takes no more, a stack of another type
 	// never merges, and a stack emptied by a merge leaves the map; the inventory counts each unit
 	// once throughout.
@@ -54,8 +54,7 @@ public class MapObjectTests : ChainTests
 
 	// A worker refills the scene's skeleton turret (20 stones, the trap table's refill) from
 	// what it carries, one unit at a time and never past the store's size; using the store up
-	// fires the empty callback once, and below 40% the below-percent setting posts a refill task
-	// (Issue 11).
+	// fires the empty callback once, and below 40% the below-percent setting posts a refill task.
 	[Fact]
 	public void ARefillTakesFromTheCarriedListAndIsAskedForBelowItsThreshold()
 	{
@@ -89,7 +88,7 @@ public class MapObjectTests : ChainTests
 	}
 
 	// A wood club's hit, as weaponBase configures it, stuns the victim it lands on for the row's
-	// duration, keeping a longer stun that is already running (Issue 12).
+	// duration, keeping a longer stun that is already running.
 	[Fact]
 	public void AWoodClubFromTheWeaponTableStunsTheCharacterItHits()
 	{

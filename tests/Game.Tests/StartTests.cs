@@ -152,8 +152,8 @@ public abstract class ChainTests : IDisposable
 
 /// <summary>
 /// The start chain, through the start program's own code (start/: Scenes, StartChain): boot to the
-/// main menu (J1), a new story game (J2), a save (J5), and the whole chain for fewer frames (issue
-/// 16). Each runs in its own data folder.
+/// main menu (J1), a new story game (J2), a save (J5), and the whole chain for fewer frames. Each
+/// runs in its own data folder.
 /// </summary>
 public class StartTests : ChainTests
 {
@@ -161,7 +161,7 @@ public class StartTests : ChainTests
 	{
 	}
 
-	// Issue 16: the start program's chain, from the boot scene to the quit, with a short game: the
+	// The start program's chain, from the boot scene to the quit, with a short game: the
 	// save is written and the game quits, with no error on the way.
 	[Fact]
 	public void TheStartChainRunsFromBootToSaveAndQuit()

@@ -7,7 +7,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The player's and the developers' tools (issue 21, group F-G): screenshots, video capture and the
+/// The player's and the developers' tools: screenshots, video capture and the
 /// demo video (J40), cheat codes (J41), the debug panel and toggles (J42), keyboard shortcuts and
 /// the panels' Escape and Return (J43), each in a new game of the start program (StartChain), the
 /// keys pressed through the engine's input device.
