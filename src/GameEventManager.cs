@@ -94,16 +94,16 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 			m_oScenarioEventTypeConfig.Clear();
 			// The DifficultyStart list defines which types exist in the scenario; a type listed
 			// only in the other lists is ignored.
-			foreach (Pair<GameEventType, float> item in m_oScenarioConfig[eScenarioType]._DifficultyStart)
+			foreach (Pair<GameEventType, float> oDifficultyStart in m_oScenarioConfig[eScenarioType]._DifficultyStart)
 			{
-				GameEventType first = item.First;
-				GameEventTypeConfig gameEventTypeConfig = new GameEventTypeConfig();
-				gameEventTypeConfig.m_fDifficultyStart = GetGameEventConfigPairValue(m_oScenarioConfig[eScenarioType]._DifficultyStart, first);
-				gameEventTypeConfig.m_fDifficultyIncreasePerDay = GetGameEventConfigPairValue(m_oScenarioConfig[eScenarioType]._DifficultyIncreasePerDay, first);
-				gameEventTypeConfig.m_fDayMin = GetGameEventConfigPairValue(m_oScenarioConfig[eScenarioType]._DayMin, first);
-				gameEventTypeConfig.m_fDeltaTimeMinDay = GetGameEventConfigPairValue(m_oScenarioConfig[eScenarioType]._DeltaTimeMinDay, first);
-				gameEventTypeConfig.m_fProbability = GetGameEventConfigPairValue(m_oScenarioConfig[eScenarioType]._ProbabilityOfType, first);
-				m_oScenarioEventTypeConfig.Add(first, gameEventTypeConfig);
+				GameEventType eType = oDifficultyStart.First;
+				GameEventTypeConfig oTypeConfig = new GameEventTypeConfig();
+				oTypeConfig.m_fDifficultyStart = GetGameEventConfigPairValue(m_oScenarioConfig[eScenarioType]._DifficultyStart, eType);
+				oTypeConfig.m_fDifficultyIncreasePerDay = GetGameEventConfigPairValue(m_oScenarioConfig[eScenarioType]._DifficultyIncreasePerDay, eType);
+				oTypeConfig.m_fDayMin = GetGameEventConfigPairValue(m_oScenarioConfig[eScenarioType]._DayMin, eType);
+				oTypeConfig.m_fDeltaTimeMinDay = GetGameEventConfigPairValue(m_oScenarioConfig[eScenarioType]._DeltaTimeMinDay, eType);
+				oTypeConfig.m_fProbability = GetGameEventConfigPairValue(m_oScenarioConfig[eScenarioType]._ProbabilityOfType, eType);
+				m_oScenarioEventTypeConfig.Add(eType, oTypeConfig);
 			}
 		}
 		else
@@ -155,17 +155,17 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 	[Inspect]
 	private void TestEvent()
 	{
-		float num = 1f;
-		while (num < 200f)
+		float fDay = 1f;
+		while (fDay < 200f)
 		{
 			// True only when the step crosses a whole day, so each day is logged once.
-			if ((int)num != (int)(num + 0.1f))
+			if ((int)fDay != (int)(fDay + 0.1f))
 			{
-				Debug.Log("day :" + (int)num);
+				Debug.Log("day :" + (int)fDay);
 			}
-			num += 0.1f;
-			DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(num);
-			UpdateSimulationEvent(DayNight.DayToInGameSecond(0.1f), num * 24f);
+			fDay += 0.1f;
+			DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(fDay);
+			UpdateSimulationEvent(DayNight.DayToInGameSecond(0.1f), fDay * 24f);
 		}
 	}
 
@@ -199,50 +199,50 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 		{
 			return oEvent.IsPossible();
 		}
-		bool flag = true;
+		bool bTypeAllowed = true;
 		if (m_oScenarioEventTypeConfig.ContainsKey(oEventsRow._EventType))
 		{
 			// A type missing from the scenario config is not blocked here, but FireEvent never
 			// selects it by weighted choice.
-			flag = ((!(m_oScenarioEventTypeConfig[oEventsRow._EventType].m_fDayMin <= (float)DayNight.m_sDayNight.GetTotalNbDays())) ? false : (m_oScenarioEventTypeConfig[oEventsRow._EventType].IsRequiredDeltaTimePassed() && m_oScenarioEventTypeConfig[oEventsRow._EventType].GetCurrentDifficulty(oEventsRow._EventType) >= oEventsRow._Difficulty));
+			bTypeAllowed = ((!(m_oScenarioEventTypeConfig[oEventsRow._EventType].m_fDayMin <= (float)DayNight.m_sDayNight.GetTotalNbDays())) ? false : (m_oScenarioEventTypeConfig[oEventsRow._EventType].IsRequiredDeltaTimePassed() && m_oScenarioEventTypeConfig[oEventsRow._EventType].GetCurrentDifficulty(oEventsRow._EventType) >= oEventsRow._Difficulty));
 		}
-		float num = oEventsRow._DeltaTimeMinDay;
+		float fDeltaTimeMinDay = oEventsRow._DeltaTimeMinDay;
 		if (oEventsRow._EventType == GameEventType.BAD_EVENT)
 		{
 			// The difficulty factor scales the base delay; with 3 days, a factor of 0.5 and 1
 			// extra day, the wait is 3 + 1.5 + 1 = 5.5 days.
-			num = num + num * DifficultyManager.m_sInstance.CurrentDifficultyRow()._BadEventDeltaDay + (float)m_iAdditionalBadEventNbDays;
+			fDeltaTimeMinDay = fDeltaTimeMinDay + fDeltaTimeMinDay * DifficultyManager.m_sInstance.CurrentDifficultyRow()._BadEventDeltaDay + (float)m_iAdditionalBadEventNbDays;
 		}
 		if (oEventsRow._EventType == GameEventType.HUNTER_ATTACK)
 		{
-			num = num + num * DifficultyManager.m_sInstance.CurrentDifficultyRow()._HunterAttackEventDeltaDay + (float)m_iAdditionalHunterAttackNbDays;
+			fDeltaTimeMinDay = fDeltaTimeMinDay + fDeltaTimeMinDay * DifficultyManager.m_sInstance.CurrentDifficultyRow()._HunterAttackEventDeltaDay + (float)m_iAdditionalHunterAttackNbDays;
 		}
 		// All must hold: type rules, row day minimum, delay since this event last ran, repeat
 		// allowed, hunter and bad events enabled, type not OTHER, and the event's own check.
-		return flag && (float)oEventsRow._DayMin <= DayNight.m_sDayNight.GetTotalNbDays() && num <= DayNight.InGameSecondToDay(DayNight.HourToInGameSecond(DayNight.m_sDayNight.GetTotalNbHour()) - oEvent.m_fLastDeltaTimeInGameSecond) && ((oEvent.m_bHasHappen && oEventsRow._CanBeRepeated) || !oEvent.m_bHasHappen) && (m_bHunterAttack || (oEventsRow._EventType != GameEventType.HUNTER_ATTACK && oEventsRow._EventType != GameEventType.HUNTER_SUSPICION)) && (m_bBadEvent || oEventsRow._EventType != GameEventType.BAD_EVENT) && oEventsRow._EventType != GameEventType.OTHER && oEvent.IsPossible();
+		return bTypeAllowed && (float)oEventsRow._DayMin <= DayNight.m_sDayNight.GetTotalNbDays() && fDeltaTimeMinDay <= DayNight.InGameSecondToDay(DayNight.HourToInGameSecond(DayNight.m_sDayNight.GetTotalNbHour()) - oEvent.m_fLastDeltaTimeInGameSecond) && ((oEvent.m_bHasHappen && oEventsRow._CanBeRepeated) || !oEvent.m_bHasHappen) && (m_bHunterAttack || (oEventsRow._EventType != GameEventType.HUNTER_ATTACK && oEventsRow._EventType != GameEventType.HUNTER_SUSPICION)) && (m_bBadEvent || oEventsRow._EventType != GameEventType.BAD_EVENT) && oEventsRow._EventType != GameEventType.OTHER && oEvent.IsPossible();
 	}
 
 	public List<GameEvent> GetAvailableRandomEvents(int iNumberOfEvents)
 	{
-		List<GameEvent> list = new List<GameEvent>();
-		foreach (KeyValuePair<GameEvent, GameEventsRow> item in m_oGameEventConfig)
+		List<GameEvent> oEventList = new List<GameEvent>();
+		foreach (KeyValuePair<GameEvent, GameEventsRow> oEventConfig in m_oGameEventConfig)
 		{
-			if (IsEventAvailable(item.Key, item.Value))
+			if (IsEventAvailable(oEventConfig.Key, oEventConfig.Value))
 			{
-				list.Add(item.Key);
+				oEventList.Add(oEventConfig.Key);
 			}
 		}
 		// With fewer events than requested, all available ones are returned and an error is
 		// logged, so callers must handle a shorter list.
-		if (list.Count >= iNumberOfEvents)
+		if (oEventList.Count >= iNumberOfEvents)
 		{
 			// Sorting by a random key shuffles the list; equal keys keep their order, so the
 			// shuffle is not uniform.
-			list = list.OrderBy((GameEvent oEvent) => UnityEngine.Random.Range(0, 100)).ToList();
-			return list.GetRange(0, iNumberOfEvents);
+			oEventList = oEventList.OrderBy((GameEvent oEvent) => UnityEngine.Random.Range(0, 100)).ToList();
+			return oEventList.GetRange(0, iNumberOfEvents);
 		}
-		Debug.LogError("Too few avaliable events to choose from, must be at least " + iNumberOfEvents + " and there is " + list.Count);
-		return list;
+		Debug.LogError("Too few avaliable events to choose from, must be at least " + iNumberOfEvents + " and there is " + oEventList.Count);
+		return oEventList;
 	}
 
 	private void FireEvent(bool bSimulation)
@@ -253,53 +253,53 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 		{
 			return;
 		}
-		GameEventType gameEventType = GameEventType.NULL;
+		GameEventType eEventType = GameEventType.NULL;
 		m_oEventTypeSelected.Clear();
-		foreach (KeyValuePair<GameEvent, GameEventsRow> item in m_oGameEventConfig)
+		foreach (KeyValuePair<GameEvent, GameEventsRow> oEventConfig in m_oGameEventConfig)
 		{
-			if (m_oScenarioEventTypeConfig.ContainsKey(item.Value._EventType) && !m_oEventTypeSelected.Contains(item.Value._EventType) && IsEventAvailable(item.Key, item.Value))
+			if (m_oScenarioEventTypeConfig.ContainsKey(oEventConfig.Value._EventType) && !m_oEventTypeSelected.Contains(oEventConfig.Value._EventType) && IsEventAvailable(oEventConfig.Key, oEventConfig.Value))
 			{
-				m_oEventTypeSelected.Add(item.Value._EventType);
+				m_oEventTypeSelected.Add(oEventConfig.Value._EventType);
 			}
 		}
 		// Weighted pick among those types; with weights 1 and 3 and a roll of 0.5, the total is 4,
 		// the roll 2, which passes the first (1) and lands on the second.
-		float num = 0f;
-		float num2 = 0f;
-		foreach (GameEventType item2 in m_oEventTypeSelected)
+		float fTotalProba = 0f;
+		float fRoll = 0f;
+		foreach (GameEventType eType in m_oEventTypeSelected)
 		{
-			if (m_oScenarioEventTypeConfig[item2].m_fProbability > 0f)
+			if (m_oScenarioEventTypeConfig[eType].m_fProbability > 0f)
 			{
-				num += m_oScenarioEventTypeConfig[item2].m_fProbability;
+				fTotalProba += m_oScenarioEventTypeConfig[eType].m_fProbability;
 			}
 		}
-		num2 = num * m_oQuickRandom.GetRandom();
-		foreach (GameEventType item3 in m_oEventTypeSelected)
+		fRoll = fTotalProba * m_oQuickRandom.GetRandom();
+		foreach (GameEventType eType in m_oEventTypeSelected)
 		{
-			if (m_oScenarioEventTypeConfig[item3].m_fProbability > 0f && num2 <= m_oScenarioEventTypeConfig[item3].m_fProbability)
+			if (m_oScenarioEventTypeConfig[eType].m_fProbability > 0f && fRoll <= m_oScenarioEventTypeConfig[eType].m_fProbability)
 			{
-				gameEventType = item3;
+				eEventType = eType;
 				break;
 			}
-			num2 -= m_oScenarioEventTypeConfig[item3].m_fProbability;
+			fRoll -= m_oScenarioEventTypeConfig[eType].m_fProbability;
 		}
 		// An available special event overrides the chosen type, whatever the roll gave.
-		foreach (KeyValuePair<GameEvent, GameEventsRow> item4 in m_oGameEventConfig)
+		foreach (KeyValuePair<GameEvent, GameEventsRow> oEventConfig in m_oGameEventConfig)
 		{
-			if (item4.Value._EventType == GameEventType.SPECIAL_EVENT && IsEventAvailable(item4.Key, item4.Value))
+			if (oEventConfig.Value._EventType == GameEventType.SPECIAL_EVENT && IsEventAvailable(oEventConfig.Key, oEventConfig.Value))
 			{
-				gameEventType = GameEventType.SPECIAL_EVENT;
+				eEventType = GameEventType.SPECIAL_EVENT;
 			}
 		}
-		num = 0f;
-		num2 = 0f;
+		fTotalProba = 0f;
+		fRoll = 0f;
 		m_oPossibleGameEventList.Clear();
-		foreach (KeyValuePair<GameEvent, GameEventsRow> item5 in m_oGameEventConfig)
+		foreach (KeyValuePair<GameEvent, GameEventsRow> oEventConfig in m_oGameEventConfig)
 		{
-			if (item5.Value._EventType == gameEventType && IsEventAvailable(item5.Key, item5.Value))
+			if (oEventConfig.Value._EventType == eEventType && IsEventAvailable(oEventConfig.Key, oEventConfig.Value))
 			{
-				m_oPossibleGameEventList.Add(new Pair<GameEvent, float>(item5.Key, item5.Value._Proba));
-				num += item5.Value._Proba;
+				m_oPossibleGameEventList.Add(new Pair<GameEvent, float>(oEventConfig.Key, oEventConfig.Value._Proba));
+				fTotalProba += oEventConfig.Value._Proba;
 			}
 		}
 		// No candidates, for example when no type was chosen and NULL stays: nothing fires and the
@@ -308,29 +308,29 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 		{
 			return;
 		}
-		num2 = num * m_oQuickRandom.GetRandom();
-		foreach (Pair<GameEvent, float> item6 in m_oPossibleGameEventList)
+		fRoll = fTotalProba * m_oQuickRandom.GetRandom();
+		foreach (Pair<GameEvent, float> oPossibleEvent in m_oPossibleGameEventList)
 		{
-			if (num2 <= item6.Second)
+			if (fRoll <= oPossibleEvent.Second)
 			{
 				if (bSimulation)
 				{
-					Debug.Log(m_oGameEventConfig[item6.First]._EventType.ToString() + " oEventPossible " + item6.First.m_sTitleDisplayed + " Difficulty " + m_oGameEventConfig[item6.First]._Difficulty);
-					item6.First.SetHappenState();
-					item6.First.m_bEvenActive = false;
+					Debug.Log(m_oGameEventConfig[oPossibleEvent.First]._EventType.ToString() + " oEventPossible " + oPossibleEvent.First.m_sTitleDisplayed + " Difficulty " + m_oGameEventConfig[oPossibleEvent.First]._Difficulty);
+					oPossibleEvent.First.SetHappenState();
+					oPossibleEvent.First.m_bEvenActive = false;
 				}
 				else
 				{
-					item6.First.Happen();
+					oPossibleEvent.First.Happen();
 				}
-				if (m_oScenarioEventTypeConfig.ContainsKey(gameEventType))
+				if (m_oScenarioEventTypeConfig.ContainsKey(eEventType))
 				{
 					// Recorded in hours; the delay checks depend on this time.
-					m_oScenarioEventTypeConfig[gameEventType].m_fLastDeltaTimeHour = DayNight.m_sDayNight.GetTotalNbHour();
+					m_oScenarioEventTypeConfig[eEventType].m_fLastDeltaTimeHour = DayNight.m_sDayNight.GetTotalNbHour();
 				}
 				break;
 			}
-			num2 -= item6.Second;
+			fRoll -= oPossibleEvent.Second;
 		}
 	}
 
@@ -346,28 +346,28 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 		oData["GameEventRandom"] = m_oQuickRandom.GetIndexToSave();
 		JArray jArray = new JArray();
 		oData.Add("GameEvent_List", jArray);
-		foreach (GameEvent item in m_oActiveGameEventList)
+		foreach (GameEvent oEvent in m_oActiveGameEventList)
 		{
 			// Only active events are saved; finished ones restart inactive after load.
-			if (item.m_bEvenActive)
+			if (oEvent.m_bEvenActive)
 			{
-				JObject jObject = new JObject();
-				jObject["EventName"] = item.name;
-				item.AddData(jObject);
-				jArray.Add(jObject);
+				JObject oEventData = new JObject();
+				oEventData["EventName"] = oEvent.name;
+				oEvent.AddData(oEventData);
+				jArray.Add(oEventData);
 			}
 		}
 		oData["m_eScenarioSelected"] = JToken.FromObject(m_eScenarioSelected);
 		jArray = new JArray();
 		oData.Add("ScenarioEventTypeConfig_List", jArray);
-		foreach (KeyValuePair<GameEventType, GameEventTypeConfig> item2 in m_oScenarioEventTypeConfig)
+		foreach (KeyValuePair<GameEventType, GameEventTypeConfig> oTypeConfig in m_oScenarioEventTypeConfig)
 		{
-			JObject jObject2 = new JObject();
-			jObject2["GameEventType"] = JToken.FromObject(item2.Key);
+			JObject oTypeData = new JObject();
+			oTypeData["GameEventType"] = JToken.FromObject(oTypeConfig.Key);
 			// Only the last-fire time is saved per type; the rest is rebuilt from config by
 			// SetScenarioConfig.
-			jObject2["m_fLastDeltaTimeHour"] = item2.Value.m_fLastDeltaTimeHour;
-			jArray.Add(jObject2);
+			oTypeData["m_fLastDeltaTimeHour"] = oTypeConfig.Value.m_fLastDeltaTimeHour;
+			jArray.Add(oTypeData);
 		}
 	}
 
@@ -387,14 +387,14 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 			JArray jArray = value as JArray;
 			for (int i = 0; i < jArray.Count; i++)
 			{
-				JObject oData2 = jArray[i] as JObject;
-				string oName = oData2["EventName"].ToObject<string>();
+				JObject oEventData = jArray[i] as JObject;
+				string oName = oEventData["EventName"].ToObject<string>();
 				// Saved events are matched by name among the registered active list; a saved name
 				// with no match is dropped silently.
-				GameEvent gameEvent = m_oActiveGameEventList.Find((GameEvent x) => x.name == oName);
-				if (gameEvent != null)
+				GameEvent oEvent = m_oActiveGameEventList.Find((GameEvent x) => x.name == oName);
+				if (oEvent != null)
 				{
-					gameEvent.GetData(oData2);
+					oEvent.GetData(oEventData);
 				}
 			}
 		}
@@ -405,24 +405,24 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 		{
 			return;
 		}
-		JArray jArray2 = value as JArray;
-		for (int j = 0; j < jArray2.Count; j++)
+		JArray oTypeList = value as JArray;
+		for (int j = 0; j < oTypeList.Count; j++)
 		{
-			JObject jObject = jArray2[j] as JObject;
-			GameEventType oVal = GameEventType.NULL;
-			jObject.GetDataVerif("GameEventType", ref oVal);
-			float oVal2 = 0f;
-			jObject.GetDataVerif("m_fLastDeltaTimeHour", ref oVal2);
+			JObject oTypeData = oTypeList[j] as JObject;
+			GameEventType eType = GameEventType.NULL;
+			oTypeData.GetDataVerif("GameEventType", ref eType);
+			float fLastDeltaTimeHour = 0f;
+			oTypeData.GetDataVerif("m_fLastDeltaTimeHour", ref fLastDeltaTimeHour);
 			// Throws if the saved type is not in the current scenario's config.
-			m_oScenarioEventTypeConfig[oVal].m_fLastDeltaTimeHour = oVal2;
+			m_oScenarioEventTypeConfig[eType].m_fLastDeltaTimeHour = fLastDeltaTimeHour;
 		}
 	}
 
 	public void AfterLoad()
 	{
-		foreach (GameEvent item in m_oActiveGameEventList)
+		foreach (GameEvent oEvent in m_oActiveGameEventList)
 		{
-			item.AfterLoad();
+			oEvent.AfterLoad();
 		}
 	}
 }
