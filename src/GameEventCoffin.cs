@@ -41,42 +41,42 @@ public class GameEventCoffin : GameEventMessage
 		EventMessageBox.MessageBoxConfigEvent messageBoxConfigEvent = base.ConfigureMessage(bLinkCallback);
 		messageBoxConfigEvent.m_sTitleDisplayed = ScriptLocalization.GeTerm(m_sTitleDisplayed);
 		messageBoxConfigEvent.m_sDescriptionDisplayed = ScriptLocalization.GeTerm(m_sDescriptionDisplayed).Replace("[NAME_PLAYER]", PlayerInfo.m_sPlayerName);
-		List<EventChoice> list = new List<EventChoice>();
-		List<EventAction> list2 = new List<EventAction>();
+		List<EventChoice> oChoiceList = new List<EventChoice>();
+		List<EventAction> oVampireActions = new List<EventAction>();
 		EvenActionSpawnFrontDoor.CharacterSpawnConfig[] oCharacterSpawnConfig = new EvenActionSpawnFrontDoor.CharacterSpawnConfig[1]
 		{
 			new EvenActionSpawnFrontDoor.CharacterSpawnConfig(CharacterType.VAMPIRE_DRACULA, ObjectOnMapType.HEAD_UMBRELLA_VAMPIRE, ObjectOnMapType.NO_OBJECT, m_oVampireAIBehave)
 		};
 		// The vampire enters at the front door, or at the road border when the map has no door.
-		EvenActionSpawnFrontDoor item = new EvenActionSpawnFrontDoor(null, oCharacterSpawnConfig, false, EvenActionSpawnFrontDoor.PositionSpawnIfNoDoor.ROAD_BORDER);
-		list2.Add(item);
-		EvenActionBuildObject item2 = new EvenActionBuildObject(null, ObjectOnMapType.BED_VAMPIRE);
-		list2.Add(item2);
-		EventActionMultiple eventActionMultiple = new EventActionMultiple(ScriptLocalization.GeTerm(m_sChoiceAcceptResult), list2);
-		List<EventAction> list3 = new List<EventAction>();
-		EventActionResources item3 = new EventActionResources(null, new CraftList(), m_oResourceGivenWhenNoWampire, EventActionResources.PositionDropIfNoDoor.ROAD_BORDER);
-		list3.Add(item3);
+		EvenActionSpawnFrontDoor oSpawnVampire = new EvenActionSpawnFrontDoor(null, oCharacterSpawnConfig, false, EvenActionSpawnFrontDoor.PositionSpawnIfNoDoor.ROAD_BORDER);
+		oVampireActions.Add(oSpawnVampire);
+		EvenActionBuildObject oBuildBed = new EvenActionBuildObject(null, ObjectOnMapType.BED_VAMPIRE);
+		oVampireActions.Add(oBuildBed);
+		EventActionMultiple oVampireOutcome = new EventActionMultiple(ScriptLocalization.GeTerm(m_sChoiceAcceptResult), oVampireActions);
+		List<EventAction> oEmptyCoffinActions = new List<EventAction>();
+		EventActionResources oGiveResources = new EventActionResources(null, new CraftList(), m_oResourceGivenWhenNoWampire, EventActionResources.PositionDropIfNoDoor.ROAD_BORDER);
+		oEmptyCoffinActions.Add(oGiveResources);
 		// The same bed-building action object is shared by both outcomes, so the bed appears
 		// whichever way the coffin turns out.
-		list3.Add(item2);
-		EventActionMultiple action = new EventActionMultiple(ScriptLocalization.GeTerm(m_sChoiceAcceptCofinEmptyResult), list3);
-		List<EventAction> list4 = new List<EventAction>();
+		oEmptyCoffinActions.Add(oBuildBed);
+		EventActionMultiple oEmptyCoffinOutcome = new EventActionMultiple(ScriptLocalization.GeTerm(m_sChoiceAcceptCofinEmptyResult), oEmptyCoffinActions);
+		List<EventAction> oAcceptActions = new List<EventAction>();
 		// The accept branch charges the package cost first, then rolls the random outcome, so the
 		// cost is paid whether or not a vampire comes out.
-		EventActionResources item4 = new EventActionResources(null, m_oAcceptPaquetCost, new CraftList(), EventActionResources.PositionDropIfNoDoor.MIDDLE_MONSTER);
-		list4.Add(item4);
-		List<EvenActionRandom.EventActionPickUpRandom> list5 = new List<EvenActionRandom.EventActionPickUpRandom>();
-		list5.Add(new EvenActionRandom.EventActionPickUpRandom(action, m_fProbaConfinEmptyPercentage));
-		list5.Add(new EvenActionRandom.EventActionPickUpRandom(eventActionMultiple, m_fProbaVampirePercentage));
-		EvenActionRandom item5 = new EvenActionRandom(list5);
-		list4.Add(item5);
+		EventActionResources oPayCost = new EventActionResources(null, m_oAcceptPaquetCost, new CraftList(), EventActionResources.PositionDropIfNoDoor.MIDDLE_MONSTER);
+		oAcceptActions.Add(oPayCost);
+		List<EvenActionRandom.EventActionPickUpRandom> oOutcomePicks = new List<EvenActionRandom.EventActionPickUpRandom>();
+		oOutcomePicks.Add(new EvenActionRandom.EventActionPickUpRandom(oEmptyCoffinOutcome, m_fProbaConfinEmptyPercentage));
+		oOutcomePicks.Add(new EvenActionRandom.EventActionPickUpRandom(oVampireOutcome, m_fProbaVampirePercentage));
+		EvenActionRandom oRandomOutcome = new EvenActionRandom(oOutcomePicks);
+		oAcceptActions.Add(oRandomOutcome);
 		// The outer accept action shows no result text of its own; each branch carries its own
 		// text inside the random pick.
-		EventActionMultiple action2 = new EventActionMultiple(null, list4);
+		EventActionMultiple oAcceptAction = new EventActionMultiple(null, oAcceptActions);
 		// The cost is appended to the choice label so the player sees the price before accepting.
-		list.Add(new EventChoice(ScriptLocalization.GeTerm(m_sChoiceAccept) + "\n(" + m_oAcceptPaquetCost.ToText(CraftList.CraftTextSign.FORCE_COST) + ")", action2));
-		list.Add(new EventChoice(ScriptLocalization.GeTerm(m_sChoiceRefuse), new EventActionText(ScriptLocalization.GeTerm(m_sChoiceRefuseResult))));
-		messageBoxConfigEvent.m_oChoiceList = list;
+		oChoiceList.Add(new EventChoice(ScriptLocalization.GeTerm(m_sChoiceAccept) + "\n(" + m_oAcceptPaquetCost.ToText(CraftList.CraftTextSign.FORCE_COST) + ")", oAcceptAction));
+		oChoiceList.Add(new EventChoice(ScriptLocalization.GeTerm(m_sChoiceRefuse), new EventActionText(ScriptLocalization.GeTerm(m_sChoiceRefuseResult))));
+		messageBoxConfigEvent.m_oChoiceList = oChoiceList;
 		messageBoxConfigEvent.m_bPause = true;
 		messageBoxConfigEvent.m_bBackground = true;
 		messageBoxConfigEvent.m_bDeactivateAllButton = true;

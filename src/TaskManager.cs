@@ -192,12 +192,12 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 		});
 		// Reverse map from task type to its group, derived from the table above so the two stay
 		// consistent.
-		foreach (KeyValuePair<TaskGroupType, List<TaskTypePriority>> item in m_oTaskGroupTypeTaskType)
+		foreach (KeyValuePair<TaskGroupType, List<TaskTypePriority>> oGroupTypes in m_oTaskGroupTypeTaskType)
 		{
-			List<TaskTypePriority> value = item.Value;
-			foreach (TaskTypePriority item2 in value)
+			List<TaskTypePriority> oTypePriorities = oGroupTypes.Value;
+			foreach (TaskTypePriority oTypePriority in oTypePriorities)
 			{
-				m_oTaskTypeTaskGroupType.Add(item2.m_oType, item.Key);
+				m_oTaskTypeTaskGroupType.Add(oTypePriority.m_oType, oGroupTypes.Key);
 			}
 		}
 		m_bListInit = true;
@@ -222,10 +222,10 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 	{
 		InitList();
 		m_oCurrentTaskList.Clear();
-		List<TaskTypePriority> list = m_oTaskGroupTypeTaskType[eTaskGroupType];
-		foreach (TaskTypePriority item in list)
+		List<TaskTypePriority> oTypePriorities = m_oTaskGroupTypeTaskType[eTaskGroupType];
+		foreach (TaskTypePriority oTypePriority in oTypePriorities)
 		{
-			m_oCurrentTaskList.Add(oCharacterAI.m_oTaskPool.GetTask(item.m_oType) as TaskWatch);
+			m_oCurrentTaskList.Add(oCharacterAI.m_oTaskPool.GetTask(oTypePriority.m_oType) as TaskWatch);
 		}
 		return m_oCurrentTaskList;
 	}
@@ -233,13 +233,13 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 	public List<SubTaskPriority> GetCurrentTaskListForGroupSubPriority(CharacterAI oCharacterAI, TaskGroupType eTaskGroupType)
 	{
 		InitList();
-		List<SubTaskPriority> list = new List<SubTaskPriority>();
-		List<TaskTypePriority> list2 = m_oTaskGroupTypeTaskType[eTaskGroupType];
-		foreach (TaskTypePriority item in list2)
+		List<SubTaskPriority> oSubPriorities = new List<SubTaskPriority>();
+		List<TaskTypePriority> oTypePriorities = m_oTaskGroupTypeTaskType[eTaskGroupType];
+		foreach (TaskTypePriority oTypePriority in oTypePriorities)
 		{
-			list.Add(item.m_eSubPriority);
+			oSubPriorities.Add(oTypePriority.m_eSubPriority);
 		}
-		return list;
+		return oSubPriorities;
 	}
 
 	public TaskGroupType GetCurrentTaskGroup(Type oTaskType)
@@ -398,9 +398,9 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 	public void InitDefaultPriorityOrder()
 	{
 		m_oTaskGroupInPriorityOrder.Clear();
-		for (int num = 14; num >= 0; num--)
+		for (int iGroup = 14; iGroup >= 0; iGroup--)
 		{
-			m_oTaskGroupInPriorityOrder.Add((TaskGroupType)num);
+			m_oTaskGroupInPriorityOrder.Add((TaskGroupType)iGroup);
 		}
 		AddSeleepFeeAtTopPriority();
 	}
@@ -433,7 +433,7 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 	{
 		if (iIndex >= 0 && iIndex < 15)
 		{
-			TaskGroupType item = m_oTaskGroupInPriorityOrder[iIndex];
+			TaskGroupType eGroupDisplaced = m_oTaskGroupInPriorityOrder[iIndex];
 			// Removing first then inserting at iIndex keeps the list length at 15 with no
 			// duplicates.
 			m_oTaskGroupInPriorityOrder.Remove(oTaskGroupType);
@@ -446,7 +446,7 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 			}
 			foreach (Monster monsterActive in Monster.m_sMonsterActiveList)
 			{
-				monsterActive.m_oCharaterAI.StopTaskGroupType(item);
+				monsterActive.m_oCharaterAI.StopTaskGroupType(eGroupDisplaced);
 				monsterActive.m_oCharaterAI.StopTaskGroupType(oTaskGroupType);
 			}
 		}
@@ -460,12 +460,12 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 	{
 		InitList();
 		Type type = null;
-		foreach (TaskTypePriority item in m_oTaskGroupTypeTaskType[eTaskGroupType])
+		foreach (TaskTypePriority oTypePriority in m_oTaskGroupTypeTaskType[eTaskGroupType])
 		{
-			if (TaskType == item.m_oType)
+			if (TaskType == oTypePriority.m_oType)
 			{
-				type = item.m_oType;
-				item.m_eSubPriority = eSubTaskPriority;
+				type = oTypePriority.m_oType;
+				oTypePriority.m_eSubPriority = eSubTaskPriority;
 				break;
 			}
 		}
@@ -482,11 +482,11 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 	public SubTaskPriority GetSubTaskPriority(Type TaskTypeName, TaskGroupType eTaskGroupType)
 	{
 		InitList();
-		foreach (TaskTypePriority item in m_oTaskGroupTypeTaskType[eTaskGroupType])
+		foreach (TaskTypePriority oTypePriority in m_oTaskGroupTypeTaskType[eTaskGroupType])
 		{
-			if (TaskTypeName == item.m_oType)
+			if (TaskTypeName == oTypePriority.m_oType)
 			{
-				return item.m_eSubPriority;
+				return oTypePriority.m_eSubPriority;
 			}
 		}
 		return SubTaskPriority.NO_PRIORITY;
@@ -504,17 +504,17 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 		oData.Add("TaskSubPriority", jArray);
 		// Same 14-to-0 order as the default ranking; every group 0..14 must have an entry or the
 		// lookup throws.
-		for (int num = 14; num >= 0; num--)
+		for (int iGroup = 14; iGroup >= 0; iGroup--)
 		{
-			foreach (TaskTypePriority item in m_oTaskGroupTypeTaskType[(TaskGroupType)num])
+			foreach (TaskTypePriority oTypePriority in m_oTaskGroupTypeTaskType[(TaskGroupType)iGroup])
 			{
-				JObject jObject = new JObject();
-				jObject["TaskGroupType"] = JToken.FromObject((TaskGroupType)num);
+				JObject oSubPriorityData = new JObject();
+				oSubPriorityData["TaskGroupType"] = JToken.FromObject((TaskGroupType)iGroup);
 				// The Type is serialized by Newtonsoft's Type conversion, so renaming a task class
 				// breaks its saved entry.
-				jObject["m_oType"] = JToken.FromObject(item.m_oType);
-				jObject["m_eSubPriority"] = JToken.FromObject(item.m_eSubPriority);
-				jArray.Add(jObject);
+				oSubPriorityData["m_oType"] = JToken.FromObject(oTypePriority.m_oType);
+				oSubPriorityData["m_eSubPriority"] = JToken.FromObject(oTypePriority.m_eSubPriority);
+				jArray.Add(oSubPriorityData);
 			}
 		}
 	}
@@ -547,13 +547,13 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 		JArray jArray = value as JArray;
 		for (int j = 0; j < jArray.Count; j++)
 		{
-			JObject jObject = jArray[j] as JObject;
+			JObject oSubPriorityData = jArray[j] as JObject;
 			TaskGroupType eType = TaskGroupType.NO_GROUP;
-			JObjectExt.GetDataVerif(jObject, "TaskGroupType", ref eType);
+			JObjectExt.GetDataVerif(oSubPriorityData, "TaskGroupType", ref eType);
 			Type inType = null;
-			JObjectExt.GetDataVerif(jObject, "m_oType", ref inType);
+			JObjectExt.GetDataVerif(oSubPriorityData, "m_oType", ref inType);
 			SubTaskPriority iSPriority = SubTaskPriority.NORMAL;
-			JObjectExt.GetDataVerif(jObject, "m_eSubPriority", ref iSPriority);
+			JObjectExt.GetDataVerif(oSubPriorityData, "m_eSubPriority", ref iSPriority);
 			// Entries missing a group or type are skipped; a missing priority falls back to
 			// NORMAL.
 			if (eType != TaskGroupType.NO_GROUP && inType != null)
