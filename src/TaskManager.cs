@@ -431,7 +431,7 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 	/// </summary>
 	public void SetTaskGroupPriority(TaskGroupType oTaskGroupType, int iIndex)
 	{
-		if (iIndex >= 0 && iIndex < 15)
+		if (iIndex >= 0 && iIndex < m_icNbTaskGroup)
 		{
 			TaskGroupType eGroupDisplaced = m_oTaskGroupInPriorityOrder[iIndex];
 			// Removing first then inserting at iIndex keeps the list length at 15 with no
@@ -524,9 +524,9 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 		JObjectExt.GetDataVerif(oData, "m_oTaskGroupInPriorityOrderList", ref m_oTaskGroupInPriorityOrder);
 		// A short saved list is padded by inserting the missing group values at the front (lowest
 		// rank); e.g. a 13-entry list gains 13 then 14 at index 0.
-		if (m_oTaskGroupInPriorityOrder.Count < 15)
+		if (m_oTaskGroupInPriorityOrder.Count < m_icNbTaskGroup)
 		{
-			for (int i = m_oTaskGroupInPriorityOrder.Count; i < 15; i++)
+			for (int i = m_oTaskGroupInPriorityOrder.Count; i < m_icNbTaskGroup; i++)
 			{
 				m_oTaskGroupInPriorityOrder.Insert(0, (TaskGroupType)i);
 			}
