@@ -103,10 +103,10 @@ public class CharacterMove : FollowPathMove
 		// the closer it is, the more fully the character snaps to the target.
 		if (m_iCurrentWayPoint == m_oPath.vectorPath.Count - 2)
 		{
-			Vector3 vector = m_oPath.vectorPath[m_iCurrentWayPoint + 1] - m_vTarget;
-			float num = Vector3.SqrMagnitude(vector) / Vector3.SqrMagnitude(m_oPath.vectorPath[m_iCurrentWayPoint + 1] - m_oPath.vectorPath[m_iCurrentWayPoint]);
-			num = Mathf.Clamp01(num);
-			m_oMoverGameObject.transform.position += (m_vTarget - m_oMoverGameObject.transform.position) * (1f - num);
+			Vector3 vTargetToLast = m_oPath.vectorPath[m_iCurrentWayPoint + 1] - m_vTarget;
+			float fRemaining = Vector3.SqrMagnitude(vTargetToLast) / Vector3.SqrMagnitude(m_oPath.vectorPath[m_iCurrentWayPoint + 1] - m_oPath.vectorPath[m_iCurrentWayPoint]);
+			fRemaining = Mathf.Clamp01(fRemaining);
+			m_oMoverGameObject.transform.position += (m_vTarget - m_oMoverGameObject.transform.position) * (1f - fRemaining);
 			// Z is forced to 0 so the mover stays on the 2D plane.
 			m_oMoverGameObject.transform.position = new Vector3(m_oMoverGameObject.transform.position.x, m_oMoverGameObject.transform.position.y, 0f);
 		}

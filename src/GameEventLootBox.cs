@@ -64,33 +64,33 @@ public class GameEventLootBox : GameEventMessage
 		EventMessageBox.MessageBoxConfigEvent messageBoxConfigEvent = base.ConfigureMessage(bLinkCallback);
 		messageBoxConfigEvent.m_sTitleDisplayed = ScriptLocalization.GeTerm(m_sTitleDisplayed);
 		messageBoxConfigEvent.m_sDescriptionDisplayed = ScriptLocalization.GeTerm(m_sDescriptionDisplayed);
-		List<EventChoice> list = new List<EventChoice>();
-		foreach (BuyLootBoxChoice item in m_oChoiceLootBoxBuyList)
+		List<EventChoice> oChoiceList = new List<EventChoice>();
+		foreach (BuyLootBoxChoice oBuyChoice in m_oChoiceLootBoxBuyList)
 		{
-			string text = ScriptLocalization.GeTerm(item.m_oChoiceTitle).Replace("[NB_BOX]", item.m_iNbBox.ToString());
-			string name = text + "\n(" + item.m_oCost.ToText(CraftList.CraftTextSign.FORCE_COST) + ")";
-			List<CraftList> list2 = new List<CraftList>();
-			for (int i = 0; i < item.m_iNbBox; i++)
+			string sTitle = ScriptLocalization.GeTerm(oBuyChoice.m_oChoiceTitle).Replace("[NB_BOX]", oBuyChoice.m_iNbBox.ToString());
+			string sChoiceName = sTitle + "\n(" + oBuyChoice.m_oCost.ToText(CraftList.CraftTextSign.FORCE_COST) + ")";
+			List<CraftList> oWins = new List<CraftList>();
+			for (int i = 0; i < oBuyChoice.m_iNbBox; i++)
 			{
 				// Every third box by default is rare; 7 boxes give rares at boxes 3 and 6 and five
 				// commons.
 				if ((i + 1) % m_iRareItemGuarenteeEveryNbBox == 0)
 				{
 					// Rare wins are inserted at the front so they come first in the opening order.
-					list2.Insert(0, PickupRareWin());
+					oWins.Insert(0, PickupRareWin());
 				}
 				else
 				{
-					list2.Add(PickupCommonWin());
+					oWins.Add(PickupCommonWin());
 				}
 			}
 			EventActionMultiple eventActionMultiple = new EventActionMultiple(null);
-			eventActionMultiple.Add(new EventActionLootBox(ScriptLocalization.GeTerm(item.m_oTitleWhenOpen), item.m_oCost, list2));
+			eventActionMultiple.Add(new EventActionLootBox(ScriptLocalization.GeTerm(oBuyChoice.m_oTitleWhenOpen), oBuyChoice.m_oCost, oWins));
 			eventActionMultiple.Add(new EventActionPlaySound(SoundName.LOOT_BOX_CHOOSE));
-			list.Add(new EventChoice(name, eventActionMultiple));
+			oChoiceList.Add(new EventChoice(sChoiceName, eventActionMultiple));
 		}
-		list.Add(new EventChoice(ScriptLocalization.GeTerm(LocalizeEnum.GAME_EVENT_NOT_INTERESTED), new EventActionNotInterested()));
-		messageBoxConfigEvent.m_oChoiceList = list;
+		oChoiceList.Add(new EventChoice(ScriptLocalization.GeTerm(LocalizeEnum.GAME_EVENT_NOT_INTERESTED), new EventActionNotInterested()));
+		messageBoxConfigEvent.m_oChoiceList = oChoiceList;
 		messageBoxConfigEvent.m_bPause = true;
 		messageBoxConfigEvent.m_bBackground = true;
 		messageBoxConfigEvent.m_bDeactivateAllButton = true;
@@ -108,9 +108,9 @@ public class GameEventLootBox : GameEventMessage
 		CraftList craftList = new CraftList();
 		// The two weights need not sum to 1; with 2 and 1 the roll is a resource pack two times
 		// out of three.
-		float num = m_fProbaCommonCraftListWin + m_fProbaCommonObjectWin;
-		float num2 = num * UnityEngine.Random.value;
-		if (num2 < m_fProbaCommonCraftListWin)
+		float fTotalProba = m_fProbaCommonCraftListWin + m_fProbaCommonObjectWin;
+		float fRoll = fTotalProba * UnityEngine.Random.value;
+		if (fRoll < m_fProbaCommonCraftListWin)
 		{
 			craftList.Add(m_oCommonWin[UnityEngine.Random.Range(0, m_oCommonWin.Length)]);
 		}

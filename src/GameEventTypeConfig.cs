@@ -25,12 +25,12 @@ public class GameEventTypeConfig
 	{
 		// Difficulty grows only after m_fDayMin; bad events grow faster by the current difficulty
 		// row's extra rate.
-		float num = UnityEngine.Mathf.Max(0f, DayNight.m_sDayNight.GetTotalNbDays() - m_fDayMin);
-		float num2 = m_fDifficultyIncreasePerDay;
+		float fDaysPastMin = UnityEngine.Mathf.Max(0f, DayNight.m_sDayNight.GetTotalNbDays() - m_fDayMin);
+		float fIncreasePerDay = m_fDifficultyIncreasePerDay;
 		if (eGameEventType == GameEventType.BAD_EVENT)
 		{
-			num2 += m_fDifficultyIncreasePerDay * Singleton<DifficultyManager>.m_sInstance.CurrentDifficultyRow()._BadEventDifficultyIncrease;
+			fIncreasePerDay += m_fDifficultyIncreasePerDay * Singleton<DifficultyManager>.m_sInstance.CurrentDifficultyRow()._BadEventDifficultyIncrease;
 		}
-		return m_fDifficultyStart + num * num2;
+		return m_fDifficultyStart + fDaysPastMin * fIncreasePerDay;
 	}
 }

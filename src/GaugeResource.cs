@@ -22,11 +22,11 @@ public class GaugeResource : Gauge {
             m_oCraftlistGUI.SetList(m_oCraftList, true, CraftListGUI.DisplayType.DISPLAY_INVENTORY_QUANTITY);
         }
 
-        int num = 0;
-        int num2 = 0;
+        int iNbNeeded = 0;
+        int iNbInInventory = 0;
         foreach (KeyValuePair<ObjectOnMapType, int> keyValuePair in m_oCraftList.m_oObjectOnMapTypeValueList) {
-            num += keyValuePair.Value;
-            num2 += Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(keyValuePair.Key);
+            iNbNeeded += keyValuePair.Value;
+            iNbInInventory += Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(keyValuePair.Key);
             // Remove any earlier callback first so a repeated SetResource does not register the
             // handler twice.
             if (Inventory.m_sInventory.m_oInventoryCallBack.ContainsKey(keyValuePair.Key)) {
@@ -38,7 +38,7 @@ public class GaugeResource : Gauge {
 
         // Value is the stock available, maximum the total cost; e.g. costs 3 + 2 with 4 in stock
         // gives 4 out of 5.
-        SetInitValue(num2, num);
+        SetInitValue(iNbInInventory, iNbNeeded);
     }
 
     private void OnEnable() {
@@ -74,11 +74,11 @@ public class GaugeResource : Gauge {
     }
 
     private void OnInventoryChange() {
-        int num = 0;
+        int iNbInInventory = 0;
         foreach (KeyValuePair<ObjectOnMapType, int> keyValuePair in m_oCraftList.m_oObjectOnMapTypeValueList) {
-            num += Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(keyValuePair.Key);
+            iNbInInventory += Inventory.m_sInventory.GetNbObjectOnMapAvailableToUseInInventory(keyValuePair.Key);
         }
 
-        SetValue(num);
+        SetValue(iNbInInventory);
     }
 }

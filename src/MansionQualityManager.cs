@@ -36,25 +36,25 @@ public class MansionQualityManager : Singleton<MansionQualityManager>
 
     public int GetMansionWallQuality()
 	{
-		int num = 0;
+		int iQuality = 0;
 		foreach (ObjectOnMap current in ObjectOnMap.m_oObjectOnMapList)
 		{
 			if (current is ObjectOnMapWall || current is ObjectOnMapFloor)
 			{
-				num += this.m_iValuePerSurface;
+				iQuality += this.m_iValuePerSurface;
 			}
 			if (current is ObjectOnMapFurniture)
 			{
 				ObjectOnMapFurniture objectOnMapFurniture = current as ObjectOnMapFurniture;
 				// Furniture scores by footprint: a 2x3 piece adds 2*2*3 = 12 with the default
 				// value.
-				num += this.m_iValuePerFurniture * objectOnMapFurniture.m_iGridHeight * objectOnMapFurniture.m_iGridWidth;
+				iQuality += this.m_iValuePerFurniture * objectOnMapFurniture.m_iGridHeight * objectOnMapFurniture.m_iGridWidth;
 			}
 		}
-		num += RoomManager.m_sRoomManager.m_oRoomList.Count * this.m_iValuePerRoom;
+		iQuality += RoomManager.m_sRoomManager.m_oRoomList.Count * this.m_iValuePerRoom;
 		// Truncates toward zero, so 25 with a factor of 1.5 gives 37.
-		num = (int)((float)num * this.m_fFinalFactor);
-		return num;
+		iQuality = (int)((float)iQuality * this.m_fFinalFactor);
+		return iQuality;
 	}
 
 	public void ConvertMansionToMoneyAndRefreshLevel()

@@ -120,9 +120,9 @@ public class ObjectOnMapAlarm : ObjectOnMapBuildGround
 	{
 		m_oSpriteObjectOn.gameObject.SetActive(bLightsActive);
 		m_oSpriteObjectOff.gameObject.SetActive(!bLightsActive);
-		foreach (Light2D item in m_oLight2DList)
+		foreach (Light2D oLight in m_oLight2DList)
 		{
-			item.gameObject.SetActive(bLightsActive);
+			oLight.gameObject.SetActive(bLightsActive);
 		}
 	}
 
@@ -158,12 +158,12 @@ public class ObjectOnMapAlarm : ObjectOnMapBuildGround
 		{
 			m_bAlarmActivated = true;
 			HashSet<Character> characterInside = m_oObjectOnMapFuncCircularZoneTrigger.GetCharacterInside();
-			foreach (Character item in characterInside)
+			foreach (Character oCharacter in characterInside)
 			{
 				// Add before applying the effect: the rally step moves every key in the
 				// dictionary, including this one.
-				AddCharacter(item);
-				AlarmEffectOnCharacter(item);
+				AddCharacter(oCharacter);
+				AlarmEffectOnCharacter(oCharacter);
 			}
 			StartDisplayAndSound();
 		}
@@ -279,22 +279,22 @@ public class ObjectOnMapAlarm : ObjectOnMapBuildGround
 
 	private void ShowOtherAlarmZones()
 	{
-		foreach (ObjectOnMapAlarm item in m_oObjectOnMapAlarmList)
+		foreach (ObjectOnMapAlarm oAlarm in m_oObjectOnMapAlarmList)
 		{
-			if (item != this)
+			if (oAlarm != this)
 			{
-				item.m_oObjectOnMapFuncCircularZoneTrigger.ShowDisplayZone();
+				oAlarm.m_oObjectOnMapFuncCircularZoneTrigger.ShowDisplayZone();
 			}
 		}
 	}
 
 	private void HideOtherAlarmZones()
 	{
-		foreach (ObjectOnMapAlarm item in m_oObjectOnMapAlarmList)
+		foreach (ObjectOnMapAlarm oAlarm in m_oObjectOnMapAlarmList)
 		{
-			if (item != this)
+			if (oAlarm != this)
 			{
-				item.m_oObjectOnMapFuncCircularZoneTrigger.HideDisplayZone();
+				oAlarm.m_oObjectOnMapFuncCircularZoneTrigger.HideDisplayZone();
 			}
 		}
 	}
@@ -379,16 +379,16 @@ public class ObjectOnMapAlarm : ObjectOnMapBuildGround
 		base.AddData(oData);
 		JArray jArray = new JArray();
 		oData.Add("CharacterAlarmedList", jArray);
-		int num = 0;
-		foreach (KeyValuePair<Character, AttackerAI.Behave> item in m_oCharacterInZoneList)
+		int iIndex = 0;
+		foreach (KeyValuePair<Character, AttackerAI.Behave> oCharacterBehave in m_oCharacterInZoneList)
 		{
-			JObject jObject = new JObject();
+			JObject oCharacterData = new JObject();
 			// The key carries its index, e.g. "CharacherId2" for the third entry; GetData and
 			// ResolveRef rebuild the same names, so the order and spelling must stay matched.
-			jObject["CharacherId" + num] = JToken.FromObject(item.Key.sUniqueID);
-			jObject["BehaveSaved"] = JToken.FromObject(item.Value);
-			jArray.Add(jObject);
-			num++;
+			oCharacterData["CharacherId" + iIndex] = JToken.FromObject(oCharacterBehave.Key.sUniqueID);
+			oCharacterData["BehaveSaved"] = JToken.FromObject(oCharacterBehave.Value);
+			jArray.Add(oCharacterData);
+			iIndex++;
 		}
 		oData["m_oRallyVPosition"] = JToken.FromObject(m_oRallyVPosition);
 		oData["m_bSilentAlarm"] = JToken.FromObject(m_bSilentAlarm);
@@ -406,17 +406,17 @@ public class ObjectOnMapAlarm : ObjectOnMapBuildGround
 	{
 		base.GetData(oData);
 		m_oCharacterBehaveTempList.Clear();
-		int num = 0;
+		int iIndex = 0;
 		if (oData.TryGetValue("CharacterAlarmedList", out var value))
 		{
 			JArray jArray = value as JArray;
-			foreach (JToken item in jArray)
+			foreach (JToken oCharacterData in jArray)
 			{
 				AttackerAI.Behave eDefaultBehave = AttackerAI.Behave.DEFAULT;
-				(item as JObject).GetDataVerif("BehaveSaved", ref eDefaultBehave);
+				(oCharacterData as JObject).GetDataVerif("BehaveSaved", ref eDefaultBehave);
 				m_oCharacterBehaveTempList.Add(eDefaultBehave);
-				Character.m_sCharacterResolve.ReadRefTokenTemp(this, item as JObject, "CharacherId" + num);
-				num++;
+				Character.m_sCharacterResolve.ReadRefTokenTemp(this, oCharacterData as JObject, "CharacherId" + iIndex);
+				iIndex++;
 			}
 		}
 		oData.GetDataVerif("m_oRallyVPosition", ref m_oRallyVPosition);
@@ -440,16 +440,16 @@ public class ObjectOnMapAlarm : ObjectOnMapBuildGround
 	public override void ResolveRef()
 	{
 		base.ResolveRef();
-		int num = 0;
+		int iIndex = 0;
 		foreach (AttackerAI.Behave oCharacterBehaveTemp in m_oCharacterBehaveTempList)
 		{
-			Character eDefault = null;
+			Character oCharacter = null;
 			// The i-th saved behaviour pairs with the reference stored under "CharacherId" + i.
-			Character.m_sCharacterResolve.ResolveOnObject(this, "CharacherId" + num, ref eDefault);
-			m_oCharacterInZoneList.Add(eDefault, oCharacterBehaveTemp);
-			eDefault.m_oCallDisable -= OnCharacterDisable;
-			eDefault.m_oCallDisable += OnCharacterDisable;
-			num++;
+			Character.m_sCharacterResolve.ResolveOnObject(this, "CharacherId" + iIndex, ref oCharacter);
+			m_oCharacterInZoneList.Add(oCharacter, oCharacterBehaveTemp);
+			oCharacter.m_oCallDisable -= OnCharacterDisable;
+			oCharacter.m_oCallDisable += OnCharacterDisable;
+			iIndex++;
 		}
 		m_oCharacterBehaveTempList.Clear();
 	}

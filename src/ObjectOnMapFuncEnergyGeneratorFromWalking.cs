@@ -55,9 +55,9 @@ public class ObjectOnMapFuncEnergyGeneratorFromWalking : ObjectOnMapFuncEnergyPr
         m_oBattery.m_oCallBackBatteryFillingChange -= OnBatteryChange;
         HideReload();
 
-        foreach (var obj in m_oOnWalking)
+        foreach (var oOnWalking in m_oOnWalking)
         {
-            obj.SetActive(false);
+            oOnWalking.SetActive(false);
         }
 
         RemoveTask();
@@ -211,9 +211,9 @@ public class ObjectOnMapFuncEnergyGeneratorFromWalking : ObjectOnMapFuncEnergyPr
     {
         m_bWalking = true;
         RefreshProducing();
-        foreach (var obj in m_oOnWalking)
+        foreach (var oOnWalking in m_oOnWalking)
         {
-            obj.SetActive(true);
+            oOnWalking.SetActive(true);
         }
         oTreadmillSound = SoundManager.m_sSoundManager.PlayGameSound(SoundName.TREADMILL, gameObject);
     }
@@ -222,11 +222,11 @@ public class ObjectOnMapFuncEnergyGeneratorFromWalking : ObjectOnMapFuncEnergyPr
     {
         m_bWalking = false;
         m_bProducingEnergy = false;
-        foreach (var obj in m_oOnWalking)
+        foreach (var oOnWalking in m_oOnWalking)
         {
-            if (obj != null)
+            if (oOnWalking != null)
             {
-                obj.SetActive(false);
+                oOnWalking.SetActive(false);
             }
         }
 

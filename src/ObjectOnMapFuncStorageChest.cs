@@ -82,7 +82,7 @@ public class ObjectOnMapFuncStorageChest : ObjectOnMapFuncStorage
 	/// </summary>
 	private float PercentageFilled()
 	{
-		float num = 0f;
+		float fFill = 0f;
 		int length = m_oObjectOnMapStore.GetLength(0);
 		for (int i = 0; i < length; i++)
 		{
@@ -93,27 +93,27 @@ public class ObjectOnMapFuncStorageChest : ObjectOnMapFuncStorage
 				{
 					// Assumes every stored object is an ObjectOnMapQuantityType; any other type
 					// would throw on the cast.
-					num += (float)((ObjectOnMapQuantityType)m_oObjectOnMapStore[i, j]).m_iQuantity / (float)((ObjectOnMapQuantityType)m_oObjectOnMapStore[i, j]).m_iMaxQuantity;
+					fFill += (float)((ObjectOnMapQuantityType)m_oObjectOnMapStore[i, j]).m_iQuantity / (float)((ObjectOnMapQuantityType)m_oObjectOnMapStore[i, j]).m_iMaxQuantity;
 				}
 			}
 		}
-		return num / (float)m_iGoldSlot;
+		return fFill / (float)m_iGoldSlot;
 	}
 
 	public void UpdateGold(float fGoldPercentage)
 	{
-		int num = 0;
+		int iSpriteID = 0;
 		// Defaults to the last entry's sprite; the loop keeps the last entry whose threshold is
 		// met, so thresholds should ascend.
-		num = m_oChestSpriteID[m_oChestSpriteID.Length - 1].m_iChestSpriteID;
+		iSpriteID = m_oChestSpriteID[m_oChestSpriteID.Length - 1].m_iChestSpriteID;
 		for (int i = 0; i < m_oChestSpriteID.Length; i++)
 		{
 			if (fGoldPercentage >= m_oChestSpriteID[i].m_fChestQuantityPercentage)
 			{
-				num = m_oChestSpriteID[i].m_iChestSpriteID;
+				iSpriteID = m_oChestSpriteID[i].m_iChestSpriteID;
 			}
 		}
-		m_oChestSprite.SetSprite(num);
+		m_oChestSprite.SetSprite(iSpriteID);
 	}
 
 	public override void AfterAllObjectOnMapLoad()

@@ -34,13 +34,13 @@ public class ObjectOnMapSubMenuSubPriority : ObjectOnMapPanelSubMenu
 		m_oSubTaskPriority = oObjectOnMap.GetComponent<ObjectOnMapFuncSubTaskPriority>();
 		// Buttons map in order to sub-priority values starting at 1, for example the third button
 		// means value 3.
-		int num = 1;
+		int iPriority = 1;
 		SubPriorityButton[] oSubPriorityButtonList = m_oSubPriorityButtonList;
 		foreach (SubPriorityButton oSubPriorityButton in oSubPriorityButtonList)
 		{
-			TaskManager.SubTaskPriority subTaskPriority = (TaskManager.SubTaskPriority)num;
+			TaskManager.SubTaskPriority subTaskPriority = (TaskManager.SubTaskPriority)iPriority;
 			oSubPriorityButton.SetPriority(this, subTaskPriority, subTaskPriority == m_oSubTaskPriority.m_oSubTaskPriority);
-			num++;
+			iPriority++;
 		}
 		m_oSubPriorityText.text = m_oSubTaskPriority.GetText();
 	}
@@ -50,13 +50,13 @@ public class ObjectOnMapSubMenuSubPriority : ObjectOnMapPanelSubMenu
 		// The selection is reapplied from the stored value, so highlights follow what the
 		// component actually accepted.
 		m_oSubTaskPriority.SetSubPriority(oSubTaskPriority);
-		int num = 1;
+		int iPriority = 1;
 		SubPriorityButton[] oSubPriorityButtonList = m_oSubPriorityButtonList;
 		foreach (SubPriorityButton oSubPriorityButton in oSubPriorityButtonList)
 		{
-			TaskManager.SubTaskPriority subTaskPriority = (TaskManager.SubTaskPriority)num;
+			TaskManager.SubTaskPriority subTaskPriority = (TaskManager.SubTaskPriority)iPriority;
 			oSubPriorityButton.Select(subTaskPriority == m_oSubTaskPriority.m_oSubTaskPriority);
-			num++;
+			iPriority++;
 		}
 	}
 

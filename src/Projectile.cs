@@ -316,24 +316,24 @@ public class Projectile : ObjectOnMapMoving
 		{
 			return false;
 		}
-		Character component = hitInfo.collider.gameObject.transform.parent.GetComponent<Character>();
-		if (component != null)
+		Character oCharacter = hitInfo.collider.gameObject.transform.parent.GetComponent<Character>();
+		if (oCharacter != null)
 		{
-			if (m_bHitVictim && component is Victim)
+			if (m_bHitVictim && oCharacter is Victim)
 			{
-				return HitCharacter(component, hitInfo);
+				return HitCharacter(oCharacter, hitInfo);
 			}
-			if (m_bHitMonster && component is Monster)
+			if (m_bHitMonster && oCharacter is Monster)
 			{
-				return HitCharacter(component, hitInfo);
+				return HitCharacter(oCharacter, hitInfo);
 			}
-			if (m_bHitHunter && component is Hunter)
+			if (m_bHitHunter && oCharacter is Hunter)
 			{
-				return HitCharacter(component, hitInfo);
+				return HitCharacter(oCharacter, hitInfo);
 			}
-			if (m_bHitForestCreature && component is ForestCreature)
+			if (m_bHitForestCreature && oCharacter is ForestCreature)
 			{
-				return HitCharacter(component, hitInfo);
+				return HitCharacter(oCharacter, hitInfo);
 			}
 		}
 		return false;
@@ -341,8 +341,8 @@ public class Projectile : ObjectOnMapMoving
 
 	private bool CheckHitOnObjectOnMap(RaycastHit2D hitInfo)
 	{
-		ObjectOnMap component = hitInfo.collider.GetComponent<ObjectOnMap>();
-		if (component == null)
+		ObjectOnMap oObjectOnMap = hitInfo.collider.GetComponent<ObjectOnMap>();
+		if (oObjectOnMap == null)
 		{
 			// Steps half a unit past the hit point along the flight path to reach the wall cell
 			// that was struck, since the hit collider has no ObjectOnMap.
@@ -350,14 +350,14 @@ public class Projectile : ObjectOnMapMoving
 			IntVector2 gridPositionFromWorldPos = GridMap.m_sGridMap.GetGridPositionFromWorldPos(vInsidePosition);
 			if (GridMap.m_sGridMap.m_oWallTypeGrid[gridPositionFromWorldPos.x, gridPositionFromWorldPos.y] > WallType.NO_WALL)
 			{
-				component = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapWall>(gridPositionFromWorldPos);
+				oObjectOnMap = GridMap.m_sGridMap.GetObjectOnMapGrid<ObjectOnMapWall>(gridPositionFromWorldPos);
 			}
 		}
 		// Only objects that can receive attacks count as hit; anything else stops the ray without
 		// an effect.
-		if (m_bHitDestructibleObjectOnMap && component != null && component.GetComponent<ObjectOnMapFuncReceiveAttack>() != null)
+		if (m_bHitDestructibleObjectOnMap && oObjectOnMap != null && oObjectOnMap.GetComponent<ObjectOnMapFuncReceiveAttack>() != null)
 		{
-			HitObjectOnMap(component, hitInfo);
+			HitObjectOnMap(oObjectOnMap, hitInfo);
 			return true;
 		}
 		return false;
@@ -392,9 +392,9 @@ public class Projectile : ObjectOnMapMoving
 		// The effect's type name is saved so GetData can create the same EffectOn subclass before
 		// reading its fields.
 		oData["EffectOnName"] = m_oEffectOn.GetType().FullName;
-		JObject jObject = new JObject();
-		oData.Add("EffectOn", jObject);
-		m_oEffectOn.AddData(jObject);
+		JObject oEffectOnData = new JObject();
+		oData.Add("EffectOn", oEffectOnData);
+		m_oEffectOn.AddData(oEffectOnData);
 	}
 
 	public override void GetData(JObject oData)
