@@ -1150,11 +1150,11 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
     {
         if (m_oPowerItemList.Count > 0)
         {
-            foreach (PowerItem item in m_oPowerItemList)
+            foreach (PowerItem oPowerItem in m_oPowerItemList)
             {
-                if(!(item is PowerItemLockableUpgradable) || (item is PowerItemLockableUpgradable && !(item as PowerItemLockableUpgradable).IsLocked()))
+                if(!(oPowerItem is PowerItemLockableUpgradable) || (oPowerItem is PowerItemLockableUpgradable && !(oPowerItem as PowerItemLockableUpgradable).IsLocked()))
                 {
-                    return item;
+                    return oPowerItem;
                 }
             }
             return m_oPowerItemList[0];

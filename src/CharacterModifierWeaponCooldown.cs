@@ -27,13 +27,13 @@ public class CharacterModifierWeaponCooldown : CharacterModifierTemporary
 	{
 		base.AddModifier();
 		// Applies to weapons already held before subscribing, so none is scaled twice.
-		foreach (KeyValuePair<EquipementSlotType, List<EquipementSlot>> item in m_oCharacter.m_oCharacterEquipementSlots.m_oEquipementSlotsList)
+		foreach (KeyValuePair<EquipementSlotType, List<EquipementSlot>> oSlotsOfType in m_oCharacter.m_oCharacterEquipementSlots.m_oEquipementSlotsList)
 		{
-			foreach (EquipementSlot item2 in item.Value)
+			foreach (EquipementSlot oSlot in oSlotsOfType.Value)
 			{
-				if (item2.GetSlotType() == EquipementSlotType.WEAPON_SLOT && !item2.IsEmpty())
+				if (oSlot.GetSlotType() == EquipementSlotType.WEAPON_SLOT && !oSlot.IsEmpty())
 				{
-					OnWeaponEquip(item2.GetEquipement());
+					OnWeaponEquip(oSlot.GetEquipement());
 				}
 			}
 		}
@@ -45,13 +45,13 @@ public class CharacterModifierWeaponCooldown : CharacterModifierTemporary
 	{
 		base.RemoveModifier();
 		// Reversed before unsubscribing so every weapon scaled at add is unscaled at remove.
-		foreach (KeyValuePair<EquipementSlotType, List<EquipementSlot>> item in m_oCharacter.m_oCharacterEquipementSlots.m_oEquipementSlotsList)
+		foreach (KeyValuePair<EquipementSlotType, List<EquipementSlot>> oSlotsOfType in m_oCharacter.m_oCharacterEquipementSlots.m_oEquipementSlotsList)
 		{
-			foreach (EquipementSlot item2 in item.Value)
+			foreach (EquipementSlot oSlot in oSlotsOfType.Value)
 			{
-				if (item2.GetSlotType() == EquipementSlotType.WEAPON_SLOT && !item2.IsEmpty())
+				if (oSlot.GetSlotType() == EquipementSlotType.WEAPON_SLOT && !oSlot.IsEmpty())
 				{
-					OnWeaponRemoveEquip(item2.GetEquipement());
+					OnWeaponRemoveEquip(oSlot.GetEquipement());
 				}
 			}
 		}

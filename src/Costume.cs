@@ -101,9 +101,9 @@ public class Costume : MonoBehaviour
 		if (!this.m_bWalkWithCostume)
 		{
 			// Disables the walk sway while a costume that does not support walking is worn.
-			CharacterBalancing component = oCharacter.m_oCharacterDisplay.m_oBody.GetComponent<CharacterBalancing>();
-			component.enabled = false;
-			component.ResetStand();
+			CharacterBalancing oBalancing = oCharacter.m_oCharacterDisplay.m_oBody.GetComponent<CharacterBalancing>();
+			oBalancing.enabled = false;
+			oBalancing.ResetStand();
 		}
 	}
 
@@ -151,9 +151,9 @@ public class Costume : MonoBehaviour
 		}
 		if (!this.m_bWalkWithCostume)
 		{
-			CharacterBalancing component = oCharacter.m_oCharacterDisplay.m_oBody.GetComponent<CharacterBalancing>();
-			component.enabled = true;
-			component.ResetStand();
+			CharacterBalancing oBalancing = oCharacter.m_oCharacterDisplay.m_oBody.GetComponent<CharacterBalancing>();
+			oBalancing.enabled = true;
+			oBalancing.ResetStand();
 		}
 		// Hiding returns this instance to the pool; the manager detaches it from the character one
 		// frame later.

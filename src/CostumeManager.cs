@@ -24,11 +24,11 @@ public class CostumeManager : PoolManager
 		this.RemoveCostume(oCharacter);
 		if (ocostumeType != CostumeManager.CostumeType.NO_COSTUME)
 		{
-			Costume component = this.GetFreeGameObject((int)ocostumeType).GetComponent<Costume>();
+			Costume oCostume = this.GetFreeGameObject((int)ocostumeType).GetComponent<Costume>();
 			// Clears a pending detach in case this pooled instance was removed less than a frame
 			// ago.
-			component.m_bResetParentHierarchy = false;
-			component.SetCostume(oCharacter, eCostumePart);
+			oCostume.m_bResetParentHierarchy = false;
+			oCostume.SetCostume(oCharacter, eCostumePart);
 		}
 	}
 

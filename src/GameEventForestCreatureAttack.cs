@@ -24,7 +24,7 @@ public class GameEventForestCreatureAttack : GameEvent
 	public override void Happen()
 	{
 		base.Happen();
-		int num = m_iNbForestCreature;
+		int iNbLeftToSend = m_iNbForestCreature;
 		// Nothing attacks unless at least as many creatures exist in total as requested; the count
 		// does not filter by type, so fewer matching creatures may be sent.
 		if (ForestCreature.m_sForestCreatureList.Count >= m_iNbForestCreature)
@@ -35,9 +35,9 @@ public class GameEventForestCreatureAttack : GameEvent
 				{
 					(sForestCreature.m_oCharaterAI as AttackerAI).m_eBehave = m_eForestCreaturBehave;
 					sForestCreature.m_oCharaterAI.m_oTaskPool.StartOrder(typeof(TaskMissionAttackingSearch), new ActionInfo(sForestCreature));
-					num--;
+					iNbLeftToSend--;
 					// Stops once the requested number of matching creatures has been ordered.
-					if (num <= 0)
+					if (iNbLeftToSend <= 0)
 					{
 						break;
 					}

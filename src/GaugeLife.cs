@@ -48,8 +48,8 @@ public class GaugeLife : GaugeCharacter {
         if (m_bScaleOnFullLife) {
             // Maps max life into 0..1 over [300, 1000]; e.g. 650 gives 0.5, so the scale is 1 +
             // 0.5 * 0.5 = 1.25. Max life at or below 300 keeps scale 1.
-            float num = (Mathf.Clamp(m_oCharacter.m_oCharacterCarac.m_fFullLife.GetFloatValue(), m_fMinLifeScale, m_fMaxLifeScale) - m_fMinLifeScale) / (m_fMaxLifeScale - m_fMinLifeScale);
-            m_oRootLifeBar.transform.localScale = Vector3.one * (1f + m_fLifeScale * num);
+            float fLifeRatio = (Mathf.Clamp(m_oCharacter.m_oCharacterCarac.m_fFullLife.GetFloatValue(), m_fMinLifeScale, m_fMaxLifeScale) - m_fMinLifeScale) / (m_fMaxLifeScale - m_fMinLifeScale);
+            m_oRootLifeBar.transform.localScale = Vector3.one * (1f + m_fLifeScale * fLifeRatio);
         }
     }
 

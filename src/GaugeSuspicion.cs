@@ -49,10 +49,10 @@ public class GaugeSuspicion : Gauge {
 
     private void RefreshSuspicionOnVitims() {
         // Multiplier turned into an offset from 1; e.g. 0.8 gives -0.2, shown as "-20%".
-        float num = SuspicionManager.m_sSuspicionManager.BonusMalusVictimsCurrentSuspicionLevel() - 1f;
+        float fBonusMalus = SuspicionManager.m_sSuspicionManager.BonusMalusVictimsCurrentSuspicionLevel() - 1f;
         // Text is rebuilt only when the offset changes.
-        if (m_oSuspicionBonusMalusOnVictimText != null && m_fBonusMalusNbVitimPercentage != num) {
-            m_fBonusMalusNbVitimPercentage = num;
+        if (m_oSuspicionBonusMalusOnVictimText != null && m_fBonusMalusNbVitimPercentage != fBonusMalus) {
+            m_fBonusMalusNbVitimPercentage = fBonusMalus;
             if (m_fBonusMalusNbVitimPercentage != 0f) {
                 if (m_fBonusMalusNbVitimPercentage < 0f) {
                     // Format "+#;-#;#" adds an explicit sign to positive numbers.

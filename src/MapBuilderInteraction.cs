@@ -1254,85 +1254,85 @@ public class MapBuilderInteraction : MonoBehaviour
 	/// </summary>
 	private List<ActionTargetType> GetActionTypePriority(MapBuilderInteraction.ActionPossibleTarget oActiontarget)
 	{
-		List<ActionTargetType> list = new List<ActionTargetType>();
+		List<ActionTargetType> oTargetTypes = new List<ActionTargetType>();
 		if (oActiontarget.m_oCharacterTargetEnnemy != null)
 		{
-			list.Add(ActionTargetType.ON_ENNEMY);
+			oTargetTypes.Add(ActionTargetType.ON_ENNEMY);
 		}
 		if (oActiontarget.m_oCharacterTargetFriends != null)
 		{
-			list.Add(ActionTargetType.ON_FRIENDS);
+			oTargetTypes.Add(ActionTargetType.ON_FRIENDS);
 		}
 		if (oActiontarget.m_oObjectFire)
 		{
-			list.Add(ActionTargetType.ON_FIRE);
+			oTargetTypes.Add(ActionTargetType.ON_FIRE);
 		}
 		if (oActiontarget.m_oBuild)
 		{
-			list.Add(ActionTargetType.ON_BUILD);
+			oTargetTypes.Add(ActionTargetType.ON_BUILD);
 		}
 		if (oActiontarget.m_oResearchMachine != null || oActiontarget.m_oHealingPad != null || oActiontarget.m_oCrafter != null || oActiontarget.m_oInvocation != null || oActiontarget.m_oTreadmill != null)
 		{
-			list.Add(ActionTargetType.ON_INTERACT_MACHINE);
+			oTargetTypes.Add(ActionTargetType.ON_INTERACT_MACHINE);
 		}
 		if (oActiontarget.m_oBodyPart)
 		{
-			list.Add(ActionTargetType.ON_BODY_PART);
+			oTargetTypes.Add(ActionTargetType.ON_BODY_PART);
 		}
 		if (oActiontarget.m_oBed)
 		{
-			list.Add(ActionTargetType.ON_BED);
+			oTargetTypes.Add(ActionTargetType.ON_BED);
 		}
 		if (oActiontarget.m_oFood)
 		{
-			list.Add(ActionTargetType.ON_FOOD);
+			oTargetTypes.Add(ActionTargetType.ON_FOOD);
 		}
 		// Blood hides repair. A cell with blood never offers repair, even over a damaged building.
 		if (oActiontarget.m_oBloodSet)
 		{
-			list.Add(ActionTargetType.ON_BLOOD);
+			oTargetTypes.Add(ActionTargetType.ON_BLOOD);
 		}
 		else if (oActiontarget.m_oObjectToRepair)
 		{
-			list.Add(ActionTargetType.ON_REPAIR);
+			oTargetTypes.Add(ActionTargetType.ON_REPAIR);
 		}
 		if (oActiontarget.m_oObjectMoving)
 		{
-			list.Add(ActionTargetType.ON_OBJECT_MOVING);
+			oTargetTypes.Add(ActionTargetType.ON_OBJECT_MOVING);
 		}
 		if (oActiontarget.m_oEquipement)
 		{
-			list.Add(ActionTargetType.ON_EQUIPEMENT);
+			oTargetTypes.Add(ActionTargetType.ON_EQUIPEMENT);
 		}
 		if (oActiontarget.m_oObjectWood)
 		{
-			list.Add(ActionTargetType.ON_WOOD);
+			oTargetTypes.Add(ActionTargetType.ON_WOOD);
 		}
 		if (oActiontarget.m_oObjectMushroom)
 		{
-			list.Add(ActionTargetType.ON_PICKED_MUSROOM);
+			oTargetTypes.Add(ActionTargetType.ON_PICKED_MUSROOM);
 		}
 		if (oActiontarget.m_bRockSet)
 		{
-			list.Add(ActionTargetType.ON_STONE);
+			oTargetTypes.Add(ActionTargetType.ON_STONE);
 		}
 		if (oActiontarget.m_oObjectRefill)
 		{
-			list.Add(ActionTargetType.ON_REFILL);
+			oTargetTypes.Add(ActionTargetType.ON_REFILL);
 		}
 		if (oActiontarget.m_oObjectReload)
 		{
-			list.Add(ActionTargetType.ON_RELOAD);
+			oTargetTypes.Add(ActionTargetType.ON_RELOAD);
 		}
 		if (oActiontarget.m_oObjectOnMapTraining)
 		{
-			list.Add(ActionTargetType.ON_TRAINNING);
+			oTargetTypes.Add(ActionTargetType.ON_TRAINNING);
 		}
 		if (oActiontarget.m_bPositionTargetSet)
 		{
-			list.Add(ActionTargetType.ON_POSITION);
+			oTargetTypes.Add(ActionTargetType.ON_POSITION);
 		}
-		return list;
+		return oTargetTypes;
 	}
 
 	/// <summary>
@@ -2666,8 +2666,8 @@ public class MapBuilderInteraction : MonoBehaviour
 	{
 		// Uses the latest world position of the input camera for this input, tested against the
 		// full-screen input zone.
-		Vector3[] array = Object2DInputEventManager.m_oInputWorldPos[(int)oInput.m_eInputCamera];
-		return this.m_oInputFullScreen.isInActiveZone(array[0].x, array[0].y);
+		Vector3[] vInputWorldPos = Object2DInputEventManager.m_oInputWorldPos[(int)oInput.m_eInputCamera];
+		return this.m_oInputFullScreen.isInActiveZone(vInputWorldPos[0].x, vInputWorldPos[0].y);
 	}
 
 	/// <summary>
@@ -3036,21 +3036,21 @@ public class MapBuilderInteraction : MonoBehaviour
 					{
 						this.m_oActiontarget = this.m_oActiontargetTemp;
 						this.m_oCurrentActionTargetType = this.m_oActionTargetTypeListTemp;
-						string text = string.Empty;
+						string sTargetNames = string.Empty;
 						foreach (ActionTargetType oActionTargetType in this.m_oActionTargetTypeListTemp)
 						{
-							text = text + this.GetActionTypeTargetName(oActionTargetType) + "\n";
+							sTargetNames = sTargetNames + this.GetActionTypeTargetName(oActionTargetType) + "\n";
 						}
 						this.m_oMouseInstruction.ShowLeftClick(ScriptLocalization.MOUSE_EXIT_MODE);
 						if (this.m_oActionTargetTypeListTemp.Count == 1)
 						{
-							this.m_oMouseInstruction.ShowRightClick(text);
+							this.m_oMouseInstruction.ShowRightClick(sTargetNames);
 						}
 						else
 						{
-							this.m_oMouseInstruction.ShowRightClick(ScriptLocalization.MOUSE_DROP_DOWN_MENU + "\n" + MonoExt.GetRichTextColor(Color.grey, MonoExt.GetRichTextSize(80, text)));
+							this.m_oMouseInstruction.ShowRightClick(ScriptLocalization.MOUSE_DROP_DOWN_MENU + "\n" + MonoExt.GetRichTextColor(Color.grey, MonoExt.GetRichTextSize(80, sTargetNames)));
 						}
-						MouseIcon.m_sMouseIcon.ShowText(text);
+						MouseIcon.m_sMouseIcon.ShowText(sTargetNames);
 					}
 					if (this.m_oActionTargetTypeListTemp.Count == 0)
 					{
@@ -3870,18 +3870,18 @@ public class MapBuilderInteraction : MonoBehaviour
 	/// </summary>
 	public void OnRightClick()
 	{
-		Vector3 vector = Vector3.zero;
+		Vector3 vMouseWorldPos = Vector3.zero;
 		switch (this.m_oState)
 		{
 		case MapBuilderInteraction.BuilderState.DEFAULT:
-			if (this.GetMouseWorldPos(out vector))
+			if (this.GetMouseWorldPos(out vMouseWorldPos))
 			{
 				// This grid position is computed but not used.
-				IntVector2 gridPositionFromWorldPos = GridMap.m_sGridMap.GetGridPositionFromWorldPos(vector);
+				IntVector2 gridPositionFromWorldPos = GridMap.m_sGridMap.GetGridPositionFromWorldPos(vMouseWorldPos);
 			}
-			if (this.GetMouseWorldPos(out vector) && this.IsControlableCharacterSelected())
+			if (this.GetMouseWorldPos(out vMouseWorldPos) && this.IsControlableCharacterSelected())
 			{
-				this.GetActionTargetAtMousePos(vector, this.GetActionTargetTypeFromControlableCharacterSelected(), out this.m_oActiontargetRightClick);
+				this.GetActionTargetAtMousePos(vMouseWorldPos, this.GetActionTargetTypeFromControlableCharacterSelected(), out this.m_oActiontargetRightClick);
 				List<ActionTargetType> actionTypePriority = this.GetActionTypePriority(this.m_oActiontargetRightClick);
 				actionTypePriority.RemoveAll((ActionTargetType s) => (s & ActionTargetType.EXCLUDE_CONTEXTUAL) != ActionTargetType.NO_TARGET);
 				this.m_oActiontargetRightClick.m_oCharacterTargetFriends = null;
@@ -3896,7 +3896,7 @@ public class MapBuilderInteraction : MonoBehaviour
 					ActionsMenu.m_sActionMenu.gameObject.SetActive(true);
 					ActionsMenu.m_sActionMenu.Clear();
 					ActionsMenu.m_sActionMenu.AddAction(actionTypePriority, this.m_oActiontargetRightClick);
-					ActionsMenu.m_sActionMenu.SetPostion(vector);
+					ActionsMenu.m_sActionMenu.SetPostion(vMouseWorldPos);
 					MouseIcon.m_sMouseIcon.ShowText(string.Empty);
 					return;
 				}
@@ -3935,15 +3935,15 @@ public class MapBuilderInteraction : MonoBehaviour
 			// then an enemy, then a position target, in that order.
 			if (this.m_oCharacterItemAttached[0].m_oActionITem.m_oTask is TaskOrderGoToAndStay)
 			{
-				List<Character> list = new List<Character>();
+				List<Character> oCharacters = new List<Character>();
 				foreach (ActionIconButtonCharacterAction.CharacterActionItem characterActionItem in this.m_oCharacterItemAttached)
 				{
 					if (characterActionItem.m_oCharacter.m_oCharaterAI.IsControlled())
 					{
-						list.Add(characterActionItem.m_oCharacter);
+						oCharacters.Add(characterActionItem.m_oCharacter);
 					}
 				}
-				this.CharacterListMoveTo(list, this.m_oActiontarget.m_vPositionTarget);
+				this.CharacterListMoveTo(oCharacters, this.m_oActiontarget.m_vPositionTarget);
 			}
 			else
 			{

@@ -71,8 +71,8 @@ public abstract class MooDecreaseStep : MoodParam
         {
             if (m_iCurrentStep + 1 < m_oMoodDecreaseStep.Count)
             {
-                float num = m_oMoodDecreaseStep[m_iCurrentStep + 1].m_fDayBefore - m_oMoodDecreaseStep[m_iCurrentStep].m_fDayBefore;
-                return Mathf.FloorToInt(Mathf.Lerp(m_oMoodDecreaseStep[m_iCurrentStep].m_sMoodInfluence, m_oMoodDecreaseStep[m_iCurrentStep + 1].m_sMoodInfluence, (m_fHappeningTime - m_oMoodDecreaseStep[m_iCurrentStep].m_fDayBefore) / num));
+                float fStepDays = m_oMoodDecreaseStep[m_iCurrentStep + 1].m_fDayBefore - m_oMoodDecreaseStep[m_iCurrentStep].m_fDayBefore;
+                return Mathf.FloorToInt(Mathf.Lerp(m_oMoodDecreaseStep[m_iCurrentStep].m_sMoodInfluence, m_oMoodDecreaseStep[m_iCurrentStep + 1].m_sMoodInfluence, (m_fHappeningTime - m_oMoodDecreaseStep[m_iCurrentStep].m_fDayBefore) / fStepDays));
             }
             return m_oMoodDecreaseStep[m_iCurrentStep].m_sMoodInfluence;
         }

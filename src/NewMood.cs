@@ -27,16 +27,16 @@ public abstract class NewMood : ISaveLoad
 
     public string GetText(LocalizeEnum oUnit)
     {
-        float num = GetMoodInfluence();
-        if (num != 0f)
+        float fInfluence = GetMoodInfluence();
+        if (fInfluence != 0f)
         {
-            if (num < 0f)
+            if (fInfluence < 0f)
             {
                 // The value is floored and signed, shown in red for penalties and green for
                 // bonuses; zero returns an empty string.
-                return string.Format("<size=130%><color=#AE0000FF>{0}</color> <size=100%>{1}\n", Mathf.FloorToInt(num).ToString("+#;-#;0"), GetCurrentTitle());
+                return string.Format("<size=130%><color=#AE0000FF>{0}</color> <size=100%>{1}\n", Mathf.FloorToInt(fInfluence).ToString("+#;-#;0"), GetCurrentTitle());
             }
-            return string.Format("<size=130%><color=#065B00FF>{0}</color> <size=100%>{1}\n", Mathf.FloorToInt(num).ToString("+#;-#;0"), GetCurrentTitle());
+            return string.Format("<size=130%><color=#065B00FF>{0}</color> <size=100%>{1}\n", Mathf.FloorToInt(fInfluence).ToString("+#;-#;0"), GetCurrentTitle());
         }
         return string.Empty;
     }

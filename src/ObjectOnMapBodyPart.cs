@@ -50,11 +50,11 @@ public class ObjectOnMapBodyPart : ObjectOnMapFood
 		m_oCrafDropOnCut.Clear();
 		m_eBodyType = eBodyType;
 		SetGoBadSpeed(BodyDataBase.Instance.Rows[eBodyType]._DurationBeforeGoBad);
-		List<int[]> array = BodyDataBase.Instance.Rows[eBodyType]._Loot;
-		foreach (int[] item in array)
+		List<int[]> oLootRows = BodyDataBase.Instance.Rows[eBodyType]._Loot;
+		foreach (int[] oLootRow in oLootRows)
 		{
 			// Each loot row is read as quantity at index 0, object type at index 1.
-			m_oCrafDropOnCut.Add((ObjectOnMapType)item[1], item[0]);
+			m_oCrafDropOnCut.Add((ObjectOnMapType)oLootRow[1], oLootRow[0]);
 		}
 		if (eBodyType == BodyPartType.BODY_ROTEN)
 		{

@@ -108,13 +108,13 @@ public abstract class ObjectOnMapFuncEnergy : ObjectOnMapFunc
 	{
 		// ElectricityChange fires only on a real switch from unpowered to powered; the enough
 		// callback fires every time.
-		bool flag = !this.m_bHaveEnergy;
+		bool bWasWithoutEnergy = !this.m_bHaveEnergy;
 		this.m_bHaveEnergy = true;
 		if (this.m_oEnoughElectricity != null)
 		{
 			this.m_oEnoughElectricity();
 		}
-		if (flag)
+		if (bWasWithoutEnergy)
 		{
 			if (this.m_oElectricityChange != null)
 			{
@@ -273,8 +273,8 @@ public abstract class ObjectOnMapFuncEnergy : ObjectOnMapFunc
 	/// </summary>
 	public static float WattToAmperHour(float fWatt, float fIngameSecondDuration)
 	{
-		float num = fWatt / 220f;
-		return num * DayNight.IngameSecondToHour(fIngameSecondDuration);
+		float fAmpere = fWatt / 220f;
+		return fAmpere * DayNight.IngameSecondToHour(fIngameSecondDuration);
 	}
 
 	public static float AmperHourToWatt(float fAmperHour, float fIngameSecondDuration)

@@ -99,9 +99,9 @@ public class ObjectOnMapFuncEnergyGeneratorFromResource : ObjectOnMapFuncEnergyP
     }
     public void RefreshDisplayAndSound(bool bProducing)
     {
-        foreach (var obj in m_ProducingDisplay)
+        foreach (var oProducingDisplay in m_ProducingDisplay)
         {
-            obj.SetActive(bProducing);
+            oProducingDisplay.SetActive(bProducing);
         }
         foreach (Squeesh t_oSqueesh in m_oSqueesh)
         {

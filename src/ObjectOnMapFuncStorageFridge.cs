@@ -8,17 +8,17 @@ public class ObjectOnMapFuncStorageFridge : ObjectOnMapFuncStorage
 	public override void OnEnable()
 	{
 		base.OnEnable();
-		ObjectOnMapFuncActiveCondition component = GetComponent<ObjectOnMapFuncActiveCondition>();
+		ObjectOnMapFuncActiveCondition oActiveCondition = GetComponent<ObjectOnMapFuncActiveCondition>();
 		// Must be unsubscribed with the same handler in OnDisable, or a disabled fridge keeps
 		// receiving callbacks.
-		component.m_oOnActiveRefreshWhenChanged += new ToolExt.SimpleCallBack(OnActiveRefresh);
+		oActiveCondition.m_oOnActiveRefreshWhenChanged += new ToolExt.SimpleCallBack(OnActiveRefresh);
 	}
 
 	public override void OnDisable()
 	{
 		base.OnDisable();
-		ObjectOnMapFuncActiveCondition component = GetComponent<ObjectOnMapFuncActiveCondition>();
-		component.m_oOnActiveRefreshWhenChanged -= new ToolExt.SimpleCallBack(OnActiveRefresh);
+		ObjectOnMapFuncActiveCondition oActiveCondition = GetComponent<ObjectOnMapFuncActiveCondition>();
+		oActiveCondition.m_oOnActiveRefreshWhenChanged -= new ToolExt.SimpleCallBack(OnActiveRefresh);
 	}
 
 	public override void AfterAllObjectOnMapLoad()

@@ -84,7 +84,7 @@ public class ObjectOnMapFuncStorageMailbox : ObjectOnMapFuncStorage
 
 	public List<CharacterType> GetNewsPaperVictimList()
 	{
-		List<CharacterType> list = new List<CharacterType>();
+		List<CharacterType> oVictims = new List<CharacterType>();
 		int length = m_oObjectOnMapStore.GetLength(0);
 		for (int i = 0; i < length; i++)
 		{
@@ -94,11 +94,11 @@ public class ObjectOnMapFuncStorageMailbox : ObjectOnMapFuncStorage
 				if (m_oObjectOnMapStore[i, j] != null)
 				{
 					// Assumes every stored object is an ObjectOnMapNewspaper.
-					list.AddRange(((ObjectOnMapNewspaper)m_oObjectOnMapStore[i, j]).GetVictim());
+					oVictims.AddRange(((ObjectOnMapNewspaper)m_oObjectOnMapStore[i, j]).GetVictim());
 				}
 			}
 		}
-		return list;
+		return oVictims;
 	}
 
 	public void EmptyMailBox()
@@ -128,17 +128,17 @@ public class ObjectOnMapFuncStorageMailbox : ObjectOnMapFuncStorage
 	{
 		if (ObjectOnMap.m_oObjectOnMapListByType.ContainsKey(ObjectOnMapType.LETTER_BOX))
 		{
-			List<ObjectOnMap> list = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.LETTER_BOX];
-			foreach (ObjectOnMap current in list)
+			List<ObjectOnMap> oMailBoxes = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.LETTER_BOX];
+			foreach (ObjectOnMap current in oMailBoxes)
 			{
-				ObjectOnMapFuncStorageMailbox component = current.GetComponent<ObjectOnMapFuncStorageMailbox>();
-				int length = component.m_oObjectOnMapStore.GetLength(0);
+				ObjectOnMapFuncStorageMailbox oMailBox = current.GetComponent<ObjectOnMapFuncStorageMailbox>();
+				int length = oMailBox.m_oObjectOnMapStore.GetLength(0);
 				for (int i = 0; i < length; i++)
 				{
-					int length2 = component.m_oObjectOnMapStore.GetLength(1);
+					int length2 = oMailBox.m_oObjectOnMapStore.GetLength(1);
 					for (int j = 0; j < length2; j++)
 					{
-						if (component.m_oObjectOnMapStore[i, j] == null)
+						if (oMailBox.m_oObjectOnMapStore[i, j] == null)
 						{
 							m_bMailBoxFreeSlot = true;
 							return;
@@ -152,7 +152,7 @@ public class ObjectOnMapFuncStorageMailbox : ObjectOnMapFuncStorage
 
 	public void RefreshMailBoxFullDisplay()
 	{
-		int num = 0;
+		int iNbFilled = 0;
 		int length = m_oObjectOnMapStore.GetLength(0);
 		for (int i = 0; i < length; i++)
 		{
@@ -161,7 +161,7 @@ public class ObjectOnMapFuncStorageMailbox : ObjectOnMapFuncStorage
 			{
 				if (m_oObjectOnMapStore[i, j] != null)
 				{
-					num++;
+					iNbFilled++;
 				}
 			}
 		}
@@ -169,7 +169,7 @@ public class ObjectOnMapFuncStorageMailbox : ObjectOnMapFuncStorage
 		{
 			// Integer percentage rounded down, e.g. 3 of 10 gives 30 and 1 of 3 gives 33; a slot
 			// count of zero would divide by zero.
-			m_oMailBoxPercentageFilledText.GetComponent<TMPro.TextMeshProUGUI>().text = (num * 100 / m_iMailSlot).ToString() + "%";
+			m_oMailBoxPercentageFilledText.GetComponent<TMPro.TextMeshProUGUI>().text = (iNbFilled * 100 / m_iMailSlot).ToString() + "%";
 		}
 	}
 }

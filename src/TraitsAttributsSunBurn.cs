@@ -80,7 +80,7 @@ public class TraitsAttributsSunBurn : CharacterTraits
 		base.Update(fDeltaTime);
 		// Small burns fire when the elapsed time crosses an interval boundary. Example: with an
 		// interval of 10, going from 19 to 21 gives one burn.
-		int num = (int)(m_fTimeUnderSun / m_fDeltaTimeSmallBurn);
+		int iBurnsBefore = (int)(m_fTimeUnderSun / m_fDeltaTimeSmallBurn);
 		if (DayNight.m_sDayNight.m_bIsDay && m_bSeeSun)
 		{
 			m_fTimeUnderSun += fDeltaTime;
@@ -90,7 +90,7 @@ public class TraitsAttributsSunBurn : CharacterTraits
 			// Leaving sunlight or the day resets exposure entirely.
 			m_fTimeUnderSun = 0f;
 		}
-		int num2 = (int)(m_fTimeUnderSun / m_fDeltaTimeSmallBurn);
+		int iBurnsAfter = (int)(m_fTimeUnderSun / m_fDeltaTimeSmallBurn);
 		if (m_fTimeUnderSun > m_TimeBeforBigBurn)
 		{
 			// Keeps the remainder so exposure continues counting after the big burn.
@@ -101,7 +101,7 @@ public class TraitsAttributsSunBurn : CharacterTraits
 				oFireEffect.EffectOnCharacter(m_oCharacter.gameObject, m_oCharacter);
 			}
 		}
-		else if (num2 > num && m_bBurningActive)
+		else if (iBurnsAfter > iBurnsBefore && m_bBurningActive)
 		{
 			oSunBurnEffectOnBegin.EffectOnCharacter(m_oCharacter.gameObject, m_oCharacter);
 			TextFeedBack.m_sTextFeedBack.DisplayText(ScriptLocalization.BURNED, m_oCharacter.m_oCharacterDisplay.m_oHead.transform.position + TextFeedBack.F_DECAL_ABOVE_HEAD, false, new Color(1f, 0f, 0f, 0.5f), 0.4f);
