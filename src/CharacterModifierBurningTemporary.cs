@@ -37,9 +37,9 @@ public class CharacterModifierBurningTemporary : CharacterModifierTemporary
 		m_fDurationLeftBetweenHit += Mathf.Min(m_fDuration, fDeltaTime);
 		// Only one hit per frame: a long frame (say 2.5 s) deals one hit and carries 1.5 s over,
 		// so the extra hits land on the following frames.
-		if (m_fDurationLeftBetweenHit >= 1f)
+		if (m_fDurationLeftBetweenHit >= F_DELTA_TIME_BETWEEN_FIRE_HIT)
 		{
-			m_fDurationLeftBetweenHit -= 1f;
+			m_fDurationLeftBetweenHit -= F_DELTA_TIME_BETWEEN_FIRE_HIT;
 			m_oCharacter.m_oCharacterDisplay.SetAnimOnHit(m_oCharacter.transform.position);
 			TextFeedBack.m_sTextFeedBack.DisplayText("-" + m_iHit, m_oCharacter.m_oCharacterDisplay.m_oHead.transform.position + TextFeedBack.F_DECAL_ABOVE_HEAD, false, Character.GetColorType(m_oCharacter.m_eCharacterFamily, m_oCharacter.m_oCharaterAI.IsControlled()), 0.5f);
 			// Life is lowered directly, bypassing the hit-taken factor, so invincibility does not

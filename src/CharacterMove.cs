@@ -179,7 +179,7 @@ public class CharacterMove : FollowPathMove
 	private void playStepSound()
 	{
 		// Sounds play only within 300 units of the camera, since 90000 is 300 squared.
-		if (!(SoundManager.m_sSoundManager != null) || !(GridMap.m_sGridMap != null) || !(Vector3.SqrMagnitude(base.gameObject.transform.position - MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.transform.position) < 90000f))
+		if (!(SoundManager.m_sSoundManager != null) || !(GridMap.m_sGridMap != null) || !(Vector3.SqrMagnitude(base.gameObject.transform.position - MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.transform.position) < F_SOUND_STEP_MAX_DISTANCE_SQR))
 		{
 			return;
 		}
@@ -230,11 +230,11 @@ public class CharacterMove : FollowPathMove
 	{
 		if (bCarry)
 		{
-			m_fCarryModifSpeed = 0.5f;
+			m_fCarryModifSpeed = F_CARRY_OBJECT;
 		}
 		else
 		{
-			m_fCarryModifSpeed = 1f;
+			m_fCarryModifSpeed = F_CARRY_NO_OBJECT;
 		}
 	}
 

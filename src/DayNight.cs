@@ -134,7 +134,7 @@ public class DayNight : MonoBehaviour, ISaveLoad
     public static float DayToInGameSecond(float fDays)
     {
         // One day is 24 hours times 20, which is 480 seconds, equal to one full day/night cycle.
-        return fDays * 24 * F_HOUR_TO_IN_GAME_SECOND;
+        return fDays * I_HOUR_PER_DAY * F_HOUR_TO_IN_GAME_SECOND;
     }
 
     public static float InGameSecondToDay(float fInGameSecond)

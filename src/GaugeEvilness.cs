@@ -43,9 +43,9 @@ public class GaugeEvilness : GaugeCharacter {
             string text = ScriptLocalization.EVILNESS_AVERAGE;
             // The average is truncated to an int for display, so 199.9 shows as 199.
             text = text.Replace("[AVERAGE_EVILNESS]", MonoExt.GetRichTextSize(OverlayTargetInfo.RichTextSize.Title, MonoExt.GetRichTextColor(ColorManager.m_sInstance.EVILNESS_TEXT_COLOR, ((int)(m_oCharacter as Monster).m_oMonsterVital.m_fEvilnessPerGridCell).ToString())));
-            text = text.Replace("[F_BAD_EVILNESS]", "< " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.EVILNESS_TEXT_COLOR, 50.ToString()) + " " + ScriptLocalization.MOOD_BAD_EVILNESS_INFO);
-            text = text.Replace("[F_OK_EVILNESS]", "> " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.EVILNESS_TEXT_COLOR, 200.ToString()) + " " + ScriptLocalization.MOOD_OK_EVILNESS_INFO);
-            text = text.Replace("[F_GOOD_EVILNESS]", "> " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.EVILNESS_TEXT_COLOR, 500.ToString()) + " " + ScriptLocalization.MOOD_GOOD_EVILNESS_INFO);
+            text = text.Replace("[F_BAD_EVILNESS]", "< " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.EVILNESS_TEXT_COLOR, Monster.F_BAD_EVILNESS.ToString()) + " " + ScriptLocalization.MOOD_BAD_EVILNESS_INFO);
+            text = text.Replace("[F_OK_EVILNESS]", "> " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.EVILNESS_TEXT_COLOR, Monster.F_OK_EVILNESS.ToString()) + " " + ScriptLocalization.MOOD_OK_EVILNESS_INFO);
+            text = text.Replace("[F_GOOD_EVILNESS]", "> " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.EVILNESS_TEXT_COLOR, Monster.F_GOOD_EVILNESS.ToString()) + " " + ScriptLocalization.MOOD_GOOD_EVILNESS_INFO);
             m_oOverlayTargetInfo.SetDynamicText(text);
         }
     }

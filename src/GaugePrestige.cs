@@ -41,9 +41,9 @@ public class GaugePrestige : GaugeCharacter {
             string text = ScriptLocalization.PRESTIGE_AVERAGE;
             // The average is truncated to an int for display.
             text = text.Replace("[AVERAGE_PRESTIGE]", MonoExt.GetRichTextSize(OverlayTargetInfo.RichTextSize.Title, MonoExt.GetRichTextColor(ColorManager.m_sInstance.PRESTIGE_TEXT_COLOR, ((int)(m_oCharacter as Monster).m_oMonsterVital.m_fPrestigePerGridCell).ToString())));
-            text = text.Replace("[F_BAD_PRESTIGE]", "< " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.PRESTIGE_TEXT_COLOR, 100.ToString()) + " " + ScriptLocalization.MOOD_BAD_PRESTIGE_INFO);
-            text = text.Replace("[F_OK_PRESTIGE]", "> " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.PRESTIGE_TEXT_COLOR, 500.ToString()) + " " + ScriptLocalization.MOOD_OK_PRESTIGE_INFO);
-            text = text.Replace("[F_GOOD_PRESTIGE]", "> " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.PRESTIGE_TEXT_COLOR, 1000.ToString()) + " " + ScriptLocalization.MOOD_GOOD_PRESTIGE_INFO);
+            text = text.Replace("[F_BAD_PRESTIGE]", "< " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.PRESTIGE_TEXT_COLOR, Monster.F_BAD_PRESTIGE.ToString()) + " " + ScriptLocalization.MOOD_BAD_PRESTIGE_INFO);
+            text = text.Replace("[F_OK_PRESTIGE]", "> " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.PRESTIGE_TEXT_COLOR, Monster.F_OK_PRESTIGE.ToString()) + " " + ScriptLocalization.MOOD_OK_PRESTIGE_INFO);
+            text = text.Replace("[F_GOOD_PRESTIGE]", "> " + MonoExt.GetRichTextColor(ColorManager.m_sInstance.PRESTIGE_TEXT_COLOR, Monster.F_GOOD_PRESTIGE.ToString()) + " " + ScriptLocalization.MOOD_GOOD_PRESTIGE_INFO);
             m_oOverlayTargetInfo.SetDynamicText(text);
         }
     }

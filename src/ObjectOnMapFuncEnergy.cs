@@ -273,13 +273,13 @@ public abstract class ObjectOnMapFuncEnergy : ObjectOnMapFunc
 	/// </summary>
 	public static float WattToAmperHour(float fWatt, float fIngameSecondDuration)
 	{
-		float fAmpere = fWatt / 220f;
+		float fAmpere = fWatt / F_VOLT;
 		return fAmpere * DayNight.IngameSecondToHour(fIngameSecondDuration);
 	}
 
 	public static float AmperHourToWatt(float fAmperHour, float fIngameSecondDuration)
 	{
 		// Inverse of WattToAmperHour; a zero duration divides by zero.
-		return fAmperHour * 220f / DayNight.IngameSecondToHour(fIngameSecondDuration);
+		return fAmperHour * F_VOLT / DayNight.IngameSecondToHour(fIngameSecondDuration);
 	}
 }

@@ -73,7 +73,7 @@ public class Projectile : ObjectOnMapMoving
 
 	private float m_fRotationDuringCurveSpeed;
 
-	private float m_fCurveRebondHeight = 50f;
+	private float m_fCurveRebondHeight = F_CURVE_REBOND_START_HEIGHT;
 
 	private Vector3 vDecalTemp = new Vector3(0f, 0f, 0f);
 
@@ -262,8 +262,8 @@ public class Projectile : ObjectOnMapMoving
 		// of 100, the arcs are 70, then 21, then 6.3.
 		m_fCurveRebondDistance = m_fMaxDistance * 0.7f;
 		m_fCurveRebondDistanceStart = 0f;
-		m_fRotationDuringCurveSpeed = -600f;
-		m_fCurveRebondHeight = 50f;
+		m_fRotationDuringCurveSpeed = F_CURVE_ROTATE_START_SPEED;
+		m_fCurveRebondHeight = F_CURVE_REBOND_START_HEIGHT;
 	}
 
 	private void UpdateCurveMove()

@@ -41,7 +41,7 @@ public class TaskOrderGrabbing : TaskOrder
 
     public override string GetTaskTitle()
     {
-        return ScriptLocalization.MONSTER_GRAB.Replace("[DURATION_GRAB_STRONG]", 20f.ToString() + " " + ScriptLocalization.EFFECT_SECOND).Replace("[DURATION_GRAB_WEAK]", 2f.ToString() + " " + ScriptLocalization.EFFECT_SECOND);
+        return ScriptLocalization.MONSTER_GRAB.Replace("[DURATION_GRAB_STRONG]", TaskOnEventBeGrabbed.GRABB_STRENGTH_HIGHER.ToString() + " " + ScriptLocalization.EFFECT_SECOND).Replace("[DURATION_GRAB_WEAK]", TaskOnEventBeGrabbed.GRABB_STRENGTH_LOWER.ToString() + " " + ScriptLocalization.EFFECT_SECOND);
     }
 
     private IEnumerator FollowstruggleMove(int iProcessID)
