@@ -85,12 +85,12 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
         public string GetTargetTypeText()
         {
             string toRet = string.Empty;
-            bool iAddTargetStringPrevious = false;
+            bool bAddTargetStringPrevious = false;
 
-            AddTargetTypeText(ref iAddTargetStringPrevious, m_oActionZoneType, ActionTargetType.ON_ENNEMY, ref toRet, ScriptLocalization.MONSTER_ACTION_TARGET_ENNEMY);
-            AddTargetTypeText(ref iAddTargetStringPrevious, m_oActionZoneType, ActionTargetType.ON_FRIENDS, ref toRet, ScriptLocalization.MONSTER_ACTION_TARGET_FRIENDS);
-            AddTargetTypeText(ref iAddTargetStringPrevious, m_oActionZoneType, ActionTargetType.ON_POSITION, ref toRet, ScriptLocalization.MONSTER_ACTION_TARGET_POSITION);
-            AddTargetTypeText(ref iAddTargetStringPrevious, m_oActionZoneType, ActionTargetType.ON_SELF, ref toRet, ScriptLocalization.MONSTER_ACTION_TARGET_SELF);
+            AddTargetTypeText(ref bAddTargetStringPrevious, m_oActionZoneType, ActionTargetType.ON_ENNEMY, ref toRet, ScriptLocalization.MONSTER_ACTION_TARGET_ENNEMY);
+            AddTargetTypeText(ref bAddTargetStringPrevious, m_oActionZoneType, ActionTargetType.ON_FRIENDS, ref toRet, ScriptLocalization.MONSTER_ACTION_TARGET_FRIENDS);
+            AddTargetTypeText(ref bAddTargetStringPrevious, m_oActionZoneType, ActionTargetType.ON_POSITION, ref toRet, ScriptLocalization.MONSTER_ACTION_TARGET_POSITION);
+            AddTargetTypeText(ref bAddTargetStringPrevious, m_oActionZoneType, ActionTargetType.ON_SELF, ref toRet, ScriptLocalization.MONSTER_ACTION_TARGET_SELF);
             return toRet;
         }
 
@@ -717,11 +717,11 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
         float m_fNewSuccesChance;
         EffectOn m_oEffectToModify;
         string m_sEffectName;
-        public PowerUpgradeSuccessChance(float fNewSuccesChance, EffectOn oEffectToModify, string fEffectName)
+        public PowerUpgradeSuccessChance(float fNewSuccesChance, EffectOn oEffectToModify, string sEffectName)
         {
             m_fNewSuccesChance = fNewSuccesChance;
             m_oEffectToModify = oEffectToModify;
-            m_sEffectName = fEffectName;
+            m_sEffectName = sEffectName;
         }
 
         public override string UpgradeEffectText()

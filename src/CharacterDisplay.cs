@@ -467,9 +467,9 @@ public class CharacterDisplay : MonoBehaviour, ISaveLoad
     {
         m_oCircleGUI.SetAttackMode(bAttackMode, bInControlled);
     }
-    public void SetProgression(float oValue)
+    public void SetProgression(float fValue)
     {
-        m_oCircleGUI.SetProgression(oValue);
+        m_oCircleGUI.SetProgression(fValue);
     }
 
     public void ShowProgression()

@@ -19,10 +19,10 @@ public class CountDownGameStart : MonoBehaviour
 		// milliseconds.
 		m_fSecondLate += Time.deltaTime;
 
-		float iDelta = m_fSecondLate * 1000.0f;
+		float fDelta = m_fSecondLate * 1000.0f;
 
 		// A float above int range would overflow on this cast.
-		m_oTimeSpan = new TimeSpan(0, 0, 0, 0, (int)iDelta);
+		m_oTimeSpan = new TimeSpan(0, 0, 0, 0, (int)fDelta);
 
 		// Shown as minutes:seconds:milliseconds with a leading minus, zero-padded to 2, 2 and 3
 		// digits.

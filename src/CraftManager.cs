@@ -66,12 +66,12 @@ public class CraftManager : Singleton<CraftManager>
                     if (oItemHoldType != null)
                     {
                         FieldInfo oFieldInfo = oInfo as FieldInfo;
-                        int fValue = (int)oFieldInfo.GetValue(oRow.Value);
+                        int iValue = (int)oFieldInfo.GetValue(oRow.Value);
                         // Zero quantities are left out, so the need list only holds ingredients
                         // actually required.
-                        if (fValue != 0)
+                        if (iValue != 0)
                         {
-                            oReceipe.m_fCraftNeed.Add((ObjectOnMapType)oItemHoldType, fValue);
+                            oReceipe.m_fCraftNeed.Add((ObjectOnMapType)oItemHoldType, iValue);
 
                         }
 

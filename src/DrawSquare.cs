@@ -23,16 +23,16 @@ public class DrawSquare : DrawLine {
 		// side. Example: precision 5 gives 21 points.
 		m_oLinePoint = new Vector3[5 + 4 * (m_iPrecision - 1)];
 
-		int vIndex = 0;
-		m_oLinePoint[vIndex++] = m_vPosUpLeft;
-		DrawLine(m_iPrecision, ref vIndex, m_vPosUpLeft, new Vector3(m_vPosDownRight.x, m_vPosUpLeft.y));
-		m_oLinePoint[vIndex++] = new Vector3(m_vPosDownRight.x, m_vPosUpLeft.y);
-		DrawLine(m_iPrecision, ref vIndex, new Vector3(m_vPosDownRight.x, m_vPosUpLeft.y), m_vPosDownRight);
-		m_oLinePoint[vIndex++] = m_vPosDownRight;
-		DrawLine(m_iPrecision, ref vIndex, m_vPosDownRight, new Vector3(m_vPosUpLeft.x, m_vPosDownRight.y));
-		m_oLinePoint[vIndex++] = new Vector3(m_vPosUpLeft.x, m_vPosDownRight.y);
-		DrawLine(m_iPrecision, ref vIndex, new Vector3(m_vPosUpLeft.x, m_vPosDownRight.y), m_vPosUpLeft);
-		m_oLinePoint[vIndex++] = m_vPosUpLeft;
+		int iIndex = 0;
+		m_oLinePoint[iIndex++] = m_vPosUpLeft;
+		DrawLine(m_iPrecision, ref iIndex, m_vPosUpLeft, new Vector3(m_vPosDownRight.x, m_vPosUpLeft.y));
+		m_oLinePoint[iIndex++] = new Vector3(m_vPosDownRight.x, m_vPosUpLeft.y);
+		DrawLine(m_iPrecision, ref iIndex, new Vector3(m_vPosDownRight.x, m_vPosUpLeft.y), m_vPosDownRight);
+		m_oLinePoint[iIndex++] = m_vPosDownRight;
+		DrawLine(m_iPrecision, ref iIndex, m_vPosDownRight, new Vector3(m_vPosUpLeft.x, m_vPosDownRight.y));
+		m_oLinePoint[iIndex++] = new Vector3(m_vPosUpLeft.x, m_vPosDownRight.y);
+		DrawLine(m_iPrecision, ref iIndex, new Vector3(m_vPosUpLeft.x, m_vPosDownRight.y), m_vPosUpLeft);
+		m_oLinePoint[iIndex++] = m_vPosUpLeft;
 	}
 
 	/// <summary>

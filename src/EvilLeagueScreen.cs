@@ -75,7 +75,7 @@ public class EvilLeagueScreen : EvilOffice
 		m_oGold.SetList(Singleton<MansionQualityManager>.m_sInstance.GetMoneyWinCurrenLevel(), false, CraftListGUI.DisplayType.HORIZONTAL_LEFT_TO_RIGHT_RESULT);
 	}
 
-	IEnumerator DisplayNumber(float fDelay, float fDuration, string oLabelTextID, string fSufix, int iNumber, TextMeshProUGUI oLabelText, TextMeshProUGUI oNumber)
+	IEnumerator DisplayNumber(float fDelay, float fDuration, string oLabelTextID, string sSufix, int iNumber, TextMeshProUGUI oLabelText, TextMeshProUGUI oNumber)
 	{
 		oLabelText.gameObject.SetActive(false);
 		oNumber.gameObject.SetActive(false);
@@ -86,7 +86,7 @@ public class EvilLeagueScreen : EvilOffice
 		oNumber.gameObject.SetActive(true);
 
 		oLabelText.text = oLabelTextID;
-		oNumber.text = ("0") + fSufix;
+		oNumber.text = ("0") + sSufix;
 
 		// Assigned but never read; the loop interpolates directly instead.
 		float fNbNumberPersecond = iNumber / fDuration;
@@ -94,11 +94,11 @@ public class EvilLeagueScreen : EvilOffice
 		while (Time.realtimeSinceStartup < fTime + fDuration)
 		{
 			// The count rises from 0 to iNumber using real time, so pause does not stall it.
-			oNumber.text = (int)(iNumber * (Time.realtimeSinceStartup - fTime) / fDuration) + fSufix;
+			oNumber.text = (int)(iNumber * (Time.realtimeSinceStartup - fTime) / fDuration) + sSufix;
 			
 			yield return null;
 		}
 		// Sets the exact final value, which the truncating loop may never reach.
-		oNumber.text = iNumber + fSufix;
+		oNumber.text = iNumber + sSufix;
 	}
 }

@@ -51,7 +51,7 @@ public class FightXPPointPanel : InGamePanel
         // Columns are centred around F_DECAL_X: with three powers the first starts at 110 - (2 *
         // 110) / 2 = 0, then 110, then 220.
         float fStartX = fICurrentX - (((iNbUpgradableIcon - 1) * F_DECAL_X) / 2);
-        float iY = 0;
+        float fY = 0;
         foreach (CharacterAI.PowerItem oPowerItem in oCharacter.m_oCharaterAI.m_oPowerItemList)
         {
             if (oPowerItem is CharacterAI.PowerItemLockableUpgradable)
@@ -64,13 +64,13 @@ public class FightXPPointPanel : InGamePanel
 
                 CharacterAI.PowerItemLockableUpgradable oPowerItemLockableUpgradable = oPowerItem as CharacterAI.PowerItemLockableUpgradable;
 
-                iY = 0;
+                fY = 0;
                 oIcon.transform.SetParent(m_oAnchorPower.transform, false);
                 // Icons are placed after being parented so the world position is not changed by
                 // SetParent.
-                oIcon.transform.position = m_oAnchorPower.transform.position + new Vector3(fStartX, iY, 1);
+                oIcon.transform.position = m_oAnchorPower.transform.position + new Vector3(fStartX, fY, 1);
                 int iUpgrade = 1;
-                iY += F_DECAL_Y;
+                fY += F_DECAL_Y;
                 foreach (CharacterAI.PowerUpgrade oPowerUpgrade in oPowerItemLockableUpgradable.m_oUpgrade)
                 {
                     oIcon = ActionIconManager.m_sActionIconManager.GetActionIconButton(ActionIconManager.PrefabButtonType.UPGRADE_ACTION, oPowerItem.m_oActionIcon, true);
@@ -81,9 +81,9 @@ public class FightXPPointPanel : InGamePanel
                     // predecessor and only refunded after its successor.
                     oPrevious.SetNext(oUnlockIcon);
                     oIcon.transform.SetParent(m_oAnchorPower.transform, false);
-                    oIcon.transform.position = m_oAnchorPower.transform.position + new Vector3(fStartX, iY, 1);
+                    oIcon.transform.position = m_oAnchorPower.transform.position + new Vector3(fStartX, fY, 1);
                     iUpgrade++;
-                    iY += F_DECAL_Y;
+                    fY += F_DECAL_Y;
                 }
 
                 fStartX += F_DECAL_X;

@@ -865,12 +865,12 @@ public class GameUserAlert : Singleton<GameUserAlert>
         SoundManager.m_sSoundManager.PlayGameSound(SoundName.VOICE_MINION_UNDER_ATTACK, MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.transform.position);
     }
 
-    public void AlertAttackEvent(string eTitle, string eMoreInfo, float fDealyInHour)
+    public void AlertAttackEvent(string sTitle, string sMoreInfo, float fDealyInHour)
     {
         AlertMessageCharacter oMessage = new AlertMessageCharacter();
         oMessage.eAlertMessageType = AlertMessageType.ENNEMIE_ATTACK;
-        oMessage.m_oMessageTitleConstruct = eTitle;
-        oMessage.m_oMessageTextConstruct = eMoreInfo;
+        oMessage.m_oMessageTitleConstruct = sTitle;
+        oMessage.m_oMessageTextConstruct = sMoreInfo;
         oMessage.m_eAlertMessageIcon = AlertMessageIcon.ATTACK;
         // The flags are combined bitwise, so the box shows both archive and OK buttons.
         oMessage.m_eBoxButton = MessageBoxButton.MESSAGE_BUTTON_ARCHIVE | MessageBoxButton.MESSAGE_BUTTON_OK;

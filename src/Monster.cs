@@ -341,11 +341,11 @@ public class Monster : Character
 	{
 		// Mood going from above 0 to below 0 in one update raises the angry alert exactly once per
 		// crossing.
-		bool iWasAngry = m_oCharacterVital.m_fCurrentMood > 0;
+		bool bWasAngry = m_oCharacterVital.m_fCurrentMood > 0;
 		m_oCharacterMoodManager.UpdateMood(fDeltaTime, this);
 		m_oCharacterVital.m_fCurrentMood = m_oCharacterMoodManager.m_fMood;
 
-		if (m_oCharacterVital.m_fCurrentMood < 0 && iWasAngry)
+		if (m_oCharacterVital.m_fCurrentMood < 0 && bWasAngry)
 		{
 			Singleton<GameUserAlert>.m_sInstance.AlertMonsterAngry(this);
 		}

@@ -16,10 +16,10 @@ public abstract class MooDecreaseStep : MoodParam
 
         public LocalizeEnum m_eText;
 
-        public MoodStep(float fDayBefore, float sMoodInfluence, LocalizeEnum eText)
+        public MoodStep(float fDayBefore, float fMoodInfluence, LocalizeEnum eText)
         {
             m_fDayBefore = fDayBefore;
-            m_sMoodInfluence = sMoodInfluence;
+            m_sMoodInfluence = fMoodInfluence;
             m_eText = eText;
         }
     }

@@ -15,10 +15,10 @@ public class NewMoodTimeStep : NewMood
 
         public LocalizeEnum m_otitle;
 
-        public MoodStep(float fDurationInDay, float sMoodInfluence, LocalizeEnum otitle)
+        public MoodStep(float fDurationInDay, float fMoodInfluence, LocalizeEnum otitle)
         {
             m_fDurationInDay = fDurationInDay;
-            m_sMoodInfluence = sMoodInfluence;
+            m_sMoodInfluence = fMoodInfluence;
             m_otitle = otitle;
         }
     }

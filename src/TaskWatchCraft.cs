@@ -55,10 +55,10 @@ public abstract class TaskWatchCraft : TaskWatchJob
             m_bGrabbed = false;
         }
 
-        public ReservedObject( ObjectOnMapMoving oReserved, int fQuantity, bool bGrabbed)
+        public ReservedObject( ObjectOnMapMoving oReserved, int iQuantity, bool bGrabbed)
         {
             m_oReservedObject = oReserved;
-            m_iQuantity = fQuantity;
+            m_iQuantity = iQuantity;
             m_bGrabbed = bGrabbed;
         }
     }

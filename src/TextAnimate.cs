@@ -62,8 +62,8 @@ public class TextAnimate : MonoBehaviour {
         m_oTextMesh.Commit();
 
         if( m_fWaitBeforeShow != 0f) {
-            float oStartWaitShowTime = Time.realtimeSinceStartup;
-            while(oStartWaitShowTime+ m_fWaitBeforeShow> Time.realtimeSinceStartup) {
+            float fStartWaitShowTime = Time.realtimeSinceStartup;
+            while(fStartWaitShowTime+ m_fWaitBeforeShow> Time.realtimeSinceStartup) {
                 yield return null;
             }
             fTime = Time.realtimeSinceStartup;

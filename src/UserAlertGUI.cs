@@ -213,9 +213,9 @@ public class UserAlertGUI : MonoBehaviour
 
 	public void RefreshCountDownFill()
 	{
-		float oWidth = GetMessageWidth();
-		m_oCountDownBackGround.rectTransform.sizeDelta = new Vector2(oWidth, m_oCountDownBackGround.rectTransform.sizeDelta.y);
-		m_oCountDownBackFilled.rectTransform.sizeDelta = new Vector2(oWidth, m_oCountDownBackFilled.rectTransform.sizeDelta.y);
+		float fWidth = GetMessageWidth();
+		m_oCountDownBackGround.rectTransform.sizeDelta = new Vector2(fWidth, m_oCountDownBackGround.rectTransform.sizeDelta.y);
+		m_oCountDownBackFilled.rectTransform.sizeDelta = new Vector2(fWidth, m_oCountDownBackFilled.rectTransform.sizeDelta.y);
 	}
 	public void SetDisplayType(DisplayType eDisplayType)
 	{
@@ -341,9 +341,9 @@ public class UserAlertGUI : MonoBehaviour
 		}
 	}
 
-	private void UpdateMove(float oMove)
+	private void UpdateMove(float fMove)
 	{
-		transform.localPosition = m_vMoveStartPosition + m_vMoveDelta * oMove;
+		transform.localPosition = m_vMoveStartPosition + m_vMoveDelta * fMove;
 	}
 
 
