@@ -89,8 +89,8 @@ public class ActionTarget: ISaveLoad
 
 		// Only the ids are read here; the references are filled in by ResolveRef once every object
 		// has been loaded.
-		Character.m_sCharacterResolve.ReadRefTokenTemp((object)this, oData, "oCharacterTargeted" );
-		ObjectOnMap.m_sObjectOnMapResolve.ReadRefTokenTemp((object)this, oData, "oObjectOnMap" );
+		Character.m_sCharacterResolve.ReadRefTokenTemp(this, oData, "oCharacterTargeted" );
+		ObjectOnMap.m_sObjectOnMapResolve.ReadRefTokenTemp(this, oData, "oObjectOnMap" );
 
 		m_oCharacterTargetedList.Clear();
 		JToken oCharacterList;
@@ -100,7 +100,7 @@ public class ActionTarget: ISaveLoad
 			for ( int i = 0 ; i < oJArrayCharacterList.Count ; ++i )
 			{
 				JObject oCharacterInList = oJArrayCharacterList[i] as JObject;
-				Character.m_sCharacterResolve.ReadRefTokenTemp((object)this, oCharacterInList, "oCharacter" );
+				Character.m_sCharacterResolve.ReadRefTokenTemp(this, oCharacterInList, "oCharacter" );
 			}
 		}
 
@@ -112,7 +112,7 @@ public class ActionTarget: ISaveLoad
 			for ( int i = 0 ; i < oJArrayObjectOnMapList.Count ; ++i )
 			{
 				JObject oObjectOnMapInList = oJArrayObjectOnMapList[i] as JObject;
-				ObjectOnMap.m_sObjectOnMapResolve.ReadRefTokenTemp((object)this, oObjectOnMapInList, "oObjectOnMap" );
+				ObjectOnMap.m_sObjectOnMapResolve.ReadRefTokenTemp(this, oObjectOnMapInList, "oObjectOnMap" );
 			}
 		}
 	}
@@ -355,7 +355,7 @@ public class ActionInfo : ISaveLoad
 		JObjectExt.GetDataVerif( oData, "m_vPosList", ref m_vPosList );
 
 		// Needs ResolveRef after loading before the source character can be used.
-		Character.m_sCharacterResolve.ReadRefTokenTemp((object)this, oData, "oCharacterSource" );
+		Character.m_sCharacterResolve.ReadRefTokenTemp(this, oData, "oCharacterSource" );
 	}
 
 	public virtual void ResolveRef()

@@ -211,7 +211,7 @@ public class AdvertisingPanel : InGamePanel
 		m_oAdvertList.RemoveAllItem();
 		for(int iShowingElement=1;iShowingElement<14;++iShowingElement)
 		{
-			GameObject oNewItem=(GameObject)m_oPoolManagerItem.GetFreeGameObject(0);
+			GameObject oNewItem=m_oPoolManagerItem.GetFreeGameObject(0);
 			
 			oNewItem.GetComponent<AdvertItem>().SetAdvertisement(this, (AdvertisementType)iShowingElement);
 			

@@ -43,7 +43,7 @@ public class CharacterCV : MonoBehaviour {
 		StringBuilder sDescriptionBuilder = new StringBuilder();
 		// A description id of 0 means no description, so the text is cleared instead of being
 		// looked up.
-		if((int)oCharacter.m_oDescription != 0)
+		if(oCharacter.m_oDescription != 0)
 		{
 			sDescriptionBuilder.AppendLine(ScriptLocalization.GeTerm(oCharacter.m_oDescription));
 		}

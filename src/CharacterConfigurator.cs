@@ -575,11 +575,11 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
             {
                 // The row index runs from 0 to Count - 1, because the int Random.Range excludes
                 // the maximum.
-                oCharacter.SetName(NamesBase.Instance.Rows[(int)(UnityEngine.Random.Range(0, NamesBase.Instance.Rows.Count))]._NamesMale);
+                oCharacter.SetName(NamesBase.Instance.Rows[UnityEngine.Random.Range(0, NamesBase.Instance.Rows.Count)]._NamesMale);
             }
             else
             {
-                oCharacter.SetName(NamesBase.Instance.Rows[(int)(UnityEngine.Random.Range(0, NamesBase.Instance.Rows.Count))]._NamesFemale);
+                oCharacter.SetName(NamesBase.Instance.Rows[UnityEngine.Random.Range(0, NamesBase.Instance.Rows.Count)]._NamesFemale);
             }
         }
     }

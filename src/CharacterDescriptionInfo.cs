@@ -9,7 +9,7 @@ public class CharacterDescriptionInfo : CharacterInfo {
 		base.SetCharacter(oCharacter);
 		
 		// With id 0 the previous text is left unchanged.
-		if((int)oCharacter.m_oDescription != 0)
+		if(oCharacter.m_oDescription != 0)
 		{
 			m_oDescription.text = ScriptLocalization.GeTerm(oCharacter.m_oDescription);
 		}

@@ -138,7 +138,7 @@ public class CharacterGUI : MonoBehaviour
         // setters here.
         GameObject oGameObject = m_oPoolGUI.GetFreeGameObject((int)CharacterGUIType.LIFE_BAR);
         BarGUILife oLifeBar = oGameObject.GetComponent<BarGUILife>();
-        oGameObject.transform.SetParent(((MonoBehaviour)oCharacter).transform);
+        oGameObject.transform.SetParent(oCharacter.transform);
         // A world position 20 units above the head is set after parenting, so it does not depend
         // on the character's scale.
         oGameObject.transform.position = oCharacter.m_oCharacterDisplay.m_oHead.transform.position + new Vector3(0.0f, 20f, 0.0f);
@@ -217,7 +217,7 @@ public class CharacterGUI : MonoBehaviour
     public DrawPath SetDisplayPath(Character oCharacter)
     {
         GameObject oGameObject = m_oPoolGUI.GetFreeGameObject((int)CharacterGUIType.PATH);
-        oGameObject.transform.SetParent(((MonoBehaviour)oCharacter).transform);
+        oGameObject.transform.SetParent(oCharacter.transform);
         oGameObject.transform.localPosition = Vector3.zero;
         DrawPath oPath = oGameObject.GetComponent<DrawPath>();
         // The path colour depends on the character family and on whether its AI is controlled.

@@ -37,7 +37,7 @@ public class CharacterSpawn : MonoBehaviour
         {
             return SpawnMonster(oCharacterType, vPosition, bIsControlled);
         }
-        else if (oCharacterType >= (CharacterType)0 && oCharacterType < (CharacterType)19)
+        else if (oCharacterType >= 0 && oCharacterType < (CharacterType)19)
         {
             return SpawnVictim(oCharacterType, vPosition);
         }
@@ -86,7 +86,7 @@ public class CharacterSpawn : MonoBehaviour
 
             return oCharacter;
         }
-        else if (oCharacterType >= (CharacterType)0 && oCharacterType < (CharacterType)19)
+        else if (oCharacterType >= 0 && oCharacterType < (CharacterType)19)
         {
             Character oCharacter = m_oVictimPool.GetFreeGameObject((int)oCharacterType).GetComponent<Character>();
             oCharacter.ConfigureCharacter(false);
@@ -153,7 +153,7 @@ public class CharacterSpawn : MonoBehaviour
      * */
     public  UnityEngine.GameObject SpawnVictimLoad(CharacterType oVictimType)
     {
-        Error.Assert(oVictimType >= (CharacterType)0 && oVictimType < (CharacterType)19);
+        Error.Assert(oVictimType >= 0 && oVictimType < (CharacterType)19);
 
         // Take a free victim from the pool.
         Character oNewVictim = m_oVictimPool.GetFreeGameObject((int)oVictimType).GetComponent<Character>();
@@ -237,7 +237,7 @@ public class CharacterSpawn : MonoBehaviour
      * */
     public UnityEngine.GameObject SpawnVictim(CharacterType oVictimType, UnityEngine.Vector3 vPosition)
     {
-        Error.Assert(oVictimType >= (CharacterType)0 && oVictimType < (CharacterType)19);
+        Error.Assert(oVictimType >= 0 && oVictimType < (CharacterType)19);
 
         // Take a free victim from the pool.
         Character oNewVictim = m_oVictimPool.GetFreeGameObject((int)oVictimType).GetComponent<Character>();
@@ -326,7 +326,7 @@ public class CharacterSpawn : MonoBehaviour
     */
     public int GetRandomHeadSpriteIDOfVictim(CharacterType oVictimType)
     {
-        Error.Assert(oVictimType >= (CharacterType)0 && oVictimType < (CharacterType)19);
+        Error.Assert(oVictimType >= 0 && oVictimType < (CharacterType)19);
 
         // Uses AccessNextFreeGameObject, which peeks at the next free object rather than taking
         // it, so the victim is not put in play; NextTempAlternateBody changes that pooled object's

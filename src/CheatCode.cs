@@ -29,7 +29,7 @@ public class CheatCode : MonoBehaviour
 			{
 				// The next expected character is cast straight to a KeyCode; letters map because
 				// KeyCode's letter values equal the lowercase ASCII codes.
-				KeyCode keyCode = (KeyCode)((int)this.m_iStringArray[i][this.m_iIndexArray[i]] - 97 + 97);
+				KeyCode keyCode = (KeyCode)(this.m_iStringArray[i][this.m_iIndexArray[i]] - 97 + 97);
 				if (Input.GetKeyDown(keyCode))
 				{
 					this.m_iIndexArray[i]++;

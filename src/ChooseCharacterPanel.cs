@@ -227,7 +227,7 @@ public enum ChooseCharacterMod
                 // A monster this merchant bought back sells at the merchant percentage rather than
                 // full value.
                 if (m_bCaracterChoiceType == ChooseCharacterMod.BUY_MONSTER &&
-                        m_oObjectOnMapMMarchand.m_oCharacterResold.Contains((Character)oMonster))
+                        m_oObjectOnMapMMarchand.m_oCharacterResold.Contains(oMonster))
                 {
                     m_oCurrentPriceCraftlist.MultObjectOnMapType(m_oMarchandDataRow._ByingDefaultPercentage);
                 }
@@ -451,7 +451,7 @@ public enum ChooseCharacterMod
             Inventory.m_sInventory.Drop(m_oCurrentPriceCraftlist, 
                 m_oObjectOnMapMMarchand.m_oGridPosition,
                 100f);
-            m_oObjectOnMapMMarchand.m_oCharacterResold.Add((Character)m_oMonsterSelected);
+            m_oObjectOnMapMMarchand.m_oCharacterResold.Add(m_oMonsterSelected);
         }
 
         m_oMonsterListChoices.AddMonster(m_oMonsterSelected);

@@ -214,7 +214,7 @@ public class CraftList
 		List<ObjectOnMapType> oKeysObjectOnMapTypeValueList = new List<ObjectOnMapType>(m_oObjectOnMapTypeValueList.Keys);
 		foreach (ObjectOnMapType eObjectOnMapType in oKeysObjectOnMapTypeValueList)
 		{
-			float fOldValue = (float)m_oObjectOnMapTypeValueList[eObjectOnMapType];
+			float fOldValue = m_oObjectOnMapTypeValueList[eObjectOnMapType];
 			float fNewValue = fOldValue*fMultFactor;
 				
 			// Each amount is rounded to the nearest int. Example: 3 scaled by 0.5 gives 1.5, which

@@ -56,8 +56,8 @@ public class DrawCircle : DrawLine {
         {
             // Dividing by m_iPrecision-1 puts the first and last points exactly on the start and
             // end angles, so a 360 sweep closes the circle. A precision of 1 divides by zero.
-            m_oLinePoint[i].x = Mathf.Sin((float)i / (float)(m_iPrecision - 1) * fAngle + fStartAngle) * fRange;
-            m_oLinePoint[i].y = Mathf.Cos((float)i / (float)(m_iPrecision - 1) * fAngle + fStartAngle) * fRange;
+            m_oLinePoint[i].x = Mathf.Sin(i / (float)(m_iPrecision - 1) * fAngle + fStartAngle) * fRange;
+            m_oLinePoint[i].y = Mathf.Cos(i / (float)(m_iPrecision - 1) * fAngle + fStartAngle) * fRange;
             
             m_oLinePoint[i].z = 0;
         }

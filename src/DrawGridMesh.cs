@@ -276,7 +276,7 @@ public class DrawGridMesh : MonoBehaviour
         float fBitHeight = 1f / m_iTileMapNbTileHeight;
 
         //*3 if bitwidth = 1/3
-        Vector2 oTopLeft = new Vector2((float)(iIndex % m_iTileMapNbTileWidth) * fBitWidth, (float)(m_iTileMapNbTileHeight - 1 - iIndex / m_iTileMapNbTileWidth) * fBitHeight);
+        Vector2 oTopLeft = new Vector2(iIndex % m_iTileMapNbTileWidth * fBitWidth, (m_iTileMapNbTileHeight - 1 - iIndex / m_iTileMapNbTileWidth) * fBitHeight);
 
         int iPos = (iCellX + iCellY * m_iNbGridWidth) * 4;
 

@@ -21,7 +21,7 @@ public class EffectOn_Hide : EffectOn
             if (oModifier == null)
             {
                 oModifier = new CharacterModifierHideTemporary(m_fDuration);
-                oModifier.AddToCharacter(oCharacter as Character);
+                oModifier.AddToCharacter(oCharacter);
             }
             else
             {

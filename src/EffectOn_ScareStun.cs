@@ -19,7 +19,7 @@ public class EffectOn_ScareStun : EffectOn
 		{
 			// Mind must be strictly below strength over the factor: with strength 10 and factor 2,
 			// mind 4 is stunned but mind 5 shows the immune message.
-			if ((float)oCharacter.m_oCharacterCarac.m_oMind.GetIntValue() < this.m_fAttackerStrength / this.m_fMinStrenghtFactorToBeScare)
+			if (oCharacter.m_oCharacterCarac.m_oMind.GetIntValue() < this.m_fAttackerStrength / this.m_fMinStrenghtFactorToBeScare)
 			{
 				// Mathf.Max keeps a longer stun already running, so a shorter scare never cuts it
 				// down; a stun of 8s left with a 5s duration stays 8s.

@@ -21,7 +21,7 @@ public class FitPicture : MonoBehaviour {
 			}
 			oAspectRatioFitter.aspectMode = AspectRatioFitter.AspectMode.WidthControlsHeight;
 			// Uses the full texture size, not the sprite rect, so the ratio matches the texture.
-			oAspectRatioFitter.aspectRatio = (float)oImage.sprite.texture.width / (float)oImage.sprite.texture.height;
+			oAspectRatioFitter.aspectRatio = oImage.sprite.texture.width / (float)oImage.sprite.texture.height;
 
 		}
 		else
@@ -53,8 +53,8 @@ public class FitPicture : MonoBehaviour {
 		{
 			Image oImage = GetComponent<Image>();
 			Image PoImageParent = transform.parent.GetComponent<Image>(); 
-			float fWidthRatio = ((float)oImage.sprite.texture.width / (float)PoImageParent.sprite.texture.width);
-			float fHeigthRatio = ((float)oImage.sprite.texture.height / (float)PoImageParent.sprite.texture.height);
+			float fWidthRatio = (oImage.sprite.texture.width / (float)PoImageParent.sprite.texture.width);
+			float fHeigthRatio = (oImage.sprite.texture.height / (float)PoImageParent.sprite.texture.height);
 			RectTransform rRectTransform = this.transform as RectTransform;
 			// Must run after AnchorsToCorner so that anchorMin already holds the folded-in
 			// offsets.

@@ -47,7 +47,7 @@ public class GameEventColonelSkeletonHard : GameEventSendMonster
 			// not-enough-monsters label instead of a name.
 			if (Monster.GetNumberOfMonstersInMansion() > 1)
 			{
-				arg = (((UnityEngine.Object)m_oMonsterChoosePanel.m_oChosenMonster == (UnityEngine.Object)null) ? ScriptLocalization.GeTerm(LocalizeEnum.GAME_EVENT_SEND_MONSTER_CHOOSE) : m_oMonsterChoosePanel.m_oChosenMonster.GetName());
+				arg = ((m_oMonsterChoosePanel.m_oChosenMonster == null) ? ScriptLocalization.GeTerm(LocalizeEnum.GAME_EVENT_SEND_MONSTER_CHOOSE) : m_oMonsterChoosePanel.m_oChosenMonster.GetName());
 			}
 			else
 			{
@@ -57,7 +57,7 @@ public class GameEventColonelSkeletonHard : GameEventSendMonster
 			list.Add(new EventChoice(ScriptLocalization.GeTerm(LocalizeEnum.GAME_EVENT_NOT_INTERESTED), new EventActionNotInterested()));
 			// The confirm choice appears only after a monster has been picked, so an empty mission
 			// cannot be sent.
-			if ((UnityEngine.Object)m_oMonsterChoosePanel.m_oChosenMonster != (UnityEngine.Object)null)
+			if (m_oMonsterChoosePanel.m_oChosenMonster != null)
 			{
 				list.Add(new EventChoice(ScriptLocalization.GeTerm(LocalizeEnum.GAME_EVENT_SEND_MONSTER_CONFIRM), new EventActionSentMonsterOnMission(ScriptLocalization.GeTerm(LocalizeEnum.GAME_EVENT_SEND_MONSTER_CONFIRM), this)));
 			}

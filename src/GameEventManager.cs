@@ -204,18 +204,18 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 		{
 			// A type missing from the scenario config is not blocked here, but FireEvent never
 			// selects it by weighted choice.
-			bTypeAllowed = ((!(m_oScenarioEventTypeConfig[oEventsRow._EventType].m_fDayMin <= (float)DayNight.m_sDayNight.GetTotalNbDays())) ? false : (m_oScenarioEventTypeConfig[oEventsRow._EventType].IsRequiredDeltaTimePassed() && m_oScenarioEventTypeConfig[oEventsRow._EventType].GetCurrentDifficulty(oEventsRow._EventType) >= oEventsRow._Difficulty));
+			bTypeAllowed = ((!(m_oScenarioEventTypeConfig[oEventsRow._EventType].m_fDayMin <= DayNight.m_sDayNight.GetTotalNbDays())) ? false : (m_oScenarioEventTypeConfig[oEventsRow._EventType].IsRequiredDeltaTimePassed() && m_oScenarioEventTypeConfig[oEventsRow._EventType].GetCurrentDifficulty(oEventsRow._EventType) >= oEventsRow._Difficulty));
 		}
 		float fDeltaTimeMinDay = oEventsRow._DeltaTimeMinDay;
 		if (oEventsRow._EventType == GameEventType.BAD_EVENT)
 		{
 			// The difficulty factor scales the base delay; with 3 days, a factor of 0.5 and 1
 			// extra day, the wait is 3 + 1.5 + 1 = 5.5 days.
-			fDeltaTimeMinDay = fDeltaTimeMinDay + fDeltaTimeMinDay * DifficultyManager.m_sInstance.CurrentDifficultyRow()._BadEventDeltaDay + (float)m_iAdditionalBadEventNbDays;
+			fDeltaTimeMinDay = fDeltaTimeMinDay + fDeltaTimeMinDay * DifficultyManager.m_sInstance.CurrentDifficultyRow()._BadEventDeltaDay + m_iAdditionalBadEventNbDays;
 		}
 		if (oEventsRow._EventType == GameEventType.HUNTER_ATTACK)
 		{
-			fDeltaTimeMinDay = fDeltaTimeMinDay + fDeltaTimeMinDay * DifficultyManager.m_sInstance.CurrentDifficultyRow()._HunterAttackEventDeltaDay + (float)m_iAdditionalHunterAttackNbDays;
+			fDeltaTimeMinDay = fDeltaTimeMinDay + fDeltaTimeMinDay * DifficultyManager.m_sInstance.CurrentDifficultyRow()._HunterAttackEventDeltaDay + m_iAdditionalHunterAttackNbDays;
 		}
 		// All must hold: type rules, row day minimum, delay since this event last ran, repeat
 		// allowed, hunter and bad events enabled, type not OTHER, and the event's own check.

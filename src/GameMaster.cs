@@ -15,7 +15,7 @@ public class GameMaster : MonoBehaviour
 	{
 		// Static handle for other scripts; cleared in OnDestroy so no stale reference survives a
 		// scene unload.
-		GameMaster.m_sGameMaster = (GameMaster)this;
+		GameMaster.m_sGameMaster = this;
 
 		this.m_eGameState = GameMaster.GameStates.RUNNING;
 	}

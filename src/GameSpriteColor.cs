@@ -131,7 +131,7 @@ public class GameSpriteColor : SpriteEnvColor
 			foreach( tk2dSprite sprite in m_otk2dSpriteList )
 			{
 				Renderer oMeshRenderer = sprite.GetComponent<Renderer>();
-				Material oMaterialInstantiated = Object.Instantiate( oMeshRenderer.sharedMaterial ) as Material;
+				Material oMaterialInstantiated = Object.Instantiate( oMeshRenderer.sharedMaterial );
 				// Assigning .material after building the copy keeps the dictionary and the
 				// renderer on the same object.
 				sprite.GetComponent<Renderer>().material = oMaterialInstantiated;
@@ -140,7 +140,7 @@ public class GameSpriteColor : SpriteEnvColor
 			
 			foreach( SpriteRenderer sprite in m_oSprite )
 			{
-				Material oMaterialI = Object.Instantiate(sprite.GetComponent<Renderer>().sharedMaterial) as Material;
+				Material oMaterialI = Object.Instantiate(sprite.GetComponent<Renderer>().sharedMaterial);
 				m_oMaterial_Instanciated_SpriteRendererList.Add(sprite, oMaterialI);
 				sprite.GetComponent<Renderer>().material = oMaterialI;
 			}

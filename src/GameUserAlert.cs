@@ -1014,7 +1014,7 @@ public class GameUserAlert : Singleton<GameUserAlert>
         oMessage.m_eBoxButton = MessageBoxButton.MESSAGE_BUTTON_ARCHIVE;
         oMessage.m_iSpriteList = new int[1];
         // The character's current head sprite is used as the alert's only icon.
-        oMessage.m_iSpriteList[0] = (int)oCharacter.m_oCharacterDisplay.m_oHead.spriteId;
+        oMessage.m_iSpriteList[0] = oCharacter.m_oCharacterDisplay.m_oHead.spriteId;
         oMessage.m_fSpriteIdY = 0;
         SoundManager.m_sSoundManager.PlayGameSound(SoundName.VOICE_MINION_ABOUT_DIE, MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera.transform.position);
         UserAlertManager.m_sUserAlertManager.AddMessage(oMessage, UserAlertManager.DuplicateMessageType.ALLOW_DUPLICATE);

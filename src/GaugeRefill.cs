@@ -45,13 +45,13 @@ public class GaugeRefill : Gauge
 
 	private void UpdateValue()
 	{
-		this.SetValue((float)this.m_oObjectOnMapFuncRefill.m_iQuantityContain);
+		this.SetValue(this.m_oObjectOnMapFuncRefill.m_iQuantityContain);
 		this.m_oOverlay.SetDynamicText(ScriptLocalization.REFILL_INFO.Replace("[FILLING]", this.m_oObjectOnMapFuncRefill.m_iQuantityContain.ToString() + "/" + this.m_oObjectOnMapFuncRefill.m_iQuantityFull.ToString()));
 	}
 
 	private void InitValue()
 	{
-		this.SetInitValue((float)this.m_oObjectOnMapFuncRefill.m_iQuantityContain, (float)this.m_oObjectOnMapFuncRefill.m_iQuantityFull);
+		this.SetInitValue(this.m_oObjectOnMapFuncRefill.m_iQuantityContain, this.m_oObjectOnMapFuncRefill.m_iQuantityFull);
 		// Both refilling and consuming update the same display.
 		this.m_oObjectOnMapFuncRefill.m_oRefillcallBack += new ToolExt.SimpleCallBack(this.UpdateValue);
 		this.m_oObjectOnMapFuncRefill.m_oConsumeCallBack += new ToolExt.SimpleCallBack(this.UpdateValue);

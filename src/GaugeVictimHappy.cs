@@ -47,7 +47,7 @@ public class GaugeVictimHappy : GaugeCharacter
 
     private void InitValue()
     {
-        SetInitValue(m_oVictim.m_oVictimVital.m_fHappyLevel, (float)m_oVictim.GetMaxHappy());
+        SetInitValue(m_oVictim.m_oVictimVital.m_fHappyLevel, m_oVictim.GetMaxHappy());
         // Subscribed after the initial value is set, so the gauge starts from the current level
         // and then follows changes.
         m_oVictim.m_oVictimVital.m_oVictimCallBacks.m_oHappyLevelChanged += HappyCallback;

@@ -1717,7 +1717,7 @@ public class GridMap : MonoBehaviour
 
         // Door values other than zero count as a door. They make the cell non-free only when
         // bNoDoor is set.
-        if ((int)m_oDoorTypeGrid[iX, iY] != 0 && bNoDoor)
+        if (m_oDoorTypeGrid[iX, iY] != 0 && bNoDoor)
         {
             return false;
         }

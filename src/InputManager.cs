@@ -69,7 +69,7 @@ public class InputManager : Manager
         public int GetNbPreviousValueAvailable()
         {
             // 3 values stored give 2 earlier values; empty gives 0 instead of -1.
-            return (int)Mathf.Max((float)(iNbFilledPos - 1), 0f);
+            return (int)Mathf.Max(iNbFilledPos - 1, 0f);
         }
     }
     public const int I_MAX_SIMULTANIOUS_TOUCHE = 15;

@@ -75,7 +75,7 @@ public class Lightning : MonoBehaviour {
 		for(int i = 0 ; i < m_iNbSectment ; i++)
 		{
 			// Sample points run from 0 up to (n-1)/n, so the top point sits just below m_fHeight.
-			float fCurveValue = m_oTween.GetValue((float)i/ (float)m_iNbSectment);
+			float fCurveValue = m_oTween.GetValue(i/ (float)m_iNbSectment);
 
 			float fPosY = fCurveValue * m_fHeight ;
 			oPositions[i] = transform.position + new Vector3(fPosX , fPosY ,0);

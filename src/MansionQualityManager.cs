@@ -53,7 +53,7 @@ public class MansionQualityManager : Singleton<MansionQualityManager>
 		}
 		iQuality += RoomManager.m_sRoomManager.m_oRoomList.Count * this.m_iValuePerRoom;
 		// Truncates toward zero, so 25 with a factor of 1.5 gives 37.
-		iQuality = (int)((float)iQuality * this.m_fFinalFactor);
+		iQuality = (int)(iQuality * this.m_fFinalFactor);
 		return iQuality;
 	}
 

@@ -74,8 +74,8 @@ public class MapGeneratorRandom : MapGenerator
                 // layers; callers reset to 1 first so each pass starts from plain noise. fScale
                 // sets how many noise periods span the map: 3 gives large blobs, 20 gives small
                 // patches.
-                HeightValue[x,y] *= Mathf.PerlinNoise((float)x / (float)iMapSizeX * fScale + fDecalX,
-                                                      (float)y / (float)iMapSizeY * fScale + fDecalY);
+                HeightValue[x,y] *= Mathf.PerlinNoise(x / (float)iMapSizeX * fScale + fDecalX,
+                                                      y / (float)iMapSizeY * fScale + fDecalY);
             }
         }
     }

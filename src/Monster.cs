@@ -379,7 +379,7 @@ public class Monster : Character
 		{
 			// Example: evilness 960 at the cell adds 2 to the sum; a full buffer of such samples
 			// gives an average of 960.
-			AddCellInfo((float)GridMap.m_sGridMap.m_oEvilness[m_oCharacterMove.m_oGridPos.x, m_oCharacterMove.m_oGridPos.y] / I_NB_CELL_RECORED,
+			AddCellInfo(GridMap.m_sGridMap.m_oEvilness[m_oCharacterMove.m_oGridPos.x, m_oCharacterMove.m_oGridPos.y] / I_NB_CELL_RECORED,
 						(float)m_oCharacterMove.m_oCurrentRoom.GetPrestige() / I_NB_CELL_RECORED);
 		}
 	}

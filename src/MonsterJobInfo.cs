@@ -95,7 +95,7 @@ public class MonsterJobInfo : CharacterInfo
                         m_oSkillItemList[iSkillItemIndex].SetActive(true);
 
                         UnityEngine.UI.Image oTaskGroupSprite = m_oSkillItemList[iSkillItemIndex].transform.GetChild(0).GetComponentInChildren<UnityEngine.UI.Image>();
-                        oTaskGroupSprite.sprite = TaskManager.m_sTaskManager.GetTaskGroupImage((TaskManager.TaskGroupType)eTaskGroupType);
+                        oTaskGroupSprite.sprite = TaskManager.m_sTaskManager.GetTaskGroupImage(eTaskGroupType);
 
                         // Stopped characters get icons at half alpha; the colour's RGB is kept.
                         if (bIsStopped == true)

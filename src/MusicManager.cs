@@ -311,7 +311,7 @@ public class MusicManager : Singleton<MusicManager>
             return 0;        
         // Computed from samples and frequency for precision, e.g. 88200 samples at 44100 Hz is 2
         // s.
-        return (float)m_oCurrentMusic.m_oAudioSource.timeSamples / (float)m_oCurrentMusic.m_oAudioSource.clip.frequency;
+        return m_oCurrentMusic.m_oAudioSource.timeSamples / (float)m_oCurrentMusic.m_oAudioSource.clip.frequency;
     }
 
     public void SetCurrentMusicTime(float fNewTime)

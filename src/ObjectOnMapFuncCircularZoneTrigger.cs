@@ -34,7 +34,7 @@ public class ObjectOnMapFuncCircularZoneTrigger : ObjectOnMapFuncZoneTrigger
     /// </summary>
     public virtual bool IsVisible(int iX, int iY)
     {
-        return VisibilityCalculator.m_sVisibilityCalculator.DefaultIsVisible((int)iX, (int)iY);
+        return VisibilityCalculator.m_sVisibilityCalculator.DefaultIsVisible(iX, iY);
     }
     public virtual bool EveryCell(int iX, int iY)
     {

@@ -93,11 +93,11 @@ public class ObjectOnMapFuncStorageChest : ObjectOnMapFuncStorage
 				{
 					// Assumes every stored object is an ObjectOnMapQuantityType; any other type
 					// would throw on the cast.
-					fFill += (float)((ObjectOnMapQuantityType)m_oObjectOnMapStore[i, j]).m_iQuantity / (float)((ObjectOnMapQuantityType)m_oObjectOnMapStore[i, j]).m_iMaxQuantity;
+					fFill += ((ObjectOnMapQuantityType)m_oObjectOnMapStore[i, j]).m_iQuantity / (float)((ObjectOnMapQuantityType)m_oObjectOnMapStore[i, j]).m_iMaxQuantity;
 				}
 			}
 		}
-		return fFill / (float)m_iGoldSlot;
+		return fFill / m_iGoldSlot;
 	}
 
 	public void UpdateGold(float fGoldPercentage)

@@ -32,7 +32,7 @@ public class ObjectOnMapFuncStorageFridge : ObjectOnMapFuncStorage
 		{
 			// Slot i shifts one cell right; slot j shifts half a cell up, so the two slots stack
 			// within one cell height.
-			return base.transform.position + new Vector3((float)i * GridMap.m_sGridMap.m_fCellWidth + GridMap.m_sGridMap.m_fCellWidth * 0.5f, (float)j * GridMap.m_sGridMap.m_fCellHeight * 0.5f - GridMap.m_sGridMap.m_fCellHeight * 0.5f);
+			return base.transform.position + new Vector3(i * GridMap.m_sGridMap.m_fCellWidth + GridMap.m_sGridMap.m_fCellWidth * 0.5f, j * GridMap.m_sGridMap.m_fCellHeight * 0.5f - GridMap.m_sGridMap.m_fCellHeight * 0.5f);
 		}
 		return Vector3.zero;
 	}

@@ -25,9 +25,9 @@ public class ObjectOnMapFuncStorageWoodArea : ObjectOnMapFuncStorage
 			{
 				// i moves right and j moves down by whole cells, starting half a cell in from the
 				// origin plus the offset.
-				return base.transform.position + new Vector3(m_oDecalPosInStorage.x + (float)i * GridMap.m_sGridMap.m_fCellWidth + GridMap.m_sGridMap.m_fCellWidth * 0.5f, m_oDecalPosInStorage.y + (float)(-j) * GridMap.m_sGridMap.m_fCellHeight - GridMap.m_sGridMap.m_fCellHeight * 0.5f);
+				return base.transform.position + new Vector3(m_oDecalPosInStorage.x + i * GridMap.m_sGridMap.m_fCellWidth + GridMap.m_sGridMap.m_fCellWidth * 0.5f, m_oDecalPosInStorage.y + -j * GridMap.m_sGridMap.m_fCellHeight - GridMap.m_sGridMap.m_fCellHeight * 0.5f);
 			}
-			return base.transform.position + new Vector3(m_oDecalPosInStorage.y + (float)j * GridMap.m_sGridMap.m_fCellWidth + GridMap.m_sGridMap.m_fCellWidth * 0.5f, m_oDecalPosInStorage.x + (float)(-i) * GridMap.m_sGridMap.m_fCellHeight - GridMap.m_sGridMap.m_fCellHeight * 0.5f);
+			return base.transform.position + new Vector3(m_oDecalPosInStorage.y + j * GridMap.m_sGridMap.m_fCellWidth + GridMap.m_sGridMap.m_fCellWidth * 0.5f, m_oDecalPosInStorage.x + -i * GridMap.m_sGridMap.m_fCellHeight - GridMap.m_sGridMap.m_fCellHeight * 0.5f);
 		}
 		return Vector3.zero;
 	}

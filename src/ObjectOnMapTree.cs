@@ -514,7 +514,7 @@ public class ObjectOnMapTree : ObjectOnMap
         int iNbWood = ToolExt.MaxInt((int)(iWoodPieceQauntity / F_WOODPIECE_MAX_VALUE), 1);
         // Integer division drops the remainder. Example: 100 wood gives 3 pieces of 33, for 99 in
         // total.
-        int iWoodQuantity = (int)(iWoodPieceQauntity / iNbWood);
+        int iWoodQuantity = iWoodPieceQauntity / iNbWood;
 
         for (int nCpt = 0; nCpt < iNbWood; nCpt++)
         {

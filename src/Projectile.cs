@@ -155,7 +155,7 @@ public class Projectile : ObjectOnMapMoving
 				RaycastHit2D oHit = Physics2D.Raycast(base.transform.position, m_vDirection, fDistance, oLayerMaskSolid.value);
 				// The sender's own collider is ignored, so a projectile thrown from inside its
 				// shooter does not hit it.
-				if ((Object)oHit.collider != (Object)null && (Object)oHit.collider.gameObject != (Object)m_oSender)
+				if (oHit.collider != null && oHit.collider.gameObject != m_oSender)
 				{
 					vNextPosition = oHit.point;
 					bool bHitObject = false;
@@ -446,7 +446,7 @@ public class Projectile : ObjectOnMapMoving
 		// A hit on a character is skipped when it is the sender, or when friendly fire is off and
 		// the sender's AI sees the target as a friend. A sender that is not a character never
 		// blocks hits.
-		if ((Object)oCharac.gameObject != (Object)m_oSender && (m_bFriendlyFire || !(m_oSenderCharacter != null) || !m_oSenderCharacter.m_oCharaterAI.IsFriendCharacter(oCharac)))
+		if (oCharac.gameObject != m_oSender && (m_bFriendlyFire || !(m_oSenderCharacter != null) || !m_oSenderCharacter.m_oCharaterAI.IsFriendCharacter(oCharac)))
 		{
 			m_oEffectOn.EffectOnCharacter(m_oSender, oCharac);
 			base.gameObject.SetActive(false);
@@ -457,7 +457,7 @@ public class Projectile : ObjectOnMapMoving
 
 	public virtual void HitObjectOnMap(ObjectOnMap oObjectOnMap, RaycastHit2D hitInfo)
 	{
-		if ((Object)oObjectOnMap.gameObject != (Object)m_oSender)
+		if (oObjectOnMap.gameObject != m_oSender)
 		{
 			m_oEffectOn.EffectOnObjectOnMap(m_oSender, oObjectOnMap);
 			if (!m_bBounce)

@@ -22,7 +22,7 @@ public class QuickRandom
 	public void SetSeed(int iSeed)
 	{
 		uint uHash = unchecked((uint)iSeed * 2654435761u);
-		m_iIndex = (int)(uHash % (uint)QuickRandomManager.I_NB_RANDOM_VALUE);
+		m_iIndex = (int)(uHash % QuickRandomManager.I_NB_RANDOM_VALUE);
 	}
 
 	public int GetIndexToSave()

@@ -353,7 +353,7 @@ public class ResearchManager : MonoBehaviour
 
         // With no saved value, -1 is cast to ResearchType; this only equals NO_RESEARCH if that
         // enum member is -1.
-        m_oCurrentResearch = (ResearchType)PlayerData.m_sPlayerData.GetValue("ResearchInProgress", (int)-1);
+        m_oCurrentResearch = (ResearchType)PlayerData.m_sPlayerData.GetValue("ResearchInProgress", -1);
 
         // Called after loading so the achievement can take the restored done flags into account.
         Singleton<AchievementManager>.m_sInstance.ProgressAchievement(AchievementManager.AchievementId.ACHIEVEMENT_ALL_RESEARCH);

@@ -85,8 +85,8 @@ public class RoomManager : MonoBehaviour
             {
                 if(iX != 0 || iY != 0)
                 {
-                    int iPosX = (int)(oFloor.m_oGridPosition.x) + iX;
-                    int iPosY = (int)(oFloor.m_oGridPosition.y) + iY;
+                    int iPosX = oFloor.m_oGridPosition.x + iX;
+                    int iPosY = oFloor.m_oGridPosition.y + iY;
 
                     if (GridMap.m_sGridMap.IsValidGridCoordinate(iPosX, iPosY))
                     {
@@ -1089,8 +1089,8 @@ public class RoomManager : MonoBehaviour
         public Vector3 GetCenter()
         {
             return new Vector3(
-                ((float)m_iMinX + (float)(m_iMaxX - m_iMinX + 1) / 2.0f) * GridMap.m_sGridMap.m_fCellWidth
-                , ((float)m_iMinY + (float)(m_iMaxY - m_iMinY + 1) / 2.0f) * GridMap.m_sGridMap.m_fCellHeight
+                (m_iMinX + (m_iMaxX - m_iMinX + 1) / 2.0f) * GridMap.m_sGridMap.m_fCellWidth
+                , (m_iMinY + (m_iMaxY - m_iMinY + 1) / 2.0f) * GridMap.m_sGridMap.m_fCellHeight
                 );
         }
 

@@ -146,7 +146,7 @@ public class SandboxPanel : InGamePanel
         // after an increase.
         SandboxManager.m_oSandboxData.m_iMapWidth += m_iMapSizeStep;
         // Clamping value
-        SandboxManager.m_oSandboxData.m_iMapWidth = Mathf.Clamp((int)SandboxManager.m_oSandboxData.m_iMapWidth, 20, 120);
+        SandboxManager.m_oSandboxData.m_iMapWidth = Mathf.Clamp(SandboxManager.m_oSandboxData.m_iMapWidth, 20, 120);
 
         UpdateMapSizeText();
     }
@@ -155,7 +155,7 @@ public class SandboxPanel : InGamePanel
     {
         SandboxManager.m_oSandboxData.m_iMapWidth -= m_iMapSizeStep;
         // Clamping value
-        SandboxManager.m_oSandboxData.m_iMapWidth = Mathf.Clamp((int)SandboxManager.m_oSandboxData.m_iMapWidth, 20, 120);
+        SandboxManager.m_oSandboxData.m_iMapWidth = Mathf.Clamp(SandboxManager.m_oSandboxData.m_iMapWidth, 20, 120);
 
         UpdateMapSizeText();
     }
@@ -164,7 +164,7 @@ public class SandboxPanel : InGamePanel
     {
         SandboxManager.m_oSandboxData.m_iMapHeight += m_iMapSizeStep;
         // Clamping value
-        SandboxManager.m_oSandboxData.m_iMapHeight = Mathf.Clamp((int)SandboxManager.m_oSandboxData.m_iMapHeight, 20, 120);
+        SandboxManager.m_oSandboxData.m_iMapHeight = Mathf.Clamp(SandboxManager.m_oSandboxData.m_iMapHeight, 20, 120);
 
         UpdateMapSizeText();
     }
@@ -173,7 +173,7 @@ public class SandboxPanel : InGamePanel
     {
         SandboxManager.m_oSandboxData.m_iMapHeight -= m_iMapSizeStep;
         // Clamping value
-        SandboxManager.m_oSandboxData.m_iMapHeight = Mathf.Clamp((int)SandboxManager.m_oSandboxData.m_iMapHeight, 20, 120);
+        SandboxManager.m_oSandboxData.m_iMapHeight = Mathf.Clamp(SandboxManager.m_oSandboxData.m_iMapHeight, 20, 120);
 
         UpdateMapSizeText();
     }

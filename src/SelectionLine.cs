@@ -9,7 +9,7 @@ public class SelectionLine : MonoBehaviour
 
     void Awake()
     {
-        m_oLineRender = (LineRenderer)GetComponent<LineRenderer>();
+        m_oLineRender = GetComponent<LineRenderer>();
         m_oLineRender.SetVertexCount(5);
     }
 

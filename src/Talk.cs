@@ -59,7 +59,7 @@ public class Talk : MonoBehaviour {
         GameObject oDialogTextBox = m_oDialogueVictimGUI.GetFreeGameObject();
         Text m_TextDialog = oDialogTextBox.GetComponentInChildren<Text>();
 
-        m_TextDialog.text = Managers.m_oLocalizeManager.GetText((LocalizeManager.TextId)eTextID);
+        m_TextDialog.text = Managers.m_oLocalizeManager.GetText(eTextID);
 
         float currentTime = Time.time;
         // Also stops early when the character is deactivated or the line is preempted.

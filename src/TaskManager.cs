@@ -387,7 +387,7 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 		string empty = string.Empty;
 		empty = ((iLevel.GetIntValue() >= 5) ? (iLevel.GetIntValue().ToString() + '*') : new string('*', iLevel.GetIntValue()));
 		Color color = Singleton<ColorManager>.m_sInstance.ATTRIBUT_COLOR;
-		color.a = Mathf.Lerp(0.1f, 1f, (float)iLevel.GetIntValue() / 5f);
+		color.a = Mathf.Lerp(0.1f, 1f, iLevel.GetIntValue() / 5f);
 		return MonoExt.GetRichTextColor(color, empty);
 	}
 

@@ -139,20 +139,20 @@ public class TaskOrderPower : TaskOrder
         // reading a null target effect.
         if (GetEffectOnTarget() == null && m_oEffectSelf != null)
         {
-            return ((int)130).GetRichTextSize("ICON_RangeSelf".GetSpriteRichText()) + ' ' + ScriptLocalization.POWER_SELF + '\n';
+            return 130.GetRichTextSize("ICON_RangeSelf".GetSpriteRichText()) + ' ' + ScriptLocalization.POWER_SELF + '\n';
         }
 
         if (GetEffectOnTarget().GetAttackType() == AttackType.MELEE)
         {
-            return ((int)130).GetRichTextSize("Icon_Melee_Combat".GetSpriteRichText()) + ' ' + ScriptLocalization.POWER_CLOSE_COMBAT + '\n';
+            return 130.GetRichTextSize("Icon_Melee_Combat".GetSpriteRichText()) + ' ' + ScriptLocalization.POWER_CLOSE_COMBAT + '\n';
         }
         else if (GetEffectOnTarget().GetAttackType() == AttackType.RANGE)
         {
-            return ((int)130).GetRichTextSize("Icon_Range".GetSpriteRichText()) + ' ' + ScriptLocalization.POWER_DISTANCE + ' ' + ((int)m_fPowerRange) + '\n';
+            return 130.GetRichTextSize("Icon_Range".GetSpriteRichText()) + ' ' + ScriptLocalization.POWER_DISTANCE + ' ' + ((int)m_fPowerRange) + '\n';
         }
         else if (GetEffectOnTarget().GetAttackType() == AttackType.PSYCH)
         {
-            return ((int)130).GetRichTextSize("Icon_Psychic_Range".GetSpriteRichText()) + ' ' + ScriptLocalization.POWER_PSYCHIQUE + ' ' + ((int)m_fPowerRange) + '\n';
+            return 130.GetRichTextSize("Icon_Psychic_Range".GetSpriteRichText()) + ' ' + ScriptLocalization.POWER_PSYCHIQUE + ' ' + ((int)m_fPowerRange) + '\n';
         }
         return string.Empty;
     }

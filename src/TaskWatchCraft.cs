@@ -269,7 +269,7 @@ public abstract class TaskWatchCraft : TaskWatchJob
                     m_oReservedObjectToGrab.m_oReservedObject.m_oCallbackOnBlocked -= OnObjectDisableOrBlocked;
                     // May split the stack; callbacks move to the carried object so a disable of
                     // the leftover stack does not cancel the task.
-                    ObjectOnMapMoving oTookFood = (ObjectOnMapMoving)oTakeData.TakeFrom(m_oReservedObjectToGrab.m_oReservedObject, m_oReservedObjectToGrab.m_iQuantity);
+                    ObjectOnMapMoving oTookFood = oTakeData.TakeFrom(m_oReservedObjectToGrab.m_oReservedObject, m_oReservedObjectToGrab.m_iQuantity);
 
                     m_oReservedObjectToGrab.m_oReservedObject = oTookFood;
                     m_oReservedObjectToGrab.m_oReservedObject.m_oCallbackOnDisable += OnObjectDisableOrBlocked;
@@ -430,7 +430,7 @@ public abstract class TaskWatchCraft : TaskWatchJob
             m_oMonster.ReleaseAllGrabbedObject();
             foreach (ObjectOnMapMoving oFood in aMemoObjectGrabbed)
             {
-                ObjectOnMapMoving oFoodTransfered = (ObjectOnMapMoving)m_oCostToGet.TakeMaxFrom(oFood);
+                ObjectOnMapMoving oFoodTransfered = m_oCostToGet.TakeMaxFrom(oFood);
                 if (oFoodTransfered != null)
                 {
                     m_oMonster.GrabObject(oFoodTransfered);

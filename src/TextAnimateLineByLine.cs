@@ -27,7 +27,7 @@ public class TextAnimateLineByLine : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		m_oTextMesh = GetComponent<tk2dTextMesh>() as tk2dTextMesh;
+		m_oTextMesh = GetComponent<tk2dTextMesh>();
 
 		m_iCoroutineIndex++;
 		StartCoroutine(StartTextAnimation(m_iCoroutineIndex));

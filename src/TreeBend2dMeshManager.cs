@@ -43,7 +43,7 @@ public class TreeBend2DMeshManager : MonoBehaviour
 			// Each tree is updated only every iCount/RefreshCount frames, so the time step is
 			// scaled up to match. With 250 trees and 100 per frame, each refresh uses 2.5 ×
 			// deltaTime.
-			fDelta = Time.deltaTime * ((float)iCount / (float)RefreshCount);
+			fDelta = Time.deltaTime * (iCount / (float)RefreshCount);
 		}
 
 		for (int i = 0; i < RefreshCount; i++) {

@@ -66,9 +66,9 @@ public class TwitchEventVotePanel : InGamePanel
 		if(iVotesCount > 0)
 		{
 			// Each bar is that event's share of all votes, so 3 of 12 fills a quarter.
-			m_oEvent1BarImage.fillAmount = (float)oVotingEventsPool.m_iVotes[0] / (float)iVotesCount;
-			m_oEvent2BarImage.fillAmount = (float)oVotingEventsPool.m_iVotes[1] / (float)iVotesCount;
-			m_oEvent3BarImage.fillAmount = (float)oVotingEventsPool.m_iVotes[2] / (float)iVotesCount;
+			m_oEvent1BarImage.fillAmount = oVotingEventsPool.m_iVotes[0] / (float)iVotesCount;
+			m_oEvent2BarImage.fillAmount = oVotingEventsPool.m_iVotes[1] / (float)iVotesCount;
+			m_oEvent3BarImage.fillAmount = oVotingEventsPool.m_iVotes[2] / (float)iVotesCount;
 		}
 	}
 

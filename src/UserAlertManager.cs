@@ -51,8 +51,8 @@ public class UserAlertManager : MonoBehaviour, ISaveLoad
 		/// <summary>
 		/// New messages default to both the archive and OK buttons, which makes them archivable.
 		/// </summary>
-		public MessageBoxButton							m_eBoxButton							= (MessageBoxButton)MessageBoxButton.MESSAGE_BUTTON_ARCHIVE
-																								   | (MessageBoxButton)MessageBoxButton.MESSAGE_BUTTON_OK;
+		public MessageBoxButton							m_eBoxButton							= MessageBoxButton.MESSAGE_BUTTON_ARCHIVE
+																								   | MessageBoxButton.MESSAGE_BUTTON_OK;
 		public bool										m_bMessageBoxOpened						= false;		
 		public SoundName								m_oOpenSound 							= SoundName.NO_SOUND;
 		public MessageBox								m_oMessageBox							= null;
@@ -74,7 +74,7 @@ public class UserAlertManager : MonoBehaviour, ISaveLoad
 		public virtual string GetAlertMessageTitle()
 		{
 			// A non-zero localization key wins over the built string. 0 means no key was set.
-			if (m_eMessageTitle != (LocalizeEnum)0 )
+			if (m_eMessageTitle != 0 )
 			{
 				return ScriptLocalization.GeTerm(m_eMessageTitle);
 			}
@@ -91,7 +91,7 @@ public class UserAlertManager : MonoBehaviour, ISaveLoad
 
 		public string GetAlertMessageText()
 		{
-			if (m_eMessageText != (LocalizeEnum)0 )
+			if (m_eMessageText != 0 )
 			{
 				return ScriptLocalization.GeTerm(m_eMessageText);
 			}

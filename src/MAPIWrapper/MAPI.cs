@@ -69,7 +69,7 @@ namespace MAPIWrapper
       IntPtr ptrRecips = Marshal.AllocHGlobal( recipients.Count * size ); 
 
       // The address is stepped as a long so the arithmetic also holds for 64-bit pointers.
-      long ptr = (long)ptrRecips; 
+      long ptr = ptrRecips; 
       foreach (MapiRecipDesc recipient in recipients) 
       {
         // The block comes straight from AllocHGlobal with nothing in it yet, so there is no old
@@ -97,7 +97,7 @@ namespace MAPIWrapper
       MapiFileDesc mapiFile = new MapiFileDesc(); 
       // A position of -1 tells MAPI not to place the attachment at a character offset in the text.
       mapiFile.position = -1; 
-      long ptr = (long)ptrFiles; 
+      long ptr = ptrFiles; 
 
       foreach (string filePath in mailMessage.AttachmentFilePaths) 
       {
@@ -125,7 +125,7 @@ namespace MAPIWrapper
 
       if ( _message.recips != IntPtr.Zero ) 
       {
-        ptr = (long)_message.recips; 
+        ptr = _message.recips; 
         for (int i = 0; i < _message.recipCount; i++) 
         {
           Marshal.DestroyStructure( (IntPtr)ptr, typeof(MapiRecipDesc) ); 
@@ -138,7 +138,7 @@ namespace MAPIWrapper
       { 
         size = Marshal.SizeOf( typeof( MapiFileDesc ) ); 
 
-        ptr = (long)_message.files; 
+        ptr = _message.files; 
         for (int i = 0; i < _message.fileCount; i++) 
         { 
           Marshal.DestroyStructure( (IntPtr)ptr, typeof(MapiFileDesc) ); 

@@ -112,7 +112,7 @@ namespace UnityEngine
 			get
 			{
 				if (m_mesh == null) { m_mesh = new Mesh(); m_instanced = true; }
-				else if (!m_instanced) { m_mesh = (Mesh)Object.Instantiate(m_mesh); m_instanced = true; }
+				else if (!m_instanced) { m_mesh = Object.Instantiate(m_mesh); m_instanced = true; }
 				return m_mesh;
 			}
 			set { m_mesh = value; m_instanced = true; }
