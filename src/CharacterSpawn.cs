@@ -33,19 +33,19 @@ public class CharacterSpawn : MonoBehaviour
         // Type ranges are half-open: monsters 1000 to 1014, victims 0 to 18, hunters 2000 to 2015,
         // forest creatures 3000 to 3003; each range's offset from its base is the pool index.
         // Example: type 2003 takes hunter pool index 3.
-        if (oCharacterType >= (CharacterType)1000 && oCharacterType < (CharacterType)1015)
+        if (oCharacterType >= CharacterType.FIRST_MONSTER_ID && oCharacterType < CharacterType.____LAST_MONSTER_TYPE)
         {
             return SpawnMonster(oCharacterType, vPosition, bIsControlled);
         }
-        else if (oCharacterType >= 0 && oCharacterType < (CharacterType)19)
+        else if (oCharacterType >= CharacterType.FIRST_VICTIM && oCharacterType < CharacterType.____LAST_VICTIM_TYPE)
         {
             return SpawnVictim(oCharacterType, vPosition);
         }
-        else if (oCharacterType >= (CharacterType)2000 && oCharacterType < (CharacterType)2016)
+        else if (oCharacterType >= CharacterType.FIRST_HUNTER_ID && oCharacterType < CharacterType.____LAST_HUNTER_TYPE)
         {
             return SpawnHunter(oCharacterType, vPosition);
         }
-        else if (oCharacterType >= (CharacterType)3000 && oCharacterType < (CharacterType)3004)
+        else if (oCharacterType >= CharacterType.FIRST_FOREST_CREATURE_ID && oCharacterType < CharacterType.____LAST_FOREST_CREATUR_TYPE)
         {
             return SpawnForestCreature(oCharacterType, vPosition, bIsControlled);
         }
@@ -70,7 +70,7 @@ public class CharacterSpawn : MonoBehaviour
      */
     public Character GetTempCharacter(CharacterType oCharacterType, int iNbAddTaskBonus, int iNbAddFightLevel, bool bRandomCarac)
     {
-        if (oCharacterType >= (CharacterType)1000 && oCharacterType < (CharacterType)1015)
+        if (oCharacterType >= CharacterType.FIRST_MONSTER_ID && oCharacterType < CharacterType.____LAST_MONSTER_TYPE)
         {
             Character oCharacter = m_oMonsterPool.GetFreeGameObject((int)oCharacterType - 1000).GetComponent<Character>();
             // Order matters: configure, then init, then set as not active, so the preview
@@ -86,7 +86,7 @@ public class CharacterSpawn : MonoBehaviour
 
             return oCharacter;
         }
-        else if (oCharacterType >= 0 && oCharacterType < (CharacterType)19)
+        else if (oCharacterType >= CharacterType.FIRST_VICTIM && oCharacterType < CharacterType.____LAST_VICTIM_TYPE)
         {
             Character oCharacter = m_oVictimPool.GetFreeGameObject((int)oCharacterType).GetComponent<Character>();
             oCharacter.ConfigureCharacter(false);
@@ -100,7 +100,7 @@ public class CharacterSpawn : MonoBehaviour
 
             return oCharacter;
         }
-        else if (oCharacterType >= (CharacterType)2000 && oCharacterType < (CharacterType)2016)
+        else if (oCharacterType >= CharacterType.FIRST_HUNTER_ID && oCharacterType < CharacterType.____LAST_HUNTER_TYPE)
         {
             Character oCharacter = m_oHunterPool.GetFreeGameObject((int)oCharacterType - 2000).GetComponent<Character>();
             oCharacter.ConfigureCharacter(false);
@@ -114,7 +114,7 @@ public class CharacterSpawn : MonoBehaviour
 
             return oCharacter;
         }
-        else if (oCharacterType >= (CharacterType)3000 && oCharacterType < (CharacterType)3004)
+        else if (oCharacterType >= CharacterType.FIRST_FOREST_CREATURE_ID && oCharacterType < CharacterType.____LAST_FOREST_CREATUR_TYPE)
         {
             Character oCharacter = m_oForestCreaturePool.GetFreeGameObject((int)oCharacterType - 3000).GetComponent<Character>();
             oCharacter.ConfigureCharacter(false);
@@ -138,7 +138,7 @@ public class CharacterSpawn : MonoBehaviour
      * */
     public  UnityEngine.GameObject SpawnMonsterLoad(CharacterType oMonsterType)
     {
-        Error.Assert(oMonsterType >= (CharacterType)1000 && oMonsterType < (CharacterType)1015);
+        Error.Assert(oMonsterType >= CharacterType.FIRST_MONSTER_ID && oMonsterType < CharacterType.____LAST_MONSTER_TYPE);
         
         // Take a free monster from the pool.
         Character oNewMonster = m_oMonsterPool.GetFreeGameObject((int)oMonsterType - 1000).GetComponent<Character>();
@@ -153,7 +153,7 @@ public class CharacterSpawn : MonoBehaviour
      * */
     public  UnityEngine.GameObject SpawnVictimLoad(CharacterType oVictimType)
     {
-        Error.Assert(oVictimType >= 0 && oVictimType < (CharacterType)19);
+        Error.Assert(oVictimType >= CharacterType.FIRST_VICTIM && oVictimType < CharacterType.____LAST_VICTIM_TYPE);
 
         // Take a free victim from the pool.
         Character oNewVictim = m_oVictimPool.GetFreeGameObject((int)oVictimType).GetComponent<Character>();
@@ -168,7 +168,7 @@ public class CharacterSpawn : MonoBehaviour
      * */
     public  UnityEngine.GameObject SpawnHunterLoad(CharacterType oHunterType)
     {
-        Error.Assert(oHunterType >= (CharacterType)2000 && oHunterType < (CharacterType)2016);
+        Error.Assert(oHunterType >= CharacterType.FIRST_HUNTER_ID && oHunterType < CharacterType.____LAST_HUNTER_TYPE);
 
         // Take a free hunter from the pool.
         Character oNewHunter = m_oHunterPool.GetFreeGameObject((int)oHunterType - 2000).GetComponent<Character>();
@@ -187,7 +187,7 @@ public class CharacterSpawn : MonoBehaviour
     {
         // This check accepts 3004, one past the range used everywhere else, which would reach pool
         // index 4.
-        Error.Assert(oForestCreatureType >= (CharacterType)3000 && oForestCreatureType <= (CharacterType)3004);
+        Error.Assert(oForestCreatureType >= CharacterType.FIRST_FOREST_CREATURE_ID && oForestCreatureType <= CharacterType.____LAST_FOREST_CREATUR_TYPE);
 
         // Take a free forest creature from the pool.
         Character oNewForestCreature = m_oForestCreaturePool.GetFreeGameObject((int)oForestCreatureType - 3000).GetComponent<Character>();
@@ -210,7 +210,7 @@ public class CharacterSpawn : MonoBehaviour
     public UnityEngine.GameObject SpawnMonster(CharacterType oMonsterType, UnityEngine.Vector3 vPosition, bool bIsControlled,
         int iNbTaskPonus, int iNbFightLevel)
     {
-        Error.Assert(oMonsterType >= (CharacterType)1000 && oMonsterType < (CharacterType)1015);
+        Error.Assert(oMonsterType >= CharacterType.FIRST_MONSTER_ID && oMonsterType < CharacterType.____LAST_MONSTER_TYPE);
 
         // Take a free monster from the pool.
         Character oNewMonster = m_oMonsterPool.GetFreeGameObject((int)oMonsterType - 1000).GetComponent<Character>();
@@ -237,7 +237,7 @@ public class CharacterSpawn : MonoBehaviour
      * */
     public UnityEngine.GameObject SpawnVictim(CharacterType oVictimType, UnityEngine.Vector3 vPosition)
     {
-        Error.Assert(oVictimType >= 0 && oVictimType < (CharacterType)19);
+        Error.Assert(oVictimType >= CharacterType.FIRST_VICTIM && oVictimType < CharacterType.____LAST_VICTIM_TYPE);
 
         // Take a free victim from the pool.
         Character oNewVictim = m_oVictimPool.GetFreeGameObject((int)oVictimType).GetComponent<Character>();
@@ -252,7 +252,7 @@ public class CharacterSpawn : MonoBehaviour
      * */
     public UnityEngine.GameObject SpawnHunter(CharacterType oHunterType, UnityEngine.Vector3 vPosition)
     {
-        Error.Assert(oHunterType >= (CharacterType)2000 && oHunterType < (CharacterType)2016);
+        Error.Assert(oHunterType >= CharacterType.FIRST_HUNTER_ID && oHunterType < CharacterType.____LAST_HUNTER_TYPE);
 
         // Take a free hunter from the pool.
         Character oNewHunter = m_oHunterPool.GetFreeGameObject((int)oHunterType - 2000).GetComponent<Character>();
@@ -269,7 +269,7 @@ public class CharacterSpawn : MonoBehaviour
      * */
     public UnityEngine.GameObject SpawnForestCreature(CharacterType oForestCreatureType, UnityEngine.Vector3 vPosition, bool bIsControlled)
     {
-        Error.Assert(oForestCreatureType >= (CharacterType)3000 && oForestCreatureType < (CharacterType)3004);
+        Error.Assert(oForestCreatureType >= CharacterType.FIRST_FOREST_CREATURE_ID && oForestCreatureType < CharacterType.____LAST_FOREST_CREATUR_TYPE);
 
         // Take a free forest creature from the pool.
         Character oNewForestCreature = m_oForestCreaturePool.GetFreeGameObject((int)oForestCreatureType - 3000).GetComponent<Character>();
@@ -326,7 +326,7 @@ public class CharacterSpawn : MonoBehaviour
     */
     public int GetRandomHeadSpriteIDOfVictim(CharacterType oVictimType)
     {
-        Error.Assert(oVictimType >= 0 && oVictimType < (CharacterType)19);
+        Error.Assert(oVictimType >= CharacterType.FIRST_VICTIM && oVictimType < CharacterType.____LAST_VICTIM_TYPE);
 
         // Uses AccessNextFreeGameObject, which peeks at the next free object rather than taking
         // it, so the victim is not put in play; NextTempAlternateBody changes that pooled object's
@@ -341,7 +341,7 @@ public class CharacterSpawn : MonoBehaviour
     */
     public int GetHeadSpriteIDOfHunter(CharacterType oHunterType)
     {
-        Error.Assert(oHunterType >= (CharacterType)2000 && oHunterType < (CharacterType)2016);
+        Error.Assert(oHunterType >= CharacterType.FIRST_HUNTER_ID && oHunterType < CharacterType.____LAST_HUNTER_TYPE);
 
         // Take a free hunter from the pool.
         return m_oHunterPool.AccessNextFreeGameObject((int)oHunterType - 2000).GetComponent<CharacterDisplay>().m_oHead.spriteId;
