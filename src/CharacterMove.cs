@@ -64,7 +64,7 @@ public class CharacterMove : FollowPathMove
 		{
 			GridMap.m_sGridMap.AddCharacter(m_oGridPos.x, m_oGridPos.y, m_oCharacter);
 		}
-		PathFindManager.m_oOnPathfindTopologieChange = (PathFindManager.OnPathfindTopologieChange)Delegate.Combine(PathFindManager.m_oOnPathfindTopologieChange, new PathFindManager.OnPathfindTopologieChange(TopologieChange));
+		PathFindManager.m_oOnPathfindTopologieChange += new PathFindManager.OnPathfindTopologieChange(TopologieChange);
 		m_oCurrentRoom = null;
 		m_fMoodModifSpeed = 1f;
 		m_fGroundModifSpeed = 1f;
@@ -83,7 +83,7 @@ public class CharacterMove : FollowPathMove
 		}
 		// Must undo the Combine in OnEnable, or disabled characters keep getting topology
 		// callbacks.
-		PathFindManager.m_oOnPathfindTopologieChange = (PathFindManager.OnPathfindTopologieChange)Delegate.Remove(PathFindManager.m_oOnPathfindTopologieChange, new PathFindManager.OnPathfindTopologieChange(TopologieChange));
+		PathFindManager.m_oOnPathfindTopologieChange -= new PathFindManager.OnPathfindTopologieChange(TopologieChange);
 	}
 
 	public override void OnPathFound()

@@ -66,7 +66,7 @@ public class GlobalInGameList : MonoBehaviour
 		{
 			// Combines with the existing delegate, so subscribing the same handler twice calls it
 			// twice.
-			GlobalInGameList.m_oAddElementCallBack[eObjectInGameType] = (GlobalInGameList.OnListChange)Delegate.Combine(GlobalInGameList.m_oAddElementCallBack[eObjectInGameType], oOnListChangeCallback);
+			GlobalInGameList.m_oAddElementCallBack[eObjectInGameType] += oOnListChangeCallback;
 		}
 	}
 
@@ -78,7 +78,7 @@ public class GlobalInGameList : MonoBehaviour
 		}
 		else
 		{
-			GlobalInGameList.m_oRemoveElementCallBack[eObjectInGameType] = (GlobalInGameList.OnListChange)Delegate.Combine(GlobalInGameList.m_oRemoveElementCallBack[eObjectInGameType], oOnListChangeCallback);
+			GlobalInGameList.m_oRemoveElementCallBack[eObjectInGameType] += oOnListChangeCallback;
 		}
 	}
 
@@ -86,11 +86,11 @@ public class GlobalInGameList : MonoBehaviour
 	{
 		// Throws if no add callback was ever registered for the category; removing the last
 		// handler leaves a null entry, which the notify check skips.
-		GlobalInGameList.m_oAddElementCallBack[eObjectInGameType] = (GlobalInGameList.OnListChange)Delegate.Remove(GlobalInGameList.m_oAddElementCallBack[eObjectInGameType], oOnListChangeCallback);
+		GlobalInGameList.m_oAddElementCallBack[eObjectInGameType] -= oOnListChangeCallback;
 	}
 
 	public static void Remove_RemoveCallback(GlobalInGameList.OnListChange oOnListChangeCallback, ObjectInGameType eObjectInGameType)
 	{
-		GlobalInGameList.m_oRemoveElementCallBack[eObjectInGameType] = (GlobalInGameList.OnListChange)Delegate.Remove(GlobalInGameList.m_oRemoveElementCallBack[eObjectInGameType], oOnListChangeCallback);
+		GlobalInGameList.m_oRemoveElementCallBack[eObjectInGameType] -= oOnListChangeCallback;
 	}
 }
