@@ -34,8 +34,7 @@ public class GameEventHunterGroup : GameEvent
 		// reuse the list.
 		if (m_oCharacterGroup.m_oCharacterArriving.Count == 0)
 		{
-			GameEventGroupCharacterPos[] componentsInChildren = GetComponentsInChildren<GameEventGroupCharacterPos>();
-			foreach (GameEventGroupCharacterPos gameEventGroupCharacterPos in componentsInChildren)
+			foreach (GameEventGroupCharacterPos gameEventGroupCharacterPos in GetComponentsInChildren<GameEventGroupCharacterPos>())
 			{
 				gameEventGroupCharacterPos.m_oArriving.m_vPositionInGroup = gameEventGroupCharacterPos.transform.localPosition;
 				m_oCharacterGroup.m_oCharacterArriving.Add(gameEventGroupCharacterPos.m_oArriving);

@@ -40,8 +40,7 @@ public class GameEventManager : Singleton<GameEventManager>, ISaveLoad
 		// Seeded from the frame count, so runs differ; a loaded game replaces the position through
 		// RestoreIndexToLoad.
 		m_oQuickRandom.SetSeed(Time.frameCount);
-		GameEvent[] componentsInChildren = GetComponentsInChildren<GameEvent>();
-		foreach (GameEvent gameEvent in componentsInChildren)
+		foreach (GameEvent gameEvent in GetComponentsInChildren<GameEvent>())
 		{
 			// Events are matched to config rows by GameObject name; an event with no row is logged
 			// and never considered.

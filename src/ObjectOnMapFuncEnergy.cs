@@ -247,8 +247,7 @@ public abstract class ObjectOnMapFuncEnergy : ObjectOnMapFunc
 		List<ObjectOnMapGrid> objectOnMapGridList = GridMap.m_sGridMap.GetObjectOnMapGridList<ObjectOnMapGrid>(oIntVector2);
 		foreach (ObjectOnMapGrid objectOnMapGrid in objectOnMapGridList)
 		{
-			ObjectOnMapFuncEnergy[] components = objectOnMapGrid.GetComponents<ObjectOnMapFuncEnergy>();
-			foreach (ObjectOnMapFuncEnergy objectOnMapFuncEnergy in components)
+			foreach (ObjectOnMapFuncEnergy objectOnMapFuncEnergy in objectOnMapGrid.GetComponents<ObjectOnMapFuncEnergy>())
 			{
 				// Only finished parts of the given type, in another grid, whose connection cell is
 				// exactly this cell and which allow linking, are taken.

@@ -35,8 +35,7 @@ public class ObjectOnMapSubMenuSubPriority : ObjectOnMapPanelSubMenu
 		// Buttons map in order to sub-priority values starting at 1, for example the third button
 		// means value 3.
 		int iPriority = 1;
-		SubPriorityButton[] oSubPriorityButtonList = m_oSubPriorityButtonList;
-		foreach (SubPriorityButton oSubPriorityButton in oSubPriorityButtonList)
+		foreach (SubPriorityButton oSubPriorityButton in m_oSubPriorityButtonList)
 		{
 			TaskManager.SubTaskPriority subTaskPriority = (TaskManager.SubTaskPriority)iPriority;
 			oSubPriorityButton.SetPriority(this, subTaskPriority, subTaskPriority == m_oSubTaskPriority.m_oSubTaskPriority);
@@ -51,8 +50,7 @@ public class ObjectOnMapSubMenuSubPriority : ObjectOnMapPanelSubMenu
 		// component actually accepted.
 		m_oSubTaskPriority.SetSubPriority(oSubTaskPriority);
 		int iPriority = 1;
-		SubPriorityButton[] oSubPriorityButtonList = m_oSubPriorityButtonList;
-		foreach (SubPriorityButton oSubPriorityButton in oSubPriorityButtonList)
+		foreach (SubPriorityButton oSubPriorityButton in m_oSubPriorityButtonList)
 		{
 			TaskManager.SubTaskPriority subTaskPriority = (TaskManager.SubTaskPriority)iPriority;
 			oSubPriorityButton.Select(subTaskPriority == m_oSubTaskPriority.m_oSubTaskPriority);

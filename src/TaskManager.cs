@@ -194,8 +194,7 @@ public class TaskManager : MonoBehaviour, ISaveLoad
 		// consistent.
 		foreach (KeyValuePair<TaskGroupType, List<TaskTypePriority>> oGroupTypes in m_oTaskGroupTypeTaskType)
 		{
-			List<TaskTypePriority> oTypePriorities = oGroupTypes.Value;
-			foreach (TaskTypePriority oTypePriority in oTypePriorities)
+			foreach (TaskTypePriority oTypePriority in oGroupTypes.Value)
 			{
 				m_oTaskTypeTaskGroupType.Add(oTypePriority.m_oType, oGroupTypes.Key);
 			}
