@@ -20,19 +20,19 @@ public class Costume : MonoBehaviour
 			// up shown.
 			if ((eCostumePart & CostumePart.COSTUME_JACKET) != 0)
 			{
-				GameObject gameObject = this.m_oJacket;
+				GameObject oJacket = this.m_oJacket;
 				if (this.m_oJacketXXL != null && oCharacter.m_oCharacterDisplay.m_bXXL)
 				{
-					gameObject = this.m_oJacketXXL;
+					oJacket = this.m_oJacketXXL;
 				}
-				gameObject.SetActive(true);
-				gameObject.transform.SetParent(oCharacter.m_oCharacterDisplay.m_oBody.transform, false);
-				gameObject.transform.localPosition = Vector3.zero + Costume.IN_FRONT_VECTOR;
-				if (gameObject.GetComponentInChildren<tk2dSprite>() != null)
+				oJacket.SetActive(true);
+				oJacket.transform.SetParent(oCharacter.m_oCharacterDisplay.m_oBody.transform, false);
+				oJacket.transform.localPosition = Vector3.zero + Costume.IN_FRONT_VECTOR;
+				if (oJacket.GetComponentInChildren<tk2dSprite>() != null)
 				{
 					// Registering the jacket sprite lets it squash along with the body;
 					// RemoveCostume must remove the same sprite.
-					oCharacter.m_oCharacterDisplay.m_oBody.GetComponent<Squeesh>().m_oSprites.Add(gameObject.GetComponentInChildren<tk2dSprite>());
+					oCharacter.m_oCharacterDisplay.m_oBody.GetComponent<Squeesh>().m_oSprites.Add(oJacket.GetComponentInChildren<tk2dSprite>());
 				}
 			}
 		}

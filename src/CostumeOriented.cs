@@ -24,35 +24,35 @@ public class CostumeOriented : MonoBehaviour
 			if (!base.transform.position.Equals(this.m_fOldPosition))
 			{
 				Vector3 vDelta = base.transform.position - this.m_fOldPosition;
-				GameObject gameObject = null;
+				GameObject oOrientedCostume = null;
 				if (Mathf.Abs(vDelta.x) > Mathf.Abs(vDelta.y))
 				{
 					if (vDelta.x > 0f)
 					{
-						gameObject = this.m_oGoRightCostume;
+						oOrientedCostume = this.m_oGoRightCostume;
 					}
 					else
 					{
-						gameObject = this.m_oGoLetfCostume;
+						oOrientedCostume = this.m_oGoLetfCostume;
 					}
 				}
 				else if (vDelta.y > 0f)
 				{
-					gameObject = this.m_oGoUpCostume;
+					oOrientedCostume = this.m_oGoUpCostume;
 				}
 				else
 				{
-					gameObject = this.m_oGoDownCostume;
+					oOrientedCostume = this.m_oGoDownCostume;
 				}
 				// Switches are skipped while time is paused, when the delta time is zero.
-				if (this.m_oCurrentVisibleSide != gameObject && Time.deltaTime > 0f)
+				if (this.m_oCurrentVisibleSide != oOrientedCostume && Time.deltaTime > 0f)
 				{
 					if (this.m_oCurrentVisibleSide != null)
 					{
 						this.m_oCurrentVisibleSide.SetActive(false);
 					}
-					gameObject.SetActive(true);
-					this.m_oCurrentVisibleSide = gameObject;
+					oOrientedCostume.SetActive(true);
+					this.m_oCurrentVisibleSide = oOrientedCostume;
 				}
 				this.m_fOldPosition = base.transform.position;
 			}

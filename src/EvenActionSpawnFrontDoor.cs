@@ -57,15 +57,15 @@ public class EvenActionSpawnFrontDoor : EventActionText
 
 		foreach (EvenActionSpawnFrontDoor.CharacterSpawnConfig oCharacterSpawn in m_oCharacterSpawn)
 		{
-			GameObject gameObject = CharacterSpawn.m_sCharacterSpawn.SpawnCharacter(oCharacterSpawn.m_oCharacterType, centerCell, m_bControlled);
+			GameObject oSpawned = CharacterSpawn.m_sCharacterSpawn.SpawnCharacter(oCharacterSpawn.m_oCharacterType, centerCell, m_bControlled);
 
 			// Characters without an AttackerAI skip SetBehave and the camera pan below.
-			AttackerAI oAttackerAI = gameObject.GetComponent<AttackerAI>();
+			AttackerAI oAttackerAI = oSpawned.GetComponent<AttackerAI>();
 			if (oAttackerAI != null)
 				oAttackerAI.SetBehave(oCharacterSpawn.m_oAttackerBehave);
 
-			Singleton<EquipementManager>.m_sInstance.GiveEquipement(gameObject.GetComponent<Character>(), oCharacterSpawn.m_oWeapon);
-			Singleton<EquipementManager>.m_sInstance.GiveEquipement(gameObject.GetComponent<Character>(), oCharacterSpawn.m_oWearable);
+			Singleton<EquipementManager>.m_sInstance.GiveEquipement(oSpawned.GetComponent<Character>(), oCharacterSpawn.m_oWeapon);
+			Singleton<EquipementManager>.m_sInstance.GiveEquipement(oSpawned.GetComponent<Character>(), oCharacterSpawn.m_oWearable);
 
 			Camera oCameraPlayer = MapBuilderInteraction.m_sMapEditorInteraction.m_oPlayerCamera;
 			// The camera pans once per spawned character, so it ends on the last one in the list.

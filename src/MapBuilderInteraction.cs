@@ -785,9 +785,9 @@ public class MapBuilderInteraction : MonoBehaviour
 	{
 		// Iterates over a copy, because UnselectGameObject removes entries from the list being
 		// cleared.
-		foreach (GameObject gameObject in new List<GameObject>(this.m_oGameObjectSelectedList))
+		foreach (GameObject oSelected in new List<GameObject>(this.m_oGameObjectSelectedList))
 		{
-			this.UnselectGameObject(gameObject);
+			this.UnselectGameObject(oSelected);
 		}
 	}
 
@@ -941,11 +941,11 @@ public class MapBuilderInteraction : MonoBehaviour
 	/// </summary>
 	private void OnSelectedObjectOnMapDisable(ObjectOnMap oObjectOnMap)
 	{
-		foreach (GameObject gameObject in this.m_oGameObjectSelectedList)
+		foreach (GameObject oSelected in this.m_oGameObjectSelectedList)
 		{
-			if (!gameObject.activeInHierarchy)
+			if (!oSelected.activeInHierarchy)
 			{
-				this.UnselectGameObject(gameObject);
+				this.UnselectGameObject(oSelected);
 				break;
 			}
 		}
@@ -2390,9 +2390,9 @@ public class MapBuilderInteraction : MonoBehaviour
 
 	private void ClearPreview(List<GameObject> oPreviewDigList)
 	{
-		foreach (GameObject gameObject in oPreviewDigList)
+		foreach (GameObject oPreview in oPreviewDigList)
 		{
-			gameObject.SetActive(false);
+			oPreview.SetActive(false);
 		}
 		oPreviewDigList.Clear();
 	}
@@ -2405,9 +2405,9 @@ public class MapBuilderInteraction : MonoBehaviour
 	private void PreviewToAction(Vector3 vMousePos, List<GameObject> oPreviewDigList, string sErrorMessage, MapBuilderInteraction.CanDoAction oCanDoAction, MapBuilderInteraction.MarkDoAction oMarkDoAction)
 	{
 		bool bAnyDone = false;
-		foreach (GameObject gameObject in oPreviewDigList)
+		foreach (GameObject oPreview in oPreviewDigList)
 		{
-			IntVector2 gridPositionFromWorldPos = GridMap.m_sGridMap.GetGridPositionFromWorldPos(gameObject.transform.position);
+			IntVector2 gridPositionFromWorldPos = GridMap.m_sGridMap.GetGridPositionFromWorldPos(oPreview.transform.position);
 			oMarkDoAction(gridPositionFromWorldPos.x, gridPositionFromWorldPos.y);
 			bAnyDone |= oCanDoAction(gridPositionFromWorldPos);
 		}
@@ -2571,10 +2571,10 @@ public class MapBuilderInteraction : MonoBehaviour
 	{
 		if (iPreviewIndex < oPreviewList.Count)
 		{
-			GameObject gameObject = oPreviewList[iPreviewIndex];
-			gameObject.transform.position = GridMap.m_sGridMap.GetCenterCell(new IntVector2(i, j));
+			GameObject oPreview = oPreviewList[iPreviewIndex];
+			oPreview.transform.position = GridMap.m_sGridMap.GetCenterCell(new IntVector2(i, j));
 			iPreviewIndex++;
-			return gameObject;
+			return oPreview;
 		}
 		GameObject oNewPreview = GUIProvider.m_sGUIProvider.GetGUIIngame(eGUITypePreview);
 		oNewPreview.transform.position = GridMap.m_sGridMap.GetCenterCell(new IntVector2(i, j));

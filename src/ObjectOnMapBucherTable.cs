@@ -53,11 +53,11 @@ public class ObjectOnMapBucherTable : ObjectOnMapFurniture
 		GameObject[] oBodyPosition = m_oBodyPosition;
 		// The part goes to the first body position active in the hierarchy; if none is active it
 		// keeps its position.
-		foreach (GameObject gameObject in oBodyPosition)
+		foreach (GameObject oBodyPos in oBodyPosition)
 		{
-			if (gameObject.activeInHierarchy)
+			if (oBodyPos.activeInHierarchy)
 			{
-				oPodypart.gameObject.transform.position = gameObject.transform.position;
+				oPodypart.gameObject.transform.position = oBodyPos.transform.position;
 				// Local z of -10 draws the sprite in front of the table.
 				oPodypart.GetComponent<ObjectOnMapFuncMovingSprite>().m_oSprite.transform.localPosition = new Vector3(0f, 0f, -10f);
 				break;
