@@ -170,25 +170,25 @@ public class CharacterMoodManager : ISaveLoad
         {
             return;
         }
-        JArray jArray = value as JArray;
-        for (int i = 0; i < jArray.Count; i++)
+        JArray oMoodList = value as JArray;
+        for (int i = 0; i < oMoodList.Count; i++)
         {
-            JObject jObject = jArray[i] as JObject;
-            string value2 = string.Empty;
-            jObject.GetDataVerif<string>("MoodEventType", ref value2);
+            JObject oMoodData = oMoodList[i] as JObject;
+            string sMoodEventType = string.Empty;
+            oMoodData.GetDataVerif<string>("MoodEventType", ref sMoodEventType);
             try
             {
-                MoodEventType key = (MoodEventType)System.Enum.Parse(typeof(MoodEventType), value2);
+                MoodEventType eMoodEventType = (MoodEventType)System.Enum.Parse(typeof(MoodEventType), sMoodEventType);
 
-                NewMood value3;
-                if (m_oNewMoodList.TryGetValue(key, out value3))
+                NewMood oMood;
+                if (m_oNewMoodList.TryGetValue(eMoodEventType, out oMood))
                 {
-                    value3.GetData(jObject);
+                    oMood.GetData(oMoodData);
                 }
             }
             catch (System.ArgumentException)
             {
-                Debug.LogWarning("sMoodEventStartName: " + value2 + "\n not fount");
+                Debug.LogWarning("sMoodEventStartName: " + sMoodEventType + "\n not fount");
             }
         }
     }

@@ -801,32 +801,32 @@ public class MapBuilderInteraction : MonoBehaviour
 		{
 			return;
 		}
-		CornerSelection[] componentsInChildren = oGameObjectSelected.GetComponentsInChildren<CornerSelection>(true);
-		if (componentsInChildren.Length != 0)
+		CornerSelection[] oCorners = oGameObjectSelected.GetComponentsInChildren<CornerSelection>(true);
+		if (oCorners.Length != 0)
 		{
 			// The corner is detached only while its parent is active in the hierarchy. Otherwise
 			// it stays a child of the object, but deactivated.
-			componentsInChildren[0].gameObject.SetActive(false);
-			if (componentsInChildren[0].transform.parent.gameObject.activeInHierarchy)
+			oCorners[0].gameObject.SetActive(false);
+			if (oCorners[0].transform.parent.gameObject.activeInHierarchy)
 			{
-				componentsInChildren[0].transform.SetParent(null);
+				oCorners[0].transform.SetParent(null);
 			}
 		}
 		this.m_oGameObjectSelectedList.Remove(oGameObjectSelected);
-		Character[] componentsInChildren2 = oGameObjectSelected.GetComponentsInChildren<Character>(true);
-		if (componentsInChildren2.Length != 0)
+		Character[] oCharacters = oGameObjectSelected.GetComponentsInChildren<Character>(true);
+		if (oCharacters.Length != 0)
 		{
-			componentsInChildren2[0].OnUnselected();
-			componentsInChildren2[0].m_oCallDisable -= this.OnSelectedCharacterDisable;
-			this.m_oCharacterSelected.Remove(componentsInChildren2[0]);
+			oCharacters[0].OnUnselected();
+			oCharacters[0].m_oCallDisable -= this.OnSelectedCharacterDisable;
+			this.m_oCharacterSelected.Remove(oCharacters[0]);
 			this.RefreshCharacterActionITem();
 		}
-		ObjectOnMap[] componentsInChildren3 = oGameObjectSelected.GetComponentsInChildren<ObjectOnMap>(true);
-		if (componentsInChildren3.Length != 0)
+		ObjectOnMap[] oObjectsOnMap = oGameObjectSelected.GetComponentsInChildren<ObjectOnMap>(true);
+		if (oObjectsOnMap.Length != 0)
 		{
-			componentsInChildren3[0].OnUnselected();
-			componentsInChildren3[0].m_oCallbackOnDisable -= this.OnSelectedObjectOnMapDisable;
-			this.m_ObjectOnMapSelected.Remove(componentsInChildren3[0]);
+			oObjectsOnMap[0].OnUnselected();
+			oObjectsOnMap[0].m_oCallbackOnDisable -= this.OnSelectedObjectOnMapDisable;
+			this.m_ObjectOnMapSelected.Remove(oObjectsOnMap[0]);
 		}
 		this.RefreshSelectedPanel();
 	}
