@@ -300,9 +300,8 @@ public class RoomManager : MonoBehaviour
     {
         if (m_bRoomNeedUpdate)
         {
-            // Frees all in-game room labels before rebuilding one per room; the meaning of the
-            // number 9 is not given here.
-            GUIProvider.m_sGUIProvider.FreeObjectType(9);
+            // Frees all in-game room labels before rebuilding one per room.
+            GUIProvider.m_sGUIProvider.FreeObjectType((int)GUIProvider.GUIType.ROOM_TYPE);
 
             foreach (Room tmpRoom in m_oRoomList)
             {
