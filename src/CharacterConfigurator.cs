@@ -396,7 +396,7 @@ public class CharacterConfigurator : Singleton<CharacterConfigurator>
     private void InitTaskBonus(Character oCharacter, List<TaskManager.TaskGroupType> m_oBonusIncrease, int iNbDefaultRandomBonus, int iNbToken)
     {
         // Initialisation des bonus de tache
-        oCharacter.m_oCharacterCarac.m_iTask_Bonus = new SimpleAttribut[15];
+        oCharacter.m_oCharacterCarac.m_iTask_Bonus = new SimpleAttribut[TaskManager.m_icNbTaskGroup];
         // Fresh SimpleAttribut objects replace any previous array, so earlier bonuses do not carry
         // over.
         for (int i = 0; i < oCharacter.m_oCharacterCarac.m_iTask_Bonus.Length; ++i)

@@ -83,7 +83,7 @@ public class MonsterJobInfo : CharacterInfo
             int iSkillItemIndex = 0;
             // Task group values 0 to 14 are scanned; slots are filled in order only for groups
             // that count as work, so slot index and group value differ.
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < TaskManager.m_icNbTaskGroup; i++)
             {
                 TaskManager.TaskGroupType eTaskGroupType = (TaskManager.TaskGroupType)i;
 

@@ -469,7 +469,7 @@ public class Object2DInputEvent : MonoBehaviour
     public bool isFingersInsideBoundingBox()
     {
         // 15 is the fixed number of finger slots, shared with the manager arrays.
-        for (int i = 0; i < 15; ++i)
+        for (int i = 0; i < InputManager.I_MAX_SIMULTANIOUS_TOUCHE; ++i)
         {
             if (InputManager.FingersList[i] != null)
             {
@@ -529,7 +529,7 @@ public class Object2DInputEvent : MonoBehaviour
 
             if (m_bPressedInside == false)
             {
-                for (int nIndex = 0; nIndex < 15; ++nIndex)
+                for (int nIndex = 0; nIndex < InputManager.I_MAX_SIMULTANIOUS_TOUCHE; ++nIndex)
                 {
                     InputManager.FingerInput oFinger = InputManager.FingersList[nIndex];
                     // Every finger is scanned, so if several are inside, the last one in slot
@@ -639,7 +639,7 @@ public class Object2DInputEvent : MonoBehaviour
             {
                 if (m_bOver == false)
                 {
-                    for (int nIndex = 0; nIndex < 15; ++nIndex)
+                    for (int nIndex = 0; nIndex < InputManager.I_MAX_SIMULTANIOUS_TOUCHE; ++nIndex)
                     {
                         if (InputManager.FingersList[nIndex] != null)
                         {
@@ -662,7 +662,7 @@ public class Object2DInputEvent : MonoBehaviour
             if (CallbackEnterOnOver != null || CallbackLeaveOnOver != null)
             {
                 m_bOver = false;
-                for (int nIndex = 0; nIndex < 15; ++nIndex)
+                for (int nIndex = 0; nIndex < InputManager.I_MAX_SIMULTANIOUS_TOUCHE; ++nIndex)
                 {
                     if (InputManager.FingersList[nIndex] != null)
                     {

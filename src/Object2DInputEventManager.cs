@@ -33,7 +33,7 @@ public class Object2DInputEventManager : Singleton<Object2DInputEventManager>
         
         for(int i = 0; i < (int)InputCamera.NB_CAMERA; ++i)
         {
-            m_oInputWorldPos[i] = new Vector3[15];
+            m_oInputWorldPos[i] = new Vector3[InputManager.I_MAX_SIMULTANIOUS_TOUCHE];
         }
     }
     
@@ -47,7 +47,7 @@ public class Object2DInputEventManager : Singleton<Object2DInputEventManager>
     {
         for (int i = 0; i < (int)InputCamera.NB_CAMERA; ++i )
         {
-            for (int nIndex = 0; nIndex < 15; ++nIndex)
+            for (int nIndex = 0; nIndex < InputManager.I_MAX_SIMULTANIOUS_TOUCHE; ++nIndex)
             {
                 InputManager.FingerInput oFinger = InputManager.FingersList[nIndex];
                 if (oFinger != null)

@@ -22,7 +22,7 @@ public class TaskItem : MonoBehaviour {
     /// Fixed size 15, so SetCharacter overflows the array if the task manager reports more than 15
     /// task groups.
     /// </summary>
-    private TaskPriorityItem[] m_oTaskPriorityItem = new TaskPriorityItem[15];
+    private TaskPriorityItem[] m_oTaskPriorityItem = new TaskPriorityItem[TaskManager.m_icNbTaskGroup];
 
     public void SetGUIPool(PoolManager oTaskItemPool) {
         m_oTaskItemPool = oTaskItemPool;
