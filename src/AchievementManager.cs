@@ -112,7 +112,7 @@ public class AchievementManager : Singleton<AchievementManager>
                     bool bIsAllResearchDone = true;
                     // Only the first 19 ResearchType values are checked, so research types added
                     // later are ignored.
-                    for (int i = 0; i < 19; i++)
+                    for (int i = 0; i < (int)ResearchType.NB_RESEARCH; i++)
                     {
                         if (!ResearchManager.m_sResearchManager.m_oResearchConfigList[(ResearchType)i].m_bDone)
                         {

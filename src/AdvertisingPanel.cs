@@ -209,7 +209,7 @@ public class AdvertisingPanel : InGamePanel
 	public void RefreshAdvertList(AdvertisementType oCurrentAdvertisementType)
 	{
 		m_oAdvertList.RemoveAllItem();
-		for(int iShowingElement=1;iShowingElement<14;++iShowingElement)
+		for(int iShowingElement=(int)AdvertisementType.FIRST_ADD;iShowingElement<(int)AdvertisementType.LAST_ADD;++iShowingElement)
 		{
 			GameObject oNewItem=m_oPoolManagerItem.GetFreeGameObject(0);
 			

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Listens for typed key sequences named after CheatCodeType values and runs the matching effect.
-/// The loop bound 35 is the count of real entries, so nb_cheacode itself is never matched.
+/// The loop bound nb_cheacode (35) is the count of real entries, so nb_cheacode itself is never matched.
 /// </summary>
 public class CheatCode : MonoBehaviour
 {
@@ -12,7 +12,7 @@ public class CheatCode : MonoBehaviour
 	{
 		// Each code string is the enum name lowercased, so reordering or renaming an entry changes
 		// what must be typed and which case runs.
-		for (int i = 0; i < 35; i++)
+		for (int i = 0; i < (int)CheatCodeType.nb_cheacode; i++)
 		{
 			this.m_iIndexArray[i] = 0;
 			this.m_iStringArray[i] = ((CheatCode.CheatCodeType)i).ToString().ToLower();
@@ -25,7 +25,7 @@ public class CheatCode : MonoBehaviour
 		// a code.
 		if (!this.m_oSendFeedbackPanel.m_oPanelDisplayRoot.activeInHierarchy && Input.anyKeyDown)
 		{
-			for (int i = 0; i < 35; i++)
+			for (int i = 0; i < (int)CheatCodeType.nb_cheacode; i++)
 			{
 				// The next expected character is cast straight to a KeyCode; letters map because
 				// KeyCode's letter values equal the lowercase ASCII codes.
@@ -41,7 +41,7 @@ public class CheatCode : MonoBehaviour
 					this.m_iIndexArray[i] = 0;
 				}
 			}
-			for (int j = 0; j < 35; j++)
+			for (int j = 0; j < (int)CheatCodeType.nb_cheacode; j++)
 			{
 				// A code completes when its index reaches its length; since index only grows one
 				// step per key, it is reset before the next read could go past the end.
@@ -49,7 +49,7 @@ public class CheatCode : MonoBehaviour
 				{
 					// All progress is cleared so one keystroke cannot complete a second code, and
 					// only the lowest-numbered completed code runs.
-					for (int k = 0; k < 35; k++)
+					for (int k = 0; k < (int)CheatCodeType.nb_cheacode; k++)
 					{
 						this.m_iIndexArray[k] = 0;
 					}
@@ -258,7 +258,7 @@ public class CheatCode : MonoBehaviour
 		case CheatCode.CheatCodeType.unlockall:
 			// Marks the first 19 ResearchType values done; new research types past that count are
 			// not included.
-			for (int j = 0; j < 19; j++)
+			for (int j = 0; j < (int)ResearchType.NB_RESEARCH; j++)
 			{
 				ResearchManager.SetResearchDone((ResearchType)j);
 			}
@@ -330,9 +330,9 @@ public class CheatCode : MonoBehaviour
 
 	public float m_fSpreadResourceImpulse = 5f;
 
-	private int[] m_iIndexArray = new int[35];
+	private int[] m_iIndexArray = new int[(int)CheatCodeType.nb_cheacode];
 
-	private string[] m_iStringArray = new string[35];
+	private string[] m_iStringArray = new string[(int)CheatCodeType.nb_cheacode];
 
 	public enum CheatCodeType
 	{

@@ -45,7 +45,7 @@ public class EvilLeagueScreen : EvilOffice
 		m_fDelay = 0.5f;
 		// Four rows, read by casting 0..3 to RulesType, so both text arrays need at least four
 		// entries.
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < (int)RulesType.NB_RULES; i++)
 		{
 			StartCoroutine(DisplayNumber(m_fDelay, 2, ScriptLocalization.GeTerm(Instance.Rows[(RulesType)i]._Localize) + ":", " X " + Instance.Rows[(RulesType)i]._EvilPoint, Singleton<RulesManager>.m_sInstance.m_oNbRulesDone[(RulesType)i], m_oPointLabelText[i], m_oPointText[i]));
 			// The rows are staggered one second apart, starting at 0.5, 1.5, 2.5 and 3.5.

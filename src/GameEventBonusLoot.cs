@@ -69,7 +69,7 @@ public class GameEventBonusLoot : GameEventMessage
     /// </summary>
     void AddSpecialLoot()
     {
-        for (int i = 0; i < 19; i++)
+        for (int i = 0; i < (int)CharacterType.____LAST_VICTIM_TYPE; i++)
         {
             if (VictimDataBase.Instance.Rows[(CharacterType)i]._VictimCat == m_oLootBonusList.m_eVictimcat)
             {
@@ -91,7 +91,7 @@ public class GameEventBonusLoot : GameEventMessage
 
     public override void EndEvent()
     {
-        for (int i = 0; i < 19; i++)
+        for (int i = 0; i < (int)CharacterType.____LAST_VICTIM_TYPE; i++)
         {
             if (VictimDataBase.Instance.Rows[(CharacterType)i]._VictimCat == m_oLootBonusList.m_eVictimcat)
             {

@@ -131,7 +131,7 @@ public class InventoryGUI : MonoBehaviour
             }
 
             // Assumes ItemCategory values run from 0 to 12.
-            for (int i = 0; i < 13; i++)
+            for (int i = 0; i < (int)ItemCategory.NB_CATEGORY; i++)
             {                
                 if (!m_oCategoryPosDictionnary.ContainsKey((ItemCategory)i))
                 {

@@ -58,7 +58,7 @@ public class RulesManager : Singleton<RulesManager> {
         base.Awake();
         // Seeds counters for the first four rule types at zero; the save, load and payout loops
         // below index them directly and would throw without these keys.
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)RulesType.NB_RULES; i++)
 	    {
             m_oNbRulesDone.Add((RulesType)i,0);
 	    }
@@ -213,7 +213,7 @@ public class RulesManager : Singleton<RulesManager> {
     {
         int iAddValue = 0;
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)RulesType.NB_RULES; i++)
         {
             iAddValue += m_oNbRulesDone[(RulesType)i] * RulesDataBase.Instance.Rows[(RulesType)i]._EvilPoint;
             m_oNbRulesDone[(RulesType)i] = 0;
@@ -245,7 +245,7 @@ public class RulesManager : Singleton<RulesManager> {
 
     void OnSave()
     {
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)RulesType.NB_RULES; i++)
         {
             PlayerData.m_sPlayerData.SetValue("EvilPoint" + (RulesType)i, m_oNbRulesDone[(RulesType)i]);
         }
@@ -253,7 +253,7 @@ public class RulesManager : Singleton<RulesManager> {
 
     void OnLoad()
     {
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)RulesType.NB_RULES; i++)
         {
             // The counters are passed by value, so this call can not write them back by itself.
             PlayerData.m_sPlayerData.GetValue("EvilPoint" + (RulesType)i, m_oNbRulesDone[(RulesType)i]);

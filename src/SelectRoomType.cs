@@ -84,7 +84,7 @@ public class SelectRoomType : MonoBehaviour {
 		float fDecal = (11.0f * m_fDecalList / 2.0f);
 
 		// Starts at 1 so RoomType value 0, the unselected type, gets no button; values 1 to 10 do.
-		for (int i = 1; i < 11; ++i)
+		for (int i = 1; i < (int)RoomType.LAST_ROOM_TYPE; ++i)
 		{
 			GameObject oRoomTypeButton = GUIProvider.m_sGUIProvider.GetGUIIngame(GUIProvider.GUIType.ROOM_TYPE_BUTTON);
 			oRoomTypeButton.GetComponent<RoomTypeSelectionButton>().SetRoomTypeGUI(m_oRoomTypeGUI, (RoomType)i);
