@@ -14,7 +14,7 @@ public class Object2D : MonoBehaviour
 	public void SetScreenPosition(float fX, float fY)
 	{
 		m_fScreenPositionBaseResolution = new Vector2(fX, fY);
-		Vector3 vScreenPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(fX, fY);
-		transform.position = new Vector3(vScreenPos.x, vScreenPos.y, transform.position.z);
+		Vector3 vViewportPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(fX, fY);
+		transform.position = new Vector3(vViewportPos.x, vViewportPos.y, transform.position.z);
 	}
 }

@@ -68,9 +68,9 @@ public class Object2DInputEvent : MonoBehaviour
     /// </summary>
     float m_fClickDeltaTime = 0.6f;
 
-    private Vector3 vClicPresskScreenPos;
+    private Vector3 vClicPressViewportPos;
     /// <summary>
-    /// Maximum distance between the press and release screen positions for a click.
+    /// Maximum distance between the press and release viewport positions for a click.
     /// </summary>
     private float vClicMaxRadius = 0.05f;
     float m_fDoubleClickDeltaTime = 0.7f;
@@ -575,7 +575,7 @@ public class Object2DInputEvent : MonoBehaviour
                     if (m_oCurrentFingerInput.eCurrentFingerState == InputManager.FingerState.FIRST_PRESS)
                     {
                         m_fClickStartTime = Time.realtimeSinceStartup;
-                        vClicPresskScreenPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(m_oCurrentFingerInput.fPositionX, m_oCurrentFingerInput.fPositionY);
+                        vClicPressViewportPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(m_oCurrentFingerInput.fPositionX, m_oCurrentFingerInput.fPositionY);
                         if (scriptWithMethodToInvokeOnTap != null)
                         {
                             bIntercept = true;
@@ -599,8 +599,8 @@ public class Object2DInputEvent : MonoBehaviour
                         // checked only after a qualifying click.
                         if (Time.realtimeSinceStartup - m_fClickStartTime < m_fClickDeltaTime)
                         {
-                            Vector3 vScreenPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(m_oCurrentFingerInput.fPositionX, m_oCurrentFingerInput.fPositionY);
-                            if (Vector3.Distance(vClicPresskScreenPos, vScreenPos) < vClicMaxRadius)
+                            Vector3 vViewportPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(m_oCurrentFingerInput.fPositionX, m_oCurrentFingerInput.fPositionY);
+                            if (Vector3.Distance(vClicPressViewportPos, vViewportPos) < vClicMaxRadius)
                             {
                                 if (scriptWithMethodToInvokeOnClick != null)
                                 {

@@ -91,15 +91,15 @@ public class Object2DInputEventManager : Singleton<Object2DInputEventManager>
 
     static public Vector3 GetWorldPosFromFinger(float fPositionX, float fPositionY, Camera oCamera)
     {
-        Vector3 vScreenPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(fPositionX,fPositionY);
+        Vector3 vViewportPos = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(fPositionX,fPositionY);
 
         if (oCamera == null)
         {
-            return Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(vScreenPos, Camera.main);
+            return Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(vViewportPos, Camera.main);
         }
         else
         {
-            return Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(vScreenPos, oCamera);
+            return Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(vViewportPos, oCamera);
         }
     }
 }

@@ -142,8 +142,8 @@ public abstract class OverlayTarget : MonoBehaviour
 				if (oMouseInput!=null)
 				{
 					Vector3 oMousePosIn = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(oMouseInput.fPositionX,oMouseInput.fPositionY);
-					Vector3 oScreenPos = Managers.m_oScreenManager.GetViewportPos_From_WorldPos(transform.position);
-					oMousePos = Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(new Vector3(oMousePosIn.x,oMousePosIn.y,oScreenPos.z),MapBuilderInteraction.m_sMapEditorInteraction.m_oGUICamera);
+					Vector3 oViewportPos = Managers.m_oScreenManager.GetViewportPos_From_WorldPos(transform.position);
+					oMousePos = Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(new Vector3(oMousePosIn.x,oMousePosIn.y,oViewportPos.z),MapBuilderInteraction.m_sMapEditorInteraction.m_oGUICamera);
 					oMousePos.z = 0f;
 					
 					bGetMousePos = true;
@@ -238,8 +238,8 @@ public abstract class OverlayTarget : MonoBehaviour
 		if (oMouseInput!=null)
 		{
 			Vector3 oMousePosIn = Managers.m_oScreenManager.GetViewportPos_From_ScreenPos(oMouseInput.fPositionX,oMouseInput.fPositionY);
-			Vector3 oScreenPos = Managers.m_oScreenManager.GetViewportPos_From_WorldPos(transform.position);
-			oMousePosition = Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(new Vector3(oMousePosIn.x,oMousePosIn.y,oScreenPos.z),MapBuilderInteraction.m_sMapEditorInteraction.m_oGUICamera);
+			Vector3 oViewportPos = Managers.m_oScreenManager.GetViewportPos_From_WorldPos(transform.position);
+			oMousePosition = Managers.m_oScreenManager.GetWorldPos_From_ViewportPos(new Vector3(oMousePosIn.x,oMousePosIn.y,oViewportPos.z),MapBuilderInteraction.m_sMapEditorInteraction.m_oGUICamera);
 			oMousePosition.z = 0f;
 			return true;
 		}
