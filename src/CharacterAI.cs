@@ -139,7 +139,7 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
             return IsPowerCanBeStartedAndOkIfInCoolDelay();
         }
 
-        public bool IsPowerCanBeStartedAndOkIfInCoolDelay()
+        public virtual bool IsPowerCanBeStartedAndOkIfInCoolDelay()
         {
             if (!m_oTask.IsTaskStoped()) return false;
             if (!IsPowerCanBeDoneSameTimeThanOtherPower()) return false;
@@ -225,6 +225,12 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
         {
             if (m_blocked) return false;
             return base.IsPowerCanBeStarted();
+        }
+
+        public override bool IsPowerCanBeStartedAndOkIfInCoolDelay()
+        {
+            if (m_blocked) return false;
+            return base.IsPowerCanBeStartedAndOkIfInCoolDelay();
         }
 
         public bool IsLocked()
@@ -2087,8 +2093,7 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
     {
         foreach (PowerItem oPowerItem in m_oPowerItemList)
         {
-            if ((oPowerItem.m_oActionZoneType & ActionTargetType.ON_DESTRUCTIBLE_OBJECT_ON_MAP) != 0 && oPowerItem.IsPowerCanBeStartedAndOkIfInCoolDelay() &&
-                !(oPowerItem is PowerItemLockableUpgradable && (oPowerItem as PowerItemLockableUpgradable).IsLocked()))
+            if ((oPowerItem.m_oActionZoneType & ActionTargetType.ON_DESTRUCTIBLE_OBJECT_ON_MAP) != 0 && oPowerItem.IsPowerCanBeStartedAndOkIfInCoolDelay())
             {
                 m_oTaskPool.StartOrder(oPowerItem.m_oTask, new ActionInfo(oObjectOnMap));
                 m_bStartedAnAttacked = true;
@@ -2124,8 +2129,7 @@ public abstract class CharacterAI : MonoBehaviour, ISaveLoad
                 TaskOrderPower oOrderPowerTask = oPowerItem.m_oTask as TaskOrderPower;
                 // With bOkIfInCoolDownDelay set, powers still in cooldown or delay are accepted as
                 // long as their task is stopped.
-                if (oPowerItem.IsPowerCanBeStarted() || (bOkIfInCoolDownDelay && oPowerItem.IsPowerCanBeStartedAndOkIfInCoolDelay() &&
-                    !(oPowerItem is PowerItemLockableUpgradable && (oPowerItem as PowerItemLockableUpgradable).IsLocked())))
+                if (oPowerItem.IsPowerCanBeStarted() || (bOkIfInCoolDownDelay && oPowerItem.IsPowerCanBeStartedAndOkIfInCoolDelay()))
                 {
                     if (oPowerItem.IsPowerCanBeDoneSameTimeThanOtherPower() && HasTargetForPower(oPowerItem) && oOrderPowerTask.GetEffectOn().IsAgressif() == bAgressve)
                     {                  
