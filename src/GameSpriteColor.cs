@@ -23,6 +23,8 @@ public class GameSpriteColor : SpriteEnvColor
 
 	private Color m_oColorAnimMult = C_COLOR_MULT_DEFAULT;
 	private Color m_oColorAnimAdd = C_COLOR_ADD_DEFAULT;
+	private Color m_oColorShownMult = C_COLOR_MULT_DEFAULT;
+	private Color m_oColorShownAdd = C_COLOR_ADD_DEFAULT;
 
 	protected Color m_oDefaultMultColor = C_COLOR_MULT_DEFAULT;
 	protected Color m_oDefaultAddColor = C_COLOR_ADD_DEFAULT;
@@ -162,7 +164,7 @@ public class GameSpriteColor : SpriteEnvColor
 	{
 		// Uses Equals, so a colour must match the default exactly; any tiny difference keeps the
 		// instanced copies.
-		return !m_oColorAddBase.Equals(m_oDefaultAddColor) || !m_oColorMultBase.Equals(m_oDefaultMultColor) || m_bPreview || m_bStone;
+		return !m_oColorAddBase.Equals(m_oDefaultAddColor) || !m_oColorMultBase.Equals(m_oDefaultMultColor) || !m_oColorShownAdd.Equals(m_oDefaultAddColor) || !m_oColorShownMult.Equals(m_oDefaultMultColor) || m_bPreview || m_bStone;
 	}
 	
 	void DestroyInstantiateMaterial()
@@ -356,6 +358,7 @@ public class GameSpriteColor : SpriteEnvColor
 	/// </summary>
 	public void UpdateMultColor(Color oColorMult)
 	{
+		m_oColorShownMult = oColorMult;
 		RefreshMaterial();
 		foreach( KeyValuePair<SpriteRenderer, Material> entry in m_oMaterial_Instanciated_SpriteRendererList )
 		{
@@ -375,6 +378,7 @@ public class GameSpriteColor : SpriteEnvColor
 	/// </summary>
 	public void UpdateAddColor(Color oColorAdd)
 	{
+		m_oColorShownAdd = oColorAdd;
 		RefreshMaterial();
 		foreach( KeyValuePair<SpriteRenderer, Material> entry in m_oMaterial_Instanciated_SpriteRendererList )
 		{

@@ -106,6 +106,27 @@ public class MapObjectTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// A hit on a team monster in its default colours flashes its sprites red through copies of
+	// their material (GameSpriteColor.ColorAnimHit); once the 0.3 s flash is over the shared one is
+	// back.
+	[Fact]
+	public void AHitFlashesTheMonstersSpritesAndTheirSharedMaterialComesBack()
+	{
+		NewGame();
+		Monster oMonster = Monster.m_sMonsterActiveList.First();
+		Renderer oBody = oMonster.m_oCharacterDisplay.m_oBody.GetComponent<Renderer>();
+		Material oShared = oBody.sharedMaterial;
+
+		oMonster.m_oCharacterDisplay.SetAnimOnHit(oMonster.transform.position);
+		m_oChain.RunFrames(2);
+		Assert.NotSame(oShared, oBody.sharedMaterial);
+		Assert.True(oBody.sharedMaterial.GetColor("_HitColor").r > 0.5f);
+
+		m_oChain.RunFrames(30);
+		Assert.Same(oShared, oBody.sharedMaterial);
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// Invincibility cast on a cursed character makes it invincible beside the curse; when it ends,
 	// the curse's hit factor is back.
 	[Fact]
