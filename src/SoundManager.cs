@@ -186,11 +186,12 @@ public class SoundManager : MonoBehaviour
 
 	public void StopSound(SoundInfo oNewSoundInfo)
 	{
-		// Does nothing for sounds already stopped, so calling it twice is harmless.
+		// The entry leaves the list even when its source was destroyed with the object it followed;
+		// the source is stopped only once, so calling it twice is harmless.
+		m_oSoundOrder.Remove(oNewSoundInfo);
 		if(oNewSoundInfo.m_bPlaying && oNewSoundInfo.m_oAudioSource != null)
 		{
 			oNewSoundInfo.m_oAudioSource.Stop();
-			m_oSoundOrder.Remove(oNewSoundInfo);
 			oNewSoundInfo.m_oAudioSource.gameObject.SetActive(false);
 			oNewSoundInfo.m_bPlaying = false;
 		}

@@ -288,6 +288,24 @@ public class MenusTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J8: a victim's scream follows the victim (Victim.DoScareChange); stopped after the victim
+	// was destroyed with its pooled source, it leaves the manager's playing sounds, so it holds no
+	// place under the cap and no volume refresh reaches the destroyed source.
+	[Fact]
+	public void AStoppedSoundWhoseObjectWasDestroyedLeavesThePlayingSounds()
+	{
+		NewGame();
+		Victim oVictim = CharacterSpawn.m_sCharacterSpawn.SpawnVictim(CharacterType.FIRST_VICTIM, GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition)).GetComponent<Victim>();
+		SoundInfo oScream = SoundManager.m_sSoundManager.PlayGameSound(SoundName.VICTIM_LITTLE_SCREAM_MEN, oVictim.gameObject);
+		Assert.Contains(oScream, SoundManager.m_sSoundManager.m_oSoundOrder);
+
+		UnityEngine.Object.Destroy(oVictim.gameObject);
+		m_oChain.RunFrames(1);
+		SoundManager.m_sSoundManager.StopSound(oScream);
+		Assert.DoesNotContain(oScream, SoundManager.m_sSoundManager.m_oSoundOrder);
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// J9: the options' switches turn vsync, the camera's vignette, its shake and the pause effect
 	// off, and set 8 autosave slots every 2 minutes (the shortest): each takes effect at once and
 	// the next launch starts with them.
