@@ -728,10 +728,10 @@ public class Inventory : MonoBehaviour
 
 					oNewObjectOnMap.GetComponent<ObjectOnMap>().SetPosition( GridMap.m_sGridMap.GetCenterCell( oDropPositions[ i % oDropPositions.Length ] ) );
 
-					if ( fImpuleForce != 0f )
+					if ( fImpuleForce != 0f && oNewObjectOnMap.GetComponent<ObjectOnMapMoving>() != null )
 					{
-						ObjectOnMap oObject = oNewObjectOnMap.GetComponent<ObjectOnMap>();
-						oObject.StartCoroutine( oOnMapQuantityType.DeactivatePhysic( 2f ) );
+						ObjectOnMapMoving oObject = oNewObjectOnMap.GetComponent<ObjectOnMapMoving>();
+						oObject.StartCoroutine( oObject.DeactivatePhysic( 2f ) );
 						oObject.GetComponent<Rigidbody2D>().AddForce( ToolExt.GetApproxim2DRandomDirection() * fImpuleForce, ForceMode2D.Impulse );
 					}
 

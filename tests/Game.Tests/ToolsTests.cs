@@ -181,6 +181,18 @@ public class ToolsTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J41: "addstartfurniture" drops a basic bench and a victim door, which are no stacks, with
+	// the cheat's impulse: both land on the map.
+	[Fact]
+	public void J41_AddStartFurnitureDropsTheBenchAndTheVictimDoor()
+	{
+		NewGame();
+		Type("addstartfurniture");
+		Assert.Empty(EngineHost.Errors);
+		Assert.Single(ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.BENCH_BASIC]);
+		Assert.Single(ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.DOOR_VICTIM]);
+	}
+
 	// J42: the cheat "dbg" shows the debug panel: its time label names the next action, a spawn
 	// button for every character type of Show's four ranges (monsters, forest creatures, hunters,
 	// visitors) and a button for every event. The spawn buttons of the WEREWOLF, the three
