@@ -118,10 +118,10 @@ public class ObjectOnMapFood : ObjectOnMapQuantityType {
 
 
 	private IEnumerator Periching() {
-		// Waits one frame before setting the running flag, so a second call within that frame can
-		// start another coroutine.
-		yield return null;
+		// Sets the running flag before waiting a frame, so a second call within that frame (OnEnable
+		// then GetData on a load) starts no other coroutine.
 		m_bPeriching = true;
+		yield return null;
 		while (CanPerish()) {
 			yield return new WaitForSeconds(F_GO_BAD_CHECK_FREQUENCY);
 			if (CanPerish()) {

@@ -189,6 +189,28 @@ public class MenusTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J6: fresh food saved while it rots rots on, once loaded (enabled, then given its saved
+	// data), at the speed it rotted before the save.
+	[Fact]
+	public void LoadedFoodRotsAtTheSpeedItRottedBeforeTheSave()
+	{
+		NewGamePlayed(10);
+		Inventory.m_sInventory.Drop(20, ObjectOnMapType.FOOD_FLESH, GridMap.m_sGridMap.m_oCharacterStartPosition, 0f);
+		Func<ObjectOnMapFood> oFood = () => (ObjectOnMapFood)ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.FOOD_FLESH].Single();
+		Fast();
+		Assert.True(m_oChain.RunFrames(240));
+		float fRotBefore = oFood().m_fPerichingProgress;
+		Assert.True(fRotBefore > 0f);
+		Assert.True(m_oChain.Save("Food"));
+		Click(StartChain.Find<GameOver>(), "LoadLastSave");
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded));
+		float fLoaded = oFood().m_fPerichingProgress;
+		Fast();
+		Assert.True(m_oChain.RunFrames(240));
+		Assert.InRange(oFood().m_fPerichingProgress - fLoaded, fRotBefore / 2f, fRotBefore + 1e-4f);
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	/// <summary>
 	/// A file of the saves folder written at tWrite, with sName as its name (version added).
 	/// </summary>
