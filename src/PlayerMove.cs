@@ -79,17 +79,17 @@ public class PlayerMove : MonoBehaviour
 				fForceX *= m_fReverseFrictionFactor;
 			}
 		}
-		// In the air, the wall flag selects m_fGravity and otherwise m_fGravityOnWall; both are
-		// added to the upward force as given.
+		// In the air, the wall flag selects m_fGravityOnWall and otherwise m_fGravity; both are
+		// added to the upward force.
 		if (!m_oOnGround)
 		{
 			if (m_oOnWall)
 			{
-				fForceY += m_fGravity;
+				fForceY += m_fGravityOnWall;
 			}
 			else
 			{
-				fForceY += m_fGravityOnWall;
+				fForceY += m_fGravity;
 			}
 		}
 		if (m_oOnGround)
