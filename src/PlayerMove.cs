@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class PlayerMove : MonoBehaviour
@@ -33,6 +34,8 @@ public class PlayerMove : MonoBehaviour
 	private Vector2 m_vVelocity = Vector2.zero;
 
 	private int m_iAirJump = 2;
+
+	private HashSet<Collider> m_oGroundColliders = new HashSet<Collider>();
 
 	private void Start()
 	{
@@ -143,6 +146,7 @@ public class PlayerMove : MonoBehaviour
 				if (Mathf.Abs(contactPoint.normal.x) < 0.1f && contactPoint.normal.y > 0f)
 				{
 					m_oOnGround = true;
+					m_oGroundColliders.Add(oColl.collider);
 					m_iAirJump = m_iMaxNbAirJump;
 				}
 				if (Mathf.Abs(contactPoint.normal.y) < 0.1f)
@@ -155,14 +159,15 @@ public class PlayerMove : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Leaving any ground-layer collider clears only the ground flag; m_oOnWall is set here but
-	/// never cleared in this class.
+	/// Leaving the last collider the player stands on clears only the ground flag; m_oOnWall is
+	/// set here but never cleared in this class.
 	/// </summary>
 	private void OnCollisionExit(Collision oColl)
 	{
 		if (((1 << oColl.gameObject.layer) & (int)m_oGroundLayer) != 0)
 		{
-			m_oOnGround = false;
+			m_oGroundColliders.Remove(oColl.collider);
+			m_oOnGround = m_oGroundColliders.Count > 0;
 		}
 	}
 }
