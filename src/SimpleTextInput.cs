@@ -82,13 +82,7 @@ public class SimpleTextInput : MonoBehaviour
 				}
 				else if ((charInput == "\n"[0]) || (charInput == "\r"[0]))
 				{
-                    // Enter or Return calls the validate callback here and again inside
-                    // OnUnselect, so it fires twice.
-                    if(m_oNewTextInputValidateCallback != null)
-                    {
-                        m_oNewTextInputValidateCallback(m_oTextInput.text);
-                    }
-
+                    // Enter or Return ends editing; OnUnselect calls the validate callback.
                     this.OnUnselect();
 				}
 				else
