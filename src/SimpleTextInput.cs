@@ -101,8 +101,8 @@ public class SimpleTextInput : MonoBehaviour
 
 	void OnClickedScreenZone(Object2DInputEvent oObject2DInputEvent)
 	{
-		// Any tap in the screen zone outside the input's bounds ends editing.
-		if(m_oInputObject2DInput.isFingersInsideBoundingBox() == false)
+		// While the box is being edited, a tap in the screen zone outside its bounds ends editing.
+		if(m_bInputSelected == true && m_oInputObject2DInput.isFingersInsideBoundingBox() == false)
 		{
 			OnUnselect();
 		}
