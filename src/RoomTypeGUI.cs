@@ -104,7 +104,8 @@ public class RoomTypeGUI : MonoBehaviour
 
         float fRoomPrestige = m_oRoom.GetPrestige();
 
-        // With zero prestige the label keeps whatever text and colour it had before.
+        // With zero prestige the label is hidden, so no earlier room's value stays shown.
+        m_oRoomPrestige.gameObject.SetActive(fRoomPrestige != 0.0f);
         if (fRoomPrestige != 0.0f)
         {
             // The format "+#;-#;0" adds a sign, so 3 shows as "+3", -2 as "-2" and 0 as "0"; the
@@ -124,6 +125,7 @@ public class RoomTypeGUI : MonoBehaviour
         // Title of the room
         m_oRoomTitle.gameObject.SetActive(false);
         m_oRoomError.gameObject.SetActive(false);
+        m_oRoomPrestige.gameObject.SetActive(false);
     }
 
     public void OnClickSelectTypeButton(Object2DInputEvent oButtonClicked)

@@ -283,6 +283,32 @@ public class BuildingTests : ChainTests
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// J15: a bedroom's label shows its bed's prestige (open: half of 500); the bed demolished, the
+	// room has no type and no prestige, and its label no longer shows the bed's prestige.
+	[Fact]
+	public void J15_ARoomsLabelDropsThePrestigeOfItsDemolishedBed()
+	{
+		InGame();
+		DebugManager.m_sDebugManager.m_sDebugInstantBuild = true;
+		IntVector2 o = FreeArea(3, 3, ObjectOnMapType.FLOOR_WOOD);
+		Scenes.BuildButton(ObjectOnMapType.FLOOR_WOOD).OnClick();
+		Drag(Cell(o, 0, 0), Cell(o, 2, 2));
+		RightClick();
+		Build<ObjectOnMapMonsterBed>(ObjectOnMapType.BED_ZOMBIE, Cell(o, 1, 1));
+		RoomManager.Room oRoom = Assert.Single(RoomManager.m_sRoomManager.m_oRoomList);
+		EngineHost.Frame();
+		Assert.Equal(250f, oRoom.GetPrestige());
+		Assert.True(Label(oRoom).m_oRoomPrestige.gameObject.activeSelf);
+
+		Map.DemolishAction();
+		ClickOn(Cell(o, 1, 1));
+		EngineHost.Frames(2);
+		Assert.Equal(RoomType.ROOM_NOTYPE, oRoom.m_oRoomType);
+		Assert.Equal(0f, oRoom.GetPrestige());
+		Assert.False(Label(oRoom).m_oRoomPrestige.gameObject.activeSelf);
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// J16: the demolish tool takes a finished flower off the map (DemolishProgressive, a frame
 	// later) and frees its cell; the cancel tool stops a blueprint nobody has started, its build
 	// task going with it, and the tree and harvest cancel tools take back a tree's and a
