@@ -255,8 +255,7 @@ public class RulesManager : Singleton<RulesManager> {
     {
         for (int i = 0; i < (int)RulesType.NB_RULES; i++)
         {
-            // The counters are passed by value, so this call can not write them back by itself.
-            PlayerData.m_sPlayerData.GetValue("EvilPoint" + (RulesType)i, m_oNbRulesDone[(RulesType)i]);
+            m_oNbRulesDone[(RulesType)i] = PlayerData.m_sPlayerData.GetValue("EvilPoint" + (RulesType)i, m_oNbRulesDone[(RulesType)i]);
         }
     }
 

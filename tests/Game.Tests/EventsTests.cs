@@ -142,7 +142,8 @@ public class EventsTests : ChainTests
 	// J33: a victim killed at night, the last of the day, does the basic kill rule (10 evilium at
 	// once); at the next dawn the Evil League convokes the villain; its OK opens the league's
 	// office, where the contract is checked and the paper of the points taken: the rules done are
-	// paid in evilium (10 more) and their counts start again.
+	// paid in evilium (10 more) and their counts start again. The game saved after the kill and
+	// loaded back has its rule count again.
 	[Fact]
 	public void J33_TheLeagueConvokesAfterTheFirstKillAndPaysTheRulesInEvilium()
 	{
@@ -156,6 +157,7 @@ public class EventsTests : ChainTests
 		Victim.m_sVictimeActiveList.Single().m_oCharacterVital.m_fLife = 0f;
 		Assert.Equal(1, RulesManager.m_sInstance.m_oNbRulesDone[RulesType.BASIC_KILL]);
 		Assert.Equal(10, RulesManager.m_sInstance.m_iNbEvilium);
+		Assert.True(m_oChain.Save("J33"));
 
 		DayNight.m_sDayNight.m_fTimeSinceGameStart = DayNight.DayToInGameSecond(1f) + DayNight.FIRST_DAY_TIME - 1f;
 		Assert.True(m_oChain.RunUntil(() => UserAlertManager.m_sUserAlertManager.m_oAlertMessage.Exists(o => o.eAlertMessageType == AlertMessageType.EVIL_CONTRACT)));
@@ -176,6 +178,10 @@ public class EventsTests : ChainTests
 		Assert.All(RulesManager.m_sInstance.m_oNbRulesDone.Values, iCount => Assert.Equal(0, iCount));
 		TMPro.TextMeshProUGUI oBasicKill = oOffice.m_oPointText[(int)RulesType.BASIC_KILL];
 		Assert.True(m_oChain.RunUntil(() => oBasicKill.text == "1 X 10"));
+
+		m_oChain.Click(StartChain.Find<GameOver>(), "LoadLastSave", "load last save");
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded));
+		Assert.Equal(1, RulesManager.m_sInstance.m_oNbRulesDone[RulesType.BASIC_KILL]);
 		Assert.Empty(EngineHost.Errors);
 	}
 
