@@ -517,10 +517,12 @@ public class Monster : Character
 		m_oMonsterVital = oData["MonsterVital"].ToObject<MonsterVital>();
 
 		// Keeps the buffer size valid for older saves with a shorter array; the samples are
-		// dropped but the counts and sums read from the save are kept.
+		// dropped, and the counts and sums with them.
 		if (m_oMonsterVital.m_oCellInfo.Length < I_NB_CELL_RECORED)
 		{
 			m_oMonsterVital.m_oCellInfo = new MonsterVital.CellRecoredInfo[I_NB_CELL_RECORED];
+			m_oMonsterVital.m_iCellInfoStartIndex = m_oMonsterVital.m_iCellInfoEndIndex = m_oMonsterVital.m_iCellInfoCount = 0;
+			m_oMonsterVital.m_fEvilnessPerGridCell = m_oMonsterVital.m_fPrestigePerGridCell = 0f;
 		}
 
 		m_oCharaterAI.RefreshAllUserActiveTask();

@@ -317,6 +317,22 @@ public class CrewTests : ChainTests
 		Assert.True(m_oChain.m_iFrame <= 6000);
 		Assert.True(oMonster.m_oMonsterVital.m_fPrestigePerGridCell >= Monster.F_BAD_PRESTIGE);
 		Assert.True(oMonster.m_oMonsterVital.m_fEvilnessPerGridCell >= Monster.F_BAD_EVILNESS);
+
+		// Saved as an older game saved it (half the cells kept, the count full) and loaded back
+		// (GameOver's "load last save"), the walled-in monster samples on from an empty record.
+		Assert.True(m_oChain.Save("J23"));
+		Newtonsoft.Json.Linq.JObject oSave = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(m_oChain.m_sSavedFile));
+		foreach (Newtonsoft.Json.Linq.JToken oVital in oSave["MonsterList"].Select(o => o["MonsterVital"]))
+		{
+			oVital["m_oCellInfo"] = new Newtonsoft.Json.Linq.JArray(oVital["m_oCellInfo"].Take(240));
+			oVital["m_iCellInfoCount"] = 480;
+		}
+		File.WriteAllText(m_oChain.m_sSavedFile, oSave.ToString());
+		m_oChain.Click(StartChain.Find<GameOver>(), "LoadLastSave", "load last save");
+		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded));
+		Time.timeScale = 1f;
+		Assert.True(m_oChain.RunFrames(700));
+		Assert.InRange(Monster.m_sMonsterList.Single(m => m.sUniqueID == oMonster.sUniqueID).m_oMonsterVital.m_iCellInfoCount, 1, 479);
 		Assert.Empty(EngineHost.Errors);
 	}
 
