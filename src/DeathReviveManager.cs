@@ -26,6 +26,7 @@ public class DeathReviveManager : Singleton<DeathReviveManager>
         public SimpleTween<float> m_oMovingBodyPart;
         public void OnOkRevive()
         {
+            RulesManager.m_sInstance.m_iNbEvilium -= Mathf.RoundToInt(GamePlayDataBase.Instance.I_REVIVE_EVILIUM_COST._ValueF);
             DeathReviveManager.m_sInstance.OkRevive(this);
         }
         public void OnCancel()

@@ -517,4 +517,26 @@ public class VictimsTests : ChainTests
 		Assert.True(oRevived.m_oCharaterAI.IsControlled());
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	// J31: the revive prompt's "yes" (ReviveData.OnOkRevive) spends the revive's evilium once, as
+	// the grave's panel does, and brings the monster back.
+	[Fact]
+	public void J31_AcceptingTheRevivePromptSpendsTheEvilium()
+	{
+		NewGame();
+		Monster oTyre = CharacterSpawn.m_sCharacterSpawn.SpawnMonster(CharacterType.TYRE, GridMap.m_sGridMap.GetCenterCell(GridMap.m_sGridMap.m_oCharacterStartPosition), true).GetComponent<Monster>();
+		m_oChain.RunFrames(10);
+		oTyre.m_oCharacterVital.m_fLife = 0f;
+		m_oChain.RunFrames(10);
+		ObjectOnMapCemetary oGrave = ObjectOnMap.m_oObjectOnMapListByType[ObjectOnMapType.CEMETARY].Cast<ObjectOnMapCemetary>().Single(c => c.m_oReviveData != null);
+		int iCost = Mathf.RoundToInt(GamePlayDataBase.Instance.I_REVIVE_EVILIUM_COST._ValueF);
+		RulesManager.m_sInstance.m_iNbEvilium += iCost + 5;
+		oGrave.m_oReviveData.OnOkRevive();
+		m_oChain.RunFrames(10);
+
+		Assert.Equal(5, RulesManager.m_sInstance.m_iNbEvilium);
+		Assert.Equal(5, Inventory.m_sInventory.GetObjectTypeList()[ObjectOnMapType.EVILIUM]);
+		Assert.Single(Monster.m_sMonsterActiveList, m => m.m_eCharacterType == CharacterType.TYRE);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
