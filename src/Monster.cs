@@ -517,10 +517,15 @@ public class Monster : Character
 		m_oMonsterVital = oData["MonsterVital"].ToObject<MonsterVital>();
 
 		// Keeps the buffer size valid for older saves with a shorter array; the samples are
-		// dropped, and the counts and sums with them.
+		// dropped, and the counts and sums with them; the new slots hold empty samples, as Reset
+		// needs when the object is enabled again.
 		if (m_oMonsterVital.m_oCellInfo.Length < I_NB_CELL_RECORED)
 		{
 			m_oMonsterVital.m_oCellInfo = new MonsterVital.CellRecoredInfo[I_NB_CELL_RECORED];
+			for (int i = 0; i < I_NB_CELL_RECORED; i++)
+			{
+				m_oMonsterVital.m_oCellInfo[i] = new MonsterVital.CellRecoredInfo(0f, 0f);
+			}
 			m_oMonsterVital.m_iCellInfoStartIndex = m_oMonsterVital.m_iCellInfoEndIndex = m_oMonsterVital.m_iCellInfoCount = 0;
 			m_oMonsterVital.m_fEvilnessPerGridCell = m_oMonsterVital.m_fPrestigePerGridCell = 0f;
 		}

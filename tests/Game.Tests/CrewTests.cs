@@ -332,7 +332,13 @@ public class CrewTests : ChainTests
 		Assert.True(m_oChain.RunUntil(() => StartChain.Current is InGameState && MapManager.m_bIsMapLoaded));
 		Time.timeScale = 1f;
 		Assert.True(m_oChain.RunFrames(700));
-		Assert.InRange(Monster.m_sMonsterList.Single(m => m.sUniqueID == oMonster.sUniqueID).m_oMonsterVital.m_iCellInfoCount, 1, 479);
+		Monster oLoaded = Monster.m_sMonsterList.Single(m => m.sUniqueID == oMonster.sUniqueID);
+		Assert.InRange(oLoaded.m_oMonsterVital.m_iCellInfoCount, 1, 479);
+		// It dies; a monster of its type spawned next takes its pooled object, enabled again.
+		oLoaded.m_oCharacterVital.m_fLife = 0f;
+		Assert.True(m_oChain.RunFrames(30));
+		CharacterSpawn.m_sCharacterSpawn.SpawnMonster(oLoaded.m_eCharacterType, oLoaded.transform.position, true);
+		Assert.True(m_oChain.RunFrames(10));
 		Assert.Empty(EngineHost.Errors);
 	}
 
