@@ -168,8 +168,7 @@ public class ObjectOnMapCemetary : ObjectOnMapEnvironnement
 
         if (m_eCemetaryType == CemetaryType.REVIVE && m_oReviveData != null)
         {
-            Singleton<RulesManager>.m_sInstance.m_iNbEvilium -= Mathf.RoundToInt(GamePlayDataBase.Instance.I_REVIVE_EVILIUM_COST._ValueF);
-            Singleton<DeathReviveManager>.m_sInstance.OkRevive(m_oReviveData);
+            m_oReviveData.OnOkRevive();
         }
         else if (m_eCemetaryType == CemetaryType.NORMAL)
         {
